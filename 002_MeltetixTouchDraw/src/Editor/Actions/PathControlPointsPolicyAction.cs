@@ -1,0 +1,25 @@
+using Meltetix.Actions;
+using IxdeRia.Core;
+
+namespace Meltetix.TouchDraw.Editor.Actions {
+	/// <summary>
+	/// Boolean action tied to one path control point handle policy, fixed at construction.
+	/// </summary>
+	public class PathControlPointsPolicyAction : ValueAction<bool>, ContextSensitive
+	{
+		private readonly HandlePolicy policy;
+		
+		public PathControlPointsPolicyAction(HandlePolicy policy) 
+			: base()
+		{
+			this.policy = policy;		
+		}
+
+		#region ValueAction<bool>
+		public System.Type ValueType { get { return typeof(bool); } }
+
+		public void SetValue(object context, bool value, bool final = true)
+		{}
+		#endregion
+	}
+}

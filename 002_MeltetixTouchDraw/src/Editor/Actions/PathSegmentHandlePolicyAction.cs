@@ -1,0 +1,25 @@
+using Meltetix.Actions;
+using IxdeRia.Core;
+
+namespace Meltetix.TouchDraw.Editor.Actions {
+	/// <summary>
+	/// Boolean action tied to one path segment handle policy, fixed at construction.
+	/// </summary>
+	public class PathSegmentHandlePolicyAction : ValueAction<bool>, ContextSensitive
+	{
+		private readonly HandlePolicy policy;
+	
+		public PathSegmentHandlePolicyAction(HandlePolicy policy) 
+			: base()
+		{
+			this.policy = policy;		
+		}
+
+		#region ValueAction<bool>
+		public System.Type ValueType { get { return typeof(bool); } }
+
+		public void SetValue(object context, bool value, bool final = true)
+		{}
+		#endregion
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+
+namespace Meltetix.TouchDraw.Editor.Toolbar
+{
+	/// <summary>
+	/// Keeps one active button and raises a change only when a different button becomes active.
+	/// </summary>
+	public class ToolbarButtonGroup
+	{
+		readonly List<ToolbarButton> buttons;
+		ToolbarButton? activeButton;
+
+		Action<ToolbarButtonGroup, ToolbarButton?>? bz;
+
+		public event Action<ToolbarButtonGroup, ToolbarButton?>? ActiveButtonChanged
+		{
+			add => bz += value;
+			remove => bz -= value;
+		}
+
+		public ToolbarButton? ActiveButton
+		{
+			set
+			{
+				// Setting the same button again raises no event.
+				if (activeButton != value)
+				{
+					activeButton = value;
+					bz?.Invoke(this, activeButton);
+				}
+			}
+		}
+
+		public ToolbarButtonGroup()
+		{
+			buttons = new List<ToolbarButton>();
+		}
+
+		public void AddButton(ToolbarButton button)
+		{
+			// Adding the same button twice subscribes its handler twice.
+			button.BecameActive += ButtonStateChanged;
+			buttons.Add(button);
+		}
+
+		void ButtonStateChanged(ToolbarButton button)
+		{
+			ActiveButton = button;
+		}
+	}
+}

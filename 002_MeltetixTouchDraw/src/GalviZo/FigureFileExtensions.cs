@@ -1,0 +1,6 @@
+namespace GalviZo
+{
+    public static class FigureFileExtensions
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using Meltetix.Collections;
+
+namespace Meltetix.TouchDraw
+{
+	/// <summary>
+	/// A place to share resources across the Touch Draw applcation
+	/// </summary>
+	public class TDAppContext
+	{
+		/// <summary>
+		/// One-to-one name and figure type map, readable in both directions.
+		/// </summary>
+		readonly BiDirectionalOneToOneDictionary<string, Type> figureDictionary;
+
+		public TDAppContext()
+		{
+			figureDictionary = new BiDirectionalOneToOneDictionary<string, Type>();
+		}
+
+		public BiDirectionalOneToOneDictionary<string, Type> TypeMappings => figureDictionary;
+
+		/// <summary>
+		/// Returns the forward view, from name to type, that factories and controllers take.
+		/// </summary>
+		public Dictionary<string, Type> NameToTypeMap => figureDictionary.GetForward();
+	}
+}

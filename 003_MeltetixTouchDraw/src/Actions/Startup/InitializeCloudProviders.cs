@@ -1,0 +1,28 @@
+using Meltetix.Actions;
+using Meltetix.TouchDraw.Editor;
+using GalviZo;
+using MonoTouch.UIKit;
+using MonoTouch.Foundation;
+using MonoTouch.CoreGraphics;
+using Meltetix.Exceptions;
+using Meltetix.Cloud.FS;
+
+namespace Meltetix.TouchDraw.Actions.Startup {
+	/// <summary>
+	/// Startup action that adds the Google Drive root to the context's cloud drives.
+	/// </summary>
+	public class InitializeCloudProviders : ContextualAction, ContextSensitive {
+
+		#region ContextContextSensitive implementation
+
+		public void Invoke(object context) {
+			VFSDisk googleDrive = new GoogleDriveCloudDisk();
+			VFSDirectory rootDirectory = googleDrive.ReadRootDirectory();
+			TDContext controller = (TDContext) context;
+			// The display name is the key, so running this twice with the same key may fail on a
+			// duplicate.
+			controller.CloudDrives.Add("Google Drive", rootDirectory);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,55 @@
+using Meltetix.Exceptions;
+using Meltetix.CommonMonoTouch.IO;
+using GalviZo;
+using GalviZo.Std;
+using MonoTouch.Foundation;
+using MonoTouch.UIKit;
+using Meltetix.TouchDraw.Services;
+using Meltetix.TouchDraw.Figures;
+using Meltetix.Diagnostics;
+using Meltetix.Net.Spi;
+using Meltetix.TouchDraw.Editor;
+using Meltetix.Exceptions.General;
+using Meltetix.Reflection;
+using MonoTouch.ObjCRuntime;
+using Meltetix.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using Meltetix.TouchDraw.Standard.FS;
+
+namespace Meltetix.TouchDraw.Services {
+	/// <summary>
+	/// Virtual folders and file-system paths the editor relies on.
+	/// </summary>
+	public interface TDVirtualFileSystemService  {
+
+		/// <summary>
+		/// The user's local document folder.
+		/// </summary>
+		VFSDirectory DocumentsDirectory { get; }
+
+		VFSDirectory RecentDocumentsDirectory { get; }
+
+		VFSDirectory FavoriteDocumentsDirectory { get; }
+
+		VFSDirectory CloudServicesDirectory { get; }
+
+		VFSDirectory PreferencesDirectory { get; }
+
+		VFSDirectory LibrariesDirectory { get; }
+
+		/// <summary>
+		/// Paths may be null until the implementation assigns them.
+		/// </summary>
+		string ApplicationSupportPath { get; }
+
+		string CachesPath { get; }
+
+		string DocumentsPath { get; }
+
+		string LibrariesPath { get; }
+
+		string TemplatesPath { get; }
+
+		string FontsPath { get; }
+	}
+}

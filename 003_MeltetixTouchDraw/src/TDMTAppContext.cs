@@ -1,0 +1,14 @@
+using Meltetix.TouchDraw.Standard;
+using Meltetix.TouchDraw.Util;
+using Meltetix.Reflection;
+
+namespace Meltetix.TouchDraw {
+	/// <summary>
+	/// iOS app context; adds nothing to its base.
+	/// </summary>
+	public class TDMTAppContext : TDAppContext{
+		
+		public TDMTAppContext() {
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Actions.Adjustment {
+    /// <summary>
+    /// Flips the selection. One bool holds the direction, so horizontal and vertical cannot both be
+    /// set.
+    /// </summary>
+    public class FlipAction : UndoAwareSelectionAction {
+        private bool horizontal;
+
+        public FlipAction() {
+        }
+
+        public FlipAction(bool aHorizontal) {
+        }
+
+        public bool Horizontal {
+            set { horizontal = value; }
+        }
+
+        /// <summary>
+        /// Sets the inverse: Vertical = true means horizontal = false.
+        /// </summary>
+        public bool Vertical {
+            set { horizontal = !value; }
+        }
+
+        protected override void InvokeImpl(DrawingView aDrawingView, List<Figure> aSelectedFigures) {
+        }
+    }
+}

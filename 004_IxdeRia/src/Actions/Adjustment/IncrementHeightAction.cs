@@ -1,0 +1,22 @@
+using System;
+using Meltetix.Actions;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Actions.Adjustment {
+    /// <summary>
+    /// Float front end that forwards to an IncrementBoundsAction to grow or shrink height.
+    /// </summary>
+    public class IncrementHeightAction : ValueAction<float>, ContextSensitive {
+        private readonly IncrementBoundsAction delegateAction;
+
+        public IncrementHeightAction() {
+        }
+
+        public Type ValueType {
+            get { return typeof(float); }
+        }
+
+        public void SetValue(object aContext, float aValue, bool aFinal) {
+        }
+    }
+}

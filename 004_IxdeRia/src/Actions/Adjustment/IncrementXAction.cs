@@ -1,0 +1,22 @@
+using System;
+using Meltetix.Actions;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Actions.Adjustment {
+    /// <summary>
+    /// Float front end that forwards to an IncrementBoundsAction to shift X.
+    /// </summary>
+    public class IncrementXAction : ValueAction<float>, ContextSensitive {
+        private readonly IncrementBoundsAction delegateAction;
+
+        public IncrementXAction() {
+        }
+
+        public Type ValueType {
+            get { return typeof(float); }
+        }
+
+        public void SetValue(object aContext, float aValue, bool aFinal) {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using IxdeRia.Core;
+
+namespace IxdeRia.Actions.Adjustment {
+    /// <summary>
+    /// Absolute rotation; figures that are not Rotatable are skipped.
+    /// </summary>
+    public class SetRotationAction : UndoAwareSelectionValueAction<float> {
+
+        protected override void SetValueImpl(Figure aFigure, float aValue) {
+            var vFigure = aFigure as Rotatable;
+            if (vFigure != null) {
+                vFigure.Rotation = aValue;
+            }
+        }
+
+        protected override void RegisterUndo(Figure aFigure, float aValue) {
+        }
+    }
+
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using IxdeRia.Core;
+
+namespace IxdeRia.Actions.Arrangement {
+    /// <summary>
+    /// Unlocks the selected figures.
+    /// </summary>
+    public class UnlockAction : UndoAwareSelectionAction {
+        public UnlockAction() {
+        }
+
+        protected override void InvokeImpl(DrawingView context, List<Figure> copyOfSelectedFigures) {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using Meltetix.Actions;
+using IxdeRia.Core;
+
+namespace IxdeRia.Actions.Canvas
+{
+	/// <summary>
+	/// Sets the drawing's unit of measure; ValueType always reports UnitOfMeasure.
+	/// </summary>
+	public class SetUnitsAction : ValueAction<UnitOfMeasure>, ContextSensitive
+	{
+		public Type ValueType => typeof(UnitOfMeasure);
+
+		public SetUnitsAction()
+		{
+		}
+
+		public void SetValue(object aContext, UnitOfMeasure aValue, bool aFinal)
+		{
+		}
+	}
+}

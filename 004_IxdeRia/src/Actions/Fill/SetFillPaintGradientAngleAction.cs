@@ -1,0 +1,38 @@
+using System;
+using Meltetix.Actions;
+using Meltetix.Extensions.Linq;
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Actions.Fill {
+    public class SetFillPaintGradientAngleAction : ValueAction<float>, ContextSensitive {
+
+        private readonly ValueAction<EWPaint> delegateAction;
+
+        public SetFillPaintGradientAngleAction(ValueAction<EWPaint> aDelegate) {
+            delegateAction = aDelegate;
+        }
+
+        #region ContextSensitive implementation
+
+        public Type ValueType {
+            get { return typeof(EWColor); }
+        }
+
+        #endregion
+
+        #region ValueAction implementation
+
+        /// <summary>
+        /// The angle is negated before it goes to the paint. Only figures with a radial or linear
+        /// gradient fill are affected.
+        /// </summary>
+        public void SetValue(object aContext, float aValue, bool aFinal) {
+            ((Figure) aContext).visitAllInSelection(t => delegateAction.SetValue(t, t.FillPaint.changeGradientAngle(-aValue), aFinal), 
+                                                                             t => null != t.FillPaint
+                                                                                  && t.FillPaint.PaintType.Is(EWPaintType.RADIAL_GRADIENT, EWPaintType.LINEAR_GRADIENT));
+        }
+
+        #endregion
+    }
+}

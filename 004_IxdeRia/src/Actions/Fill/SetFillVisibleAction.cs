@@ -1,0 +1,20 @@
+using Meltetix.Actions;
+using IxdeRia.Core;
+
+namespace IxdeRia.Actions.Fill {
+    /// <summary>
+    /// Toggles fill visibility on Filled figures only.
+    /// </summary>
+    public class SetFillVisibleAction : UndoAwareSelectionValueAction<bool> {
+
+        protected override void SetValueImpl(Figure aFigure, bool aValue) {
+            var vFigure = aFigure as Filled;
+            if (vFigure != null) {
+                vFigure.FillVisible = aValue;
+            }
+        }
+
+        protected override void RegisterUndo(Figure aFigure, bool aValue) {
+        }
+    }
+}

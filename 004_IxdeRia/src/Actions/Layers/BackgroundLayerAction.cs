@@ -1,0 +1,21 @@
+using Meltetix.Actions;
+
+namespace IxdeRia.Actions.Layers
+{
+    /// <summary>
+    /// Layer command that acts on the drawing window passed as context.
+    /// </summary>
+    public class BackgroundLayerAction : ContextualAction, ContextSensitive
+    {
+        public BackgroundLayerAction()
+        {
+        }
+
+        /// <summary>
+        /// Virtual so subclasses can change how the background layer is handled.
+        /// </summary>
+        public virtual void Invoke(object aContext)
+        {
+        }
+    }
+}

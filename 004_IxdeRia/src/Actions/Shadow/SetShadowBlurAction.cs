@@ -1,0 +1,20 @@
+using Meltetix.Actions;
+using IxdeRia.Core;
+
+namespace IxdeRia.Actions.Shadow {
+    /// <summary>
+    /// Sets shadow blur on Shadowed figures only; the value is passed through unchecked.
+    /// </summary>
+    public class SetShadowBlurAction : UndoAwareSelectionValueAction<float> {
+
+        protected override void SetValueImpl(Figure aFigure, float aValue) {
+            var vFigure = aFigure as Shadowed;
+            if (vFigure != null) {
+                vFigure.ShadowBlur = aValue;
+            }
+        }
+
+        protected override void RegisterUndo(Figure aFigure, float aValue) {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Meltetix.Actions;
+
+namespace IxdeRia.Actions.Undo
+{
+    /// <summary>
+    /// Undo command for the drawing view in the given window.
+    /// </summary>
+    public class DrawingViewUndoAction : ContextualAction, ContextSensitive
+    {
+        public DrawingViewUndoAction()
+        {
+        }
+
+        /// <summary>
+        /// The context must be a DrawingWindow; any other type makes the cast throw.
+        /// </summary>
+        public void Invoke(object context)
+        {
+            ((DrawingWindow)context).GetView().UndoOrRedo();
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using Meltetix.Extension.Persistence;
+using System;
+using IxdeRia.Actions.Figure;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Core
+{
+    /// <summary>
+    /// Rotation setters and persistence for rotatable figures.
+    /// </summary>
+    public static class RotatableMixin
+    {
+        /// <summary>
+        /// The ratio is the center of rotation as a fraction of the figure's size.
+        /// </summary>
+        public static void SetCenterOfRotationRatio(this Rotatable aTarget, EWSize aSize)
+        {
+            aTarget.CenterOfRotationRatio = aSize;
+            aTarget.Invalidate();
+        }
+ 
+        public static void SetCenterOfRotation(this Rotatable aTarget, EWImmutablePoint aCenter)
+        {
+            aTarget.CenterOfRotation = aCenter;
+            aTarget.Invalidate();
+        }
+ 
+        /// <summary>
+        /// Rotation is written under the key "RotationAngle". The read side uses the same key.
+        /// </summary>
+        public static void WriteRotableAttributes(this Rotatable aTarget, PersistenceOutput aOutput)
+        {
+            aOutput.WriteFloat("RotationAngle", aTarget.Rotation);
+            aOutput.WriteSize("CenterOfRotationRatio", aTarget.CenterOfRotationRatio);
+            aOutput.WritePoint("CenterOfRotation", aTarget.CenterOfRotation);
+        }
+ 
+        /// <summary>
+        /// Reads the centre values before the angle. Keys are looked up by name, so this order
+        /// differs from the write order without harm.
+        /// </summary>
+        public static void ReadRotableAttributes(this Rotatable aTarget, PersistenceInput aInput)
+        {
+            aTarget.CenterOfRotationRatio = aInput.ReadSize("CenterOfRotationRatio");
+            aTarget.CenterOfRotation = aInput.ReadPoint("CenterOfRotation");
+            aTarget.Rotation = aInput.ReadFloat("RotationAngle");
+        }
+ 
+        public static void SetRotation(this Rotatable aTarget, float aAngle)
+        {
+            aTarget.Rotation = aAngle;
+            aTarget.Invalidate();
+        }
+ 
+        public static void SetBoundsConsideringRotation(this Rotatable aTarget, ParentFigure aParent, EWRectangle aBounds)
+        {
+            SetBoundsConsideringRotationLegacy(aTarget, aParent, aBounds);
+        }
+ 
+        private static void SetBoundsConsideringRotationLegacy(this Rotatable aTarget, ParentFigure aParent, EWRectangle aBounds)
+        {
+            aTarget.SetBounds(aParent, aBounds);
+            // Multiplies the rotation by π/180 after setting the bounds. For example, 90 becomes
+            // about 1.5708.
+            aTarget.Rotation *= (float)Math.PI / 180f;
+        }
+    }
+}

@@ -1,0 +1,284 @@
+using System;
+using System.Xml.Linq;
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+using IxdeRia.IO;
+
+namespace IxdeRia.Figures
+{
+    /// <summary>
+    /// Shape figure that draws text on top of its shape; text settings are undoable and are saved
+    /// under their own XML elements.
+    /// </summary>
+    public abstract class AbstractTextualShapeFigure : AbstractRotatableAndFlippableShapeFigure, Textual
+    {
+        private bool expandVariables;
+
+        private EWColor fontColor;
+
+        private string fontName;
+
+        private float fontSize;
+
+        private EWHorizontalAlignment horizontalAlignment;
+
+        private float margin;
+
+        private string text;
+
+        private EWVerticalAlignment verticalAlignment;
+
+        protected AbstractTextualShapeFigure()
+        {
+        }
+
+        /// <summary>
+        /// The text locator decides whether the shadow is drawn after the shape, with the text.
+        /// </summary>
+        protected override bool NeedsShadowInAfterDraw
+        {
+            get { return this.TextLocator.NeedsShadow(); }
+        }
+
+        public bool ExpandVariables
+        {
+            set {
+                // The prior value is kept for the undo delegate; both delegates go through the
+                // setter again.
+                bool vUndo = this.expandVariables;
+                this.expandVariables = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousTextualUndoActivity<AbstractTextualShapeFigure>(
+                        this,
+                        delegate(Textual t) {
+                                t.ExpandVariables = vUndo;
+                        },
+                        delegate(Textual t) {
+                                t.ExpandVariables = value;
+                        }));
+            }
+        }
+
+        public EWHorizontalAlignment HorizontalAlignment
+        {
+            set {
+                EWHorizontalAlignment vUndo = this.horizontalAlignment;
+                this.horizontalAlignment = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousTextualUndoActivity<AbstractTextualShapeFigure>(
+                        this,
+                        delegate(Textual t) {
+                                t.HorizontalAlignment = vUndo;
+                        },
+                        delegate(Textual t) {
+                                t.HorizontalAlignment = value;
+                        }));
+            }
+        }
+
+        public EWVerticalAlignment VerticalAlignment
+        {
+            set {
+                EWVerticalAlignment vUndo = this.verticalAlignment;
+                this.verticalAlignment = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousTextualUndoActivity<AbstractTextualShapeFigure>(
+                        this,
+                        delegate(Textual t) {
+                                t.VerticalAlignment = vUndo;
+                        },
+                        delegate(Textual t) {
+                                t.VerticalAlignment = value;
+                        }));
+            }
+        }
+
+        public string TextContent
+        {
+            set {
+                string vUndo = this.text;
+                this.text = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousTextualUndoActivity<AbstractTextualShapeFigure>(
+                        this,
+                        delegate(Textual t) {
+                                t.TextContent = vUndo;
+                        },
+                        delegate(Textual t) {
+                                t.TextContent = value;
+                        }));
+            }
+        }
+
+        public string FontName
+        {
+            set {
+                string vUndo = this.fontName;
+                this.fontName = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousTextualUndoActivity<AbstractTextualShapeFigure>(
+                        this,
+                        delegate(Textual t) {
+                                t.FontName = vUndo;
+                        },
+                        delegate(Textual t) {
+                                t.FontName = value;
+                        }));
+            }
+        }
+
+        public float FontSize
+        {
+            set {
+                float vUndo = this.fontSize;
+                this.fontSize = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousTextualUndoActivity<AbstractTextualShapeFigure>(
+                        this,
+                        delegate(Textual t) {
+                                t.FontSize = vUndo;
+                        },
+                        delegate(Textual t) {
+                                t.FontSize = value;
+                        }));
+            }
+        }
+
+        public float Margin
+        {
+            set {
+                float vUndo = this.margin;
+                this.margin = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousTextualUndoActivity<AbstractTextualShapeFigure>(
+                        this,
+                        delegate(Textual t) {
+                                t.Margin = vUndo;
+                        },
+                        delegate(Textual t) {
+                                t.Margin = value;
+                        }));
+            }
+        }
+
+        public EWColor TextFontColor
+        {
+            set {
+                EWColor vUndo = this.fontColor;
+                this.fontColor = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousTextualUndoActivity<AbstractTextualShapeFigure>(
+                        this,
+                        delegate(Textual t) {
+                                t.TextFontColor = vUndo;
+                        },
+                        delegate(Textual t) {
+                                t.TextFontColor = value;
+                        }));
+            }
+        }
+
+        /// <summary>
+        /// Text is drawn only when the locator needs a shadow or a blur; otherwise this method
+        /// draws nothing.
+        /// </summary>
+        public override void AfterDraw(EWCanvas aCanvas)
+        {
+            if (this.TextLocator.NeedsShadow() || this.TextLocator.NeedsBlur())
+            {
+                // The canvas state is pushed so the rotation, shadow and blur set below are undone
+                // by the matching PopState.
+                aCanvas.PushState();
+                if (this.TextLocator.NeedsRotate())
+                {
+                    // The rotation is applied before the shadow settings so the shadow follows the
+                    // rotated text.
+                    this.DoRotate(this.TextLocator.Rotate, aCanvas);
+                }
+
+                if (this.TextLocator.NeedsShadow())
+                {
+                    aCanvas.ShadowColor = this.ShadowColor;
+                    aCanvas.ShadowVisible = this.ShadowVisible;
+                    aCanvas.ShadowOffset = this.ShadowOffset;
+                    aCanvas.ShadowBlur = this.ShadowBlur;
+                }
+
+                if (this.TextLocator.NeedsBlur())
+                {
+                    // BlurBegin must be paired with the BlurEnd below, inside the same pushed
+                    // state.
+                    aCanvas.BlurBegin();
+                }
+
+                String editedString = this.text;
+                if (this.expandVariables)
+                {
+                    // Expansion works on a local copy; the stored text keeps its variables.
+                    editedString = ExpandTextVariables.Expand(editedString, this.Drawing);
+                }
+
+                aCanvas.Font = new EWFont(this.fontName, this.fontSize);
+                float leftX = this.TextLocator.CalculateLeftX(this, aCanvas);
+                float rightX = this.TextLocator.CalculateRightX(this, aCanvas);
+                float centerX = this.TextLocator.CalculateCenterX(this, aCanvas);
+                float topY = this.TextLocator.CalculateTopY(this, aCanvas);
+                float bottomY = this.TextLocator.CalculateBottomY(this, aCanvas);
+                float centerY = this.TextLocator.CalculateCenterY(this, aCanvas);
+                aCanvas.TextAlign = this.TextLocator.HorizontalTextAlignment();
+                aCanvas.FillColor = this.fontColor;
+                // Each line is drawn at the same leftX and bottomY, so multi-line text overlaps.
+                String[] lines = TextUtil.ToStringArray(editedString);
+                foreach (string s0 in lines)
+                {
+                    aCanvas.FillText(s0, leftX, bottomY);
+                }
+
+                if (this.TextLocator.NeedsBlur())
+                {
+                    aCanvas.BlurEnd();
+                }
+
+                aCanvas.PopState();
+            }
+        }
+
+        public override void Write(PersistenceOutput aOutput)
+        {
+            base.Write(aOutput);
+            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
+            elem.Element.Add(new XElement(Constants.ExpandVariables, this.expandVariables));
+            // Font colour, name and size are nested under one Font element; Read expects this
+            // nesting.
+            elem.Element.Add(new XElement(Constants.Font, new XElement(Constants.FontColor, this.fontColor), new XElement(Constants.FontName, this.fontName), new XElement(Constants.FontSize, this.fontSize)));
+            elem.Element.Add(new XElement(Constants.HorizontalAlignment, this.horizontalAlignment));
+            elem.Element.Add(new XElement(Constants.Margin, this.margin));
+            elem.Element.Add(new XElement(Constants.Text, this.text));
+            elem.Element.Add(new XElement(Constants.VerticalAlignment, this.verticalAlignment));
+        }
+
+        public override void Read(PersistenceInput aInput)
+        {
+            base.Read(aInput);
+            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
+            this.expandVariables = elem.Get<bool>(Constants.ExpandVariables);
+            // The Font element is read first, and its three children are then read from it.
+            XElement fontElem = elem.Get<XElement>(Constants.Font);
+            this.fontColor = DefaultPersistenceInput.Get<EWColor>(fontElem, Constants.FontColor);
+            this.fontName = DefaultPersistenceInput.Get<string>(fontElem, Constants.FontName);
+            this.fontSize = DefaultPersistenceInput.Get<float>(fontElem, Constants.FontSize);
+            this.horizontalAlignment = elem.Get<EWHorizontalAlignment>(Constants.HorizontalAlignment);
+            this.margin = elem.Get<float>(Constants.Margin);
+            this.text = elem.Get<string>(Constants.Text);
+            this.verticalAlignment = elem.Get<EWVerticalAlignment>(Constants.VerticalAlignment);
+        }
+    }
+}

@@ -1,0 +1,396 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Xml.Linq;
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+using IxdeRia.IO;
+
+namespace IxdeRia.Figures
+{
+    /// <summary>
+    /// Figure that holds an ordered list of children; its position and size come from the union of
+    /// the children's bounds.
+    /// </summary>
+    public abstract class CompositeFigure : AbstractFigure
+    {
+        /**
+         * Holds the figures.
+         */
+        private readonly List<Figure> figures;
+
+        /// <summary>
+        /// Null means the bounds must be recomputed; Changed and child moves or resizes reset it.
+        /// </summary>
+        private EWRectangle cachedBounds;
+
+        public Figure this[int aIndex]
+        {
+            get { return this.figures[aIndex]; }
+        }
+
+        public int Count
+        {
+            get { return this.figures.Count; }
+        }
+
+        public override DrawingView DrawingView
+        {
+            // The children are updated before the composite's own view is set, because this change
+            // is not undone on them.
+            set {
+                // Fire undoable event: this change will not be undone, so send the update to the subfigures now
+                // BEFORE setting the drawing on the composite.
+                DrawingView vOriginalDrawing1 = this.DrawingView;
+                // Children are reassigned only when a view was already set; on the first
+                // assignment they keep their own.
+                if (vOriginalDrawing1 != null)
+                {
+                    for (int i = 0; i < this.figures.Count; i++)
+                    {
+                        Figure f = this.figures[i];
+                        f.DrawingView = value;
+                        f.AddFigureListener(this);
+                    }
+                }
+
+                this.FireUndoableEditHappened(
+                    delegate {
+                            // Undo sets the view back through this setter, so the children are
+                            // updated again.
+                            this.DrawingView = vOriginalDrawing1;
+                    },
+                    delegate {
+                            this.DrawingView = value;
+                    });
+                base.DrawingView = value;
+            }
+        }
+
+        public IEnumerable<Figure> Children
+        {
+            // Yields in list order, which is also the drawing order, back to front.
+            get { foreach (Figure f in this.figures) yield return f; }
+        }
+
+        public IEnumerable<Figure> ChildrenInReverse
+        {
+            get { for (int i = this.figures.Count - 1; i >= 0; i--) yield return this.figures[i]; }
+        }
+
+        public override float X
+        {
+            get { return this.Bounds.X; }
+        }
+
+        public override float Y
+        {
+            get { return this.Bounds.Y; }
+        }
+
+        public override float Width
+        {
+            get { return this.Bounds.Width; }
+        }
+
+        public override float Height
+        {
+            get { return this.Bounds.Height; }
+        }
+
+        public override EWSize Size
+        {
+            get { return this.Bounds.Size; }
+        }
+
+        public override EWRectangle Bounds
+        {
+            get {
+                // The union starts from EWRectangle.Create() and grows with each child's bounds.
+                if (this.cachedBounds == null)
+                {
+                    this.cachedBounds = EWRectangle.Create();
+                    foreach (Figure f in this.Children)
+                    {
+                        this.cachedBounds = this.cachedBounds.Union(f.Bounds);
+                    }
+                }
+
+                return this.cachedBounds;
+            }
+        }
+
+        protected CompositeFigure()
+        {
+            this.figures = new List<Figure>();
+        }
+
+        protected void AddAll(List<Figure> aFigures)
+        {
+            for (int i = 0; i < aFigures.Count; i++)
+            {
+                this.AddInternal(aFigures[i]);
+            }
+        }
+
+        /**
+         * Removes the given children from the {@link CompositeFigure}.
+         */
+        protected void RemoveAll(List<Figure> aFigures)
+        {
+            for (int i = 0; i < aFigures.Count; i++)
+            {
+                this.Remove(aFigures[i]);
+            }
+        }
+
+        /// <summary>
+        /// Children are taken from the front one at a time, and each loses its dependency and
+        /// listener link to this composite. No undo edit is recorded.
+        /// </summary>
+        protected void RemoveAll()
+        {
+            while (this.figures.Count > 0)
+            {
+                Figure f = this.figures[0];
+                this.figures.RemoveAt(0);
+                f.RemovedDependency(this);
+                f.RemoveFigureListener(this);
+            }
+        }
+
+        protected void SetIndex(Figure aFigure, int aIndex)
+        {
+            // The index is read before the move so undo can put the figure back where it was.
+            int vIndex = this.figures.IndexOf(aFigure);
+            this.FireUndoableEditHappened(
+                delegate {
+                        this.SetIndex(aFigure, vIndex);
+                },
+                delegate {
+                        this.SetIndex(aFigure, aIndex);
+                });
+            // The figure is removed and then inserted, so aIndex counts positions in the list
+            // after removal.
+            int oldIndex = this.figures.IndexOf(aFigure);
+            this.figures.RemoveAt(oldIndex);
+            this.figures.Insert(aIndex, aFigure);
+        }
+
+        public override void Draw(EWCanvas aCanvas, EWRectangle aRectangle)
+        {
+            this.Draw(aCanvas, aRectangle, false);
+        }
+
+        /// <summary>
+        /// When aSkipBoundsCheck is true every child is drawn; otherwise only those whose bounds
+        /// meet aRectangle.
+        /// </summary>
+        protected void Draw(EWCanvas aCanvas, EWRectangle aRectangle, bool aSkipBoundsCheck)
+        {
+            foreach (Figure f in this.figures)
+            {
+                if (aSkipBoundsCheck)
+                {
+                    f.Draw(aCanvas, f.Bounds);
+                }
+                else
+                {
+                    if (aRectangle.IntersectsWith(f.Bounds))
+                    {
+                        f.Draw(aCanvas, f.Bounds);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Move, resize and invalidated-area messages clear the cached bounds; ReadFromInput is
+        /// ignored.
+        /// </summary>
+        public void FigureEventHandler(Figure aSource, FigureEvent aEvent)
+        {
+            switch (aEvent.MessageType)
+            {
+                case FigureChangeMessage.Move:
+                case FigureChangeMessage.Resize:
+                case FigureChangeMessage.AreaInvalid:
+                    this.ChildWasMovedOrResized(aSource);
+                    break;
+                case FigureChangeMessage.AddChild:
+                    this.ChildWasAdded(aSource, aEvent.Data);
+                    break;
+                case FigureChangeMessage.RemoveChild:
+                    this.ChildWasRemoved(aSource, aEvent.Data);
+                    break;
+                case FigureChangeMessage.ReadFromInput:
+                    break;
+            }
+        }
+
+        protected virtual void ChildWasMovedOrResized(Figure aChild)
+        {
+            this.cachedBounds = null;
+        }
+
+        protected override void Changed()
+        {
+            this.cachedBounds = null;
+            base.Changed();
+        }
+
+        public override void Move(float x, float y)
+        {
+            // Turns an absolute target into a delta from the current bounds origin; for example,
+            // with X at 10 and x at 25, dx is 15.
+            this.MoveImpl(x - this.X, y - this.Y);
+        }
+
+        protected override void MoveImpl(float dx, float dy)
+        {
+            // The old area is invalidated before the children move so it gets repainted.
+            this.InvalidateArea(this.Bounds);
+            this.FireMoveEvent();
+            this.UpdateDependentFigures(dx, dy);
+            foreach (Figure f in this.Children)
+            {
+                // Each child is moved by the same delta, which keeps their positions relative to
+                // each other.
+                f.Move(f.X + dx, f.Y + dy);
+            }
+        }
+
+        /**
+         * Adds a figure to this figure.
+         */
+        private void AddInternal(Figure aFigure)
+        {
+            this.AddInternal(aFigure, this.figures.Count);
+        }
+
+        /// <summary>
+        /// Inserting at Count appends; the child takes this composite's view and reports its events
+        /// here.
+        /// </summary>
+        private void AddInternal(Figure aFigure, int aIndex)
+        {
+            this.figures.Insert(aIndex, aFigure);
+            aFigure.DrawingView = this.DrawingView;
+            aFigure.AddFigureListener(this);
+        }
+
+        /// <summary>
+        /// Undo adds the figure back with index -1, which appends it rather than returning it to
+        /// its earlier position.
+        /// </summary>
+        protected void RemoveFromCollection(Figure aFigure)
+        {
+            this.figures.Remove(aFigure);
+            this.FireUndoableEditHappened(
+                delegate {
+                        this.AddToCollection(aFigure, -1);
+                },
+                delegate {
+                        this.RemoveFromCollection(aFigure);
+                });
+            this.ChildRemoved(aFigure);
+        }
+
+        public virtual void RemoveForMove(Figure aFigure)
+        {
+            // Records the figure with its current index so undo can put it back at that position.
+            RemovedViaMoveDragger vUndo = new RemovedViaMoveDragger(new DependentFigure[0]);
+            vUndo.Add(new DependentFigure(aFigure, this.figures.IndexOf(aFigure)));
+            aFigure.RemovedDependency(this);
+            aFigure.RemoveFigureListener(this);
+            this.FireUndoableEditHappened(
+                delegate {
+                        aFigure.AddedDependency(this);
+                        DependentFigure[] figs = vUndo.GetFigures();
+                        // Restored in reverse order so the earlier indices are still valid when
+                        // each figure is reinserted.
+                        for (int i = figs.Length - 1; i > -1; i--)
+                        {
+                            this.AddToCollection(figs[i].Figure, figs[i].Index);
+                        }
+                },
+                delegate {
+                        aFigure.RemovedDependency(this);
+                        DependentFigure[] figs = vUndo.GetFigures();
+                        for (int i = 0; i < figs.Length; i++)
+                        {
+                            this.RemoveFromCollection(figs[i].Figure);
+                        }
+                });
+        }
+
+        /// <summary>
+        /// Appends the figure at the end; undo removes it and records a nested edit for adding it
+        /// again.
+        /// </summary>
+        public void AddAfterMove(Figure aFigure)
+        {
+            this.AddToCollection(aFigure, this.figures.Count);
+            this.FireUndoableEditHappened(
+                delegate {
+                        this.RemoveFromCollection(aFigure);
+                        this.FireUndoableEditHappened(
+                            delegate {
+                                    this.AddToCollection(aFigure, this.figures.Count);
+                            },
+                            delegate {
+                                    aFigure.RemovedDependency(this);
+                                    this.RemoveFromCollection(aFigure);
+                                    aFigure.RemoveFigureListener(this);
+                            });
+                },
+                delegate {
+                        this.AddToCollection(aFigure, this.figures.Count);
+                });
+        }
+
+        public virtual void AddAfterMove(Figure aFigure, int aIndex)
+        {
+            this.AddToCollection(aFigure, aIndex);
+            this.FireUndoableEditHappened(
+                delegate {
+                        this.RemoveFromCollection(aFigure);
+                        this.FireUndoableEditHappened(
+                            delegate {
+                                    this.AddToCollection(aFigure, aIndex);
+                            },
+                            delegate {
+                                    aFigure.RemovedDependency(this);
+                                    this.RemoveFromCollection(aFigure);
+                                    aFigure.RemoveFigureListener(this);
+                            });
+                },
+                delegate {
+                        this.AddToCollection(aFigure, aIndex);
+                });
+        }
+
+        protected void AddToCollection(Figure aFigure, int aIndex)
+        {
+            // -1 means append; any other index must be no greater than Count.
+            if (aIndex == -1)
+            {
+                this.AddInternal(aFigure);
+            }
+            else
+            {
+                Debug.Assert(aIndex <= this.Count, "Index out of bounds.");
+                this.AddInternal(aFigure, aIndex);
+            }
+
+            this.FireUndoableEditHappened(
+                delegate {
+                        this.RemoveFromCollection(aFigure);
+                },
+                delegate {
+                        this.AddToCollection(aFigure, aIndex);
+                });
+            this.ChildAdded(aFigure);
+        }
+    }
+}

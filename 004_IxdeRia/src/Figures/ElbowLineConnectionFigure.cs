@@ -1,0 +1,66 @@
+using System.Xml.Linq;
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+using IxdeRia.IO;
+
+namespace IxdeRia.Figures
+{
+    /// <summary>
+    /// Rounded-path connection whose route is shaped by an elbow direction; the default direction
+    /// is LEFT_RIGHT.
+    /// </summary>
+    public class ElbowLineConnectionFigure : RoundedPathLineConnectionFigure
+    {
+        private ElbowDirection direction;
+
+        public ElbowLineConnectionFigure()
+        {
+            this.direction = ElbowDirection.LEFT_RIGHT;
+        }
+
+        public ElbowLineConnectionFigure(ElbowDirection aDirection)
+        {
+            this.direction = aDirection;
+        }
+
+        public ElbowDirection Direction
+        {
+            set {
+                ElbowDirection vOrig = this.direction;
+                this.direction = value;
+                // Changed is not called here, unlike most setters; only the undo edit is recorded.
+                this.FireUndoableEditHappened(
+                    new AnonymousElbowUndoActivity(this, delegate(ElbowLineConnectionFigure t) {
+                                                             t.Direction = vOrig;
+                    }, delegate(ElbowLineConnectionFigure t) {
+                            t.Direction = value;
+                    }));
+            }
+        }
+
+        public override float StrokeSize
+        {
+            set {
+                // End points are recomputed before the base setter records the new stroke size.
+                this.UpdateStartAndEndPoints();
+                base.StrokeSize = value;
+            }
+        }
+
+        public override void Write(PersistenceOutput aOutput)
+        {
+            base.Write(aOutput);
+            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
+            // The direction is stored under the shared Direction element; Read parses it back as
+            // ElbowDirection.
+            elem.Element.Add(new XElement(Constants.Direction, this.direction));
+        }
+
+        public override void Read(PersistenceInput aInput)
+        {
+            base.Read(aInput);
+            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
+            this.direction = elem.Get<ElbowDirection>(Constants.Direction);
+        }
+    }
+}

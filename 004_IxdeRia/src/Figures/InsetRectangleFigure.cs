@@ -1,0 +1,60 @@
+using System.Xml.Linq;
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+using IxdeRia.IO;
+
+namespace IxdeRia.Figures
+{
+    /// <summary>
+    /// Rectangle figure with an inset amount, set to 2 by both constructors.
+    /// </summary>
+    public class InsetRectangleFigure : RectangleFigure
+    {
+        private float insets;
+
+        public InsetRectangleFigure(
+            float x,
+            float y,
+            float width,
+            float height)
+            : base(x, y, width, height)
+        {
+            this.insets = 2;
+        }
+
+        public InsetRectangleFigure()
+            : this(0, 0, EWRectangle.EMPTY.Width, EWRectangle.EMPTY.Height)
+        {
+        }
+
+        public float Insets
+        {
+            set {
+                float vOrig = this.insets;
+                this.insets = value;
+                this.Changed();
+                this.FireUndoableEditHappened(
+                    new AnonymousInsetRectUndoActivity(this, delegate(InsetRectangleFigure t) {
+                                                               t.Insets = vOrig;
+                    }, delegate(InsetRectangleFigure t) {
+                            t.Insets = value;
+                    }));
+            }
+        }
+
+        public override void Write(PersistenceOutput aOutput)
+        {
+            base.Write(aOutput);
+            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
+            // The literal "Insets" must match the key used in Read.
+            elem.Element.Add(new XElement("Insets", this.insets));
+        }
+
+        public override void Read(PersistenceInput aInput)
+        {
+            base.Read(aInput);
+            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
+            this.insets = elem.Get<float>("Insets");
+        }
+    }
+}

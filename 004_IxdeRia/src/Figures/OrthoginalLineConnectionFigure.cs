@@ -1,0 +1,73 @@
+using System.Xml.Linq;
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+using IxdeRia.IO;
+
+namespace IxdeRia.Figures
+{
+    /// <summary>
+    /// Rounded-path connection with an orthogonal direction; the default is BOTH.
+    /// </summary>
+    public class OrthoginalLineConnectionFigure : RoundedPathLineConnectionFigure
+    {
+        private OrthoginalDirection direction;
+
+        public OrthoginalLineConnectionFigure()
+        {
+            this.direction = OrthoginalDirection.BOTH;
+        }
+
+        public OrthoginalLineConnectionFigure(OrthoginalDirection aDirection)
+        {
+            this.direction = aDirection;
+        }
+
+        public OrthoginalLineConnectionFigure(
+            OrthoginalDirection aDirection,
+            EWPath aPath)
+            : base(aPath)
+        {
+            this.direction = aDirection;
+        }
+
+        public OrthoginalDirection Direction
+        {
+            set {
+                OrthoginalDirection vOrig = this.direction;
+                this.direction = value;
+                // Only the undo edit is recorded here; Changed is not called.
+                this.FireUndoableEditHappened(
+                    new AnonymousOrthoginalUndoActivity(this, delegate(OrthoginalLineConnectionFigure t) {
+                                                            t.Direction = vOrig;
+                    }, delegate(OrthoginalLineConnectionFigure t) {
+                            t.Direction = value;
+                    }));
+            }
+        }
+
+        public override float StrokeSize
+        {
+            set {
+                // End points are recomputed before the new stroke size is applied through the base
+                // setter.
+                this.UpdateStartAndEndPoints();
+                base.StrokeSize = value;
+            }
+        }
+
+        public override void Write(PersistenceOutput aOutput)
+        {
+            base.Write(aOutput);
+            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
+            // Written under the same Direction element name the elbow connection uses.
+            elem.Element.Add(new XElement(Constants.Direction, this.direction));
+        }
+
+        public override void Read(PersistenceInput aInput)
+        {
+            base.Read(aInput);
+            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
+            this.direction = elem.Get<OrthoginalDirection>(Constants.Direction);
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Figures
+{
+    /// <summary>
+    /// Textual figure drawn as an ellipse inside its bounding rectangle.
+    /// </summary>
+    public class OvalFigure : AbstractRectangularTextualFigure, ConvertableToPath, AreaAware
+    {
+        public OvalFigure()
+        {
+        }
+
+        public OvalFigure(
+            float x,
+            float y,
+            float width,
+            float height)
+            : base(
+                x,
+                y,
+                width,
+                height)
+        {
+        }
+
+        /// <summary>
+        /// Copies the circle's bounds; no other settings of the circle are taken over.
+        /// </summary>
+        public OvalFigure(CircleFigure aCircleFigure)
+            : base(
+                aCircleFigure.X,
+                aCircleFigure.Y,
+                aCircleFigure.Width,
+                aCircleFigure.Height)
+        {
+        }
+
+        public override PaintLocator FillPaintLocator
+        {
+            // Every oval shares the one OvalPaintLocator instance.
+            get { return OvalPaintLocator.INSTANCE; }
+        }
+
+        public EWPath ShapeAsPath
+        {
+            // A new path is built from the current bounds on every access.
+            get { return EWPath.Createo(this.X, this.Y, this.Width, this.Height); }
+        }
+
+        public override void DrawShape(EWCanvas aCanvas)
+        {
+            aCanvas.StrokeOval(this.X, this.Y, this.Width, this.Height);
+        }
+
+        public override void FillShape(EWCanvas aCanvas)
+        {
+            aCanvas.FillOval(this.X, this.Y, this.Width, this.Height);
+        }
+    }
+}

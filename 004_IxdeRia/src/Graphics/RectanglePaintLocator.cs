@@ -1,0 +1,35 @@
+namespace IxdeRia.Graphics
+{
+    public static class RectanglePaintLocator
+    {
+        /// <summary>
+        /// Extension method called as canvas.SetFillPaint(paint, rect); it forwards to the canvas's
+        /// seven-float overload.
+        /// </summary>
+        public static void SetFillPaint(this EWCanvas target, EWPaint paint, EWRectangle rect)
+        {
+            EWPointDouble p1 = paint.GetRelativeX1Y1();
+            EWPointDouble p2 = paint.GetRelativeX2Y2();
+            EWPointDouble fp = paint.GetRelativeFocusXFocusY();
+
+            // Calc px, py, fx, fy
+            double px = rect.X + p1.x * rect.Width;
+            double py = rect.Y + p1.y * rect.Height;
+            double fx = rect.X + fp.x * rect.Width;
+            double fy = rect.Y + fp.y * rect.Height;
+
+            // Transform the paint: (x1, y1, x2, y2, fx, fy) => (px, py, px2, py2, fx, fy);
+            EWRectangle r = paint.GetBounds();
+            px = paint.X1 - r.X;
+            py = paint.Y1 - r.Y;
+            double px2 = paint.X2 - r.X + px;
+            double py2 = paint.Y2 - r.Y + py;
+            // The focus keeps its rectangle-based position and adds the paint's focus offset
+            // within its bounds: rect.X 100, width 50 and focus 0.5 give 125, then FocusX 30 with
+            // bounds X 10 gives 145.
+            fx = paint.FocusX - r.X + fx;
+            fy = paint.FocusY - r.Y + fy;
+            target.SetFillPaint(paint, (float)px, (float)py, (float)px2, (float)py2, (float)fx, (float)fy);
+        }
+    }
+}

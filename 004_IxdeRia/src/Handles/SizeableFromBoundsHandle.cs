@@ -1,0 +1,91 @@
+using IxdeRia.Core;
+using IxdeRia.Figures;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Handles
+{
+	/// <summary>
+	/// Base for handles that resize a figure by changing its bounding rectangle.
+	/// </summary>
+	public abstract class SizeableFromBoundsHandle : LocatorHandle, ConnectionPointHandle
+	{
+		/// <summary>
+		/// Signs of width and height when the drag began, kept so that dragging past the opposite
+		/// side can be recognised as a flip.
+		/// </summary>
+		private bool heightWasPositive;
+		/// <summary>
+		/// Corner or side that stays put while this handle is dragged.
+		/// </summary>
+		private EWPoint oppositePoint;
+		private EWRectangle startingBounds;
+		private int undoCount;
+		private bool wasFlippedHorizontally;
+		private bool wasFlippedVertically;
+		/// <summary>
+		/// Width divided by height at the start, used to keep the proportions.
+		/// </summary>
+		protected float widthToHeightFactor;
+		private bool widthWasPositive;
+		private readonly string connectionId;
+		protected abstract void DragInteractionImpl(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, EWRectangle aBounds);
+
+		public EWPoint OppositePoint
+		{
+			set
+			{
+				// Stores a copy, so later changes to the caller's point don't move the anchor.
+				oppositePoint = new EWPoint(value);
+			}
+		}
+
+		public EWRectangle StartingBounds
+		{
+			get
+			{
+				// Returns a copy so callers cannot change the stored starting bounds.
+				return new EWRectangle(startingBounds);
+			}
+		}
+
+		public SizeableFromBounds OwnerAsSizeableFromBounds
+		{
+			get
+			{
+				return ((SizeableFromBounds)Owner);
+			}
+		}
+
+		public string ConnectionId
+		{
+			get
+			{
+				return ((Connectable)Owner).Id;
+			}
+		}
+
+		/// <summary>
+		/// Shifts the anchor and the starting bounds by the same amount, so a drag still in
+		/// progress keeps working after the whole figure moves. Width and height stay the same.
+		/// </summary>
+		public override void FigureMoved(float dx, float dy)
+		{
+			oppositePoint.x += dx;
+			oppositePoint.y += dy;
+			startingBounds.x += dx;
+			startingBounds.y += dy;
+		}
+
+		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
+		{
+		}
+
+		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
+		{
+		}
+
+		public override void RegisterUndoAction()
+		{
+		}
+	}
+}

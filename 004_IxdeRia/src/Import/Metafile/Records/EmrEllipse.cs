@@ -1,0 +1,12 @@
+namespace IxdeRia.Import.Metafile.Records
+{
+	/// <summary>
+	/// Draws an ellipse.
+	/// </summary>
+	public class EmrEllipse : RecordHandler
+	{
+		public override void Parse(int aSize, bool aTrace)
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using IxdeRia.Core;
+
+namespace IxdeRia.Locators
+{
+	public class CenterLocator : Locator
+	{
+		/// <summary>
+		/// A single shared instance. The class declares no fields of its own.
+		/// </summary>
+		public static readonly CenterLocator INSTANCE = new CenterLocator();
+	}
+}

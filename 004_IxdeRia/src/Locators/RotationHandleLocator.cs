@@ -1,0 +1,39 @@
+using IxdeRia.Core;
+using IxdeRia.Geom;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Locators
+{
+	public class RotationHandleLocator : Locator
+	{
+		public static readonly float DefaultDX = 10;
+
+		/// <summary>
+		/// Built with factors (0, 0.618), a horizontal offset of DefaultDX and no vertical offset.
+		/// </summary>
+		public static readonly RotationHandleLocator Default = new RotationHandleLocator(0, 0.618f, DefaultDX, 0);
+
+		private readonly float factorX;
+		private readonly float factorY;
+		/// <summary>
+		/// The offsets can be changed through DX and DY, unlike the factors. Changing them on the
+		/// static Default affects every user of it.
+		/// </summary>
+		private float dx;
+		private float dy;
+
+		public RotationHandleLocator(float aFactorX, float aFactorY, float aDx, float aDy)
+		{
+		}
+
+		public float DX
+		{
+			set { }
+		}
+
+		public float DY
+		{
+			set { }
+		}
+	}
+}

@@ -1,0 +1,1 @@
+namespace IxdeRia.Persistence{using Meltetix.Collections;using System;public abstract class FigurePersistenceManager{private readonly BiDirectionalOneToOneDictionary<string,Type>nameToTypeMappings;public FigurePersistenceManager(BiDirectionalOneToOneDictionary<string,Type>aNameToTypeMappings){nameToTypeMappings=aNameToTypeMappings;}}}

@@ -1,0 +1,87 @@
+using IxdeRia.Actions;
+using IxdeRia.Core;
+using IxdeRia.Graphics;
+
+namespace IxdeRia.Tools {
+
+    public class MoveAndZoomTool : Tool {
+		EWPoint point1;
+		EWPoint point2;
+		bool messageVisible = false;
+        private readonly bool clearSelection;
+
+        public override void Activate() {
+        }
+
+        /// <summary>
+        /// Only the primary view point is kept. DragInteraction reads aViewPoint[0], so the arrays
+        /// must not be empty.
+        /// </summary>
+        public override void StartInteraction(EWPoint[] aViewPoint, EWPoint[] aDrawingPoint) {
+            this.point2 = aViewPoint[0];
+        }
+
+        /// <summary>
+        /// point1 becomes the previous primary touch and point2 the current one. With two touches,
+        /// vPoint4 is the previous primary touch shifted by the current finger offset.
+        /// </summary>
+        public override void DragInteraction(EWPoint[] aViewPoint, EWPoint[] aDrawingPoint) {
+            this.point1 = this.point2;
+            this.point2 = aViewPoint[0];
+			if (aViewPoint.Length > 1) {
+	            EWPoint vPoint3 = aViewPoint[1];
+				EWPoint vPoint4 = this.point1.DeepClone();
+				vPoint4.Translate(vPoint3.X - this.point2.X, vPoint3.Y - this.point2.Y);
+
+				// The move runs from the midpoint of the previous pair to the midpoint of the
+				// current pair, both offset by the view position.
+				this.Move(
+					new EWPoint(
+						(this.point1.X + vPoint4.X)/2 + this.DrawingView.ViewPosition.X,
+						(this.point1.Y + vPoint4.Y)/2 + this.DrawingView.ViewPosition.Y
+					),
+					new EWPoint(
+						(this.point2.X + vPoint3.X)/2 + this.DrawingView.ViewPosition.X,
+						(this.point2.Y + vPoint3.Y)/2 + this.DrawingView.ViewPosition.Y
+					)
+				);
+				// The zoom factor is the current finger distance divided by the previous one, and
+				// it multiplies the existing zoom.
+				float vZoom = (float) (
+					(this.point2.DistanceFrom(vPoint3)) /
+					(this.point1.DistanceFrom(vPoint4))
+				);
+				
+				this.DrawingView.ScrollView(
+					(float) ((this.point2.X + vPoint3.X - this.point1.X - vPoint4.X) / 2),
+					(float) ((this.point2.Y + vPoint3.Y - this.point1.Y - vPoint4.Y) / 2)
+				);
+				this.point1 = vPoint4;
+				this.DrawingView.Zoom = this.DrawingView.Zoom * vZoom;
+			}
+			else {
+				// One touch pans by the step from the previous point to the current one, both
+				// offset by the view position.
+				this.Move(
+					new EWPoint(
+						this.point1.X + this.DrawingView.ViewPosition.X,
+						this.point1.Y + this.DrawingView.ViewPosition.Y
+					),
+					new EWPoint(
+						this.point2.X + this.DrawingView.ViewPosition.X,
+						this.point2.Y + this.DrawingView.ViewPosition.Y
+					)
+				);			
+			}
+        }
+
+		void Move(EWPoint aPreviousPoint, EWPoint aNewPoint) {
+        }
+
+        public override void EndInteraction(EWPoint[] aViewPoint, EWPoint[] aDrawingPoint, int aCount, bool aLastTouch) {
+        }
+
+		public override void CancelInteraction() {
+		}
+	}
+}

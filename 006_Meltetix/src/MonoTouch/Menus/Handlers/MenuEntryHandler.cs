@@ -1,0 +1,45 @@
+namespace Meltetix.MonoTouch.Menus.Handlers {
+	using global::MonoTouch.Foundation;
+	using global::MonoTouch.UIKit;
+	using System;
+	using Meltetix.Menus;
+	using Meltetix.MonoTouch.Logging;
+	using Meltetix.MonoTouch.Threading;
+	using Meltetix.MonoTouch.Views;
+	using Rumor;
+	using System.Threading.Tasks;
+
+	/// <summary>
+	/// Base handler: formats table cells for one entry type, named by TypeHandled.
+	/// </summary>
+	public class MenuEntryHandler {
+		public static UIFont defaultFont = UIFont.SystemFontOfSize(18);
+		public static UIColor defaultColor = UIColor.White;
+
+		public virtual string TypeHandled {
+			get { return typeof(MenuEntry).FullName; }
+		}
+
+		/// <summary>
+		/// async void: exceptions after the first await are caught here, so callers cannot await
+		/// the action or see it fail.
+		/// </summary>
+		public async void ExecuteActionInBackground(MenuEntry aEntry) {
+			using (NSObject.CreateAutoreleasePool()) {
+				MenuEntry vEntry = aEntry;
+				try {
+					await Task.Run(vEntry.Action);
+				} catch (Exception e) {
+					LogManager.GetLogger(GetType()).Error("Unable to perform background action", e);
+					Dispatch.MainThread.Send(this, (o) => {
+												 new SlideOutMessageView(CommonUtils.Format("An unknown error Occurred.\nError: " + e.Message), 15).Show(MTFloatingWindow.SharedInstance);
+											 });
+				}
+			}
+		}
+
+		public virtual void FormatNavigationItem(UINavigationItem aItem, MenuGroup aGroup) {}
+
+		public virtual void FormatCell(ContextProvider aContextProvider, UITableView aTableView, UITableViewCell aCell, MenuEntry aEntry) {}
+	}
+}

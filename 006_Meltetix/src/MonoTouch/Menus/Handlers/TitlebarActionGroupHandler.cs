@@ -1,0 +1,96 @@
+namespace Meltetix.MonoTouch.Menus.Handlers {
+	using global::MonoTouch.Foundation;
+	using global::MonoTouch.UIKit;
+	using System;
+	using System.Collections.Generic;
+	using System.IO;
+	using Meltetix.Menus;
+	using Meltetix.MonoTouch.Views;
+	using Rumor;
+	using System.Threading.Tasks;
+	using Meltetix.Threading;
+
+	public class TitlebarActionGroupHandler : MenuGroupHandler {
+		/// <summary>
+		/// Static maps are shared by all handler instances and keep entries and buttons alive until
+		/// they are deregistered.
+		/// </summary>
+		private static readonly Dictionary<MenuEntry, UIBarButtonItem> entryToView = new Dictionary<MenuEntry, UIBarButtonItem>();
+		private static readonly Dictionary<UIBarButtonItem, MenuEntry> viewToEntry = new Dictionary<UIBarButtonItem, MenuEntry>();
+		private static readonly Dictionary<MenuEntry, MTMenuViewController> entryToController = new Dictionary<MenuEntry, MTMenuViewController>();
+
+		public override string TypeHandled {
+			get { return typeof(TitlebarActionGroup).FullName; }
+		}
+
+		public override void FormatCell(ContextProvider aContextProvider, UITableView aTableView, UITableViewCell aCell, MenuEntry aEntry) {
+			var vGroup = (ContextualMenuGroup)aEntry;
+			MTMenuViewController childController = null;
+			MTMenuViewController aController = null;
+
+			EventHandler vOnTouchUpEvent = null;
+			// Declared before it is assigned so the handler can unhook itself from the button.
+			vOnTouchUpEvent = async (a, b) => {
+				try {
+					await vGroup.Action(aContextProvider);
+
+					if (childController == null || !childController.Dynamic) {
+						UIBarButtonItem vView;
+						if (entryToView.TryGetValue(vGroup, out vView)) {
+							vView.Clicked -= vOnTouchUpEvent;
+						}
+
+						// aController is never assigned in this method, so this line throws and
+						// ends up in the catch.
+						aController.NavigationController.PopViewControllerAnimated(true);
+					}
+				} catch (Exception e) {
+					Rumor.TDRumorQueue.GetInstance().PublishRumor(new TDRumor(Meltetix.Constants.TDConstantsIOS.LOCATION_TITLEBAR, 5), null, Meltetix.CommonUtils.Format("An unknown error Occurred.\nError: " + e.Message));
+
+					UIBarButtonItem vView;
+					if (entryToView.TryGetValue(vGroup, out vView)) {
+						vView.Clicked -= vOnTouchUpEvent;
+					}
+				}
+			};
+
+			// Sized groups get a disclosure arrow; otherwise the action is tested on a worker
+			// thread first.
+			if (vGroup.IsViewControllerSized) {
+				TDDispatcher.Main(() => aCell.Accessory = UITableViewCellAccessory.DisclosureIndicator);
+			} else {
+				Task.Run(async () => {
+					var vContextualMenuEntry = vGroup.IsActionAsync ? vGroup.GetAsyncAction(aContextProvider) : vGroup.GetAction(aContextProvider);
+					var vResult = await vContextualMenuEntry();
+					// Returns to the main thread before UIKit views are created.
+					await Dispatch.MainThread;
+					if (vResult) {
+						UIImageView vImageView = new UIImageView(UIImage.FromFile(Path.Combine(Images.DefaultIconImage, vGroup.ImagePath)));
+						aCell.Add(vImageView);
+
+						// Falls back to a stock icon when the group image cannot be loaded; the
+						// bar button made here is not registered.
+						UIBarButtonItem vView = new UIBarButtonItem(vImageView.Image ?? UIImage.FromFile(Path.Combine(Images.MissingIconImage, "Media_Playback_64.png")), UIBarButtonItemStyle.Plain, vOnTouchUpEvent);
+					} else {
+						Rumor.TDRumorQueue.GetInstance().PublishRumor(new TDRumor(Meltetix.Constants.TDConstantsIOS.LOCATION_TITLEBAR, 5), null, Meltetix.CommonUtils.Format("Can't apply behavior because was empty selection or non-text selection."));
+					}
+				});
+			}
+		}
+
+		public static void RegisterButton(UIBarButtonItem vButton, MenuEntry vEntry) {
+			// Registering the same entry or button again replaces its mapping in both directions.
+			entryToView[vEntry] = vButton;
+			viewToEntry[vButton] = vEntry;
+		}
+
+		public static void DeregisterButton(UIBarButtonItem vButton) {
+			MenuEntry vEntry;
+			// Unknown buttons are ignored.
+			if (viewToEntry.TryGetValue(vButton, out vEntry)) {
+				viewToEntry.Remove(vButton);
+				entryToView.Remove(vEntry);
+			}
+		}
+	}
+}

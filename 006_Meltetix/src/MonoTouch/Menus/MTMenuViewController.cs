@@ -1,0 +1,272 @@
+namespace Meltetix.MonoTouch.Menus {
+	using global::MonoTouch.Foundation;
+	using global::MonoTouch.UIKit;
+	using System;
+	using System.Collections.Generic;
+	using System.Drawing;
+	using System.Linq.Expressions;
+	using Meltetix.Menus;
+	using Meltetix.MonoTouch.Graphics;
+	using Meltetix.MonoTouch.Menus.Elements;
+	using Meltetix.MonoTouch.Menus.Handlers;
+	using Meltetix.MonoTouch.Threading;
+	using Meltetix.MonoTouch.Views;
+	using Meltetix.MonoTouch.Watchdog;
+
+	public partial class MTMenuViewController : UIViewController, PopoverAware {
+		/// <summary>
+		/// The handler table is shared by all menu controllers and keyed by an entry's full type
+		/// name.
+		/// </summary>
+		private static readonly Dictionary<string, MenuEntryHandler> handlers = new Dictionary<string, MenuEntryHandler>();
+		private static bool standardHandlersRegistered = false;
+
+		private readonly UIViewController parentController;
+		private bool closeOnAction;
+		private ContextProvider contextProvider;
+		private bool dynamic = false;
+		private MenuGroup menuGroup;
+		private NSObject obs1;
+		private NSObject obs2;
+		private float popoverWidth;
+		private MTTimer resizeTimer;
+		private bool sizeable;
+		private bool syntheticSeparator;
+		private MTMenuViewController viewController;
+
+		private UIPopoverController popoverController;
+
+		public MTMenuViewController(MenuGroup aGroup, ContextProvider aContextProvider) {
+			// The default popover width is five toolbar heights.
+			popoverWidth = ToolbarHeight * 5;
+			contextProvider = aContextProvider;
+			menuGroup = aGroup;
+			RegisterHandler();
+			// The menu closes after an action only when the group's hint is exactly "true".
+			closeOnAction = aGroup.GetHint(MTMenuHints.CLOSE_ON_ACTION) == MTMenuHints.TRUE;
+		}
+
+		public MTMenuViewController(UIViewController aParentController, MenuGroup aGroup, ContextProvider aContextProvider) {
+			popoverWidth = ToolbarHeight * 5;
+			contextProvider = aContextProvider;
+			menuGroup = aGroup;
+			parentController = aParentController;
+			// With a parent controller the menu always closes after an action.
+			closeOnAction = aParentController != null;
+			RegisterHandler();
+		}
+
+		internal MTMenuViewController(MTMenuViewController aParentController, MenuGroup aGroup) {
+			popoverWidth = ToolbarHeight * 5;
+			menuGroup = aGroup;
+			parentController = aParentController;
+			RegisterHandler();
+		}
+
+		public bool Sizeable {
+			set { sizeable = value; }
+		}
+
+		public bool SyntheticSeparator {
+			set { syntheticSeparator = value; }
+		}
+
+		public MTMenuViewController ChildController {
+			set { viewController = value; }
+		}
+
+		public float PopoverWidth {
+			set { popoverWidth = value; }
+		}
+
+		public ContextProvider ContextProvider {
+			set { contextProvider = value; }
+		}
+
+		public bool CloseOnAction {
+			set { closeOnAction = value; }
+		}
+
+		public bool Dynamic {
+			set { dynamic = value; }
+		}
+
+		/// <summary>
+		///  Returns the parent controller of this menu, if any.
+		/// </summary>
+		public UIViewController ParentController {
+			get { return parentController; }
+		}
+
+		public MenuGroup MenuGroup {
+			set { menuGroup = value; }
+		}
+
+		public UIPopoverController PopoverController {
+			set { popoverController = value; }
+		}
+
+		public void RegisterHandler() {
+			// Standard handlers are registered once per process; this check is not guarded against
+			// concurrent construction.
+			if (!standardHandlersRegistered) {
+				RegisterHandler(new TitlebarActionGroupHandler());
+				RegisterHandler(new EditTextHandler());
+				RegisterHandler(new EditStringHandler());
+				standardHandlersRegistered = true;
+			}
+		}
+
+		public override void ViewDidLoad() {}
+
+		public virtual void InitializeCommon(MTMenuView aView) {
+			aView.DataSource = new MTMenuDataSource(menuGroup, this);
+			aView.Delegate = new MTMenuTableDelegate(this);
+			aView.SyntheticSeparator = syntheticSeparator;
+			if (ParentController != null) aView.BackgroundColor = ResourceCache.MenuSurfaceColor;
+		}
+
+		private void AfterAction(MenuEntry aEntry) {
+			// For a custom-view owner that is not itself a group, the menu goes back to the
+			// owner's parent group instead of closing, unless the owner's text element responds on
+			// keyboard hide.
+			if (menuGroup != null && menuGroup.Owner != null) {
+				MTCustomViewEntry vCustomViewEntry = menuGroup.Owner as MTCustomViewEntry;
+				if (vCustomViewEntry != null) {
+					EditTextElement vTextElement = menuGroup.Owner as EditTextElement;
+					if (vTextElement == null || vTextElement.autoResponderRespondOnKeyboardHide == false) {
+						if (!vCustomViewEntry.Group) {
+							MenuGroup = vCustomViewEntry.Parent;
+							if (TableView != null) TableView.ReloadData();
+							return;
+						}
+					}
+				}
+			}
+
+			if (closeOnAction) {
+				// Moves up one group, then closes by popping the navigation stack or, if there is
+				// none, by dismissing the popover.
+				menuGroup = menuGroup.Parent;
+				if (NavigationController != null) {
+					NavigationController.PopViewControllerAnimated(true);
+				} else if (popoverController != null) {
+					TDDispatcher.Async(() => {
+						// The entry is checked again on the dispatch; a null entry, as passed from
+						// KeyboardDidHide, throws here.
+						if (aEntry.Enabled) popoverController.Dismiss(true);
+					});
+				}
+			}
+		}
+
+		public virtual void FormatCell(UITableView aTableView, UITableViewCell aCell, MenuEntry aEntry) {
+			MenuEntryHandler vHandler;
+			// Entries with no registered handler for their exact type name are left unformatted;
+			// base types are not searched.
+			handlers.TryGetValue(aEntry.GetType().FullName, out vHandler);
+			if (vHandler != null) {
+				vHandler.FormatCell(contextProvider, aTableView, aCell, aEntry);
+				if (dynamic && menuGroup.GetType() != typeof(TitlebarActionGroup)) {
+					// Dynamic menus resize the floating window after every formatted cell, except
+					// in titlebar action groups.
+					Dispatch.MainThread.Send(null, (o) => HandleDynamic());
+				}
+			}
+		}
+
+		public override void ViewWillAppear(bool animated) {
+			using (NSObject.CreateAutoreleasePool()) {
+				// Keyboard observers are added only for top-level, sizeable menus and removed in
+				// ViewWillDisappear.
+				if (menuGroup.Owner == null) {
+					if (sizeable) {
+						obs1 = UIKeyboard.Notifications.ObserveDidShow(KeyboardDidShow);
+						obs2 = UIKeyboard.Notifications.ObserveDidHide(KeyboardDidHide);
+					}
+				} else {
+					MTCustomViewEntry vCustomViewEntry = menuGroup.Owner as MTCustomViewEntry;
+					if (vCustomViewEntry != null) NavigationTitle = vCustomViewEntry.Name;
+				}
+			}
+		}
+
+		public void HandleDynamic() {
+			using (NSObject.CreateAutoreleasePool()) {
+				MTFloatingWindow vFw = MTFloatingWindow.SharedInstance;
+                UpdateViewConstraints();
+				if (vFw.Superview != null) {
+					vFw.SizeToFit();
+				}
+			}
+		}
+
+		public override void ViewDidAppear(bool animated) {
+			using (NSObject.CreateAutoreleasePool()) {
+				MTCustomViewEntry vCustomViewEntry = menuGroup.Owner as MTCustomViewEntry;
+				if (vCustomViewEntry != null && vCustomViewEntry.IsViewControllerSized) {
+					SetNavigationLayout(true);
+					// A sized custom view gets 320 by 88 points plus the navigation bar height.
+					PreferredContentSize = new SizeF(320.0f, 88.0f + base.NavigationController.NavigationBar.Frame.Size.Height);
+				} else {
+					SetNavigationLayout(false);
+				}
+			}
+		}
+
+		private void KeyboardDidShow(object aSource, UIKeyboardEventArgs aEvent) {
+			using (NSObject.CreateAutoreleasePool()) {
+				Layout.Current.LayoutView(View, ScreenTranslator.ScreenTranslatorSingleton.ClientArea);
+			}
+		}
+
+		private void KeyboardDidHide(object aSource, UIKeyboardEventArgs aEvent) {
+			using (NSObject.CreateAutoreleasePool()) {
+				Layout.Current.LayoutView(View, ScreenTranslator.ScreenTranslatorSingleton.ClientArea);
+				if (dynamic) AfterAction(null);
+			}
+		}
+
+		public void ResizeCallback() {
+			if (menuGroup.Owner != null || sizeable) {
+				// The timer calls this method again every 100 ms until the table height stops
+				// changing or the table is gone.
+				if (resizeTimer == null) resizeTimer = MTTimer.Create(ResizeCallback).Start(100);
+				resizeTimer.Reset();
+				float vLastHeight = 0;
+				if (TableView != null) {
+					vLastHeight = TableView.ContentSize.Height;
+					CalculateHeight();
+				}
+
+				if (TableView == null || TableView.ContentSize.Height != vLastHeight) {
+					resizeTimer.Stop();
+				}
+
+				// Reached even when TableView is null, which would throw.
+				Thread.Invoke(TableView.ReloadData);
+			} else {
+				TableView.ReloadData();
+			}
+		}
+
+		public override void ViewWillDisappear(bool animated) {
+			// Observers are removed and cleared so that a second disappearance does nothing.
+			if (obs1 != null) {
+				NSNotificationCenter.DefaultCenter.RemoveObserver(obs1);
+				obs1 = null;
+			}
+			if (obs2 != null) {
+				NSNotificationCenter.DefaultCenter.RemoveObserver(obs2);
+				obs2 = null;
+			}
+		}
+
+		public virtual void CalculateHeight() {}
+
+		public static void RegisterHandler(MenuEntryHandler aHandler) {
+			// A later handler for the same type replaces the earlier one.
+			handlers[aHandler.TypeHandled] = aHandler;
+		}
+	}
+}

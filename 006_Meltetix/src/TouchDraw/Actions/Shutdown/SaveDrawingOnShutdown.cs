@@ -1,0 +1,28 @@
+using System;
+
+using IxdeRia.Core;
+using IxdeRia.Document;
+using IxdeRia.Serialization.Format;
+using Meltetix.MonoTouch.App;
+using Meltetix.MonoTouch.Drawing;
+using Meltetix.MonoTouch.Views;
+using Meltetix.TouchDraw.App;
+using Meltetix.TouchDraw.Editor;
+using Meltetix.TouchDraw.StencilLibrary;
+using Meltetix.TouchDraw.Util;
+using Meltetix.TouchDraw.Views.TouchDraw;
+using GalviZo;
+
+namespace Meltetix.TouchDraw.Actions.Shutdown
+{
+	public static class SaveDrawingOnShutdown
+	{
+		/// <summary>
+		/// Async void: the shutdown caller cannot await it, so the save may still be running when
+		/// control returns to that caller.
+		/// </summary>
+		public static async void Action(ShutdownType aType)
+		{
+		}
+	}
+}

@@ -1,0 +1,204 @@
+using System;
+using MonoTouch.Foundation;
+using Meltetix.MonoTouch.App;
+using Meltetix.Services.Cloud;
+using GalviZo;
+using MonoTouch.UIKit;
+using Meltetix.Services.Cloud.Actions;
+using Meltetix.TouchDraw.Clipboard;
+using Meltetix.MonoTouch.Resources;
+using Meltetix.Actions;
+using Meltetix.TouchDraw.Browser.Actions;
+using Meltetix.Common.Utilities;
+using Meltetix.TouchDraw.Browser;
+using Meltetix.Services.FileSystem;
+
+namespace Meltetix.TouchDraw
+{
+	// The UIApplicationDelegate for the application. This class is responsible for launching the 
+	// User Interface of the application, as well as listening (and optionally responding) to application events from iOS.
+	[Register("AppDelegate")]
+	public class AppDelegate : MTDocumentApplicationDelegate
+	{
+		private TDApp app;
+		private DrawingsViewController drawingsViewController;
+
+		protected override UIViewController CurrentController
+		{
+			get
+			{
+				// When the browser sits inside a navigation stack, the navigation controller is
+				// the one to present from; otherwise the view controller itself is returned.
+				if (drawingsViewController.NavigationController == null)
+					return drawingsViewController;
+
+				return drawingsViewController.NavigationController;
+			}
+		}
+
+		public TDApp App
+		{
+			get
+			{
+				return app;
+			}
+		}
+
+		public AppDelegate()
+		{
+		}
+
+		/// <summary>
+		/// Each start-up step gets its own thread and none is joined, so the steps run in no set
+		/// order, alongside the cloud setup below. None may depend on another having finished.
+		/// </summary>
+		protected override async void InitializeOnBackgroundThread()
+		{
+			InvokeActionInThread("CleanTempDirectory", Meltetix.TouchDraw.Actions.Startup.CleanTempDirectory.Action);
+			InvokeActionInThread("CleanExportTemp", Meltetix.TouchDraw.Export.Actions.Startup.CleanExportTemp.Action);
+			InvokeActionInThread("InitializeDrawingEnvironment", Meltetix.TouchDraw.Actions.Startup.InitializeDrawingEnvironment.Action);
+
+			// Cloud setup runs only when no service exists yet, so a service set up earlier is
+			// kept.
+			if (app.CloudService == null) {
+				JsonCloudServiceDefinitionManager manager = new JsonCloudServiceDefinitionManager();
+				await manager.Initialize();
+
+				// Only the Dropbox protocol is checked. On success the method returns early, so
+				// the failure alert below shows only when that service is unavailable.
+				if (CloudService.ServiceAvailable(manager, CloudProtocol.Dropbox)) {
+					app.CloudServiceDefinitionManager = manager;
+					app.CloudService = new CloudService(manager);
+					new TDMTClipboard();
+					await app.CloudService.InitializeClipboard(manager);
+					// The cloud URL action touches UI, so it is marshalled to the main thread
+					// after the awaits.
+					InvokeOnMainThread(delegate
+					{
+						InvokeAction<SetCloudUrlAction>();
+					});
+					return;
+				}
+
+				InvokeOnMainThread(delegate
+				{
+					Alert(Strings.CLOUD_CONNECTION_FAILED, Strings.CLOUD_CONNECTION_ERROR_NO_SERVICE);
+				});
+			}
+		}
+
+		protected override async void InitializeOnMainThread()
+		{
+			// Assumes the window already holds at least one subview; index 0 is treated as the
+			// background view.
+			UIView vView = Window.Subviews[0];
+			Window.BackgroundColor = null;
+			Window.AddSubview(PreferredForm.Instance.ParadigmA(vView.Frame));
+
+			bool vFileMigrated = await MigrateIfNeededAsync();
+			if (vFileMigrated)
+				PreferredForm.Instance.ParadigmB(vView);
+
+			// app is assigned only after the migration await, so code that reads app must not run
+			// before this point.
+			app = (TDApp)MTApp.Instance;
+			drawingsViewController = new DrawingsViewController();
+
+			// We can't just add drawingsViewController.View because the background
+			// is set to clear in the NIB, so it's actually done backwards from what
+			// you think. So we add the background view instead and then the
+			// drawingsViewController's view.
+			Window.AddSubview(vView);
+			PreferredForm.Instance.ParadigmC(vView);
+			Window.AddSubview(drawingsViewController.View);
+			Window.MakeKeyAndVisible();
+		}
+
+		protected override void HandleShutdown(ShutdownType aType)
+		{
+			// Only SAVE and BACKGROUND are handled; every other shutdown type is ignored.
+			switch (aType) {
+			case ShutdownType.SAVE:
+			case ShutdownType.BACKGROUND:
+				Alert(string.Format("Handling shutdown {0}", aType));
+				break;
+			}
+		}
+
+		protected override async void HandleActivated()
+		{
+			// The exception is kept rather than rethrown so the reconnect fallback below still
+			// runs.
+			Exception vException = null;
+			MTFileSystemLayer vFS = (MTFileSystemLayer)FileSystemLayer.Current;
+
+			vFS.NotifyWhenStandardDirectoryLoaded(TDApp.TheApp.ClipboardTemp);
+
+			try {
+				if (await app.NeedsReconnect())
+					await app.CloudService.ReconnectClipboardFromSavedData();
+			}
+			catch (Exception ex) {
+				vException = ex;
+			}
+
+			// The fallback runs when reconnecting threw or left no clipboard file; the alert says
+			// which of the two happened.
+			if (vException != null || app.CloudService.ClipboardFile == null) {
+				if (vException != null)
+					Alert(Strings.CLOSE_ENOUGH, Strings.CLOSE_ENOUGH_RECONNECT_ERR_1(vException));
+				else if (app.CloudService.ClipboardFile == null)
+					Alert(Strings.CLOSE_ENOUGH, Strings.CLOSE_ENOUGH_RECONNECT_ERR_2);
+
+				// Builds a fresh definition manager and service instead of reusing the old ones. A
+				// failure here is only alerted and never rethrown.
+				try {
+					app.CloudServiceDefinitionManager = new JsonCloudServiceDefinitionManager();
+					await app.CloudServiceDefinitionManager.Initialize();
+					app.CloudService = new CloudService(app.CloudServiceDefinitionManager);
+					await app.CloudService.InitializeClipboard(app.CloudServiceDefinitionManager);
+				}
+				catch (Exception ex) {
+					Alert(Strings.CLOUD_CONNECTION_FAILED, Strings.CLOUD_CONNECTION_ERROR_NO_RECONNECT(ex));
+				}
+			}
+
+			// Runs on every path, whether or not reconnecting succeeded.
+			vFS.FlushCache(vFS.ApplicationDataDirectory);
+		}
+
+		/// <summary>
+		/// Starts a new thread per call and never joins it; the caller returns at once.
+		/// </summary>
+		private void InvokeActionInThread(string aName, Action aAction)
+		{
+			System.Threading.Thread vThread = new System.Threading.Thread(delegate()
+			{
+				InvokeAction(aName, aAction);
+			});
+
+			vThread.Start();
+		}
+
+		private static void InvokeAction(string aName, Action aAction)
+		{
+			// Each action is wrapped in a named ABTest started before it and checked with 0 after
+			// it. A null action still gets the start and the check.
+			ABTest vTest = new ABTest(aName);
+			vTest.Start();
+
+			if (aAction != null)
+				aAction();
+
+			vTest.Check(0);
+		}
+
+		private void InvokeAction<T>() where T: ContextualAction, new()
+		{
+			// Requires a parameterless constructor. The action runs against the main window
+			// controller with an empty parameter list.
+			ContextualAction vAction = new T();
+			vAction.PerformAction(app.MainWindowController, new ActionParameterList());
+		}
+	}
+}

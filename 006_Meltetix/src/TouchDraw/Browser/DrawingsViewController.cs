@@ -1,0 +1,645 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Threading.Tasks;
+
+using MonoTouch.UIKit;
+
+using Meltetix.Actions;
+using Meltetix.Common.Network;
+using Meltetix.Document;
+using IxdeRia.Document;
+using Meltetix.MonoTouch.Views;
+using Meltetix.TouchDraw.Browser.Popovers;
+using Meltetix.TouchDraw.Browser.Views;
+using Meltetix.TouchDraw.CloudStorage;
+using Meltetix.TouchDraw.Resources;
+using GalviZo;
+using IxdeRia.Core;
+using IxdeRia.Layer;
+using Meltetix.TouchDraw.Editor;
+using System;
+using Meltetix.TouchDraw.Library;
+using IxdeRia.Content;
+using System.Threading;
+
+namespace Meltetix.TouchDraw.Browser
+{
+	public partial class DrawingsViewController : UISplitViewController
+	{
+		/// <summary>
+		/// Keys under which actions, async actions, popovers and value actions are registered and
+		/// looked up.
+		/// </summary>
+		private const string IMPORT = "import";
+		private const string SHARE = "share";
+		private const string DUPLICATE = "duplicate";
+		private const string FEEDBACK = "feedback";
+		private const string SETTINGS = "settings";
+
+		/// <summary>
+		/// Registration replaces any earlier entry under the same key, so the last action
+		/// registered for a key wins.
+		/// </summary>
+		private readonly Dictionary<string, ContextualAction> actions = new Dictionary<string, ContextualAction> ();
+		private readonly Dictionary<string, AsyncContextualAction> asyncActions = new Dictionary<string, AsyncContextualAction> ();
+		private readonly Dictionary<string, UIPopoverController> popoverControllers = new Dictionary<string, UIPopoverController> ();
+		private readonly Dictionary<string, object> valueActions = new Dictionary<string, object> ();
+
+		private bool buttonInstalled = false;
+		private CreateFolderDelegate createFolderDelegate;
+		private MTNavigationController csnc;
+		private CloudStorageViewController csvc;
+		private DetailViewController detailViewController;
+		private TDDrawingEditorController drawingEditorController;
+		private UIButton duplicateButton;
+		private bool editorOpen = false;
+		private Popovers.FeedbackViewController feedbackController;
+		private Popovers.GlobalSettingsViewController globalSettingsViewController;
+		private VFSFile fileToOpen;
+		private bool firstShow = true;
+		private VirtualDirectory importDirectory;
+		private ImportFolderWatcher importFolderWatcher;
+		private MasterViewController mvc;
+		private UIButton newDrawingButton;
+		private string openOnLaunch;
+		private Popovers.ShareMoveMenu shareMoveMenu;
+		private bool wasFromInbox = false;
+		private DrawingViewControllerDelegate dvcd;
+		private bool inReceive;
+
+		public DrawingsViewController ()
+		{
+		}
+
+		public UINavigationController MasterNavigationController
+		{
+			get {
+				return ViewControllers [0] as UINavigationController;
+			}
+		}
+
+		public MasterViewController MasterViewController
+		{
+			get {
+				return mvc;
+			}
+		}
+
+		public string OpenOnLaunch {
+			get {
+				return openOnLaunch;
+			}
+		}
+
+		public DetailViewController DetailViewController {
+			get {
+				return detailViewController;
+			}
+		}
+
+		public int SelectedIndex {
+			get {
+				return mvc.CurrentIndex;
+			}
+		}
+
+		public VFSFile SelectedFile {
+			get {
+				return mvc.SelectedFile;
+			}
+		}
+
+		public void RegisterContextualAction (string aKey, ContextualAction aAction)
+		{
+			actions [aKey] = aAction;
+		}
+
+		public void RegisterAsyncContextualAction (string aKey, AsyncContextualAction aAction)
+		{
+			asyncActions [aKey] = aAction; ;
+		}
+
+		public void RegisterValueAction (string aKey, object aAction)
+		{
+			valueActions [aKey] = aAction;
+		}
+
+		/// <summary>
+		/// The file is handed to the worker thread through a field, so a second call before the
+		/// thread reads it replaces the file that first call meant to open.
+		/// </summary>
+		public void Open (VFSFile aFile)
+		{
+			fileToOpen = aFile;
+
+			// Opening runs off the calling thread; OpenFileForEditing is therefore entered from a
+			// background thread, not the UI thread.
+			System.Threading.Thread openThread = new System.Threading.Thread (OpenInNewThread);
+			openThread.Start ();
+		}
+
+		private void OpenInNewThread ()
+		{
+			OpenFileForEditing (fileToOpen);
+		}
+
+		/// <summary>
+		/// A launch document is opened only if its path still exists on disk; a stale path is
+		/// cleared so it is not retried on the next activation.
+		/// </summary>
+		public void OnActivate ()
+		{
+			if (!string.IsNullOrEmpty (openOnLaunch)) {
+				if (File.Exists (openOnLaunch)) {
+					HandleOpenLaunchDocument (openOnLaunch);
+				} else {
+					openOnLaunch = null;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Only one editor may be presented at a time; a second request while one is open is
+		/// dropped with a debug message, and the document is not shown.
+		/// </summary>
+		private void OpenDocumentInEditor (DrawingDocument aDocument)
+		{
+			if (editorOpen == true) {
+				System.Diagnostics.Debug.WriteLine ("Editor already exists. Document not set.");
+				return;
+			}
+			drawingEditorController = new TDDrawingEditorController (aDocument);
+			drawingEditorController.ReadyForClose += HandleEditorReadyForClose;
+
+			// The editor takes the browser's current orientation before it is presented, so it
+			// starts in the same orientation.
+			Editor.Editor.EditorInterfaceOrientation = InterfaceOrientation;
+			UINavigationController nav = new UINavigationController (drawingEditorController);
+			nav.SetNavigationBarHidden (true, false);
+			PresentModalViewController (nav, true);
+
+			// The flag is set only after presenting; HandleEditorReadyForClose clears it, which
+			// lets the next document open.
+			editorOpen = true;
+		}
+
+		/// <summary>
+		/// Unsubscribe before disposing so the disposed controller cannot call back into this
+		/// handler.
+		/// </summary>
+		private void HandleEditorReadyForClose ()
+		{
+			drawingEditorController.ReadyForClose -= HandleEditorReadyForClose;
+
+			DismissModalViewControllerAnimated (true);
+			editorOpen = false;
+			drawingEditorController.Dispose ();
+			drawingEditorController = null;
+		}
+
+		/// <summary>
+		/// Shows the local file store, docked. The root check runs first and returns early, leaving
+		/// the current view untouched.
+		/// </summary>
+		public async void HandleLocal (object sender, EventArgs e)
+		{
+			if (CheckIfRootSelected ()) {
+				return;
+			}
+			Meltetix.Common.DebugLog.DebugWriteLine ("handle local");
+			if (detailViewController != null) {
+				detailViewController.DismissViewController (true, null);
+			}
+			// The dock is shown afterwards only when the current detail is the drawing settings
+			// screen.
+			mvc.SelectDirectory (VFSManager.S.LocalFileStore.Root, aShowDockAfter: detailViewController is DrawingSettingsViewController);
+			mvc.PopViewController (false);
+			// If something is still stacked over the master, it is dismissed and the short delay
+			// lets that animation start before docking.
+			if (mvc.TopViewController != mvc) {
+				mvc.DismissModalViewControllerAnimated (true);
+				await Task.Delay (100);
+			}
+			mvc.SetDocked (true, false);
+			detailViewController = null;
+		}
+
+		/// <summary>
+		/// Switches to cloud storage. An open Dropbox file view takes priority and ends the call
+		/// without changing anything else.
+		/// </summary>
+		public async void HandleCloud (object sender, EventArgs e)
+		{
+			if (CheckIfRootSelected ()) {
+				return;
+			}
+
+			if (DropboxWebViewController.Instance.HandleFileOpen ()) {
+				return;
+			} else if (detailViewController != null) {
+				detailViewController.DismissViewController (true, null);
+			}
+			// The storage kind is resolved once, while the state is Unknown; a failed Dropbox
+			// check falls back to the generic cloud view, not an error.
+			try {
+				if (csvc.State == CloudStorageState.Unknown) {
+					var lCloudPresent = await DropboxWebViewController.IsDropboxPresentAsync ();
+					if (lCloudPresent) {
+						csvc.State = CloudStorageState.Dropbox;
+					} else {
+						csvc.State = CloudStorageState.CloudConnected;
+					}
+				}
+			} catch {
+				csvc.State = CloudStorageState.CloudConnected;
+			}
+			if (csvc.State == CloudStorageState.Dropbox) {
+				var lDropboxVC = new Meltetix.TouchDraw.CloudStorage.DropboxWebViewController ();
+				var lTDVC = UIApplication.SharedApplication.KeyWindow.RootViewController as TDViewController;
+				lTDVC.OpenDropbox (lDropboxVC);
+
+			} else {
+				mvc.ShowSubViewController (csnc, "Cloud storage", new UIBarButtonItem [] {
+					mvc.MenuButton
+				}, true, false); 
+			}
+			mvc.SetDocked (true);
+			detailViewController = null;
+		}
+
+		/// <summary>
+		/// Shows recent files; unlike the local view, the master is undocked afterwards.
+		/// </summary>
+		public async void HandleRecent (object sender, EventArgs e)
+		{
+			if (CheckIfRootSelected ()) {
+				return;
+			}
+
+			Meltetix.Common.DebugLog.DebugWriteLine ("handle recent");
+			if (detailViewController != null) {
+				detailViewController.DismissViewController (true, null);
+			}
+			mvc.SelectDirectory (VFSManager.S.RecentFileStore.Root);
+			mvc.PopViewController (false);
+			if (mvc.TopViewController != mvc) {
+				mvc.DismissModalViewControllerAnimated (true);
+				await Task.Delay (100);
+			}
+			mvc.SetDocked (false);
+			detailViewController = null;
+		}
+
+		/// <summary>
+		/// The folder-name alert reuses one delegate instance for every alert after the first.
+		/// </summary>
+		public void HandleNewFolder (object sender, EventArgs e)
+		{
+			if (CheckIfRootSelected ()) {
+				return;
+			}
+
+			UIAlertViewDelegate vDelegate;
+			if (createFolderDelegate == null) {
+				vDelegate = createFolderDelegate = new CreateFolderDelegate (this);
+			} else {
+				vDelegate = createFolderDelegate;
+			}
+			// The trailing blank lines make room in the alert for the text field added below.
+			var alertView = new UIAlertView (GuiEngine.Strings ["CreateFolder.alertTitle"], GuiEngine.Strings ["createEntry.AreYouSure"] + "\n\n\n", vDelegate, GuiEngine.Strings ["CreateFolder.cancelButton"], GuiEngine.Strings ["CreateFolder.createButton"]);
+			// The field is placed by fixed coordinates inside the alert; CreateFolderDelegate
+			// reads it back by its position among the subviews, so both must change together.
+			var textBox = new UITextField (new RectangleF (14f, 83f, 255f, 25f));
+			alertView.AddSubview (textBox);
+			textBox.ClipsToBounds = true;
+			textBox.Layer.CornerRadius = 10.0f;
+			textBox.BackgroundColor = UIColor.White;
+			textBox.Placeholder = GuiEngine.Strings ["CreateFolder.defaultName"];
+			textBox.KeyboardAppearance = UIKeyboardAppearance.Alert;
+			textBox.ReturnKeyType = UIReturnKeyType.Done;
+			textBox.BecomeFirstResponder ();
+
+			alertView.Show ();
+			alertView.Dispose ();
+		}
+
+		public void CancelCreateDirectory ()
+		{
+			mvc.PopViewController (true);
+			detailViewController = null;
+		}
+
+		#region Delegate Methods
+
+		public void SplitViewWillHide (object sender, UISplitViewHideEventArgs e)
+		{
+			SplitViewWillHide2 (e.BarButtonItem);
+		}
+
+		public void SplitViewWillHide2 (UIBarButtonItem vButton)
+		{
+		}
+
+		public void SplitViewWillPresent (object sender, UISplitViewPresentEventArgs e)
+		{
+			SplitViewWillPresent2 (e.PopoverController);
+		}
+
+		public void SplitViewWillPresent2 (UIPopoverController aPopover)
+		{
+		}
+
+		public void SplitViewWillShow (object sender, UISplitViewShowEventArgs e)
+		{
+			SplitViewWillShow2 ();
+		}
+
+		public void SplitViewWillShow2 ()
+		{
+			UIView.Animate (0.5f, 0.0f, UIViewAnimationOptions.CurveEaseInOut, delegate () {
+			}, delegate () {
+			});
+		}
+
+		public override void WillRotate (UIInterfaceOrientation toInterfaceOrientation, double duration)
+		{
+			base.WillRotate (toInterfaceOrientation, duration);
+		}
+
+		#endregion
+
+		#region Action Handlers
+
+		/// <summary>
+		/// Every button handler returns early until buttonInstalled is true.
+		/// </summary>
+		public void HandleNewDrawingButtonPressed (object aSender, EventArgs aEventArgs)
+		{
+			if (buttonInstalled == false) {
+				return;
+			}
+			// A new drawing may be created in any real directory, and in a virtual one only if it
+			// allows adding children.
+			if (!(mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).AllowsAdd)) {
+				actions ["create"].Target.PerformSelector (actions ["create"].Action);
+			}
+		}
+
+		public void HandleFeedbackButtonPressed (object aSender, EventArgs aEventArgs)
+		{
+			if (buttonInstalled == false) {
+				return;
+			}
+			if (!(mvc.CurrentDirectory is VirtualDirectory)) {
+				if (feedbackController == null) {
+					feedbackController = new Popovers.FeedbackViewController ();
+				}
+			}
+        }
+
+        public void HandleGlobalSettingsButtonPressed (object aSender, EventArgs aEventArgs)
+        {
+            if (buttonInstalled == false) {
+                return;
+            }
+            if (! (mvc.CurrentDirectory is VirtualDirectory)) {
+                if (globalSettingsViewController == null) {
+                    globalSettingsViewController = new Popovers.GlobalSettingsViewController ();
+                    var nav = new UINavigationController (globalSettingsViewController);
+                    nav.SetNavigationBarHidden (true, false);
+                    mvc.PresentModalViewController (nav, true);
+                }
+            }
+        }
+
+        public async void HandleImportButtonPressed (object aSender, EventArgs aEventArgs)
+        {
+            if (buttonInstalled == false) {
+                return;
+            }
+            // When import is hidden, the import button behaves as the share button.
+            if (Popovers.ImportShareButtonGroup.HideImport) {
+                HandleSendButtonPressed (aSender, aEventArgs);
+                return;
+            }
+            // The selected file is copied into the chosen folder; a name clash gets a suffix
+            // instead of overwriting.
+            if (! (mvc.CurrentDirectory is VirtualDirectory)) {
+                VirtualDirectory vDirectory = await VFSManager.S.GetFolderDialogAsync (false);
+                if (vDirectory != null) {
+                    var vFile = vDirectory.CreateChildFileFromFile (mvc.SelectedFile, ConflictOption.CreateNewWithSuffix);
+
+                    if (vFile != null) {
+                        mvc.SelectDirectory (vDirectory, mvc.SelectedFile);
+                        HandleOpenLaunchDocument (vFile.Path);
+                        mvc.DismissModalViewControllerAnimated (true);
+                    }
+                }
+            }
+        }
+
+        public void HandleSendButtonPressed (object aSender, EventArgs aEventArgs)
+        {
+            if (buttonInstalled == false) {
+                return;
+            }
+            if ((!Popovers.ImportShareButtonGroup.HideShare)) {
+                if (mvc.CurrentDirectory is VirtualDirectory)
+                    return;
+                shareMoveMenu = new Popovers.ShareMoveMenu ();
+                mvc.PresentPopoverControllerAsync (aSender, shareMoveMenu);
+            }
+        }
+
+        public void HandleDuplicateButtonPressed (object aSender, EventArgs aEventArgs)
+        {
+            HandleDuplicate (aSender, aEventArgs);
+        }
+
+        /// <summary>
+        /// The duplicate is written by loading the selected document, pointing it at the new file
+        /// and saving, so it is a full copy of the content, not a file link.
+        /// </summary>
+        private async void HandleDuplicate (object aSender, EventArgs aEventArgs)
+        {
+            if (buttonInstalled == false) {
+                return;
+            }
+            if (! (mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).AllowsAdd)) {
+                var vFile = await VFSManager.S.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
+                var lDocumentService = new DocumentService ();
+                DrawingDocument document = (await lDocumentService.Open (mvc.SelectedFile)) as DrawingDocument;
+                // A cancelled name prompt returns null and nothing is saved; the document is still
+                // opened before this check.
+                if (vFile != null) {
+                    document.SetFile (vFile);
+                    await document.Save ();
+                    ((VirtualDirectory)mvc.CurrentDirectory).AddChild (vFile);
+                    mvc.SelectDirectory (vFile.Parent, aUpdateAll: true);
+                }
+
+            }
+        }
+
+        public void HandleDeleteButtonPressed (object aSender, EventArgs aEventArgs)
+        {
+            if (buttonInstalled == false) {
+                return;
+            }
+            mvc.DeleteSelectionAsync (true);
+        }
+
+        /// <summary>
+        /// After a confirmed delete, the selection stays at the same position, moving back one if
+        /// the deleted entry was last; for example, deleting index 4 of 5 leaves 4 children and
+        /// selects index 3.
+        /// </summary>
+        public async void HandleDeleteConfirmed (object aSender, EventArgs aEventArgs)
+        {
+
+            if (buttonInstalled == false) {
+                return;
+            }
+            var lIndex = mvc.CurrentIndex;
+            if (await mvc.DeleteSelectionAsync (false)) {
+                if (lIndex >= mvc.CurrentDirectory.Children.Count) {
+                    lIndex--;
+                }
+                // An empty directory shows a placeholder detail view instead of selecting an
+                // entry.
+                if (mvc.CurrentDirectory.Children.Count > 0) {
+                    mvc.SelectedDirectory (mvc.CurrentDirectory, lIndex);
+                    var lFile = mvc.CurrentDirectory.Children [lIndex];
+                    DetailViewController.GetOpenedFromInbox (lFile);
+                    wasFromInbox = ServerManager.WasItemReceivedFromInbox (lFile.Path);
+                    ReceiveMailViewController.IsImageDetail = false;
+                    switch (mvc.CurrentDirectory.Children [lIndex].Type) {
+                        case VFSDirectory.TYPE: {
+                                VFSManager.S.LocalFileStore.NotifyDirectoryChange (lFile as VFSDirectory);
+                                detailViewController = new DirectoryDetailViewController (lFile, VFSManager.S.LocalFileStore, VFSManager.S.LocalFileStore);
+                                break;
+                            }
+                        case VFSFile.TYPE: {
+                                mvc.CurrentFile = lFile;
+                                Meltetix.Common.DebugLog.DebugWriteLine ("To open this file now: " + mvc.CurrentFile.Path);
+                                detailViewController = new DrawingDetailViewController (this);
+                                break;
+                            }
+                    }
+                    detailViewController.NavigationItem.LeftBarButtonItem = ((UISplitViewController)(mvc.TopViewController)).DisplayModeButtonItem;
+                    // Items received from the inbox are shown with file actions turned off; all
+                    // others have them turned on.
+                    if (wasFromInbox) {
+                        if (detailViewController as DrawingDetailViewController != null) {
+                            ((DrawingDetailViewController)detailViewController).Allowfileactions = false;
+                        } else if (detailViewController as DirectoryDetailViewController != null) {
+                            ((DirectoryDetailViewController)detailViewController).Allowfileactions = false;
+                        }
+                    } else {
+                        if (detailViewController as DrawingDetailViewController != null) {
+                            ((DrawingDetailViewController)detailViewController).Allowfileactions = true;
+                        } else if (detailViewController as DirectoryDetailViewController != null) {
+                            ((DirectoryDetailViewController)detailViewController).Allowfileactions = true;
+                        }
+                    }
+                    detailViewController.HideToolbar = false;
+                    ShowDetailViewController (detailViewController, null);
+                } else {
+                    var vDummyViewController = new DummyViewController ();
+                    vDummyViewController.NavigationItem.LeftBarButtonItem = ((UISplitViewController)(mvc.TopViewController)).DisplayModeButtonItem;
+                    ShowDetailViewController (vDummyViewController, null);
+                    detailViewController = null;
+                }
+            }
+
+        }
+
+#endregion
+
+        public override void DidReceiveMemoryWarning ()
+        {
+            // Releases the view if it doesn't have a superview.
+            base.DidReceiveMemoryWarning ();
+        }
+
+        /// <summary>
+        /// Selects the first standard library directory that exists, positioned on the entry whose
+        /// name matches the file name.
+        /// </summary>
+        public void HandleOpenLaunchDocument (string aPath)
+        {
+            openOnLaunch = null;
+
+            int lIndex = 0;
+            string lFileName = Path.GetFileName (aPath);
+
+            VirtualDirectory vDirectory = null;
+            foreach (string vLibraryPath in Common.FileUtils.LibraryStandardDirectories.Values) {
+                vDirectory = VFSManager.S.LocalFileStore.Find (vLibraryPath) as VirtualDirectory;
+                if (vDirectory != null) {
+                    // The index counts every entry before the match; with no match it ends at
+                    // Children.Count, which the clamp below keeps.
+                    foreach (VFSEntry entry in vDirectory.Children) {
+                        if (entry.IsFile && lFileName == entry.Name)
+                            break;
+                        lIndex++;
+                    }
+                    if (lIndex >= vDirectory.Children.Count) {
+                        lIndex = vDirectory.Children.Count;
+                    }
+                    mvc.SelectDirectory (vDirectory, lIndex);
+                    break;
+                }
+            }
+        }
+
+        private void OpenReceivedFileCallback ()
+        {
+            editorOpen = true;
+            FinishOpenFileForEditing (drawingEditorController);
+        }
+
+        public void HandleFileLoadRequest (VFSFile aFile, int aIndex)
+        {
+            // Directories open a detail view instead of the editor.
+            if (aFile is VFSDirectory) {
+                ShowDetailViewController (new DirectoryDetailViewController (aFile, VFSManager.S.LocalFileStore, VFSManager.S.LocalFileStore), null);
+                return;
+            }
+
+            mvc.CurrentFile = aFile;
+            OpenFileForEditing (aFile);
+        }
+
+        /// <summary>
+        /// Any popovers stored as null are skipped.
+        /// </summary>
+        public void DismissAllPopovers (bool aAnimated)
+        {
+            foreach (string aKey in popoverControllers.Keys) {
+                var vPopover = popoverControllers [aKey];
+                if (vPopover != null) {
+                    vPopover.Dismiss (aAnimated);
+                }
+            }
+        }
+
+        private void DismissAllPopoversExcluding (string aName, bool aAnimated)
+        {
+            foreach (string aKey in popoverControllers.Keys) {
+                if (aKey != aName) {
+                    var vPopover = popoverControllers [aKey];
+                    if (vPopover != null) {
+                        vPopover.Dismiss (aAnimated);
+                    }
+                }
+            }
+        }
+
+        public override void DidRotate (UIInterfaceOrientation fromInterfaceOrientation)
+        {
+        }
+
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+
+using Meltetix.Document;
+using Meltetix.TouchDraw.Browser.Views;
+using GalviZo;
+
+namespace Meltetix.TouchDraw.Browser
+{
+	/// <summary>
+	/// Brings files from the watched import folder into the current target directory.
+	/// </summary>
+	public class ImportFolderWatcher : FolderWatcher
+	{
+		private readonly DrawingsViewController parent;
+		private VFSDirectory targetDirectory;
+
+		public ImportFolderWatcher(DrawingsViewController aController) : base()
+		{
+			parent = aController;
+		}
+
+		public StandardFolderViewController ActiveController
+		{
+			set {
+				this.subscriber = value;
+			}
+		}
+
+		public VFSDirectory TargetDirectory {
+			set {
+				targetDirectory = value;
+			}
+		}
+
+		public void FileSelected(VFSFile aFile)
+		{
+			HandleImport (aFile);
+		}
+
+		/// <summary>
+		/// Imports are ignored until a virtual target directory is set.
+		/// </summary>
+		private async void HandleImport(VFSFile aFile)
+		{
+			VirtualDirectory vDirectory = targetDirectory as VirtualDirectory;
+			if (vDirectory == null) {
+				return;
+			}
+			DocumentService vService = new DocumentService ();
+			EWDocument vDocument = await vService.Open (aFile);
+			// Image documents trigger a move into the editor library as well, before the copy is
+			// saved.
+			if (vDocument is Meltetix.TouchDraw.Library.ImageDocument) {
+				Library.EditorLibraryManager vManager = new Meltetix.TouchDraw.Library.EditorLibraryManager ();
+				vManager.ForceMoveToLibrary ();
+			}
+			// A name clash gets a suffix, so an existing drawing is never overwritten by an
+			// import.
+			var vFile = vDirectory.CreateChildFileFromFileName (aFile.Name, Meltetix.Document.ConflictOption.CreateNewWithSuffix);
+			vDocument.SetFile (vFile);
+			await vDocument.Save ();
+		}
+	}
+}

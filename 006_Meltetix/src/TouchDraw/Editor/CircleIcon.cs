@@ -1,0 +1,27 @@
+using System.Drawing;
+using MonoTouch.CoreGraphics;
+using Meltetix.TouchDraw.Editor.Views;
+
+
+
+namespace Meltetix.TouchDraw.Editor
+{
+	public class CircleIcon : ToolbarButtonImage
+	{
+		public CircleIcon()
+		{
+		}
+		
+		/// <summary>
+		/// A 12 by 15 ellipse at fixed coordinates, centred near (12, 11.5), taller than it is
+		/// wide.
+		/// </summary>
+		public void Draw(CGContext aContext, RectangleF aFrame, RenderState aRenderState) {
+			aContext.SetStrokeColor(IconConstants.BORDER_COLOR.R/255f, IconConstants.BORDER_COLOR.G/255f, IconConstants.BORDER_COLOR.B/255f, IconConstants.BORDER_COLOR.A/255f);
+			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.SetLineWidth(IconConstants.STROKE_SIZE);
+			aContext.AddEllipseInRect(new RectangleF(6, 4, 12, 15));
+			aContext.DrawPath(CGPathDrawingMode.FillStroke);
+		}
+	}
+}

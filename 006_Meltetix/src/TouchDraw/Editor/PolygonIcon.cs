@@ -1,0 +1,32 @@
+using System.Drawing;
+using MonoTouch.CoreGraphics;
+using Meltetix.TouchDraw.Editor.Views;
+
+
+namespace Meltetix.TouchDraw.Editor
+{
+	public class PolygonIcon : ToolbarButtonImage
+	{
+		public PolygonIcon()
+		{
+		}
+		
+		public void Draw(CGContext aContext, RectangleF aFrame, RenderState aRenderState) {
+			aContext.SetStrokeColor(IconConstants.BORDER_COLOR.R/255f, IconConstants.BORDER_COLOR.G/255f, IconConstants.BORDER_COLOR.B/255f, IconConstants.BORDER_COLOR.A/255f);
+			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.SetLineWidth(IconConstants.STROKE_SIZE);
+			
+			// 0.38 * 25 is 9.5, used as both the radius and the centre coordinate.
+			var h = 0.38f * 25;
+			var w = 0.38f * 25;
+			CreatePolygonPath(aContext, 6, w, w, h);
+			aContext.DrawPath(CGPathDrawingMode.FillStroke);
+		}
+		
+		/// <summary>
+		/// The body is empty, so no path is added and the following DrawPath has nothing to render.
+		/// </summary>
+		private void CreatePolygonPath(CGContext aContext, int sides, float r, float cx, float cy) {
+		}
+	}
+}

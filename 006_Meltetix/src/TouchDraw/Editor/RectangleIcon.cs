@@ -1,0 +1,29 @@
+using System.Drawing;
+using MonoTouch.CoreGraphics;
+using Meltetix.TouchDraw.Editor.Views;
+
+
+namespace Meltetix.TouchDraw.Editor
+{
+	/// <summary>
+	/// Fills the whole frame in the shape grey and outlines it with the border colour.
+	/// </summary>
+	public class RectangleIcon : ToolbarButtonImage
+	{
+		public RectangleIcon()
+		{
+		}
+		
+		/// <summary>
+		/// The fill comes first so the border stroke is painted on top and stays visible.
+		/// </summary>
+		public void Draw(CGContext aContext, RectangleF aFrame, RenderState aRenderState) {
+			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.FillRect(aFrame);
+			
+			aContext.SetLineWidth(IconConstants.STROKE_SIZE);
+			aContext.SetStrokeColor(IconConstants.BORDER_COLOR.R/255f, IconConstants.BORDER_COLOR.G/255f, IconConstants.BORDER_COLOR.B/255f, IconConstants.BORDER_COLOR.A/255f);
+			aContext.StrokeRect(aFrame);	
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+using Meltetix.Actions;
+using Meltetix.TouchDraw.Browser.Views;
+using Meltetix.TouchDraw.Editor.Views;
+
+namespace Meltetix.TouchDraw.Export.Actions
+{
+    /// <summary>
+    /// Applies its fixed format whenever it is invoked, whatever aValue is.
+    /// </summary>
+    public class ExportFormatAction : ValueAction<bool>
+    {
+        private readonly ExportFormat formatType;
+
+        public Type ValueType {get;}
+
+        public ExportFormatAction(ExportFormat aFormatType)
+        {
+            this.formatType = aFormatType;
+        }
+
+        public void SetValue(object aContext, bool aValue, bool aFinal)
+        {
+            ExportContext.Format = this.formatType;
+        }
+    }
+}

@@ -1,0 +1,170 @@
+using Meltetix.MonoTouch.Catalog;
+using MonoTouch.UIKit;
+using Meltetix.MonoTouch.Dialogs;
+using Meltetix.MonoTouch.Reachability;
+using Meltetix.MonoTouch.Utils;
+using MonoTouch.Foundation;
+using MonoTouch.MessageUI;
+using Meltetix.CoreGraphics;
+
+using Meltetix.Undo;
+using Meltetix.Undo.Edit;
+using Meltetix.Menus;
+using IxdeRia.Core;
+using IxdeRia.Utils;
+using IxdeRia.Views;
+
+using Meltetix.MonoTouch.Views;
+
+using System;
+
+
+
+namespace Meltetix.TouchDraw.Library
+{
+	public partial class LibraryEntryViewController : MTBasicViewController
+	{
+		private readonly UIBarButtonItem editButton;
+
+		private readonly EditorLibraryManager libraryManager;
+		private readonly LibraryViewController parent;
+
+		private UIBarButtonItem doneButton;
+
+		private int entryIndex;
+		private LibraryEntryView libraryEntryView;
+		private readonly UIBarButtonItem[] toolbarItems;
+
+		private UIPopoverController popoverController;
+		private MFMailComposeViewController mailComposer;
+
+		/// <summary>
+		/// Opens on the first entry, with the toolbar showing only Edit.
+		/// </summary>
+		public LibraryEntryViewController (LibraryViewController aParent) : base ()
+		{
+			parent = aParent;
+
+			libraryManager = aParent.LibraryView.Controller.Editor.LibraryManager;
+			entryIndex = 0;
+
+			editButton = new UIBarButtonItem (UIBarButtonSystemItem.Edit);
+			editButton.Clicked += this.HandleEditButton;
+
+			doneButton = new UIBarButtonItem (UIBarButtonSystemItem.Done);
+			doneButton.Clicked += this.HandleDoneButton;
+
+			toolbarItems = new UIBarButtonItem[] { editButton };
+
+		}
+
+
+		public EditorLibraryManager LibraryManager {
+			get { return libraryManager; }
+		}
+
+		public int EntryIndex {
+			get { return entryIndex; }
+		}
+
+		public UIPopoverController PopoverController
+		{
+			set { popoverController = value; }
+		}
+
+
+		public void HandleEditButton (object aSender, EventArgs aEventArgs)
+		{
+			libraryEntryView.TableController.Table.SetEditing (true, true);
+			libraryEntryView.TableController.Table.AllowsSelectionDuringEditing = false;
+			ReplaceToolBarItems (new UIBarButtonItem[] { doneButton });
+		}
+
+		public void HandleDoneButton (object aSender, EventArgs aEventArgs)
+		{
+			libraryEntryView.TableController.Table.SetEditing (false, true);
+			libraryEntryView.TableController.Table.AllowsSelectionDuringEditing = false;
+			ReplaceToolBarItems (new UIBarButtonItem[] { editButton });
+		}
+
+		/// <summary>
+		/// Exports the library as a stream and mails it as a .tdl attachment named after the
+		/// sanitized library name.
+		/// </summary>
+		public void HandleShareLibrary (object aSender, EventArgs aEventArgs)
+		{
+			NSData data = NSData.FromStream(libraryManager.ExportLibrary ());
+
+			SendViaEmail (libraryManager.Library.Name.SanitizeLibraryName (), "application/tdl", data, "tdl");
+		}
+
+		/// <summary>
+		/// Hands the edited library back to the parent before the view goes away.
+		/// </summary>
+		public override void ViewWillDisappear (bool animated)
+		{
+			parent.CurrentLibrary2 = libraryManager.Library;
+			base.ViewWillDisappear (animated);
+		}
+
+		public override void ViewDidAppear (bool animated)
+		{
+			base.ViewDidAppear (animated);
+
+			// Hide the status bar
+			Utility.HideStatusBar ();
+		}
+
+		/// <summary>
+		/// Without a configured mail account, an alert is shown and nothing is sent.
+		/// </summary>
+		protected void SendViaEmail (string aName, string aMimeType, NSData aData, string aSuffix)
+		{
+			if (!MFMailComposeViewController.CanSendMail) {
+				UIAlertView alert = new UIAlertView (Strings.EmailSettings, Strings.ConnectPhone, null, Strings.OK, null);
+				alert.Show ();
+			}
+			else {
+				// The composer is kept in a field until it is dismissed, so it stays alive while
+				// on screen.
+				mailComposer = new MFMailComposeViewController ();
+
+				// Gets called when the user exits the MFMailComposeViewController:
+				mailComposer.Finished += this.HandleMailFinished;
+
+				// Fills in the mail subject:
+				mailComposer.SetSubject (aName);
+
+				// Hook up attachment:
+				mailComposer.AddAttachmentData (aData, aMimeType, aName + "." + aSuffix);
+
+				Utility.ApplyOverCurrentContext(this, mailComposer, true);
+			}
+		}
+
+		/// <summary>
+		/// Only a failure is reported to the user; cancel, save and send just close the composer.
+		/// </summary>
+		protected void HandleMailFinished(object sender, MFComposeResultEventArgs e)
+		{
+			switch (e.Result) {
+			case MFMailComposeResult.Cancelled :
+				break;
+
+			case MFMailComposeResult.Failed :
+				var alert = new UIAlertView (Strings.FailedResult, Strings.EmailFailed, null, Strings.OK, null);
+				alert.Show ();
+				break;
+
+			case MFMailComposeResult.Saved :
+				break;
+
+			case MFMailComposeResult.Sent :
+				break;
+			}
+
+			// Close message UI
+			DismissViewController(false, () => mailComposer = null);
+		}
+	}
+}

@@ -1,0 +1,200 @@
+using System;
+using System.Text;
+using System.Threading.Tasks;
+using Meltetix.Common;
+using Meltetix.Common.SVG;
+using Meltetix.Common.Templates;
+using IxdeRia.Core;
+using IxdeRia.Hittesting;
+using IxdeRia.MonoTouch;
+using IxdeRia.Renderer;
+using IxdeRia.Style;
+using IxdeRia.Svg;
+using Meltetix.MonoTouch.VFS;
+using GalviZo;
+using Meltetix.TouchDraw.Actions;
+using Meltetix.TouchDraw.Actions.Startup;
+using Meltetix.TouchDraw.Browser;
+using Meltetix.TouchDraw.Editor;
+using Meltetix.TouchDraw.Registration;
+using MonoTouch.UIKit;
+using IxdeRia.Control.Shapes;
+using Meltetix.TouchDraw.Interaction.Loupe;
+using Meltetix.TouchDraw.UndoActions;
+
+namespace Meltetix.TouchDraw
+{
+	public partial class TDApp
+	{
+		/// <summary>
+		/// Public so other parts of the app can lock on the same object during loading.
+		/// </summary>
+		public object loadLock = new object ();
+		
+		private object thaiCalendar;
+		private UIViewController activeViewController;
+		private VFSDirectory currentDirectory;
+		private DrawingsViewController drawingsViewController;
+		private TDDrawingEditorController editorController;
+		
+		private static TDApp instance;
+		private UIPopoverController popoverForSplit;
+
+		public TDApp ()
+		{
+		}
+
+		public static TDApp INSTANCE {
+			set { instance = value; }
+		}
+
+		public UIPopoverController PopoverForSplit {
+			set { popoverForSplit = value; }
+		}
+
+		public VFSDirectory CurrentDirectory {
+			set {
+				currentDirectory = value;
+			}
+		}
+		
+		/// <summary>
+		/// Any non-browser controller drops the browser reference, so it cannot be used once
+		/// another screen is active.
+		/// </summary>
+		public UIViewController RootViewController {
+			set {
+				activeViewController = value;
+
+				if (!(value is DrawingsViewController))
+					drawingsViewController = null;
+			}
+		}
+
+		public UIViewController ActiveViewController {
+			set { 
+				activeViewController = value;
+
+				if (!(value is DrawingsViewController))
+					drawingsViewController = null;
+			}
+		}
+
+		public TDDrawingEditorController EditorController {
+			set {
+				editorController = value;
+			}
+		}
+		
+		/// <summary>
+		/// Returns null when the template name has no template data.
+		/// </summary>
+		public async Task<VFSFile> CreateFileAsync (string aTemplateName)
+		{
+			string vTemplateSource = TemplateProvider.INSTANCE.GetTemplateData (aTemplateName);
+			return await CreateFileAsyncInner (vTemplateSource, Product.TD.GetString () + ".json");
+		}
+		
+		private async Task<VFSFile> CreateFileAsyncInner (String aTemplateSource, String aFirstPageFileTitle)
+		{
+			String vTemplateData = aTemplateSource;
+			// if specified template had no template value, load designated template
+			if (vTemplateData == null)
+				return null;
+			
+			// The page title is set again after reading so the first page always carries the given
+			// name.
+			Drawing vDrawing = await DrawingReader.GetDrawingAsync (vTemplateData, aFirstPageFileTitle, true, DEFAULT_UNITSYSTEM);
+			vDrawing.PageTitle = aFirstPageFileTitle;
+				
+			VFSFile vFile = CreateFile (vDrawing);
+			
+			return vFile;
+			
+		}
+		
+		public VFSFile CreateNewFile (UnitSystem aSystem, UnitType aSize, int w, int h)
+		{
+			String vTemplateData = GetEmptyTemplateDataFileName(aSystem, aSize, w, h);
+			
+			if (vTemplateData == null)
+			    return null;
+			
+			var vDrawing = new Drawing (vTemplateData) {
+				PageTitle = Product.TD.GetString ()+ ".json",
+				Settings = new DrawingSettings ()
+				{
+					PaperSize = new PaperSize {
+						System = aSystem,
+						Type = aSize,
+						Width = w,
+						Height = h
+					}
+				} 
+			};
+
+			return CreateFile (vDrawing);
+		}
+		
+		/// <summary>
+		/// Starts an empty drawing of the given paper size and puts the object on its first layer.
+		/// </summary>
+		public VFSFile CreateFile (Element aObject, PaperSize paperSize, InsertMethod insertMethod)
+		{
+			var vDrawing = new Drawing (GetEmptyTemplateDataFileName (paperSize), Product.TD.GetString () + ".json") {
+				PageTitle = Product.TD.GetString () + ".json",
+				Settings = new DrawingSettings { PaperSize = paperSize }
+			};
+
+			DrawingUtils.GetFirstLayer (vDrawing).AddContent (aObject);
+
+			// Resize - this is currently duplicate code, but could just be called instead
+			if (insertMethod == InsertMethod.Fit)
+				TransformUtilities.ResizeObjectToFit (aObject, vDrawing.Settings.PaperSize.Width, vDrawing.Settings.PaperSize.Height);
+
+			// Cleared so the new drawing does not open with the object selected.
+			aObject.ClearState (StateType.Selected);
+			
+			return CreateFile (vDrawing);
+		}
+		
+		/// <summary>
+		/// Overwrites any style already on the drawing with the default style.
+		/// </summary>
+		public VFSFile CreateFile (Drawing aDrawing)
+		{
+			aDrawing.DrawingStyle = StyleProvider.INSTANCE.DefaultStyle;
+			return new VirtualFile(0, Product.TD.GetString () + ".json", aDrawing);
+		}
+		
+		/// <summary>
+		/// For custom sizes the nearest template is picked by unit system and shape: square metric
+		/// gives A4, other metric sizes give A3, square imperial gives Letter, and other imperial
+		/// sizes give Tabloid.
+		/// </summary>
+		private String GetEmptyTemplateDataFileName(UnitSystem aPaperUnit, UnitType aPaperType, int w, int h)
+		{
+		    // The template key is the enum name plus "Empty", for example A4 becomes "A4Empty".
+		    if (aPaperType != UnitType.Custom)
+				return TemplateProvider.INSTANCE.GetTemplateData(aPaperType + "Empty");
+		
+			if (aPaperUnit == UnitSystem.Metric) {
+				if (w == h)
+					return TemplateProvider.INSTANCE.GetTemplateData (UnitType.A4.ToString () + "Empty");
+				else
+					return TemplateProvider.INSTANCE.GetTemplateData (UnitType.A3.ToString () + "Empty");
+			}
+			else {
+				if (w == h)
+					return TemplateProvider.INSTANCE.GetTemplateData (UnitType.Letter.ToString () + "Empty");
+				else
+					return TemplateProvider.INSTANCE.GetTemplateData (UnitType.Tabloid.ToString () + "Empty");
+			}
+		}
+		
+		private String GetEmptyTemplateDataFileName(PaperSize paperSize)
+		{
+			return GetEmptyTemplateDataFileName (paperSize.System, paperSize.Type, paperSize.Width, paperSize.Height);
+		}
+	}
+}

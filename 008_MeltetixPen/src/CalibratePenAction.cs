@@ -1,0 +1,20 @@
+using Meltetix.Actions;
+using MonoTouch.ObjCRuntime;
+
+namespace Meltetix.Pen {
+	/// <summary>
+	/// Starts pen calibration; the context is ignored.
+	/// </summary>
+	public class CalibratePenAction : ContextualAction, ContextSensitive {
+		private PenAdapter penAdapter;
+
+		public CalibratePenAction(PenAdapter aPenAdapter) {
+			penAdapter = aPenAdapter;
+			KeepsContext = false;
+		}
+
+		public void Invoke(object aContext) {
+			penAdapter.Calibrate();
+		}
+	}
+}

@@ -1,0 +1,186 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using MonoTouch.ExternalAccessory;
+using MonoTouch.Foundation;
+using Meltetix.MonoTouch.Threading;
+
+namespace Meltetix.Pen {
+	public partial class PenStreamDelegate : NSStreamDelegate {
+		// Control variables
+		public const uint EAD_INPUT_BUFFER_SIZE = 512;
+		/// <summary>
+		/// MASK = size - 1 works as the wrap for head and tail only because 1024 is a power of two,
+		/// e.g. (1023 + 2) &amp; 1023 = 1.
+		/// </summary>
+		public const int PEN_DATA_BUFFER_SIZE = 1024;
+		public const int MASK = 1023;
+
+		private EASession session;
+		private PenEventHandler handler;
+		private byte[] intbuf;
+		private int head;
+		private int tail;
+		bool onGoingParseData;
+		int PenDataLen;
+		const int packetSize = 6;
+		private bool NextPacketPenDown;
+		private byte[] packet = new byte[packetSize];
+		private bool lastWasMoveOrDown;
+		private bool broadcastedSwitch;
+		private int tapCount;
+		private MTTimer tapTimer;
+
+		public PenStreamDelegate(EASession aSession, PenEventHandler aHandler) {
+			session = aSession;
+			handler = aHandler;
+			intbuf = new byte[PEN_DATA_BUFFER_SIZE];
+			head = 0;
+			tail = 0;
+		}
+
+		/// <summary>
+		/// Logs stream events only; bytes are read elsewhere.
+		/// </summary>
+		public override void HandleEvent(NSStream theStream, NSStreamEvent streamEvent) {
+			switch (streamEvent) {
+				case NSStreamEvent.None:
+					Debug.WriteLine("10: None event!");
+					break;
+				case NSStreamEvent.EndEncountered:
+					Debug.WriteLine("50: EndEncountered!");
+					break;
+				case NSStreamEvent.ErrorOccurred:
+					Debug.WriteLine("60: ErrorOccurred!");
+					break;
+				case NSStreamEvent.HasBytesAvailable:
+					Debug.WriteLine("70: HasBytesAvailable!");
+					break;
+				case NSStreamEvent.HasSpaceAvailable:
+					Debug.WriteLine("80: HasSpaceAvailable!");
+					break;
+				case NSStreamEvent.OpenCompleted:
+					Debug.WriteLine("20: OpenCompleted!");
+					break;
+				default:
+					break;
+			}
+		}
+
+		public void HandleStreamEvent(object sender, NSStreamEventArgs e) {
+			NSInputStream s = (NSInputStream) sender;
+			if (s.HasBytesAvailable()) {
+				byte[] buf = s.ReadBuffer();
+
+				Int32 start = 0;
+				while (start < buf.Length) {
+					start = this.ParseBytes(buf, start);
+				}
+			}
+		}
+
+		/// <summary>
+		/// When the data runs past the end of the ring, the rest wraps to index 0 and head is
+		/// pushed forward by the same amount.
+		/// </summary>
+		public void ReadData() {
+			NSInputStream instream = session.InputStream;
+			byte[] data = instream.ReadBuffer();
+			int lentToRead = intbuf.Length - tail;
+
+			if (data.Length <= lentToRead) {
+				Array.Copy(data, 0, intbuf, tail, data.Length);
+				this.tail = (tail + data.Length) & MASK;
+			} else {
+				Array.Copy(data, 0, intbuf, tail, lentToRead);
+				Array.Copy(data, lentToRead, intbuf, 0, data.Length - lentToRead);
+				this.head = (head + data.Length - lentToRead) & MASK;
+				this.tail = (tail + data.Length) & MASK;
+			}
+
+			Debug.WriteLine("32: wrote to intbuf, tail = " + tail + ", head = " + head);
+		}
+
+		public void DataReceived() {
+			while (tail - head != 0) {
+				ParsePenData();
+			}
+		}
+
+		private void ParsePenData() {
+			Debug.WriteLine("16: In ParsePenData, tail = " + tail + " and head = " + head);
+
+			while (tail == head) {
+				if (!onGoingParseData) {
+					PenDataLen = intbuf[head] & 0xff;
+				} else {
+					onGoingParseData = false;
+				}
+				ParsePacket(intbuf);
+
+			}
+		}
+
+		private void ParsePacket(byte[] _buf) {
+			Debug.WriteLine("18: In ParsePacket");
+			if (_buf != packet) {
+				_buf[head] = packet[head];
+			}
+
+			if (!NextPacketPenDown) {
+				head = (1 + head) & MASK;
+			}
+			lastWasMoveOrDown = false;
+			broadcastedSwitch = false;
+			NextPacketPenDown = false;
+			// X comes from bytes 1-2 and Y from bytes 4-5, low byte first, divided by 32767. Bytes
+			// 0xFF,0x3F give 16383/32767 ≈ 0.5; values up to 65535 give about 2.
+			PointF vPoint = new PointF((float)(((packet[2] & 0xff) << 8) | (packet[1] & 0xff)) / 32767f, (float) (((packet[5] & 0xff) << 8) | (packet[4] & 0xff)) / 32767);
+			// The switch counts as pressed when bit 0 of byte 0 is clear.
+			bool switchPressed = (packet[0] & 1) == 0;
+			switch (packet[0]) {
+				case 0:
+					head = (2 + head) & MASK;
+					Debug.WriteLine("5");
+					handler.PenUpEvent(vPoint, switchPressed);
+					if (switchPressed) {
+						broadcastedSwitch = true;
+						if (tapCount != 0) {
+							tapTimer.Stop();
+						}
+						tapCount++;
+						// Each pressed up restarts a 100 ms timer and counts a tap; code 7 resets
+						// the count.
+						tapTimer.TimesOut(100, "HandleSingleTap");
+					}
+					break;
+				case 7:
+					Debug.WriteLine("6");
+					head = (2 + head) & MASK;
+					handler.PenUpEvent(vPoint, switchPressed);
+					tapCount = 0;
+					break;
+				default:
+					Debug.WriteLine("7");
+					Debug.WriteLine(StringHelper.StringWithFormat(" packet[0]: %d packet[1-2]: [%d,%d] packet [4-5]: [%d,%d]", packet[0], packet[1], packet[2], packet[4], packet[5]));
+					break;
+			}
+		}
+
+		[Export("HandleSingleTap")]
+		public void HandleSingleTap() {
+			// Fewer than two taps fire a single switch event. Otherwise a double tap follows after
+			// 100 ms. The count is cleared either way.
+			if (tapCount < 2) {
+				handler.PenSwitchEvent(1);
+			} else {
+				tapTimer.AfterDelay(100, "HandleDoubleTap");
+			}
+			tapCount = 0;
+		}
+
+		public void HandleDoubleTap() {
+			handler.PenSwitchEvent(2);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using IxdeRia.Different;
+
+namespace IxdeRia.Import.SVG.Handlers
+{
+    /// <summary>
+    /// Converts line elements into figures.
+    /// </summary>
+    public class LineHandler : AbstractShapeElementHandler
+    {
+    }
+}

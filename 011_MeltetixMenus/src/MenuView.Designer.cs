@@ -1,0 +1,6 @@
+using MonoTouch.Foundation;
+using MonoTouch.UIKit;
+
+namespace Meltetix.Menus
+{
+}

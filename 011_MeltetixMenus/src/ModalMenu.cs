@@ -1,0 +1,25 @@
+using MonoTouch.UIKit;
+
+namespace Meltetix.Menus
+{
+	/// <summary>
+	/// Static entry point for full-screen menus.
+	/// </summary>
+	public static class ModalMenu
+	{
+        static ModalMenuService service;
+
+        /// <summary>
+        /// Falls back to the popover service when it also implements ModalMenuService; otherwise
+        /// null, and Show then throws.
+        /// </summary>
+        public static ModalMenuService RegisteredService { get { return service ?? PopoverMenu.RegisteredService as ModalMenuService; } }
+
+        public static void Show(Section section, UIViewController relativeToController,
+                                object context = null,
+                                UITableViewStyle style = UITableViewStyle.Grouped)
+        {
+            RegisteredService.Show (section, relativeToController, context, style);
+        }
+    }
+}

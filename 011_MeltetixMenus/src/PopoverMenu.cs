@@ -1,0 +1,52 @@
+using MonoTouch.UIKit;
+
+namespace Meltetix.Menus
+{
+	/// <summary>
+	/// Static entry point for popover menus, forwarding to the registered service.
+	/// </summary>
+	public static class PopoverMenu
+	{
+        static PopoverMenuService service;
+
+        /// <summary>
+        /// Null until a service is assigned, so every Show call needs one registered first.
+        /// </summary>
+        public static PopoverMenuService RegisteredService { get { return service; } }
+                
+        public static void Show(Section section, UIView relativeToView,
+                                object context=null,
+                                UIPopoverArrowDirection arrowDirection=UIPopoverArrowDirection.Any,
+                                UITableViewStyle style=UITableViewStyle.Grouped,
+                                bool revertToFirstSection=false)
+        {
+            RegisteredService.Show(section, relativeToView, context, arrowDirection, style, revertToFirstSection);
+        }
+
+        public static void Show(Section section, UIBarButtonItem relativeToButton,
+                                object context=null,
+                                UIPopoverArrowDirection arrowDirection=UIPopoverArrowDirection.Any,
+                                UITableViewStyle style=UITableViewStyle.Grouped,
+                                bool revertToFirstSection=false)
+        {
+            RegisteredService.Show(section, relativeToButton, context, arrowDirection, style, revertToFirstSection);
+        }
+
+        /// <summary>
+        /// Presents at a point in relativeToView's coordinates rather than at the view's own frame.
+        /// </summary>
+        public static void ShowAt(Section section, UIView relativeToView, System.Drawing.PointF point,
+                                  object context=null,
+                                  UIPopoverArrowDirection arrowDirection=UIPopoverArrowDirection.Any,
+                                  UITableViewStyle style=UITableViewStyle.Grouped,
+                                  bool revertToFirstSection=false)
+        {
+            RegisteredService.ShowAt(section, relativeToView, point, context, arrowDirection, style, revertToFirstSection);
+        }
+
+        public static void EnsureDismissed()
+        {
+            RegisteredService.EnsureDismissed ();
+        }
+	}
+}

@@ -1,0 +1,7 @@
+namespace GalviZo
+{
+	/// <summary>
+	/// Represents a method that is called when a directory is renamed.
+	/// </summary>
+	public delegate void DirectoryRenamed(VFSDirectory directory, string previousName);
+}

@@ -1,0 +1,9 @@
+namespace GalviZo
+{
+    /// <summary>
+    /// Holds extension methods for working with files.
+    /// </summary>
+    public static class VFSFileExtensions
+    {
+    }
+}

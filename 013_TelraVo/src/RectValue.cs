@@ -1,0 +1,49 @@
+using TelraVo.ModelCssInterfaces.Parsed;
+using TelraVo.ModelCssInterfaces.Values;
+
+internal sealed class RectValue : ICssRect
+{
+    ICssPrimitiveValue _top;
+    ICssPrimitiveValue _right;
+    ICssPrimitiveValue _bottom;
+    ICssPrimitiveValue _left;
+
+    internal RectValue(ICssPrimitiveValue t, ICssPrimitiveValue r, ICssPrimitiveValue b, ICssPrimitiveValue l)
+    {
+        _top=t;
+        _right=r;
+        _bottom=b;
+        _left=l;
+    }
+
+    /// <summary>
+    /// Needs four terms in top, right, bottom, left order, as in the CSS rect() form.
+    /// </summary>
+    internal RectValue(ICssExpression expr)
+    {
+        _top=expr.evaluator[0].relativeValue;
+        _right=expr.evaluator[1].relativeValue;
+        _bottom=expr.evaluator[2].relativeValue;
+        _left=expr.evaluator[3].relativeValue;
+    }
+
+    public ICssPrimitiveValue top
+    {
+        get { return _top; }
+    }
+
+    public ICssPrimitiveValue right
+    {
+        get { return _right; }
+    }
+
+    public ICssPrimitiveValue bottom
+    {
+        get { return _bottom; }
+    }
+
+    public ICssPrimitiveValue left
+    {
+        get { return _left; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TelraVo.ModelCssInterfaces.Values
+{
+	/// <summary>
+	/// This namespace provides interfaces to different
+	/// objects and services in a CSS style system.
+	/// </summary>
+	public class NamespaceDoc
+	{
+	}
+}
