@@ -11,7 +11,8 @@ namespace Meltetix.Cloud.GoogleDrive
     public static class DriveApi
     {
         private static WebProxy _proxy;
-        private static Dictionary<string, string> _mimeTypes;
+        private static Dictionary<string, string> _mimeTypes = new Dictionary<string, string>();
+        private static string _baseUri = "https://www.googleapis.com/drive/v2";
 
         #region Properties
         /// <summary>
@@ -20,6 +21,15 @@ namespace Meltetix.Cloud.GoogleDrive
         public static WebProxy Proxy
         {
             set { _proxy = value; }
+        }
+
+        /// <summary>
+        /// The address of the Drive v2 API that every call goes to.
+        /// </summary>
+        public static string BaseUri
+        {
+            get { return _baseUri; }
+            set { _baseUri = value.TrimEnd('/'); }
         }
         #endregion
 
@@ -44,6 +54,7 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public static void DeleteFile(String apiKey, String token, String fileId)
         {
+            Send("DELETE", String.Format("/files/{0}", Uri.EscapeDataString(fileId)), apiKey, token);
         }
         
 
@@ -52,6 +63,25 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public static void DeleteParent(String apiKey, String token, String fileId, String parentId)
         {
+            Send("DELETE", String.Format("/files/{0}/parents/{1}", Uri.EscapeDataString(fileId), Uri.EscapeDataString(parentId)), apiKey, token);
+        }
+
+        /// <summary>
+        /// Sends a request with the key in the query and the token as bearer, through the proxy;
+        /// a reply other than 2xx throws a WebException.
+        /// </summary>
+        private static void Send(String method, String path, String apiKey, String token)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(String.Format("{0}{1}?key={2}", _baseUri, path, Uri.EscapeDataString(apiKey)));
+            request.Method = method;
+            request.Headers[HttpRequestHeader.Authorization] = "Bearer " + token;
+            if (_proxy != null)
+            {
+                request.Proxy = _proxy;
+            }
+            using (request.GetResponse())
+            {
+            }
         }
 
         #endregion

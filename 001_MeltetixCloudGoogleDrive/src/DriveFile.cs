@@ -48,6 +48,7 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public string Title
         {
+            get { return _title; }
             set { _title = value; }
         }
         /// <summary>
@@ -77,6 +78,7 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public DateTime ModifiedDate
         {
+            get { return _modifiedDate; }
             set { _modifiedDate = value; }
         }
         
@@ -100,6 +102,7 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public DriveFileLabels Labels
         {
+            get { return _labels; }
             set { _labels = value; }
         }
 

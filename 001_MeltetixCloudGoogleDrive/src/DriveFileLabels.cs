@@ -9,10 +9,6 @@ namespace Meltetix.Cloud.GoogleDrive
     /// </summary>
     public class DriveFileLabels
     {
-        /// <summary>
-        /// These flags can only be written through the properties below, never read back through
-        /// them.
-        /// </summary>
         private bool _starred;
         private bool _hidden;
         private bool _trashed;
@@ -24,6 +20,7 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public bool Starred
         {
+            get { return _starred; }
             set { _starred = value; }
         }
         /// <summary>
@@ -62,6 +59,11 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public DriveFileLabels( JObject obj )
         {
+            Starred = (bool?)obj["starred"] ?? false;
+            Hidden = (bool?)obj["hidden"] ?? false;
+            Trashed = (bool?)obj["trashed"] ?? false;
+            Restricted = (bool?)obj["restricted"] ?? false;
+            Viewed = (bool?)obj["viewed"] ?? false;
         }
     }
 }

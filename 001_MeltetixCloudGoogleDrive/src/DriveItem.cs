@@ -60,5 +60,32 @@ namespace Meltetix.Cloud.GoogleDrive
             Etag = GetString( obj, "etag");
             SelfLink = GetString( obj, "selfLink");
         }
+
+        /// <summary>
+        /// The value of a key as text, or null when the reply lacks it.
+        /// </summary>
+        protected static string GetString(JObject obj, string key)
+        {
+            var token = obj[key];
+            return token == null ? null : (string)token;
+        }
+
+        /// <summary>
+        /// The value of a date key (RFC 3339 in a reply), or DateTime.MinValue when the reply lacks it.
+        /// </summary>
+        protected static DateTime GetDate(JObject obj, string key)
+        {
+            var token = obj[key];
+            return token == null || token.Type == JTokenType.Null ? DateTime.MinValue : (DateTime)token;
+        }
+
+        /// <summary>
+        /// The value of a flag key, false when the reply lacks it.
+        /// </summary>
+        protected static bool GetBool(JObject obj, string key)
+        {
+            var token = obj[key];
+            return token != null && token.Type != JTokenType.Null && (bool)token;
+        }
     }
 }

@@ -29,6 +29,9 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public DriveToken(JObject obj)
         {
+            AccessToken = (string)obj["access_token"];
+            TokenType = (string)obj["token_type"];
+            ExpiresIn = (long)obj["expires_in"];
         }
     }
 }

@@ -16,6 +16,9 @@ namespace Meltetix.Cloud.GoogleDrive
             public FileParameter(byte[] file, string filename) : this(file, filename, null) { }
             public FileParameter(byte[] file, string filename, string contenttype)
             {
+                File = file;
+                FileName = filename;
+                ContentType = contenttype;
             }
 
             #region Properties

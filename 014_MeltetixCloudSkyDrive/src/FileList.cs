@@ -8,7 +8,7 @@ namespace Meltetix.Cloud.SkyDrive
     {
         private List<FileEntry> _data;
 
-        public List<FileEntry> Data { set { _data = value; } }
+        public List<FileEntry> Data { get { return _data; } set { _data = value; } }
 
         /// <summary>
         /// Expects a "data" array. A missing key or a non-array value throws before any entry is
@@ -18,7 +18,7 @@ namespace Meltetix.Cloud.SkyDrive
         {
             JArray items = (JArray)obj["data"];
 
-            List<FileEntry> _data = new List<FileEntry>();
+            _data = new List<FileEntry>();
 
             // Each element must be a JSON object, otherwise the cast throws.
             foreach (JObject item in items)

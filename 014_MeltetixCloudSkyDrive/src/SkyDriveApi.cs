@@ -8,7 +8,13 @@ namespace Meltetix.Cloud.SkyDrive
     public static class SkyDriveApi
     {
         private static WebProxy _proxy;
+        private static string _baseUri = "https://apis.live.net/v5.0";
         public static WebProxy Proxy { set { _proxy = value; } }
+
+        /// <summary>
+        /// The address of the Live API that every request goes to.
+        /// </summary>
+        public static string BaseUri { get { return _baseUri; } set { _baseUri = value.TrimEnd('/'); } }
 
         // Delete a file
         // return: nothing (since it just works or throws exception)

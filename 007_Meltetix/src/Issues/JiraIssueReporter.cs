@@ -2,7 +2,6 @@ namespace Meltetix.Issues
 {
     using System;
     using System.Collections.Generic;
-    using System.Runtime.Remoting.Contexts;
     using System.Text;
     using System.Threading.Tasks;
     using Meltetix.Jira.MobileConnect;
@@ -76,6 +75,14 @@ namespace Meltetix.Issues
             }
         }
 
+        /// <summary>
+        /// Sends the report in the background; see SubmitReport.
+        /// </summary>
+        public void ReportIssue(string aTitle, string aMessage)
+        {
+            SubmitReport(aTitle, aMessage);
+        }
+
         private void SubmitReport(string aTitle, string aMessage)
         {
             // The source cancels itself 60000 ms (one minute) after creation; the same token is
@@ -108,7 +115,7 @@ namespace Meltetix.Issues
             // response or any exception thrown inside it.
             Task.Factory.StartNew(() =>
             {
-                var response = request.Execute<Issue>(token);
+                var response = request.Execute<ReportIssueResponse>(token);
             }, token);
         }
     }

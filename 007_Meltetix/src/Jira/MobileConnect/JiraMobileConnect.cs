@@ -3,6 +3,10 @@ namespace Meltetix.Jira.MobileConnect
     using System;
     using System.Collections.Generic;
     using System.Dynamic;
+    using System.IO;
+    using System.Net.Http;
+    using System.Text;
+    using System.Threading;
     using Newtonsoft.Json;
 
     public static class JiraMobileConnect
@@ -11,7 +15,7 @@ namespace Meltetix.Jira.MobileConnect
         /// Writes a string-valued JSON property as a name/value pair; the writer must be positioned
         /// inside an object.
         /// </summary>
-        private static void WriteProperty(this JsonTextWriter aTarget, string aKey, string aValue)
+        internal static void WriteProperty(this JsonTextWriter aTarget, string aKey, string aValue)
         {
             aTarget.WritePropertyName(aKey);
             aTarget.WriteValue(aValue);
@@ -211,6 +215,70 @@ namespace Meltetix.Jira.MobileConnect
             }
 
             parameters.Add(aKey, aValue);
+        }
+
+        /// <summary>
+        /// The POST that creates the issue in the project: the fields as one JSON object, the
+        /// extra parameters under "parameters".
+        /// </summary>
+        public JiraRequest BuildRequest()
+        {
+            var text = new StringWriter();
+            using (var writer = new JsonTextWriter(text))
+            {
+                writer.WriteStartObject();
+                writer.WriteProperty("uuid", uuid);
+                writer.WriteProperty("appId", appId);
+                writer.WriteProperty("appName", appName);
+                writer.WriteProperty("appVersion", appVersion);
+                writer.WriteProperty("appPackageName", appPackageName);
+                writer.WriteProperty("deviceName", deviceName);
+                writer.WriteProperty("model", model);
+                writer.WriteProperty("operatingSystem", operatingSystem);
+                writer.WriteProperty("operatingSystemVersion", operatingSystemVersion);
+                writer.WriteProperty("summary", shortDescription);
+                writer.WriteProperty("description", longDescription);
+                writer.WriteProperty("issueType", issueType);
+                writer.WritePropertyName("isCrash");
+                writer.WriteValue(isCrash);
+                writer.WritePropertyName("parameters");
+                writer.WriteRawValue(JsonConvert.SerializeObject(parameters));
+                writer.WriteEndObject();
+            }
+
+            var address = string.Format("{0}/rest/jconnect/1.0/issue/create?project={1}&apikey={2}", url.TrimEnd('/'), Uri.EscapeDataString(project), Uri.EscapeDataString(apiKey));
+            return new JiraRequest(address, text.ToString());
+        }
+    }
+
+    /// <summary>
+    /// One JSON POST to the issue service.
+    /// </summary>
+    public class JiraRequest
+    {
+        private static readonly HttpClient client = new HttpClient();
+
+        private readonly string address;
+
+        private readonly string body;
+
+        public JiraRequest(string aAddress, string aBody)
+        {
+            address = aAddress;
+            body = aBody;
+        }
+
+        /// <summary>
+        /// Posts the body and reads the reply as a T; a failed reply throws.
+        /// </summary>
+        public T Execute<T>(CancellationToken aToken)
+        {
+            var content = new StringContent(body, Encoding.UTF8, "application/json");
+            using (var response = client.PostAsync(address, content, aToken).GetAwaiter().GetResult())
+            {
+                response.EnsureSuccessStatusCode();
+                return JsonConvert.DeserializeObject<T>(response.Content.ReadAsStringAsync(aToken).GetAwaiter().GetResult());
+            }
         }
     }
 
