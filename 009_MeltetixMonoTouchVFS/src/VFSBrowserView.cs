@@ -178,17 +178,17 @@ namespace Meltetix.MonoTouch.VFS
 		if (aIndex >= 0) {
 			if (aFile.IsLink()) {
 				VFSFile aOriginal = await directory.GetOriginal (aFile);
-				if (aOriginal != null && aOriginal.Original()) {
+				if (aOriginal != null && aOriginal.IsOriginal()) {
 					if (aOriginal != null) {
 						aOriginal.DeletePreview ();
 						aFile.DeletePreview ();
 						// Test to see if it exists as Original.  In that case it may exist in another directory as a Link.
 						// In that case we must delete all links in other directories.
 						int aLinkIndex;
-						VFSDirectory parentDirectory = await aOriginal.GetParent();
+						VFSDirectory parentDirectory = aOriginal.Parent;
 						// Keeps removing until IndexOf finds no more entries for the original, so
 						// every matching entry in the parent directory goes, not just the first.
-						while ((aLinkIndex = await parentDirectory.IndexOf (aOriginal)) >= 0) {
+						while ((aLinkIndex = parentDirectory.IndexOf (aOriginal)) >= 0) {
 							aFile = parentDirectory [aLinkIndex];
                             await parentDirectory.Remove (aFile);
 						}
@@ -434,7 +434,7 @@ namespace Meltetix.MonoTouch.VFS
 								if (deleteMode)
 								{
 									// user clicked to delete...
-									if (aFile.IsDirectory ())
+									if (aFile.IsDirectory)
 									{
 										string aMessage = "Do you really wish to delete this directory and all its contents?";
 
@@ -445,7 +445,7 @@ namespace Meltetix.MonoTouch.VFS
 										if (answer == 0)
 										{
 										    // pop up and do the delete...
-										    await (await aFile.GetParent ()).Remove (aFile);
+										    await aFile.Parent.Remove (aFile);
 										}
 									}
 									else
@@ -561,7 +561,7 @@ namespace Meltetix.MonoTouch.VFS
 		// This is the main chunk of code that is invoked on a double-tap on a folder, file, or link
 		public async void HandleDoubleTapFile ()
 		{
-			VFSFile aFile = await directory.GetCorrespondingFile (directory [selectedIndex]);
+			VFSFile aFile = await directory.GetOriginal (directory [selectedIndex]);
 	
 			if (aFile == null)
 				return;
@@ -588,7 +588,7 @@ namespace Meltetix.MonoTouch.VFS
 				selectedFileName = aFile.LocalFile.Name;
 			}
 
-			if (aFile.IsDirectory ())
+			if (aFile.IsDirectory)
 			{
 				VFSBrowserViewController controller = (VFSBrowserViewController) 
 					     new UIResponder[] { this, this.Superview, this.Superview.NextResponder }.

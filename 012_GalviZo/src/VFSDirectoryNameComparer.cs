@@ -7,10 +7,15 @@ namespace GalviZo
         /// <summary>
         /// Shared instance that can be reused instead of creating a comparer per sort.
         /// </summary>
-        public static readonly VFSDirectoryNameComparer INSTANCE;
+        public static readonly VFSDirectoryNameComparer INSTANCE = new VFSDirectoryNameComparer();
 
         public VFSDirectoryNameComparer()
         {
+        }
+
+        public int Compare(VFSDirectory x, VFSDirectory y)
+        {
+            return VFSItemNameComparer.INSTANCE.Compare(x, y);
         }
     }
 }

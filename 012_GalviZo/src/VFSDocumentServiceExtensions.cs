@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+
 using Meltetix.Document;
 
 using GalviZo.Local;
@@ -9,5 +11,20 @@ namespace GalviZo
     /// </summary>
     public static class VFSDocumentServiceExtensions
     {
+        /// <summary>
+        /// Opens the document kept in the file.
+        /// </summary>
+        public static Task<EWDocument> Open(this DocumentService aService, VFSFile aFile)
+        {
+            return aService.Open(new VFSDocumentStorage(aFile));
+        }
+
+        /// <summary>
+        /// Makes the file the place the document is saved to.
+        /// </summary>
+        public static void SetFile(this EWDocument aDocument, VFSFile aFile)
+        {
+            aDocument.Storage = new VFSDocumentStorage(aFile);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading.Tasks;
 
 using Meltetix.Document;
 
@@ -20,14 +21,26 @@ namespace GalviZo
         /// </summary>
         public VFSDocumentStorage(VFSFile file, VFSStorageService storageService = null)
 	    {
+	        this.file = file;
+	        this.storageService = storageService;
 	    }
 
-	    public VFSFile File { get; }
+	    public VFSFile File { get { return file; } }
 
-	    public string Name { get; }
+	    public override string Name { get { return file.Name; } }
 
-	    public string ShortName { get; }
+	    public override string ShortName { get { return file.NameWithoutExtension; } }
 
-	    public string Path { get; }
+	    public string Path { get { return file.Path; } }
+
+	    public override Task<Stream> OpenInStreamAsync()
+	    {
+	        return file.GetInputStreamAsync();
+	    }
+
+	    public override Task<Stream> OpenOutStreamAsync()
+	    {
+	        return file.GetOutputStreamAsync();
+	    }
 	}
 }

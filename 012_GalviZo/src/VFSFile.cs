@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 
@@ -12,6 +13,11 @@ namespace GalviZo
     /// </summary>
     public abstract class VFSFile : VFSItem
     {
+        /// <summary>
+        /// The <see cref="Type"/> of a file; <see cref="VFSDirectory.TYPE"/> is that of a directory.
+        /// </summary>
+        public const string TYPE = "file";
+
         #region Events
         /// <summary>
         /// The <see cref="FileRenamed"/> event.
@@ -19,9 +25,7 @@ namespace GalviZo
         public event FileRenamed Renamed = delegate {};
         #endregion
 
-        #pragma warning disable 0169
         private VFSDirectory parentDirectory;
-        #pragma warning restore 0169
 
         #region Constructors
         /// <summary>
@@ -33,29 +37,66 @@ namespace GalviZo
         /// </param>
         protected VFSFile(VFSDirectory parentDirectory)
         {
+            this.parentDirectory = parentDirectory;
         }
         #endregion
 
         #region Public Properties
         /// <summary>
-        /// Only subclasses may reassign the parent, so moving a file stays under the owning
-        /// implementation's control.
+        /// Only the file system's own classes may reassign the parent, so moving a file stays
+        /// under the owning implementation's control.
         /// </summary>
-        public VFSDirectory ParentDirectory { protected set; get; }
+        public VFSDirectory Parent { protected internal set { parentDirectory = value; } get { return parentDirectory; } }
 
-        public virtual string Path { get; }
+        /// <summary>
+        /// The parent's path and the name; a file without a parent has its name as path.
+        /// </summary>
+        public virtual string Path
+        {
+            get { return Parent == null ? Name : Parent.Path + VirtualDirectory.DirectorySeparator + Name; }
+        }
 
         public virtual long Length { get; }
 
-        public string NameWithoutExtension { get; }
+        public string NameWithoutExtension { get { return System.IO.Path.GetFileNameWithoutExtension(Name); } }
 
-        public string Extension { get; }
+        public string Extension { get { return System.IO.Path.GetExtension(Name); } }
 
-        public virtual string Name { get; }
+        /// <summary>
+        /// The name shown for this file; setting it gives a file or folder a display name and
+        /// leaves the stored entry alone (see <see cref="LocalName"/>).
+        /// </summary>
+        public virtual string Name { get; set; }
 
-        public bool IsDirectory { get; }
+        /// <summary>
+        /// The name of the stored entry itself.
+        /// </summary>
+        public virtual string LocalName { get { return Name; } }
 
-        public bool IsFile { get; }
+        public bool IsDirectory { get { return this is VFSDirectory; } }
+
+        public bool IsFile { get { return !IsDirectory; } }
+
+        /// <summary>
+        /// <see cref="TYPE"/> for a file, <see cref="VFSDirectory.TYPE"/> for a directory.
+        /// </summary>
+        public string Type { get { return IsDirectory ? VFSDirectory.TYPE : TYPE; } }
+
+        /// <summary>
+        /// The file on this device that holds this file's content; a local or in-memory file is
+        /// its own.
+        /// </summary>
+        public virtual VFSFile LocalFile { get { return this; } }
+
+        /// <summary>
+        /// Values callers keep with the file, by key.
+        /// </summary>
+        public Dictionary<string, object> UserInfo { get; } = new Dictionary<string, object>();
+
+        /// <summary>
+        /// The template a new drawing in this file is made from, if any.
+        /// </summary>
+        public string TemplateData { get; set; }
 
         public abstract string DirectoryName { get; }
 
@@ -83,6 +124,49 @@ namespace GalviZo
         /// The new name of the file.
         /// </param>
         public abstract Task<bool> RenameAsync(string name);
+
+        /// <summary>
+        /// A link stands in a directory for a file kept elsewhere; a plain file is no link.
+        /// </summary>
+        public virtual bool IsLink()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Whether this is the file itself rather than a link to it.
+        /// </summary>
+        public bool IsOriginal()
+        {
+            return !IsLink();
+        }
+
+        /// <summary>
+        /// Deletes the file and, when that succeeds, takes it out of its parent, which raises
+        /// the parent's deleted event.
+        /// </summary>
+        public async Task<bool> DeleteAsync()
+        {
+            VFSDirectory vParent = Parent;
+            if (!await DeleteAsyncImpl())
+                return false;
+            if (vParent != null)
+                vParent.NotifyChildDeleted(this);
+            return true;
+        }
+        #endregion
+
+        #region Protected Methods
+        /// <summary>
+        /// Subclasses call this once a rename succeeded: raises <see cref="Renamed"/> and the
+        /// parent's and the shared rename events.
+        /// </summary>
+        protected virtual void OnRenamed(string previousName)
+        {
+            Renamed(this, previousName);
+            if (Parent != null)
+                Parent.NotifyChildRenamed(this, previousName);
+        }
         #endregion
 
         #region Asynchronous Methods

@@ -8,5 +8,10 @@ namespace GalviZo
     public class VFSFileNameComparer : IComparer<VFSFile>
     {
         public static readonly VFSFileNameComparer INSTANCE = new VFSFileNameComparer();
+
+        public int Compare(VFSFile x, VFSFile y)
+        {
+            return VFSItemNameComparer.INSTANCE.Compare(x, y);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace GalviZo
@@ -8,5 +9,13 @@ namespace GalviZo
     public class VFSItemNameComparer : IComparer<VFSItem>
     {
         public static readonly VFSItemNameComparer INSTANCE = new VFSItemNameComparer();
+
+        /// <summary>
+        /// Compares the names, ignoring case.
+        /// </summary>
+        public int Compare(VFSItem x, VFSItem y)
+        {
+            return string.Compare(x.Name, y.Name, StringComparison.CurrentCultureIgnoreCase);
+        }
     }
 }

@@ -78,56 +78,64 @@ namespace GalviZo
         /// <param name="aReportProgress">
         /// The report progress callback.
         /// </param>
-        public VFSStream(VFSFile aFile, Stream aWrapped, bool aNew, bool aNotifyOnClose = true, Action aUpdatedCallback = null, Action<long> aReportProgress = null) { }
+        public VFSStream(VFSFile aFile, Stream aWrapped, bool aNew, bool aNotifyOnClose = true, Action aUpdatedCallback = null, Action<long> aReportProgress = null)
+        {
+            file = aFile;
+            wrappedStream = aWrapped;
+            newFile = aNew;
+            notifyOnClose = aNotifyOnClose;
+            updatedCallback = aUpdatedCallback;
+            reportProgress = aReportProgress;
+        }
         #endregion
 
         #region Properties
         /// <summary>
         /// Whether this stream is readable.
         /// </summary>
-        public override bool CanRead { get; }
+        public override bool CanRead { get { return wrappedStream.CanRead; } }
 
         /// <summary>
         /// Whether this stream supports seeking.
         /// </summary>
-        public override bool CanSeek { get; }
+        public override bool CanSeek { get { return wrappedStream.CanSeek; } }
 
         /// <summary>
         /// Whether this stream supports availability timeouts.
         /// </summary>
-        public override bool CanTimeout { get; }
+        public override bool CanTimeout { get { return wrappedStream.CanTimeout; } }
 
         /// <summary>
         /// Whether this stream is writeable.
         /// </summary>
-        public override bool CanWrite { get; }
+        public override bool CanWrite { get { return wrappedStream.CanWrite; } }
 
         /// <summary>
         /// The current length of this stream.
         /// </summary>
-        public override long Length { get; }
+        public override long Length { get { return wrappedStream.Length; } }
 
         /// <summary>
         /// The stream position.
         /// </summary>
-        public override long Position { set { } }
+        public override long Position { get { return wrappedStream.Position; } set { wrappedStream.Position = value; } }
 
         /// <summary>
         /// The current read timeout.
         /// </summary>
-        public override int ReadTimeout { set { } }
+        public override int ReadTimeout { set { wrappedStream.ReadTimeout = value; } }
 
         /// <summary>
         /// The current write timeout.
         /// </summary>
-        public override int WriteTimeout { set { } }
+        public override int WriteTimeout { set { wrappedStream.WriteTimeout = value; } }
         #endregion
 
         #region Public Methods
         /// <summary>
         /// Flushes the stream.
         /// </summary>
-        public override void Flush() { }
+        public override void Flush() { wrappedStream.Flush(); }
 
         /// <summary>
         /// Sets the length of this stream.
@@ -136,7 +144,7 @@ namespace GalviZo
         /// <param name="value">
         /// The new length.
         /// </param>
-        public override void SetLength(long value) { }
+        public override void SetLength(long value) { wrappedStream.SetLength(value); }
 
         /// <summary>
         /// Writes data to the stream.
@@ -153,7 +161,11 @@ namespace GalviZo
         /// <param name="count">
         /// The number of bytes to write.
         /// </param>
-        public override void Write(byte[] buffer, int offset, int count) {}
+        public override void Write(byte[] buffer, int offset, int count)
+        {
+            wrappedStream.Write(buffer, offset, count);
+            Written(count);
+        }
 
         /// <summary>
         /// Writes a byte to the stream.
@@ -162,12 +174,45 @@ namespace GalviZo
         /// <param name="value">
         /// The byte to write.
         /// </param>
-        public override void WriteByte(byte value) { }
+        public override void WriteByte(byte value)
+        {
+            wrappedStream.WriteByte(value);
+            Written(1);
+        }
 
         /// <summary>
-        /// Closes this stream.
+        /// Reads from the wrapped stream.
         /// </summary>
-        public override void Close() { }
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            return wrappedStream.Read(buffer, offset, count);
+        }
+
+        /// <summary>
+        /// Seeks in the wrapped stream.
+        /// </summary>
+        public override long Seek(long offset, SeekOrigin origin)
+        {
+            return wrappedStream.Seek(offset, origin);
+        }
+
+        /// <summary>
+        /// Closes this stream: the file hears of the update first, then, if asked for, its
+        /// directory's listeners.
+        /// </summary>
+        public override void Close()
+        {
+            if (!closed)
+            {
+                closed = true;
+                wrappedStream.Close();
+                if (updatedCallback != null)
+                    updatedCallback();
+                if (notifyOnClose && file.Parent != null)
+                    file.Parent.NotifyChildUpdated(file, newFile);
+            }
+            base.Close();
+        }
         #endregion
 
         #region Protected Methods
@@ -178,14 +223,30 @@ namespace GalviZo
         /// <param name="disposing">
         /// Whether or not to dispose.
         /// </param>
-        protected override void Dispose(bool disposing) { }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && !closed)
+                Close();
+            else
+                base.Dispose(disposing);
+        }
         #endregion
 
         #region Public Methods
         /// <summary>
         /// Ends writing asynchronously.
         /// </summary>
-        public override void EndWrite(IAsyncResult asyncResult) { }
+        public override void EndWrite(IAsyncResult asyncResult) { base.EndWrite(asyncResult); }
         #endregion
+
+        /// <summary>
+        /// Counts the bytes written and reports the total.
+        /// </summary>
+        private void Written(int aCount)
+        {
+            written += aCount;
+            if (reportProgress != null)
+                reportProgress(written);
+        }
     }
 }

@@ -109,7 +109,7 @@ namespace Meltetix.TouchDraw
 							// later.
 							vFile.UserInfo.Add ("SubPath", vRecentFile.SubPath);
 							
-							vDir.AddContent (vFile);
+							vDir.AddFile (vFile);
 						}
 
 						vDir.IsLoaded = true;

@@ -26,7 +26,7 @@ namespace Meltetix.TouchDraw.Browser
 				// The text field is found by its fixed position in the alert's view tree, matching
 				// where HandleNewFolder adds it.
 				UITextField lTextField= alertView.Subviews[0].Subviews[1] as UITextField;
-				await (controller.MasterViewController.CurrentDirectory as GalviZo.VirtualDirectory).CreateChildDirectoryAsync(lTextField.Text);
+				await (controller.MasterViewController.CurrentDirectory as GalviZo.VirtualDirectory).CreateDirectoryAsync(lTextField.Text);
 				controller.CancelCreateDirectory ();
 			}
 		}

@@ -381,7 +381,7 @@ namespace Meltetix.TouchDraw.Browser
 			}
 			// A new drawing may be created in any real directory, and in a virtual one only if it
 			// allows adding children.
-			if (!(mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).AllowsAdd)) {
+			if (!(mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).Editable)) {
 				actions ["create"].Target.PerformSelector (actions ["create"].Action);
 			}
 		}
@@ -466,7 +466,7 @@ namespace Meltetix.TouchDraw.Browser
             if (buttonInstalled == false) {
                 return;
             }
-            if (! (mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).AllowsAdd)) {
+            if (! (mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).Editable)) {
                 var vFile = await VFSManager.S.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
                 var lDocumentService = new DocumentService ();
                 DrawingDocument document = (await lDocumentService.Open (mvc.SelectedFile)) as DrawingDocument;
@@ -475,7 +475,7 @@ namespace Meltetix.TouchDraw.Browser
                 if (vFile != null) {
                     document.SetFile (vFile);
                     await document.Save ();
-                    ((VirtualDirectory)mvc.CurrentDirectory).AddChild (vFile);
+                    ((VirtualDirectory)mvc.CurrentDirectory).AddFile (vFile);
                     mvc.SelectDirectory (vFile.Parent, aUpdateAll: true);
                 }
 
@@ -580,7 +580,7 @@ namespace Meltetix.TouchDraw.Browser
                 if (vDirectory != null) {
                     // The index counts every entry before the match; with no match it ends at
                     // Children.Count, which the clamp below keeps.
-                    foreach (VFSEntry entry in vDirectory.Children) {
+                    foreach (VFSItem entry in vDirectory.Children) {
                         if (entry.IsFile && lFileName == entry.Name)
                             break;
                         lIndex++;

@@ -41,7 +41,7 @@ namespace Meltetix.TouchDraw.Browser
 			if (DocumentCache.Manager != null) {
 				// The key is the sum of two absolute hash values turned into a string; it must
 				// match how DocumentCache builds its keys.
-				string vId = Math.Abs (aFile.CurrentLocation.GetHashCode ()) + Math.Abs (aFile.LocalName.GetHashCode ()) + "";
+				string vId = Math.Abs (aFile.DirectoryName.GetHashCode ()) + Math.Abs (aFile.LocalName.GetHashCode ()) + "";
 				foreach (DocumentHandle vHandle in DocumentCache.AllCachedDocuments) {
 					if (vId.Equals (vHandle.Key)) {
 						// Marking the open copy for saving makes its stored data be written back

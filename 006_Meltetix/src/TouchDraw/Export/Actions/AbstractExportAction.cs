@@ -178,7 +178,7 @@ namespace Meltetix.TouchDraw.Export.Actions
 
             var destination = new FileInfo(Path.Combine(tmpDir.Path, aSourceFile.Name));
 
-            using (var stream = aSourceFile.OpenRead())
+            using (var stream = aSourceFile.GetInputStreamAsync().Result)
             {
                 using (var fileStream = new FileStream(destination.FullName, FileMode.Create, FileAccess.Write))
                 {
@@ -198,7 +198,7 @@ namespace Meltetix.TouchDraw.Export.Actions
         protected void SendNativeToApp(VFSFile aFile, UIBarButtonItem aController)
         {
 
-            this.dic = UIDocumentInteractionController.FromUrl(NSUrl.FromFilename(aFile.UrlString));
+            this.dic = UIDocumentInteractionController.FromUrl(NSUrl.FromFilename(aFile.Path));
             this.dic.PresentOpenInMenu(aController, true);
         }
 
