@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using TelraVo.ModelCssInterfaces.Data;
 using TelraVo.ModelCssInterfaces.Parsed;
+using TelraVo.ModelCssParser.Printable;
 
 /// <summary>
 /// A typed list of declarations exposed through the declaration interface.
@@ -39,21 +41,77 @@ internal sealed class RulesetIndex
     {
         _rulesets = new Dictionary<ICssRuleset, RulesetData>();
     }
+
+    /// <summary>
+    /// Data wrapper of a ruleset, made on first use.
+    /// </summary>
+    internal RulesetData get(ICssRuleset ruleset)
+    {
+        RulesetData vData;
+        if (!_rulesets.TryGetValue(ruleset, out vData))
+            _rulesets.Add(ruleset, vData = new RulesetData(ruleset));
+        return vData;
+    }
 }
 
 internal sealed partial class RangeCollection : IEnumerable
 {
     private IList _ranges;
+
+    public IEnumerator GetEnumerator()
+    {
+        return _ranges.GetEnumerator();
+    }
 }
 
 internal sealed partial class RulesetSequence : IEnumerable
 {
     private IList _rulesets;
+
+    public IEnumerator GetEnumerator()
+    {
+        return _rulesets.GetEnumerator();
+    }
 }
 
-internal sealed partial class DeclarationSequence : IEnumerable
+/// <summary>
+/// Declarations of one ruleset as data, in source order; prints as an array.
+/// </summary>
+internal sealed partial class DeclarationSequence : IEnumerable, ICssDeclarationsData, IOutput, IOutputMany
 {
     private IList _declarations;
+
+    internal DeclarationSequence(IEnumerable<ICssDeclaration> declarations)
+    {
+        _declarations = new ArrayList();
+        foreach (ICssDeclaration vDeclaration in declarations)
+            _declarations.Add(new DeclarationData(vDeclaration));
+    }
+
+    public IEnumerator GetEnumerator()
+    {
+        return _declarations.GetEnumerator();
+    }
+
+    public IEnumerable<ICssDeclarationData> enumerated
+    {
+        get { return _declarations.Cast<ICssDeclarationData>(); }
+    }
+
+    public IEnumerable<IOutput> children
+    {
+        get { return _declarations.Cast<IOutput>(); }
+    }
+
+    public void toString(Output output)
+    {
+        output.appendMany(this, Output.Delimiters.Array);
+    }
+
+    public bool isEmpty
+    {
+        get { return _declarations.Count == 0; }
+    }
 }
 
 internal sealed partial class RuleCollection : IEnumerable
@@ -76,6 +134,21 @@ internal sealed partial class RuleCollection : IEnumerable
     public void AddToken(TokenInfo token)
     {
         items.Add(token);
+    }
+
+    public int Count
+    {
+        get { return items.Count; }
+    }
+
+    public TokenInfo this[int index]
+    {
+        get { return (TokenInfo)items[index]; }
+    }
+
+    public IEnumerator GetEnumerator()
+    {
+        return items.GetEnumerator();
     }
 }
 
@@ -147,7 +220,7 @@ internal sealed class StateStack
         stack.Clear();
     }
 
-    public void Push(ParseNode node)
+    public void Push(ParsedNode node)
     {
         stack.Push(node);
     }

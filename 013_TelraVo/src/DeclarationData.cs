@@ -1,4 +1,5 @@
 using System.Collections;
+using TelraVo.ModelCssInterfaces.Values;
 using System.Collections.Generic;
 using TelraVo.ModelCssInterfaces.Data;
 using TelraVo.ModelCssInterfaces.Dom;
@@ -7,7 +8,6 @@ using TelraVo.ModelCssInterfaces.Parsed;
 using TelraVo.ModelCssParser;
 using TelraVo.ModelCssParser.Printable;
 using TelraVo.ModelCssView.Terms;
-using TelraVo.ModelCssView.Constants;
 
 #region class: Rule Decl Data
 
@@ -21,7 +21,7 @@ internal sealed class DeclarationData : CssIterators.OutputBlock, ICssDeclaratio
         : base( data )
     {
         _important = data.important;
-        _propertyName = data.property.propertyName;
+        _propertyName = data.property;
         // The relative value is built once here and kept for the whole life of the declaration.
         _expressionData = CssValueTerms.createRelativeValue(data.expression);
     }
@@ -68,6 +68,23 @@ internal sealed class DeclarationData : CssIterators.OutputBlock, ICssDeclaratio
     public ICssRelativeValue expression
     {
         get { return _expressionData; }
+    }
+
+    /// <summary>
+    /// Prints as a struct of the property name, the value's text and the !important flag.
+    /// </summary>
+    protected override IEnumerable<IOutput> GetChildren()
+    {
+        ICssValue vValue = (ICssValue)_expressionData.relativeValueList ?? _expressionData.relativeValue;
+        yield return new CssIterators.TextOutput(_propertyName);
+        yield return new CssIterators.TextOutput(vValue == null ? null : vValue.cssText);
+        if (_important)
+            yield return new CssIterators.TextOutput("!important");
+    }
+
+    protected override Output.Delimiters GetDelimiters()
+    {
+        return Output.Delimiters.Struct;
     }
 }
 

@@ -12,7 +12,7 @@ internal class ElementClassList
 
     internal ElementClassList(IDomElement element, bool doCollect)
     {
-        _oldStyle = element.getStyle();
+        _oldStyle = element.getAttribute("style");
         // Null when not collecting, so any code that adds to it must check for null first.
         _changedStyles = doCollect ? new List<string>() : null;
     }

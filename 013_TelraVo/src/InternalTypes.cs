@@ -2,10 +2,31 @@ using System.Collections;
 using System.Collections.Generic;
 
 using TelraVo.ModelCssInterfaces.Dom;
+using TelraVo.ModelCssInterfaces.Inherited;
+using TelraVo.ModelCssInterfaces.Values;
 
+/// <summary>
+/// Number or dimension as declared; em and ex resolve to px against the font size, the parent's
+/// for font-size itself, when that is a length.
+/// </summary>
 internal sealed class ScalarTerm : PrimitiveValueBase
 {
     private readonly float value;
+
+    internal ScalarTerm(CssPrimitiveValueType type, float value, string expression)
+        : base(type, value, null, expression)
+    {
+        this.value = value;
+    }
+
+    public override ICssAbsoluteValue getAbsolute(string property, ICssInherit cssNode, GetParentValue getParentValue)
+    {
+        bool vFontRelative = primitiveType == CssPrimitiveValueType.Ems || primitiveType == CssPrimitiveValueType.Exs;
+        float? vFontSize = vFontRelative ? CssAbsoluteUnit.pixels(property == "font-size" ? getParentValue(property) : cssNode.fontSize) : null;
+        if (vFontSize == null)
+            return new CssAbsoluteUnit(value, primitiveType);
+        return new CssAbsoluteUnit(value * vFontSize.Value * (primitiveType == CssPrimitiveValueType.Exs ? 0.5f : 1f), CssPrimitiveValueType.Px);
+    }
 }
 
 /// <summary>
@@ -46,11 +67,34 @@ internal interface ITokenSource
 internal sealed class NamedTerm : ElementClassList
 {
     private readonly string name;
+
+    internal NamedTerm(IDomElement element, bool doCollect)
+        : base(element, doCollect)
+    {
+    }
 }
 
+/// <summary>
+/// Percentage as declared; for font-size it resolves to px against the parent's font size when
+/// that is a length.
+/// </summary>
 internal sealed class AmountTerm : PrimitiveValueBase
 {
     private readonly float amount;
+
+    internal AmountTerm(float amount, string expression)
+        : base(CssPrimitiveValueType.Percentage, amount, null, expression)
+    {
+        this.amount = amount;
+    }
+
+    public override ICssAbsoluteValue getAbsolute(string property, ICssInherit cssNode, GetParentValue getParentValue)
+    {
+        float? vFontSize = property == "font-size" ? CssAbsoluteUnit.pixels(getParentValue(property)) : null;
+        if (vFontSize == null)
+            return new CssAbsoluteUnit(amount, CssPrimitiveValueType.Percentage);
+        return new CssAbsoluteUnit(amount * vFontSize.Value / 100, CssPrimitiveValueType.Px);
+    }
 }
 
 /// <summary>
@@ -67,4 +111,9 @@ internal interface IObjectCollection : ICollection, IEnumerable
 internal sealed class ChildContainer : IndexHolder
 {
     private NodeList nodes;
+
+    internal ChildContainer(int index)
+        : base(index)
+    {
+    }
 }

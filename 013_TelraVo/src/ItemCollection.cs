@@ -13,6 +13,11 @@ internal sealed partial class ItemCollection : IEnumerable
     {
         _rulesets=new ArrayList();
     }
+
+    public IEnumerator GetEnumerator()
+    {
+        return _rulesets.GetEnumerator();
+    }
 }
 
 #endregion

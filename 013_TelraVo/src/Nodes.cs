@@ -1,10 +1,11 @@
 using TelraVo.ModelCssInterfaces.Parsed;
 using TelraVo.ModelCssParser.Bases;
+using TelraVo.ModelCssParser.Printable;
 
 /// <summary>
 /// Holds the node list, the source text and the counter state of one parsed style source.
 /// </summary>
-internal sealed class StyleSourceContext : ParseNode
+internal sealed class StyleSourceContext : ParsedNode
 {
     private NodeList _nodes;
     private string _text;
@@ -36,6 +37,11 @@ internal class IndexHolder
     {
         _index = index;
     }
+
+    internal int index
+    {
+        get { return _index; }
+    }
 }
 
 /// <summary>
@@ -51,6 +57,16 @@ internal abstract class TokenInfo
         _kind = kind;
         _text = text;
     }
+
+    internal int kind
+    {
+        get { return _kind; }
+    }
+
+    internal string text
+    {
+        get { return _text; }
+    }
 }
 
 internal abstract class PrintableNode : Base
@@ -59,6 +75,19 @@ internal abstract class PrintableNode : Base
 
     protected PrintableNode()
     {
+    }
+
+    /// <summary>
+    /// Prints the node's text as one item; a node without text counts as empty.
+    /// </summary>
+    public override void toString(Output output)
+    {
+        output.appendString(getText());
+    }
+
+    public override bool isEmpty
+    {
+        get { return string.IsNullOrEmpty(getText()); }
     }
 }
 
@@ -76,6 +105,11 @@ internal sealed partial class MediumValue : PrintableNode, ICssMedium
     public string mediaType
     {
         get { return mediaTypeText; }
+    }
+
+    protected override string getText()
+    {
+        return mediaTypeText;
     }
 }
 
@@ -134,5 +168,15 @@ internal sealed class LoadRequest
     public void SetContent(CounterState content)
     {
         _content = content;
+    }
+
+    internal string text
+    {
+        get { return _text; }
+    }
+
+    internal CounterState content
+    {
+        get { return _content; }
     }
 }

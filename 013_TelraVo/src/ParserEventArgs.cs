@@ -7,7 +7,7 @@ internal sealed class RuleEventArgs : EventArgs
 {
     private StyleSourceContext _context;
     private RuleCollection _rules;
-    private SelectorNode _selector;
+    private ParsedSelector _selector;
     private StyleSourceContext _parentRule;
 
     public RuleEventArgs(StyleSourceContext context, RuleCollection rules)
@@ -16,7 +16,7 @@ internal sealed class RuleEventArgs : EventArgs
         _rules = rules;
     }
 
-    public void SetSelector(SelectorNode selector)
+    public void SetSelector(ParsedSelector selector)
     {
         _selector = selector;
     }
@@ -29,12 +29,12 @@ internal sealed class RuleEventArgs : EventArgs
 
 internal sealed class RulesetEventArgs : EventArgs
 {
-    private StyleContext _styleContext;
+    private StyleSourceContext _styleContext;
     private ValueSequence _values;
-    private CounterState2 _counterState;
+    private CounterState _counterState;
     private bool _handled;
 
-    public RulesetEventArgs(StyleContext styleContext, ValueSequence values, CounterState2 counterState)
+    public RulesetEventArgs(StyleSourceContext styleContext, ValueSequence values, CounterState counterState)
     {
         _styleContext = styleContext;
         _values = values;
@@ -66,5 +66,60 @@ internal sealed class ImportEventArgs : EventArgs
     public void SetIgnored(bool ignored)
     {
         _ignored = ignored;
+    }
+}
+
+internal sealed class DeclarationEventArgs : EventArgs
+{
+    internal readonly Declaration declaration;
+
+    public DeclarationEventArgs(Declaration declaration)
+    {
+        this.declaration = declaration;
+    }
+}
+
+internal sealed class SelectionChangedArgs : EventArgs
+{
+    internal readonly MediaRule media;
+
+    public SelectionChangedArgs(MediaRule media)
+    {
+        this.media = media;
+    }
+}
+
+internal sealed class ImportArgs : EventArgs
+{
+    internal readonly Ruleset ruleset;
+
+    public ImportArgs(Ruleset ruleset)
+    {
+        this.ruleset = ruleset;
+    }
+}
+
+/// <summary>
+/// A syntax error with the part of the sheet the parser was reading.
+/// </summary>
+internal sealed class StyleChangedArgs : EventArgs
+{
+    internal readonly CssParseException error;
+    internal readonly ParserState state;
+
+    public StyleChangedArgs(CssParseException error, ParserState state)
+    {
+        this.error = error;
+        this.state = state;
+    }
+}
+
+internal sealed class StyleChangeArgs : EventArgs
+{
+    internal readonly ImportRule import;
+
+    public StyleChangeArgs(ImportRule import)
+    {
+        this.import = import;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TelraVo.ModelCssInterfaces.Exceptions;
 using TelraVo.ModelCssInterfaces.Inherited;
 using TelraVo.ModelCssInterfaces.Values;
 
@@ -53,21 +54,21 @@ internal abstract partial class PrimitiveValueBase : ICssRelativeValue, ICssPrim
 
     protected PrimitiveValueBase(ICssRgbColor color, string expression)
     {
-        _primitiveType = CssPrimitiveValueType.CSS_RGBCOLOR;
+        _primitiveType = CssPrimitiveValueType.RgbColor;
         _rgbColor=color;
         _initialCssText = expression;
     }
 
     protected PrimitiveValueBase(ICssRect rect, string expression)
     {
-        _primitiveType = CssPrimitiveValueType.CSS_RECT;
+        _primitiveType = CssPrimitiveValueType.Rect;
         _rect=rect;
         _initialCssText = expression;
     }
 
     protected PrimitiveValueBase(ICssCounter counter, string expression)
     {
-        _primitiveType = CssPrimitiveValueType.CSS_COUNTER;
+        _primitiveType = CssPrimitiveValueType.Counter;
         _counter=counter;
         _initialCssText = expression;
     }
@@ -92,9 +93,7 @@ internal abstract partial class PrimitiveValueBase : ICssRelativeValue, ICssPrim
     {
         get
         {
-            // Every value of this base reports the inherit value type, whatever its primitive
-            // type.
-            return CssValueType.CSS_INHERIT;
+            return CssValueType.PrimitiveValue;
         }
     }
 
@@ -104,6 +103,62 @@ internal abstract partial class PrimitiveValueBase : ICssRelativeValue, ICssPrim
     static void InitializeStatics()
     {
         _initials=new Dictionary<CssPrimitiveValueType, string>();
+    }
+
+    // Px per unit of the absolute lengths, at 96 px to the inch (CSS 2.1 4.3.2)
+    static readonly Dictionary<CssPrimitiveValueType, float> pixelsPerUnit = new Dictionary<CssPrimitiveValueType, float>
+    {
+        { CssPrimitiveValueType.Px, 1f }, { CssPrimitiveValueType.In, 96f }, { CssPrimitiveValueType.Cm, 96f / 2.54f },
+        { CssPrimitiveValueType.Mm, 96f / 25.4f }, { CssPrimitiveValueType.Pt, 96f / 72f }, { CssPrimitiveValueType.Pc, 16f }
+    };
+
+    /// <summary>
+    /// The number in its own unit, or converted between absolute lengths; any other request throws
+    /// InvalidAccessException.
+    /// </summary>
+    public float getFloatValue(CssPrimitiveValueType unitType)
+    {
+        if (_floatValue == null)
+            throw new InvalidAccessException();
+        if (unitType == _primitiveType)
+            return _floatValue.Value;
+        float vFrom;
+        float vTo;
+        if (!pixelsPerUnit.TryGetValue(_primitiveType, out vFrom) || !pixelsPerUnit.TryGetValue(unitType, out vTo))
+            throw new InvalidAccessException();
+        return _floatValue.Value * vFrom / vTo;
+    }
+
+    /// <summary>
+    /// Text of a string, url, identifier or attr value; other values throw InvalidAccessException.
+    /// </summary>
+    public string getStringValue()
+    {
+        if (_primitiveType != CssPrimitiveValueType.String && _primitiveType != CssPrimitiveValueType.Uri
+            && _primitiveType != CssPrimitiveValueType.Ident && _primitiveType != CssPrimitiveValueType.Attr)
+            throw new InvalidAccessException();
+        return _stringValue;
+    }
+
+    public ICssRgbColor getRGBColorValue()
+    {
+        if (_rgbColor == null)
+            throw new InvalidAccessException();
+        return _rgbColor;
+    }
+
+    public ICssRect getRectValue()
+    {
+        if (_rect == null)
+            throw new InvalidAccessException();
+        return _rect;
+    }
+
+    public ICssCounter getCounterValue()
+    {
+        if (_counter == null)
+            throw new InvalidAccessException();
+        return _counter;
     }
 
     #region IRelativeValue Members

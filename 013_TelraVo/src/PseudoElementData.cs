@@ -4,8 +4,14 @@ using TelraVo.ModelCssParser.Terms.CssSelector;
 using TelraVo.ModelCssInterfaces.Data;
 using TelraVo.ModelCssInterfaces.Dom;
 using TelraVo.ModelCssView;
+using TelraVo.ModelCssParser.Printable;
+using TelraVo.ModelCssParser.Terms.CssExpression;
 
-internal sealed class PseudoElementData : ICssPseudoElementData
+/// <summary>
+/// Names of pseudo-elements; as a part of a ruleset's data it holds those its selectors name, and
+/// prints them as one line.
+/// </summary>
+internal sealed class PseudoElementData : ICssPseudoElementData, ICssPseudoRuleData, IOutput
 {
     readonly List<string> _pseudoElements;
 
@@ -40,6 +46,36 @@ internal sealed class PseudoElementData : ICssPseudoElementData
         _pseudoElements=other._pseudoElements;
 
         addDetailsElements();
+    }
+
+    public ICssPseudoElementData append( ICssPseudoElementData rhs )
+    {
+        return new PseudoElementData( this, (PseudoElementData)rhs );
+    }
+
+    public ICssPseudoElementData select( PseudoElements predicate )
+    {
+        return new PseudoElementData( _pseudoElements.FindAll( delegate( string name ) { return predicate( name ); } ) );
+    }
+
+    public bool contains( string pseudoElement )
+    {
+        return _pseudoElements.Contains( pseudoElement );
+    }
+
+    public ICssPseudoElementData pseudoElements
+    {
+        get { return this; }
+    }
+
+    public void toString( Output output )
+    {
+        output.appendString( string.Join( " ", _pseudoElements ) );
+    }
+
+    public bool isEmpty
+    {
+        get { return _pseudoElements.Count == 0; }
     }
 
     void addDetailsElements()

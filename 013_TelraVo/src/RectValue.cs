@@ -1,5 +1,6 @@
 using TelraVo.ModelCssInterfaces.Parsed;
 using TelraVo.ModelCssInterfaces.Values;
+using TelraVo.ModelCssView.Terms;
 
 internal sealed class RectValue : ICssRect
 {
@@ -21,10 +22,10 @@ internal sealed class RectValue : ICssRect
     /// </summary>
     internal RectValue(ICssExpression expr)
     {
-        _top=expr.evaluator[0].relativeValue;
-        _right=expr.evaluator[1].relativeValue;
-        _bottom=expr.evaluator[2].relativeValue;
-        _left=expr.evaluator[3].relativeValue;
+        _top=CssValueTerms.termValue(expr, 0);
+        _right=CssValueTerms.termValue(expr, 1);
+        _bottom=CssValueTerms.termValue(expr, 2);
+        _left=CssValueTerms.termValue(expr, 3);
     }
 
     public ICssPrimitiveValue top

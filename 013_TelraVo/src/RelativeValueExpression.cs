@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TelraVo.ModelCssInterfaces.Inherited;
 using TelraVo.ModelCssInterfaces.Values;
 
@@ -25,6 +26,29 @@ internal sealed partial class RelativeValueExpression : ICssRelativeValue
     }
 
     /// <summary>
+    /// Resolves each value for the element, keeping them as a list.
+    /// </summary>
+    public ICssAbsoluteValue getAbsolute(string propertyName, ICssInherit inherit, GetParentValue getParentValue)
+    {
+        List<ICssPrimitiveValue> vValues = _values.Select(delegate(ICssRelativeValue value)
+            { return value.getAbsolute(propertyName, inherit, getParentValue).absoluteValue; }).ToList();
+        return new AbsoluteValueAdapter(new ValueList(vValues, _bestValue));
+    }
+
+    /// <summary>
+    /// The one value of a single-value expression; a list has none.
+    /// </summary>
+    static ICssPrimitiveValue SelectRelativeValue(List<ICssRelativeValue> values, string cssText, ICssInherit node)
+    {
+        return values.Count == 1 ? values[0].relativeValue : null;
+    }
+
+    static ICssPrimitiveValueList SelectRelativeValueList(List<ICssRelativeValue> values, string cssText, ICssInherit node)
+    {
+        return new ValueList(values.Select(delegate(ICssRelativeValue value) { return value.relativeValue; }).ToList(), cssText);
+    }
+
+    /// <summary>
     /// Wraps a value list so it can stand in as an absolute or relative value.
     /// </summary>
     private sealed class AbsoluteValueAdapter : ICssAbsoluteValue, ICssRelativeValue
@@ -43,7 +67,7 @@ internal sealed partial class RelativeValueExpression : ICssRelativeValue
                 // Only a list of exactly one item yields a value; empty or longer lists give null.
                 if (_valueList.length == 1)
                 {
-                    IValueHelper valueHelper = _valueList[0] as IValueHelper;
+                    ICssAbsoluteValue valueHelper = _valueList[0] as ICssAbsoluteValue;
                     // An item that is not a value helper, or whose absolute value is not
                     // primitive, gives null rather than throwing.
                     return valueHelper == null ? null : (valueHelper.absoluteValue as ICssPrimitiveValue);
@@ -54,8 +78,7 @@ internal sealed partial class RelativeValueExpression : ICssRelativeValue
 
         public ICssPrimitiveValueList absoluteValueList
         {
-            // List forms are never produced by this adapter.
-            get { return null; }
+            get { return _valueList; }
         }
 
         public ICssPrimitiveValue relativeValue
@@ -64,7 +87,7 @@ internal sealed partial class RelativeValueExpression : ICssRelativeValue
             {
                 if (_valueList.length == 1)
                 {
-                    IValueHelper valueHelper = _valueList[0] as IValueHelper;
+                    ICssAbsoluteValue valueHelper = _valueList[0] as ICssAbsoluteValue;
                     return valueHelper == null ? null : valueHelper.relativeValue;
                 }
                 return null;
@@ -73,7 +96,12 @@ internal sealed partial class RelativeValueExpression : ICssRelativeValue
 
         public ICssPrimitiveValueList relativeValueList
         {
-            get { return null; }
+            get { return _valueList; }
+        }
+
+        public ICssAbsoluteValue getAbsolute(string propertyName, ICssInherit inherit, GetParentValue getParentValue)
+        {
+            return this;
         }
     }
 }

@@ -1,5 +1,6 @@
 using TelraVo.ModelCssInterfaces.Parsed;
 using TelraVo.ModelCssInterfaces.Values;
+using TelraVo.ModelCssView.Terms;
 
 internal sealed class RgbColorValue : ICssRgbColor
 {
@@ -19,11 +20,11 @@ internal sealed class RgbColorValue : ICssRgbColor
     /// </summary>
     internal RgbColorValue(ICssExpression expr)
     {
-        _red = expr.evaluator[0].relativeValue;
+        _red = CssValueTerms.termValue(expr, 0);
 
-        _green = expr.evaluator[1].relativeValue;
+        _green = CssValueTerms.termValue(expr, 1);
 
-        _blue = expr.evaluator[2].relativeValue;
+        _blue = CssValueTerms.termValue(expr, 2);
     }
 
     public ICssPrimitiveValue red

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using TelraVo.ModelCssInterfaces.Data;
+using TelraVo.ModelCssInterfaces.Parsed;
 using TelraVo.ModelCssView;
 
 #region class: Stylesheet Entry
@@ -15,6 +17,19 @@ internal sealed class StylesheetEntry
     {
         _stylesheetData = stylesheetData;
         _origin = origin;
+    }
+
+    internal Origin origin
+    {
+        get { return _origin; }
+    }
+
+    /// <summary>
+    /// Rulesets that apply on screen: the top-level ones and those of @media all or screen.
+    /// </summary>
+    internal List<ICssRulesetData> rulesets
+    {
+        get { return _stylesheetData.getRulesets( delegate( ICssMedium medium ) { return medium.mediaType == "all" || medium.mediaType == "screen"; } ); }
     }
 }
 

@@ -29,4 +29,19 @@ internal sealed partial class ValueList : IEnumerable, IEnumerable<ICssPrimitive
     {
         get { return _cssText; }
     }
+
+    public CssValueType cssValueType
+    {
+        get { return CssValueType.ValueList; }
+    }
+
+    public IEnumerator<ICssPrimitiveValue> GetEnumerator()
+    {
+        return _values.GetEnumerator();
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+        return _values.GetEnumerator();
+    }
 }

@@ -6,13 +6,12 @@ namespace TelraVo.ModelCssData
     public static class CssDataFactory
     {
         /// <summary>
-        /// Shared instance for specificity given to a style attribute rather than a selector; it
-        /// stays null until code elsewhere assigns it.
+        /// Shared instance for specificity given to a style attribute rather than a selector.
         /// </summary>
-        public static ICssSpecificityData styleAttributeSpecificity;
+        public static ICssSpecificityData styleAttributeSpecificity = Specificity.Empty;
         /// <summary>
-        /// Shared pseudo-element set standing for "none"; null until assigned.
+        /// Shared pseudo-element set standing for "none".
         /// </summary>
-        public static ICssPseudoElementData emptyPseudoElements;
+        public static ICssPseudoElementData emptyPseudoElements = new PseudoElementData();
     }
 }

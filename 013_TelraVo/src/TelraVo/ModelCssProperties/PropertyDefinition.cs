@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using TelraVo.ModelCssInterfaces.Inherited;
 
 namespace TelraVo.ModelCssProperties
@@ -10,7 +11,7 @@ namespace TelraVo.ModelCssProperties
     public class PropertyDefinition
     {
         /// <summary>
-        /// Not filled by the constructors shown.
+        /// Every definition by its name, filled by the constructors.
         /// </summary>
         static Dictionary<string, PropertyDefinition> m_definitions = new Dictionary<string, PropertyDefinition>();
 
@@ -24,6 +25,7 @@ namespace TelraVo.ModelCssProperties
             m_name = name;
             m_inherited = inherited;
             m_initialValue = initial;
+            m_definitions.Add(name, this);
 
             // Registration throws ArgumentException if the name is already defined, so each name
             // may be constructed only once.
@@ -40,6 +42,7 @@ namespace TelraVo.ModelCssProperties
             m_inherited = inherited;
             // Initial value is built at construction, so each definition has its own instance.
             m_initialValue = new CssRelativeKeyword(keyword, keywords);
+            m_definitions.Add(name, this);
 
             // Each parse makes a new value that ignores the parsed text and gives the initial
             // keyword.
@@ -53,8 +56,29 @@ namespace TelraVo.ModelCssProperties
             // Initial value wraps the shared absolute value, so definitions built from the same
             // value share it.
             m_initialValue = new CssRelativeAbsolute(value, keywords);
+            m_definitions.Add(name, this);
 
             PropertyDefinitions.RegisterProperty(name, delegate { return new CssRelativeAbsolute(value, keywords); });
+        }
+
+        /// <summary>
+        /// Definition of a property in PropertyDefinitions, or null for a property not in it.
+        /// </summary>
+        internal static PropertyDefinition find(string name)
+        {
+            PropertyDefinition vDefinition;
+            RuntimeHelpers.RunClassConstructor(typeof(PropertyDefinitions).TypeHandle);
+            m_definitions.TryGetValue(name, out vDefinition);
+            return vDefinition;
+        }
+
+        internal static IEnumerable<string> names
+        {
+            get
+            {
+                RuntimeHelpers.RunClassConstructor(typeof(PropertyDefinitions).TypeHandle);
+                return m_definitions.Keys;
+            }
         }
 
         #region PropertyDefinition Members

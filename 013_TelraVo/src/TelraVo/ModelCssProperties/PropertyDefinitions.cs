@@ -363,7 +363,7 @@ namespace TelraVo.ModelCssProperties
         /// Zero with unit px, so the spacing starts at 0px.
         /// </summary>
         internal static ICssAbsoluteValue defaultBorderSpacing = new CssAbsoluteKeywordNumber("0", new string[] { "px" });
-        public static PropertyDefinition borderSpacing = new PropertyDefinition("border-spacing", true, defaultBorderSpacing, (string s) => { return new CssRelativeLengthKeyword(s, "0", new string[] { "px" }); });
+        public static PropertyDefinition borderSpacing = new PropertyDefinition("border-spacing", true, defaultBorderSpacing, (string s) => { return new CssRelativeLengthOrKeyword(s, "0", new string[] { "px" }); });
         internal static ICssAbsoluteValue defaultBorderTopStyle = new CssAbsoluteKeyword("none", bcq);
         /// <summary>
         /// Uses the keyword constructor, which builds its own "none" value rather than sharing
@@ -420,7 +420,7 @@ namespace TelraVo.ModelCssProperties
         /// </summary>
         internal static ICssRelativeValue defaultLineHeight = new CssRelativeComputedValueWithUnitOrKeyword(new CssAbsoluteKeyword("normal", bcs));
         public static PropertyDefinition lineHeight = new PropertyDefinition("line-height", true, defaultLineHeight,
-            (string s) => { return new CssRelativeLengthKeyword(s, "normal", bcs); });
+            (string s) => { return new CssRelativeLengthOrKeyword(s, "normal", bcs); });
 
 
         public static PropertyDefinition listStyleType = new PropertyDefinition("list-style-type", true, "disc", bcx);

@@ -1,5 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using TelraVo.ModelCssData;
+using TelraVo.ModelCssInterfaces.Dom;
+using TelraVo.ModelCssInterfaces.Data;
+using TelraVo.ModelCssInterfaces.View;
+using TelraVo.ModelCssParser.Terms.CssSelector.CssSelectorPseudo;
 
 namespace TelraVo.ModelCssView
 {
@@ -13,11 +19,19 @@ namespace TelraVo.ModelCssView
         Author
     }
 
-    public class Stylesheets
+    /// <summary>
+    /// The sheets of a document and the styles they give its elements on screen.
+    /// </summary>
+    public class Stylesheets : ICssViewCss
     {
         bool useDefaultCss;
 
         List<StylesheetEntry> entries;
+
+        /// <summary>
+        /// The sheets for the screen, parsed on first use and again after resetCache.
+        /// </summary>
+        List<global::StylesheetEntry> parsed;
         
         public Stylesheets()
         {
@@ -74,6 +88,43 @@ namespace TelraVo.ModelCssView
             entries.Add(css);
         }
 
+        public ICssStyleDeclaration getComputedStyle(IDomElement domElement, string pseudoElement)
+        {
+            return new ComputedStyle(style(domElement, pseudoElement == null
+                ? CssDataFactory.emptyPseudoElements : new PseudoElementData(new string[] { pseudoElement })));
+        }
+
+        public ICssStyleDeclaration getSpecifiedStyle(IDomElement domElement, PseudoElements pseudos)
+        {
+            return new ComputedStyle(style(domElement, new PseudoElementData(CSS.PSEUDO_ELEMENTS).select(pseudos)));
+        }
+
+        /// <summary>
+        /// No rule matches an anonymous box, so it inherits from the parent and takes initial
+        /// values.
+        /// </summary>
+        public ICssStyleDeclaration getSpecifiedAnonymousChildStyle(IDomElement parentDomElement, PseudoElements pseudos)
+        {
+            return new ComputedStyle(new InheritedStyle(style(parentDomElement, new PseudoElementData(CSS.PSEUDO_ELEMENTS).select(pseudos)), new CascadeIndex()));
+        }
+
+        public void resetCache()
+        {
+            parsed = null;
+        }
+
+        InheritedStyle style(IDomElement domElement, ICssPseudoElementData pseudoElements)
+        {
+            if (parsed == null)
+            {
+                parsed = new List<global::StylesheetEntry>();
+                foreach (StylesheetEntry vEntry in entries)
+                    if (vEntry.isForScreen)
+                        parsed.Add(vEntry.parse());
+            }
+            return new PseudoElementVisitor<ElementClassList>(pseudoElements, parsed).visit(new ElementMatch(domElement, domElement.parent == null));
+        }
+
         /// <summary>
         /// One added sheet: raw text, media type and origin, kept unparsed until needed.
         /// </summary>
@@ -88,6 +139,25 @@ namespace TelraVo.ModelCssView
                 cssFileContents = contents;
                 mediaType = media;
                 origin = source;
+            }
+
+            /// <summary>
+            /// True for no media type, or a list of them that holds all or screen.
+            /// </summary>
+            internal bool isForScreen
+            {
+                get
+                {
+                    foreach (string vMedium in mediaType.Split(','))
+                        if (vMedium.Trim() == "all" || vMedium.Trim() == "screen")
+                            return true;
+                    return mediaType.Trim().Length == 0;
+                }
+            }
+
+            internal global::StylesheetEntry parse()
+            {
+                return new global::StylesheetEntry(new StylesheetData(new CssLoader().load(cssFileContents).stylesheet), origin);
             }
         }
     }

@@ -40,6 +40,13 @@ namespace TelraVo.ModelCssInterfaces.Data
         bool contains(string pseudoElement);
     }
 
+    /// <summary>
+    /// Weight of a matching selector in the cascade; a greater one wins.
+    /// </summary>
+    public interface ICssSpecificityData : IComparable<ICssSpecificityData>
+    {
+    }
+
     public interface ICssRulesetData
     {
         /// <summary>

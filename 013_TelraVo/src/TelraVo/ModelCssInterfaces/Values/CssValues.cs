@@ -84,6 +84,13 @@ namespace TelraVo.ModelCssInterfaces.Values
         ICssCounter getCounterValue();
     }
 
+    /// <summary>
+    /// List whose items are all primitive values.
+    /// </summary>
+    public interface ICssPrimitiveValueList : ICssValueList
+    {
+    }
+
     public interface ICssRect
     {
         ICssPrimitiveValue top { get; }

@@ -53,51 +53,17 @@ namespace TelraVo.ModelCssParser.Printable
                 throw new ArgumentNullException("parent");
 
             m_sb = new StringBuilder();
-            // Nesting depth sets the indent: level 2 gives PadLeft(10), which is 8 spaces before
-            // the newline.
+            // Nesting depth sets the indent: level 2 indents its lines by 8 spaces.
             m_level = parent.m_level + 1;
-
-            // Runs the merge step once at creation, while the child is still empty.
-            onDisposing(parent, this);
             // END: auto-indent-related code
         }
 
         /// <summary>
-        /// Merges child text into the parent. Only the first 200 characters are compared; longer
-        /// child text stands as "...".
+        /// Merges child text into the parent.
         /// </summary>
         private static void onDisposing(Output parent, Output child)
         {
-            // BEGIN: auto-indent-related code
-            int maxHistorical = 200; // number larger than 80
-
-            string commonPrefix = parent.sb.ToString(0, Math.Min(maxHistorical, parent.sb.Length));
-            string text = child.ToString();
-            string currentSuffix = text.Length > maxHistorical
-                ? "..."
-                : text;
-
-            string current = commonPrefix + currentSuffix;
-            int count = 0;
-            int i = 0;
-            // Loops only while the joined text is exactly a newline; each pass cuts parent text by
-            // the newline run counted so far.
-            while (current == Environment.NewLine)
-            {
-                for (; i != text.Length; ++i)
-                    if (text[i] != Environment.NewLine[0])
-                        break;
-
-                commonPrefix = parent.sb.ToString(0, Math.Min(maxHistorical - count, parent.sb.Length));
-                current = commonPrefix + Environment.NewLine.PadLeft(i - count);
-
-                count = i;
-                parent.sb.Remove(parent.sb.Length - count, count);
-            }
-
-            System.Diagnostics.Debug.Assert(
-                parent.sb.ToString() != "[" || (text[0] == '\n' && text[1] == ' '));
-            // END: auto-indent-related code
+            parent.sb.Append(child.sb);
         }
 
         /// <summary>
@@ -118,7 +84,7 @@ namespace TelraVo.ModelCssParser.Printable
             if (s == null)
                 throw new ArgumentNullException("s");
 
-            appendLine(s);
+            append(s);
             // END: auto-indent-related code
         }
 
@@ -145,17 +111,19 @@ namespace TelraVo.ModelCssParser.Printable
                     throw new ArgumentOutOfRangeException("delimiters");
             }
 
-            // Dispose at the end of the block merges the bracketed output back into this writer.
+            // Children go one level deeper, each on its own line; the brackets stay at this level.
+            append(beginning.ToString());
+            // Dispose at the end of the block merges the nested output back into this writer.
             using (Child output = this.child)
             {
                 // BEGIN: auto-indent-related code
-                output.appendLine(beginning.ToString());
                 // Children are copied into a list first, because indexing needs the count to place
-                // commas.
-                printChildren(output, new List<IOutput>(self.children));
-                output.appendLine(ending.ToString());
+                // commas; empty ones are left out.
+                printChildren(output, new List<IOutput>(self.children).FindAll(delegate(IOutput item) { return !item.isEmpty; }));
                 // END: auto-indent-related code
             }
+            appendLine();
+            append(ending.ToString());
         }
 
         static void printChildren(Output output, List<IOutput> children)
@@ -164,18 +132,12 @@ namespace TelraVo.ModelCssParser.Printable
             {
                 IOutput child = children[i];
 
+                output.appendLine();
                 child.toString(output);
 
                 // Commas go between items only, never after the last one.
                 if (children.Count > 1 && i != children.Count - 1)
                     output.append(",");
-
-                // Moves to a new line only while the text so far fits in 80 columns; after that,
-                // items run on in the same line.
-                if (output.ToString().TrimEnd().Length <= 80)
-                {
-                    output.appendLine();
-                }
             }
         }
 
@@ -196,9 +158,8 @@ namespace TelraVo.ModelCssParser.Printable
             // breaks.
             string t3 = this.ToString();
             System.Diagnostics.Debug.Assert(t3 == "" || !t3.EndsWith(Environment.NewLine));
-            // Indent is built as padding in front of the newline: 1 + level*4 + 1 columns in
-            // total, so level 0 gives PadLeft(2).
-            sb.Append(Environment.NewLine.PadLeft(1 + m_level * 4 + 1));
+            // The new line starts indented by four spaces per level.
+            sb.Append(Environment.NewLine).Append(' ', m_level * 4);
         }
 
         private void append(string s)
@@ -208,6 +169,14 @@ namespace TelraVo.ModelCssParser.Printable
                 throw new ArgumentNullException("s");
 
             sb.Append(s);
+        }
+
+        /// <summary>
+        /// Text written so far.
+        /// </summary>
+        public override string ToString()
+        {
+            return sb.ToString();
         }
 
         private StringBuilder sb

@@ -1,0 +1,146 @@
+// Stand-in for MonoTouch.CoreGraphics: CGContext records what is drawn, one line a call in Calls
+// (for example "MoveTo(1, 2)"), with no rasteriser; CGColor keeps RGBA components, CGImage its
+// size and encoded bytes (PNG or JPEG, size read from the header), CGAffineTransform its six
+// numbers; CGGradient, CGColorSpace and CGPath are types only.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+
+namespace MonoTouch.CoreGraphics
+{
+	public enum CGPathDrawingMode { Fill, EOFill, Stroke, FillStroke, EOFillStroke }
+
+	public enum CGTextEncoding { FontSpecific, MacRoman }
+
+	public class CGContext : IDisposable
+	{
+		private readonly List<string> calls = new List<string>();
+
+		/// <summary>Every call made on the context, in order.</summary>
+		public IReadOnlyList<string> Calls { get { return calls; } }
+
+		private void Record(string aName, params object[] aArguments)
+		{
+			calls.Add(aName + "(" + string.Join(", ", aArguments.Select(vArgument =>
+				vArgument is float[] vArray ? "[" + string.Join(", ", vArray.Select(vValue => vValue.ToString(CultureInfo.InvariantCulture))) + "]"
+				: Convert.ToString(vArgument, CultureInfo.InvariantCulture))) + ")");
+		}
+
+		public void SetFillColor(CGColor aColor) { Record("SetFillColor", aColor); }
+		public void SetFillColor(float aRed, float aGreen, float aBlue, float aAlpha) { Record("SetFillColor", aRed, aGreen, aBlue, aAlpha); }
+		public void SetFillColor(float[] aComponents) { Record("SetFillColor", aComponents); }
+		public void SetStrokeColor(CGColor aColor) { Record("SetStrokeColor", aColor); }
+		public void SetStrokeColor(float aRed, float aGreen, float aBlue, float aAlpha) { Record("SetStrokeColor", aRed, aGreen, aBlue, aAlpha); }
+		public void SetLineWidth(float aWidth) { Record("SetLineWidth", aWidth); }
+		public void SetLineDash(float aPhase, float[] aLengths, int aCount) { Record("SetLineDash", aPhase, aLengths.Take(aCount).ToArray()); }
+
+		public void MoveTo(float aX, float aY) { Record("MoveTo", aX, aY); }
+		public void AddLineToPoint(float aX, float aY) { Record("AddLineToPoint", aX, aY); }
+		public void AddCurveToPoint(float aCp1X, float aCp1Y, float aCp2X, float aCp2Y, float aX, float aY) { Record("AddCurveToPoint", aCp1X, aCp1Y, aCp2X, aCp2Y, aX, aY); }
+		public void AddArc(float aX, float aY, float aRadius, float aStartAngle, float aEndAngle, bool aClockwise) { Record("AddArc", aX, aY, aRadius, aStartAngle, aEndAngle, aClockwise); }
+		public void AddEllipseInRect(RectangleF aRect) { Record("AddEllipseInRect", aRect); }
+		public void ClosePath() { Record("ClosePath"); }
+
+		public void StrokePath() { Record("StrokePath"); }
+		public void DrawPath(CGPathDrawingMode aMode) { Record("DrawPath", aMode); }
+		public void FillRect(RectangleF aRect) { Record("FillRect", aRect); }
+		public void StrokeRect(RectangleF aRect) { Record("StrokeRect", aRect); }
+		public void FillEllipseInRect(RectangleF aRect) { Record("FillEllipseInRect", aRect); }
+		public void DrawImage(RectangleF aRect, CGImage aImage) { Record("DrawImage", aRect, aImage); }
+
+		public void ConcatCTM(CGAffineTransform aTransform) { Record("ConcatCTM", aTransform); }
+		public void TranslateCTM(float aX, float aY) { Record("TranslateCTM", aX, aY); }
+		public void ScaleCTM(float aX, float aY) { Record("ScaleCTM", aX, aY); }
+
+		public void SelectFont(string aName, float aSize, CGTextEncoding aEncoding) { Record("SelectFont", aName, aSize, aEncoding); }
+		public void ShowTextAtPoint(float aX, float aY, string aText) { Record("ShowTextAtPoint", aX, aY, aText); }
+
+		public void Dispose() { }
+	}
+
+	public class CGColor
+	{
+		private readonly float[] components;
+
+		public CGColor(float aRed, float aGreen, float aBlue, float aAlpha) { components = new[] { aRed, aGreen, aBlue, aAlpha }; }
+
+		public override string ToString()
+		{
+			return "rgba(" + string.Join(", ", components.Select(vValue => vValue.ToString(CultureInfo.InvariantCulture))) + ")";
+		}
+	}
+
+	public struct CGAffineTransform
+	{
+		public float xx, yx, xy, yy, x0, y0;
+
+		public CGAffineTransform(float aXX, float aYX, float aXY, float aYY, float aX0, float aY0)
+		{
+			xx = aXX; yx = aYX; xy = aXY; yy = aYY; x0 = aX0; y0 = aY0;
+		}
+
+		public static CGAffineTransform MakeTranslation(float aX, float aY) { return new CGAffineTransform(1, 0, 0, 1, aX, aY); }
+
+		public static CGAffineTransform MakeRotation(float aAngle)
+		{
+			float vCos = (float)Math.Cos(aAngle), vSin = (float)Math.Sin(aAngle);
+			return new CGAffineTransform(vCos, vSin, -vSin, vCos, 0, 0);
+		}
+
+		public override string ToString()
+		{
+			return string.Join(" ", new[] { xx, yx, xy, yy, x0, y0 }.Select(vValue => vValue.ToString(CultureInfo.InvariantCulture)));
+		}
+	}
+
+	public class CGColorSpace
+	{
+		public static CGColorSpace CreateDeviceRGB() { return new CGColorSpace(); }
+	}
+
+	public class CGGradient
+	{
+		public CGGradient(CGColorSpace aColorSpace, float[] aComponents, float[] aLocations) { }
+	}
+
+	public class CGPath
+	{
+	}
+
+	public class CGImage
+	{
+		private CGImage(int aWidth, int aHeight, byte[] aEncoded) { Width = aWidth; Height = aHeight; Encoded = aEncoded; }
+
+		internal int Width { get; private set; }
+		internal int Height { get; private set; }
+
+		/// <summary>The image file's bytes.</summary>
+		internal byte[] Encoded { get; private set; }
+
+		/// <summary>Reads the size from a PNG or JPEG header (0 x 0 for other data).</summary>
+		internal static CGImage FromEncoded(byte[] aBytes)
+		{
+			if (aBytes.Length >= 24 && aBytes[0] == 0x89 && aBytes[1] == (byte)'P')
+				return new CGImage(BigEndian(aBytes, 16, 4), BigEndian(aBytes, 20, 4), aBytes);
+			for (int i = 2; aBytes.Length > 1 && aBytes[0] == 0xFF && aBytes[1] == 0xD8 && i + 9 < aBytes.Length; i += 2 + BigEndian(aBytes, i + 2, 2)) {
+				if (aBytes[i] != 0xFF)
+					break;
+				if (aBytes[i + 1] >= 0xC0 && aBytes[i + 1] <= 0xC3)
+					return new CGImage(BigEndian(aBytes, i + 7, 2), BigEndian(aBytes, i + 5, 2), aBytes);
+			}
+			return new CGImage(0, 0, aBytes);
+		}
+
+		private static int BigEndian(byte[] aBytes, int aOffset, int aCount)
+		{
+			int vValue = 0;
+			for (int i = 0; i < aCount; i++)
+				vValue = (vValue << 8) | aBytes[aOffset + i];
+			return vValue;
+		}
+
+		public override string ToString() { return "image " + Width + "x" + Height; }
+	}
+}
