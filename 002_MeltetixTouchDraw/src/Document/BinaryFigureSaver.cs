@@ -1,16 +1,25 @@
-using IxdeRia.Binding;
+using System.IO;
+using System.Threading.Tasks;
 using IxdeRia.Core;
 using IxdeRia.Document;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
-using Meltetix.TouchDraw.Bindings;
+using IxdeRia.Persistence;
 using Meltetix.TouchDraw.Library;
 
 namespace Meltetix.TouchDraw.Document
 {
+	/// <summary>
+	/// Writes a figure in the binary format.
+	/// </summary>
 	public class BinaryFigureSaver : FigureSaver
 	{
 		public BinaryFigureSaver() : base()
 		{ }
+
+		public override Task SaveToStreamAsync(Figure aFigure, Stream aStream)
+		{
+			return new StreamingBinaryPersistenceManager(null).WriteAsync(aFigure, aStream);
+		}
 	}
 }

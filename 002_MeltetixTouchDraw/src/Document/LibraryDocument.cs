@@ -13,6 +13,7 @@ namespace Meltetix.TouchDraw.Document
 
         public LibraryFigure Library {
             set {
+                Figure = value;
             }
         }
     }

@@ -1,9 +1,13 @@
+using System.IO;
+using System.Threading.Tasks;
 using IxdeRia.Core;
-using Meltetix.TouchDraw.Core;
-using Meltetix.TouchDraw.User;
+using IxdeRia.Persistence;
 
 namespace Meltetix.TouchDraw.Document
 {
+	/// <summary>
+	/// Writes a figure as XML.
+	/// </summary>
 	public class XmlFigureSaver : FigureSaver
 	{
 		private readonly TDAppContext appContext;
@@ -14,6 +18,11 @@ namespace Meltetix.TouchDraw.Document
 		public XmlFigureSaver(TDAppContext appContext)
 		{
 			this.appContext = appContext;
+		}
+
+		public override Task SaveToStreamAsync(Figure aFigure, Stream aStream)
+		{
+			return new StreamingXmlPersistenceManager(appContext?.TypeMappings).WriteAsync(aFigure, aStream);
 		}
 	}
 }

@@ -1,15 +1,32 @@
+using System.IO;
+using System.Threading.Tasks;
 using IxdeRia.Core;
 using IxdeRia.Document;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
-using Meltetix.TouchDraw.Editor.command;
-using Meltetix.TouchDraw.Utilities;
+using IxdeRia.Persistence;
 
 namespace Meltetix.TouchDraw.Loaders
 {
+	/// <summary>
+	/// Reads a figure stored in the binary format; the app context names the figure type of each
+	/// element.
+	/// </summary>
 	public class BinaryFigureLoader : FigureLoader
 	{
-		public BinaryFigureLoader()
+		private readonly TDAppContext appContext;
+
+		public BinaryFigureLoader() :this(null)
 		{}
-    }
+
+		public BinaryFigureLoader(TDAppContext appContext)
+		{
+			this.appContext = appContext;
+		}
+
+		public override Task<Figure> LoadFromStreamAsync(Stream aStream)
+		{
+			return Task.Run(() => new StreamingBinaryPersistenceManager(appContext.TypeMappings).Read(aStream));
+		}
+	}
 }

@@ -1,17 +1,16 @@
+using System.IO;
+using System.Threading.Tasks;
 using IxdeRia.Core;
 using IxdeRia.Document;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
-using Meltetix.TouchDraw.Events;
-using Meltetix.TouchDraw.User;
-using Meltetix.WindowsPhone;
-using Meltetix.WindowsPhone.Events;
-
-using Meltetix.TouchDraw.Editor.command;
-using Meltetix.TouchDraw.Utilities;
+using IxdeRia.Persistence;
 
 namespace Meltetix.TouchDraw.Loaders
 {
+	/// <summary>
+	/// Reads a figure stored as XML; the app context names the figure type of each element.
+	/// </summary>
 	public class XmlFigureLoader : FigureLoader
 	{
 		private readonly TDAppContext appContext;
@@ -24,5 +23,9 @@ namespace Meltetix.TouchDraw.Loaders
 			this.appContext = appContext;
 		}
 
+		public override Task<Figure> LoadFromStreamAsync(Stream aStream)
+		{
+			return Task.Run(() => new StreamingXmlPersistenceManager(appContext.TypeMappings).Read(aStream));
+		}
 	}
 }

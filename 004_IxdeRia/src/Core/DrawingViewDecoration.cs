@@ -10,6 +10,17 @@ namespace IxdeRia.Core
         INVALIDATED
     }
 
+    /// <summary>
+    /// Background decorations are drawn before the drawing, foreground ones after it.
+    /// </summary>
+    public enum DrawingViewDecorationLevel
+    {
+        BACKGROUND,
+        FOREGROUND
+    }
+
+    public delegate void DrawingViewDecorationEventHandler(DrawingViewDecoration aDecoration, DrawingViewDecorationEvent aEvent);
+
     public class DrawingViewDecorationEvent : System.EventArgs
     {
         private readonly DrawingViewDecorationEventType eventType;

@@ -9,8 +9,11 @@ namespace IxdeRia.Core
     public enum DrawingViewEventType
     {
         FIGURE_STATE_CHANGED,
-        UNDO_STATE_CHANGED
+        UNDO_STATE_CHANGED,
+        SCALE_FACTOR_CHANGED
     }
+
+    public delegate void DrawingViewEventHandler(DrawingView aView, DrawingViewEvent aEvent);
 
     /// <summary>
     /// Event data that carries the kind of drawing-view change.

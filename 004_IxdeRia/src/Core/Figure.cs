@@ -1,10 +1,11 @@
-using Meltetix.Extension.Enumerables;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using IxdeRia.Figures;
 using IxdeRia.Handles;
 using IxdeRia.Graphics;
+using IxdeRia.Persistence;
+using IxdeRia.Core.ExtensionMethods;
 
 namespace IxdeRia.Core
 {
@@ -15,20 +16,81 @@ namespace IxdeRia.Core
     {
         CHANGED,
         REMOVED,
+        MOVED,
+        RESIZED,
+        AREA_INVALIDATED,
+        CHILD_ADDED,
+        CHILD_REMOVED,
+        READ_FROM_INPUT,
+        POINTS_CHANGED,
+        POINT_CHANGED,
+        CENTER_OF_ROTATION_RATIO_CHANGED,
+        CONNECTION_STARTER_CHANGED,
+        HIGHLIGHT_CHANGED,
     }
+
+    /// <summary>
+    /// Receives the events of a figure.
+    /// </summary>
+    public delegate void FigureEventHandler(Figure aFigure, FigureEvent aEvent);
 
     public class FigureEvent : EventArgs
     {
+        public const FigureEventType POINTS_CHANGED = FigureEventType.POINTS_CHANGED;
+        public const FigureEventType POINT_CHANGED = FigureEventType.POINT_CHANGED;
+        public const FigureEventType CENTER_OF_ROTATION_RATIO_CHANGED = FigureEventType.CENTER_OF_ROTATION_RATIO_CHANGED;
+        public const FigureEventType CONNECTION_STARTER_CHANGED = FigureEventType.CONNECTION_STARTER_CHANGED;
+
         private readonly FigureEventType eventType;
+        private readonly object data;
+        private readonly int index;
+        private readonly bool undoable;
 
         public FigureEvent(FigureEventType aEventType)
         {
             eventType = aEventType;
         }
 
+        /// <summary>
+        /// aData is what the change replaced (the earlier path, point or size) or the figure it
+        /// concerns.
+        /// </summary>
+        public FigureEvent(FigureEventType aEventType, object aData) : this(aEventType)
+        {
+            data = aData;
+        }
+
+        public FigureEvent(FigureEventType aEventType, object aData, bool aUndoable) : this(aEventType, aData)
+        {
+            undoable = aUndoable;
+        }
+
+        /// <summary>
+        /// aIndex is the number of the point the event is about.
+        /// </summary>
+        public FigureEvent(FigureEventType aEventType, object aData, int aIndex) : this(aEventType, aData)
+        {
+            index = aIndex;
+        }
+
         public FigureEventType EventType
         {
             get { return eventType; }
+        }
+
+        public object Data
+        {
+            get { return data; }
+        }
+
+        public int Index
+        {
+            get { return index; }
+        }
+
+        public bool Undoable
+        {
+            get { return undoable; }
         }
     }
 
@@ -45,6 +107,50 @@ namespace IxdeRia.Core
         {
             EWRectangle bounds = aTarget.Bounds;
             aTarget.Move(x - bounds.X, y - bounds.Y);
+        }
+
+        /// <summary>
+        /// The figure as a closed shape with corner and edge points, or null.
+        /// </summary>
+        public static IShape AsShape(this Figure aTarget)
+        {
+            return aTarget as IShape;
+        }
+
+        /// <summary>
+        /// The figure as a line with numbered points, or null.
+        /// </summary>
+        public static AbstractLineFigure AsLine(this Figure aTarget)
+        {
+            return aTarget as AbstractLineFigure;
+        }
+
+        /// <summary>
+        /// Calls the action for the figure, and for every figure below it when it is a parent.
+        /// </summary>
+        public static void VisitAllSubFigures(this Figure aTarget, Action<Figure> aAction)
+        {
+            ParentFigure vParent = aTarget as ParentFigure;
+            if (vParent != null)
+            {
+                vParent.VisitAllSubFigures(aAction);
+            }
+            else
+            {
+                aAction(aTarget);
+            }
+        }
+
+        public static void VisitAllSubFiguresOfType<T>(this Figure aTarget, Action<T> aAction) where T : class
+        {
+            aTarget.VisitAllSubFigures(_ =>
+            {
+                T vTarget = _ as T;
+                if (vTarget != null)
+                {
+                    aAction(vTarget);
+                }
+            });
         }
     }
 
@@ -83,10 +189,45 @@ namespace IxdeRia.Core
 
         public string Id
         {
+            get
+            {
+                return id;
+            }
             set
             {
                 id = value;
             }
+        }
+
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Set while the figure is selected in its view.
+        /// </summary>
+        public bool Selected { get; set; }
+
+        /// <summary>
+        /// True when the figure may not be moved or edited: it, or a parent of it, is locked.
+        /// </summary>
+        public virtual bool LockedInDrawing
+        {
+            get { return Parent != null && Parent.LockedInDrawing; }
+        }
+
+        /// <summary>
+        /// The name the figure is stored under: its class name.
+        /// </summary>
+        public virtual string PersistenceName
+        {
+            get { return GetType().Name; }
+        }
+
+        /// <summary>
+        /// Figures that are only shown while editing are not storable.
+        /// </summary>
+        public virtual bool IsStorable
+        {
+            get { return true; }
         }
 
         /// <summary>
@@ -105,10 +246,14 @@ namespace IxdeRia.Core
         /// <summary>
         /// Returns a shared empty sequence instead of null when there are no dependents.
         /// </summary>
-        public IEnumerable<Figure> DependentFigures => dependentFigures == null ? EmptyEnumerable<Figure>.INSTANCE : dependentFigures;
+        public IReadOnlyCollection<Figure> DependentFigures => dependentFigures == null ? (IReadOnlyCollection<Figure>)Array.Empty<Figure>() : dependentFigures;
 
         public virtual DrawingView DrawingView
         {
+            get
+            {
+                return drawingView;
+            }
             set
             {
                 drawingView = value;
@@ -194,14 +339,71 @@ namespace IxdeRia.Core
         {
         }
 
+        public virtual void AddedDependency(Figure aFigure)
+        {
+        }
+
+        /// <summary>
+        /// Adds a figure read below this one: a child for a parent, a dependent otherwise.
+        /// </summary>
+        public virtual void AddFigure(Figure aFigure)
+        {
+            AddDependentFigure(aFigure);
+        }
+
+        /// <summary>
+        /// The figure as something that may be stored, or null.
+        /// </summary>
+        public Figure AsStorable()
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// The figure as a parent whose children are stored below it, or null.
+        /// </summary>
+        public ParentFigure AsComposite()
+        {
+            return this as ParentFigure;
+        }
+
+        /// <summary>
+        /// Writes the figure's own values; each figure adds its keys after its base's.
+        /// </summary>
+        public virtual void Write(PersistenceOutput aOutput)
+        {
+        }
+
+        public virtual void Read(PersistenceInput aInput)
+        {
+        }
+
+        /// <summary>
+        /// aListener's FigureEventHandler gets this figure's events from now on.
+        /// </summary>
+        public void AddFigureListener(CompositeFigure aListener)
+        {
+            FigureEventHandlers += aListener.FigureEventHandler;
+        }
+
+        public void RemoveFigureListener(CompositeFigure aListener)
+        {
+            FigureEventHandlers -= aListener.FigureEventHandler;
+        }
+
         /// <summary>
         /// Checked for null because raising the event with no subscribers would throw.
         /// </summary>
         protected void BroadcastEvent(FigureEventType aFigureEventType)
         {
+            BroadcastEvent(new FigureEvent(aFigureEventType));
+        }
+
+        protected void BroadcastEvent(FigureEvent aEvent)
+        {
             if (FigureEventHandlers != null)
             {
-                FigureEventHandlers(this, new FigureEvent(aFigureEventType));
+                FigureEventHandlers(this, aEvent);
             }
         }
 

@@ -1,13 +1,21 @@
 using IxdeRia.Graphics;
+using IxdeRia.Handles;
 
 namespace IxdeRia.Core
 {
     /// <summary>
     /// Base for interactive handles. Each handle belongs to one owning figure.
     /// </summary>
-    public abstract class Handle
+    public abstract class Handle : TransformHandle
     {
-        private readonly Figure owner;
+        /// <summary>
+        /// Side of the square a handle is drawn as, in view pixels.
+        /// </summary>
+        public const float HANDLESIZE = 8;
+
+        private static readonly EWColor fillColor = new EWColor(1, 1, 1);
+
+        protected readonly Figure owner;
 
         protected Handle(Figure aOwner)
         {
@@ -52,6 +60,21 @@ namespace IxdeRia.Core
 
         public virtual void RegisterUndoAction()
         {
+        }
+
+        /// <summary>
+        /// Draws a square of HANDLESIZE centred on the location mapped to the view, filled white
+        /// and outlined with the canvas's stroke.
+        /// </summary>
+        public virtual void Draw(EWCanvas aCanvas, TransformMapping aMapping)
+        {
+            EWImmutablePoint vLocation = Location;
+            aMapping.TransformPoint(vLocation.X, vLocation.Y);
+            float vX = aMapping.TargetPoint.X - HANDLESIZE / 2;
+            float vY = aMapping.TargetPoint.Y - HANDLESIZE / 2;
+            aCanvas.FillColor = fillColor;
+            aCanvas.FillRectangle(vX, vY, HANDLESIZE, HANDLESIZE);
+            aCanvas.DrawRectangle(vX, vY, HANDLESIZE, HANDLESIZE);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Meltetix.Extension.Persistence;
 
 namespace IxdeRia.Core
 {
@@ -13,7 +12,7 @@ namespace IxdeRia.Core
         /// </summary>
         public static void WriteBytesAsString(this PersistenceOutput aTarget, string aKey, byte[] aValue)
         {
-            aTarget.WriteString(aKey, BitConverter.ToString(aValue));
+            aTarget.Write(aKey, BitConverter.ToString(aValue));
         }
 
         /// <summary>
@@ -23,13 +22,13 @@ namespace IxdeRia.Core
         public static void WriteEnum<T>(this PersistenceOutput aTarget, string aKey, T aValue)
             where T : struct, IConvertible
         {
-            aTarget.WriteInt(aKey, Convert.ToInt32(aValue));
+            aTarget.Write(aKey, Convert.ToInt32(aValue));
         }
 
         public static void WriteEnum<T>(this PersistenceOutput aTarget, string aKey, T aValue, T aDefaultValue)
             where T : struct, IConvertible
         {
-            aTarget.WriteInt(aKey, Convert.ToInt32(aValue), Convert.ToInt32(aDefaultValue));
+            aTarget.Write(aKey, Convert.ToInt32(aValue));
         }
     }
 }

@@ -11,6 +11,8 @@ namespace IxdeRia.Core
         DONE,
     }
 
+    public delegate void ToolEventHandler(Tool aTool, ToolEvent aEvent);
+
     public class ToolEvent : EventArgs
     {
         private readonly ToolEventType eventType;
@@ -31,7 +33,7 @@ namespace IxdeRia.Core
     /// </summary>
     public abstract class Tool
     {
-        private readonly DrawingView drawingView;
+        protected readonly DrawingView drawingView;
         private bool active;
         public event ToolEventHandler ToolEventHandlers;
 

@@ -11,6 +11,10 @@ namespace IxdeRia.Decorations
         private readonly EWColor majorColorDark = new EWColor(0.5f, 0.5f, 0.5f, 0.8f);
         private readonly EWColor majorColorLight = new EWColor(1, 1, 1, 0.8f);
 
+        public CrossHairDecoration() : base(DrawingViewDecorationLevel.FOREGROUND)
+        {
+        }
+
         public override void Decorate(DrawingView aView, EWCanvas aViewCanvas, EWCanvas aDrawingCanvas, EWRectangle aViewRectangle, EWRectangle aDrawingRectangle)
         {
             // A 2-pixel dark line is drawn first and a 1-pixel light line over it, so the

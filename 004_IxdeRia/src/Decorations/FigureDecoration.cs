@@ -11,6 +11,12 @@ namespace IxdeRia.Decorations
         private readonly Figure figure;
         private readonly FigureDecorationCanvas canvas = new FigureDecorationCanvas();
 
+        public FigureDecoration(Figure aFigure) : base(DrawingViewDecorationLevel.FOREGROUND)
+        {
+            figure = aFigure;
+            figure.FigureEventHandlers += FigureEventHandler;
+        }
+
         public override void Decorate(DrawingView aView, EWCanvas aViewCanvas, EWCanvas aDrawingCanvas, EWRectangle aViewRectangle, EWRectangle aDrawingRectangle)
         {
             // The canvas is reused on every call, so it is given the current view and canvases

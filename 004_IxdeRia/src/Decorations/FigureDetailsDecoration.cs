@@ -8,6 +8,10 @@ namespace IxdeRia.Decorations
     /// </summary>
     public class FigureDetailsDecoration : DrawingViewDecoration
     {
+        public FigureDetailsDecoration() : base(DrawingViewDecorationLevel.FOREGROUND)
+        {
+        }
+
         public override void Decorate(DrawingView aView, EWCanvas aViewCanvas, EWCanvas aDrawingCanvas, EWRectangle aViewRectangle, EWRectangle aDrawingRectangle)
         {
         }

@@ -16,6 +16,12 @@ namespace IxdeRia.Decorations
         private readonly PathFigure figure;
         private readonly EWColor curveControLineColor = new EWColor(0.5f, 0.5f, 0.5f);
 
+        public PathCreationHandlesDecoration(CreatePathTool aCreatePathTool, PathFigure aFigure) : base(DrawingViewDecorationLevel.FOREGROUND)
+        {
+            createPathTool = aCreatePathTool;
+            figure = aFigure;
+        }
+
         public override void Decorate(DrawingView aView, EWCanvas aViewCanvas, EWCanvas aDrawingCanvas, EWRectangle aViewRectangle, EWRectangle aDrawingRectangle)
         {
             // Draws only in the three path-editing states of the tool.

@@ -16,6 +16,10 @@ namespace IxdeRia.Decorations
         /// </summary>
         private readonly CenterOfRotationHandle dummyHandle = new CenterOfRotationHandle(null);
 
+        public SelectionHandlesDecoration() : base(DrawingViewDecorationLevel.FOREGROUND)
+        {
+        }
+
         public override void Decorate(DrawingView aView, EWCanvas aViewCanvas, EWCanvas aDrawingCanvas, EWRectangle aViewRectangle, EWRectangle aDrawingRectangle)
         {
             aViewCanvas.SetStrokePaint(curveControLineColor);
@@ -23,7 +27,7 @@ namespace IxdeRia.Decorations
             // Antialiasing is turned on for smoother handle outlines.
             aViewCanvas.SetAntialiasHint(true);
 
-            IList<Figure> figures = aView.Figures;
+            IList<Figure> figures = new List<Figure>(aView.SelectedFigures);
             // Figures are walked from last to first, and each figure's handles in reverse.
             for (int i = figures.Count - 1; i >= 0; i--)
             {

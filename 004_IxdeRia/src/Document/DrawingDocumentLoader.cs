@@ -1,3 +1,5 @@
+using System.IO;
+using System.Threading.Tasks;
 using IxdeRia.Core;
 using Meltetix.Document;
 
@@ -28,10 +30,42 @@ namespace IxdeRia.Document
         }
 
         /// <summary>
+        /// Reads the drawing kept in the storage; the drawing is named after the storage.
+        /// </summary>
+        public override async Task<EWDocument> Load(DocumentLoadArguments args)
+        {
+            var storage = args.Storage;
+            using (Stream stream = await storage.OpenInStreamAsync())
+            {
+                var figure = await figureLoader.LoadFromStreamAsync(stream);
+                UpdateFigureName(figure, storage);
+                return new DrawingDocument(new FigureDocumentStorage(storage, figureSaver), (DrawingFigure)figure);
+            }
+        }
+
+        /// <summary>
+        /// Makes a new drawing from the stream, in new storage of the default service; a missing
+        /// type or name falls back to the default type and "Untitled.".
+        /// </summary>
+        public override async Task<EWDocument> Load(DocumentCreateArguments args)
+        {
+            var type = !string.IsNullOrEmpty(args.Type) ? args.Type : defaultType;
+            var name = !string.IsNullOrEmpty(args.Name) ? args.Name : "Untitled.";
+            using (var stream = args.Stream)
+            {
+                var figure = await figureLoader.LoadFromStreamAsync(stream);
+                var storage = await defaultStorageService.CreateDocumentStorage(name, type);
+                UpdateFigureName(figure, storage);
+                return new DrawingDocument(new FigureDocumentStorage(storage, figureSaver), (DrawingFigure)figure);
+            }
+        }
+
+        /// <summary>
         /// Sets the figure's name from the storage that it was loaded from.
         /// </summary>
         private void UpdateFigureName(Figure figure, DocumentStorage storage)
         {
+            figure.Name = storage.ShortName;
         }
     }
 }

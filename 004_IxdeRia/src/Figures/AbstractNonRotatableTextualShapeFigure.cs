@@ -18,6 +18,7 @@ namespace IxdeRia.Figures {
         private EWVerticalAlignment verticalAlignment;
 
         public bool ExpandVariables {
+            get { return expandVariables; }
             set {
 				bool vUndo = expandVariables;
 				// Each setter records the old value before assigning the new one, so undo puts it
@@ -28,6 +29,7 @@ namespace IxdeRia.Figures {
         }
 
         public EWHorizontalAlignment HorizontalAlignment {
+            get { return horizontalAlignment; }
             set {
 				EWHorizontalAlignment vUndo = horizontalAlignment;
 				this.RegisterUndo(t => t.HorizontalAlignment = vUndo);
@@ -36,6 +38,7 @@ namespace IxdeRia.Figures {
         }
 
         public EWVerticalAlignment VerticalAlignment {
+            get { return verticalAlignment; }
             set {
 				EWVerticalAlignment vUndo = verticalAlignment;
 				this.RegisterUndo(t => t.VerticalAlignment = vUndo);
@@ -44,6 +47,7 @@ namespace IxdeRia.Figures {
         }
 
         public string TextContent {
+            get { return text; }
             set {
 				string vUndo = text;
 				this.RegisterUndo(t => t.TextContent = vUndo);
@@ -52,6 +56,7 @@ namespace IxdeRia.Figures {
         }
 
         public string FontName {
+            get { return fontName; }
             set {
 				string vUndo = fontName;
 				this.RegisterUndo(t => t.FontName = vUndo);
@@ -60,6 +65,7 @@ namespace IxdeRia.Figures {
         }
 
         public float FontSize {
+            get { return fontSize; }
             set {
 				float vUndo = fontSize;
 				this.RegisterUndo(t => t.FontSize = vUndo);
@@ -68,6 +74,7 @@ namespace IxdeRia.Figures {
         }
 
         public float Margin {
+            get { return margin; }
             set {
 				float vUndo = margin;
 				this.RegisterUndo(t => t.Margin = vUndo);
@@ -76,6 +83,7 @@ namespace IxdeRia.Figures {
         }
 
         public EWColor TextFontColor {
+            get { return fontColor; }
             set {
 				EWColor vUndo = fontColor;
 				this.RegisterUndo(t => t.TextFontColor = vUndo);
@@ -84,6 +92,8 @@ namespace IxdeRia.Figures {
         }
 
         protected AbstractNonRotatableTextualShapeFigure() {
+            fontSize = 12;
+            fontColor = StandardColors.Black;
         }
 
         protected override bool NeedsShadowInAfterDraw {
@@ -92,20 +102,20 @@ namespace IxdeRia.Figures {
 
         #region Textual implementation
         public Locator TextLocator {
-            get { return null; }
+            get { return new TextLocator(this); }
         }
         #endregion
 
         #region AbstractShapeFigure implementation
 
         public override void AfterDraw(EWCanvas aCanvas) {
-            if (NeedsShadowInAfterDraw) {
+            if (NeedsShadowInAfterDraw && StrokeVisible) {
                 // Drawing with a negative width or height is wrapped in save and restore, so
                 // canvas state changes stay contained.
                 if (Width < 0 || Height < 0) {
-                    aCanvas.save();
+                    aCanvas.SaveState();
                     DrawShape(aCanvas);
-                    aCanvas.restore();
+                    aCanvas.RestoreState();
                 } else {
                     DrawShape(aCanvas);
                 }
@@ -119,15 +129,15 @@ namespace IxdeRia.Figures {
             base.Write(aOutput);
 
             // Keys and order must match Read. Color and enum values use their own encodings.
-            aOutput.writeString("fn", fontName);
-            aOutput.writeFloat("fs", fontSize);
-            aOutput.writeFloat("mg", margin);
-            aOutput.writeString("tc", text);
-            aOutput.writeFlaggedObjectId("fc", fontColor);
-            // Enums are written with a type key and a value key; Read uses the same pair.
-            aOutput.writeEnum("vat", "va", verticalAlignment);
-            aOutput.writeEnum("hoi", "ho", horizontalAlignment);
-            aOutput.writeBoolean("ev", expandVariables);
+            aOutput.Write("fn", fontName);
+            aOutput.Write("fs", fontSize);
+            aOutput.Write("mg", margin);
+            aOutput.Write("tc", text ?? string.Empty);
+            aOutput.Write("fc", fontColor);
+            // Enums are written as their numbers.
+            aOutput.Write("va", (int) verticalAlignment);
+            aOutput.Write("ho", (int) horizontalAlignment);
+            aOutput.Write("ev", expandVariables);
 
         }
 
@@ -135,14 +145,14 @@ namespace IxdeRia.Figures {
             base.Read(aInput);
 
             // Reading assigns the fields directly, so loading a file records no undo entries.
-            fontName = aInput.readString("fn");
-            fontSize = aInput.readFloat("fs");
-            margin = aInput.readFloat("mg");
-            text = aInput.readString("tc");
-            fontColor = (EWColor) aInput.readFlaggedObjectId("fc");
-            verticalAlignment = (EWVerticalAlignment) aInput.readEnum("vat", "va");
-            horizontalAlignment = (EWHorizontalAlignment) aInput.readEnum("hoi", "ho");
-            expandVariables = aInput.readBoolean("ev");
+            fontName = aInput.String("fn");
+            fontSize = aInput.Float("fs");
+            margin = aInput.Float("mg");
+            text = aInput.String("tc");
+            fontColor = aInput.Color("fc");
+            verticalAlignment = (EWVerticalAlignment) aInput.Int("va");
+            horizontalAlignment = (EWHorizontalAlignment) aInput.Int("ho");
+            expandVariables = aInput.Boolean("ev");
 
         }
     }

@@ -9,6 +9,7 @@ namespace IxdeRia.Figures {
         private float rotation;
 
         public float Rotation {
+            get { return rotation; }
             set {
                 float vOrig = rotation;
                 // The old value is captured before the change, so undo puts it back through the
@@ -19,11 +20,21 @@ namespace IxdeRia.Figures {
         }
 
         public EWSize CenterOfRotationRatio {
+            get { return centerOfRotationRatio; }
             set {
                 EWSize vOrig = centerOfRotationRatio;
                 this.RegisterUndo((Rotatable) this, r => r.CenterOfRotationRatio = vOrig);
                 centerOfRotationRatio = value;
             }
+        }
+
+        /// <summary>
+        /// The pivot in drawing coordinates, worked out from the ratio and the bounds; setting it
+        /// stores the matching ratio.
+        /// </summary>
+        public EWImmutablePoint CenterOfRotation {
+            get { return new EWImmutablePoint(X + centerOfRotationRatio.Width * Width, Y + centerOfRotationRatio.Height * Height); }
+            set { CenterOfRotationRatio = new EWSize(Width == 0 ? 0.5f : (value.X - X) / Width, Height == 0 ? 0.5f : (value.Y - Y) / Height); }
         }
 
         protected AbstractRotatableAndFlippableShapeFigure() {
@@ -53,12 +64,12 @@ namespace IxdeRia.Figures {
         public override void ApplyTransformations(EWCanvas aCanvas) {
             // The pivot is the bounds origin plus the ratio times the size. For example, with a
             // ratio of 0.5 and width 100 starting at X 10, the pivot x is 60.
-            aCanvas.rotationDegrees(rotation, X + centerOfRotationRatio.width * Width, Y + centerOfRotationRatio.height * Height);
+            aCanvas.Rotate(rotation, X + centerOfRotationRatio.Width * Width, Y + centerOfRotationRatio.Height * Height);
         }
 
         public override void ReleaseTransformations(EWCanvas aCanvas) {
             // Rotates by the negative angle around the same pivot to reverse the transformation.
-            aCanvas.rotationDegrees(-rotation, X + centerOfRotationRatio.width * Width, Y + centerOfRotationRatio.height * Height);
+            aCanvas.Rotate(-rotation, X + centerOfRotationRatio.Width * Width, Y + centerOfRotationRatio.Height * Height);
         }
 
         #endregion
@@ -67,10 +78,14 @@ namespace IxdeRia.Figures {
 
         public override void Write(PersistenceOutput aOutput) {
             base.Write(aOutput);
+            aOutput.Write("ROTATION", rotation);
+            aOutput.Write("ROTATIONCENTER", centerOfRotationRatio);
         }
 
         public override void Read(PersistenceInput aInput) {
             base.Read(aInput);
+            rotation = aInput.Float("ROTATION");
+            centerOfRotationRatio = aInput.Size("ROTATIONCENTER") ?? new EWSize(0.5f, 0.5f);
         }
         #endregion
     }

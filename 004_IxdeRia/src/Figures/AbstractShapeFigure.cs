@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using IxdeRia.Core;
+using IxdeRia.Core.ExtensionMethods;
 
 namespace IxdeRia.Figures {
     using Graphics;
 
-    public abstract class AbstractShapeFigure : AbstractStrokedFigure, Filled, Connectable, StrokedShape, Highlightable {
+    public abstract class AbstractShapeFigure : AbstractStrokedFigure, Filled, Connectable, StrokedShape, Highlightable, IShape {
 
         private ConnectionPoint[] connectionPoints;
         private EWPaint fillPaint;
@@ -13,6 +14,20 @@ namespace IxdeRia.Figures {
         private bool highlight;
 
         private EWStrokeLocation strokeLocation;
+
+        private float fillAngle;
+        private EWImmutablePoint fillStartPoint;
+        private EWImmutablePoint fillEndPoint;
+
+        /// <summary>
+        /// A new shape is filled white and can be connected to at the middles of its four edges.
+        /// </summary>
+        protected AbstractShapeFigure() {
+            fillPaint = new EWColor(0xFFFFFF);
+            fillVisible = true;
+            connectionPoints = new ConnectionPoint[4];
+            HandleConnectionPoint.CreateBoundsConnectionPoints(this, connectionPoints, 0);
+        }
 
         public IEnumerable<ConnectionPoint> ConnectionPoints {
             get {
@@ -29,7 +44,31 @@ namespace IxdeRia.Figures {
         }
 
         public virtual bool Highlight {
+            get { return highlight; }
             set { highlight = value; }
+        }
+
+        public EWImmutablePoint[] CornerPoints {
+            get { return ShapeExtensions.CornerPointsOf(Bounds); }
+        }
+
+        public EWImmutablePoint[] EdgePoints {
+            get { return ShapeExtensions.EdgePointsOf(Bounds); }
+        }
+
+        public float FillAngle {
+            get { return fillAngle; }
+            set { fillAngle = value; }
+        }
+
+        public EWImmutablePoint FillStartPoint {
+            get { return fillStartPoint; }
+            set { fillStartPoint = value; }
+        }
+
+        public EWImmutablePoint FillEndPoint {
+            get { return fillEndPoint; }
+            set { fillEndPoint = value; }
         }
 
         public virtual EWColor FillColor {
@@ -40,6 +79,7 @@ namespace IxdeRia.Figures {
         }
 
         public virtual EWPaint FillPaint {
+            get { return fillPaint; }
             set {
 				EWPaint vOrig = fillPaint;
 				// The undo entry is recorded even when the new paint is ignored.
@@ -56,6 +96,7 @@ namespace IxdeRia.Figures {
         }
 
         public virtual bool FillVisible {
+            get { return fillVisible; }
             set {
 				bool vOrig = fillVisible;
 				this.RegisterUndo((Filled) this, r => r.FillVisible = vOrig);
@@ -64,10 +105,11 @@ namespace IxdeRia.Figures {
         }
 
         public virtual PaintLocator FillPaintLocator {
-            get { return null; }
+            get { return FigurePaintLocator.INSTANCE; }
         }
 
         public virtual EWStrokeLocation StrokeLocation {
+            get { return strokeLocation; }
             set {
 				EWStrokeLocation vOrig = strokeLocation;
 				this.RegisterUndo((StrokedShape) this, r => r.StrokeLocation = vOrig);
@@ -82,26 +124,50 @@ namespace IxdeRia.Figures {
 
         #region Drawable implementation
 
+        /// <summary>
+        /// When the shadow is drawn in AfterDraw, only the fill happens here and the outline is
+        /// left to AfterDraw; AfterDraw always runs last.
+        /// </summary>
         public override void Draw(EWCanvas aCanvas, EWRectangle aRectangle) {
+            aCanvas.SaveState();
+            ApplyTransformations(aCanvas);
             // The shadow is set on the canvas before the shape is drawn, so it applies to that
             // drawing.
             SetShadow(aCanvas, aCanvas.ZoomRatio());
 
-            DrawShape(aCanvas);
+            if (fillVisible) {
+                aCanvas.SetFillPaint(fillPaint, FillPaintLocator.Locate(this));
+                FillShape(aCanvas);
+            }
+            ApplyStroke(aCanvas);
+            if (StrokeVisible && !NeedsShadowInAfterDraw) {
+                DrawShape(aCanvas);
+            }
+            AfterDraw(aCanvas);
+            aCanvas.RestoreState();
+        }
+
+        /// <summary>
+        /// Inside the outline, or on it within half the stroke width.
+        /// </summary>
+        public override bool ContainsPoint(EWImmutablePoint aPoint) {
+            EWRectangle vBounds = Bounds;
+            float vMargin = StrokeVisible ? StrokeSize / 2f : 0;
+            return aPoint.X >= vBounds.X - vMargin && aPoint.X <= vBounds.X + vBounds.Width + vMargin && aPoint.Y >= vBounds.Y - vMargin && aPoint.Y <= vBounds.Y + vBounds.Height + vMargin;
         }
 
         #endregion
 
         protected virtual void SetShadow(EWCanvas aCanvas, float vZoom) {
             // Nothing is set when the shadow is off or its color is fully transparent.
-            if (Shadowed && ShadowColor.Alpha != 0) {
-                float xOffset = ShadowOffset.x,
-                      yOffset = ShadowOffset.y;
+            if (ShadowVisible && ShadowColor.Alpha != 0) {
+                float xOffset = ShadowOffset.Width,
+                      yOffset = ShadowOffset.Height;
                 float blur = ShadowBlurType == ShadowType.SHADOW_TYPE_OUTSIDE
                                  ? Constants.SHADOW_AMOUNT_OUTSIDE_EFFECT
                                  : Constants.SHADOW_AMOUNT_INSIDE_EFFECT;
 
-                aCanvas.shadow(xOffset, yOffset, blur, ShadowColor);
+                aCanvas.SetShadow(xOffset, yOffset, blur, ShadowColor);
             }
         }
 
@@ -113,7 +179,7 @@ namespace IxdeRia.Figures {
 
         public virtual void AfterDraw(EWCanvas aCanvas) {
             // Subclasses turn off the second draw by overriding NeedsShadowInAfterDraw.
-            if (NeedsShadowInAfterDraw) {
+            if (NeedsShadowInAfterDraw && StrokeVisible) {
                 DrawShape(aCanvas);
             }
         }
@@ -128,10 +194,16 @@ namespace IxdeRia.Figures {
 
         public override void Write(PersistenceOutput aOutput) {
             base.Write(aOutput);
+            aOutput.Write(Constants.FillPaint, fillPaint);
+            aOutput.Write(Constants.FillVisible, fillVisible);
+            aOutput.Write("STROKELOCATION", (int) strokeLocation);
         }
 
         public override void Read(PersistenceInput aInput) {
             base.Read(aInput);
+            fillPaint = aInput.Paint(Constants.FillPaint);
+            fillVisible = aInput.Boolean(Constants.FillVisible);
+            strokeLocation = (EWStrokeLocation) aInput.Int("STROKELOCATION");
         }
     }
 }

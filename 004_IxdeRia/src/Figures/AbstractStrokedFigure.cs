@@ -1,7 +1,5 @@
-using System.Xml.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -37,8 +35,13 @@ namespace IxdeRia.Figures
 
         private bool strokeVisible;
 
+        private DrawingStroke drawingStroke;
+
+        private ShadowType shadowBlurType;
+
         public virtual EWBlendMode BlendMode
         {
+            get { return this.blendMode; }
             set {
                 // The old value is captured before assignment so the undo delegate restores it;
                 // the redo delegate reapplies the new value through the same setter.
@@ -63,6 +66,7 @@ namespace IxdeRia.Figures
 
         public virtual float Opacity
         {
+            get { return this.opacity; }
             set {
                 float vOrig = this.opacity;
                 this.opacity = value;
@@ -81,6 +85,7 @@ namespace IxdeRia.Figures
 
         public bool ShadowVisible
         {
+            get { return this.shadowVisible; }
             set {
                 bool vOrig = this.shadowVisible;
                 this.shadowVisible = value;
@@ -99,6 +104,7 @@ namespace IxdeRia.Figures
 
         public EWSize ShadowOffset
         {
+            get { return this.shadowOffset; }
             set {
                 EWSize vOrig = this.shadowOffset;
                 this.shadowOffset = value;
@@ -117,6 +123,7 @@ namespace IxdeRia.Figures
 
         public float ShadowBlur
         {
+            get { return this.shadowBlur; }
             set {
                 float vOrig = this.shadowBlur;
                 this.shadowBlur = value;
@@ -135,6 +142,7 @@ namespace IxdeRia.Figures
 
         public EWColor ShadowColor
         {
+            get { return this.shadowColor; }
             set {
                 EWColor vOrig = this.shadowColor;
                 this.shadowColor = value;
@@ -153,6 +161,7 @@ namespace IxdeRia.Figures
 
         public virtual float[] StrokeDashPattern
         {
+            get { return this.strokeDashPattern; }
             set {
                 // Only the array reference is kept, so undo restores the earlier array object, not
                 // a copy of its contents.
@@ -173,6 +182,7 @@ namespace IxdeRia.Figures
 
         public virtual float StrokeSize
         {
+            get { return this.strokeSize; }
             set {
                 float vOrig = this.strokeSize;
                 this.strokeSize = value;
@@ -191,6 +201,7 @@ namespace IxdeRia.Figures
 
         public virtual float MiterLimit
         {
+            get { return this.miterLimit; }
             set {
                 float vOrig = this.miterLimit;
                 this.miterLimit = value;
@@ -209,6 +220,7 @@ namespace IxdeRia.Figures
 
         public virtual bool StrokeVisible
         {
+            get { return this.strokeVisible; }
             set {
                 bool vOrig = this.strokeVisible;
                 this.strokeVisible = value;
@@ -225,8 +237,9 @@ namespace IxdeRia.Figures
             }
         }
 
-        public virtual EWLineCap StrokeLineCap
+        public virtual EWLineCap LineCap
         {
+            get { return this.strokeLineCap; }
             set {
                 EWLineCap vOrig = this.strokeLineCap;
                 this.strokeLineCap = value;
@@ -235,16 +248,17 @@ namespace IxdeRia.Figures
                     new AnonymousStrokedUndoActivity<AbstractStrokedFigure>(
                         this,
                         delegate(Stroked t) {
-                                t.StrokeLineCap = vOrig;
+                                t.LineCap = vOrig;
                         },
                         delegate(Stroked t) {
-                                t.StrokeLineCap = value;
+                                t.LineCap = value;
                         }));
             }
         }
 
-        public virtual EWLineJoin StrokeLineJoin
+        public virtual EWLineJoin LineJoin
         {
+            get { return this.strokeLineJoin; }
             set {
                 EWLineJoin vOrig = this.strokeLineJoin;
                 this.strokeLineJoin = value;
@@ -253,16 +267,17 @@ namespace IxdeRia.Figures
                     new AnonymousStrokedUndoActivity<AbstractStrokedFigure>(
                         this,
                         delegate(Stroked t) {
-                                t.StrokeLineJoin = vOrig;
+                                t.LineJoin = vOrig;
                         },
                         delegate(Stroked t) {
-                                t.StrokeLineJoin = value;
+                                t.LineJoin = value;
                         }));
             }
         }
 
         public virtual EWColor StrokeColor
         {
+            get { return this.strokeColor; }
             set {
                 EWColor vOrig = this.strokeColor;
                 this.strokeColor = value;
@@ -279,32 +294,78 @@ namespace IxdeRia.Figures
             }
         }
 
-        protected AbstractStrokedFigure()
+        /// <summary>
+        /// The stroke object handed to the canvas, rebuilt by the StrokedMixin setters.
+        /// </summary>
+        public DrawingStroke DrawingStroke
         {
+            get { return this.drawingStroke; }
+            set { this.drawingStroke = value; }
+        }
+
+        public ShadowType ShadowBlurType
+        {
+            get { return this.shadowBlurType; }
+            set { this.shadowBlurType = value; }
         }
 
         /// <summary>
-        /// Base state is written first; Read must consume the same element names, and each name
-        /// here must match its counterpart there.
+        /// A new figure has a visible black stroke one unit wide, is fully opaque, and has its
+        /// shadow turned off.
+        /// </summary>
+        protected AbstractStrokedFigure()
+        {
+            this.strokeColor = StandardColors.Black;
+            this.strokeSize = 1;
+            this.strokeVisible = true;
+            this.miterLimit = 10;
+            this.opacity = 1;
+            this.shadowColor = StandardColors.Black;
+            this.shadowOffset = new EWSize(3, 3);
+            this.shadowBlur = 3;
+        }
+
+        /// <summary>
+        /// Hands the stroke settings to the canvas before the outline is drawn.
+        /// </summary>
+        protected void ApplyStroke(EWCanvas aCanvas)
+        {
+            aCanvas.StrokeColor = this.strokeColor;
+            aCanvas.StrokeSize = this.strokeSize;
+            aCanvas.StrokeLineCap = this.strokeLineCap;
+            aCanvas.StrokeLineJoin = this.strokeLineJoin;
+            aCanvas.MiterLimit = this.miterLimit;
+            aCanvas.Alpha = this.opacity;
+            aCanvas.BlendMode = this.blendMode;
+            if (this.strokeDashPattern != null)
+            {
+                aCanvas.SetStrokeDashPattern(this.strokeDashPattern, 0);
+            }
+        }
+
+        /// <summary>
+        /// Base state is written first; Read must use the same keys as Write.
         /// </summary>
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
-            elem.Element.Add(new XElement(Constants.BlendMode, this.blendMode));
-            // The opacity element is named Constants.Opaque, the same key Read uses.
-            elem.Element.Add(new XElement(Constants.Opaque, this.opacity));
-            elem.Element.Add(new XElement(Constants.ShadowVisible, this.shadowVisible));
-            elem.Element.Add(new XElement(Constants.ShadowOffset, this.shadowOffset));
-            elem.Element.Add(new XElement(Constants.ShadowBlur, this.shadowBlur));
-            elem.Element.Add(new XElement(Constants.ShadowColor, this.shadowColor));
-            elem.Element.Add(new XElement(Constants.StrokeDashPattern, this.strokeDashPattern));
-            elem.Element.Add(new XElement(Constants.StrokeSize, this.strokeSize));
-            elem.Element.Add(new XElement(Constants.MiterLimit, this.miterLimit));
-            elem.Element.Add(new XElement(Constants.StrokeVisible, this.strokeVisible));
-            elem.Element.Add(new XElement(Constants.StrokeLineCap, this.strokeLineCap));
-            elem.Element.Add(new XElement(Constants.StrokeLineJoin, this.strokeLineJoin));
-            elem.Element.Add(new XElement(Constants.StrokeColor, this.strokeColor));
+            aOutput.Write(Constants.BlendMode, (int)this.blendMode);
+            // The opacity is stored under Constants.Opaque, the same key Read uses.
+            aOutput.Write(Constants.Opaque, this.opacity);
+            aOutput.Write(Constants.ShadowVisible, this.shadowVisible);
+            aOutput.Write(Constants.ShadowOffset, this.shadowOffset);
+            aOutput.Write(Constants.ShadowBlur, this.shadowBlur);
+            aOutput.Write(Constants.ShadowColor, this.shadowColor);
+            if (this.strokeDashPattern != null)
+            {
+                aOutput.Write(Constants.StrokeDashPattern, this.strokeDashPattern);
+            }
+            aOutput.Write(Constants.StrokeSize, this.strokeSize);
+            aOutput.Write(Constants.MiterLimit, this.miterLimit);
+            aOutput.Write(Constants.StrokeVisible, this.strokeVisible);
+            aOutput.Write(Constants.StrokeLineCap, (int)this.strokeLineCap);
+            aOutput.Write(Constants.StrokeLineJoin, (int)this.strokeLineJoin);
+            aOutput.Write(Constants.StrokeColor, this.strokeColor);
         }
 
         /// <summary>
@@ -314,20 +375,19 @@ namespace IxdeRia.Figures
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
-            this.blendMode = elem.Get<EWBlendMode>(Constants.BlendMode);
-            this.opacity = elem.Get<float>(Constants.Opaque);
-            this.shadowVisible = elem.Get<bool>(Constants.ShadowVisible);
-            this.shadowOffset = elem.Get<EWSize>(Constants.ShadowOffset);
-            this.shadowBlur = elem.Get<float>(Constants.ShadowBlur);
-            this.shadowColor = elem.Get<EWColor>(Constants.ShadowColor);
-            this.strokeDashPattern = elem.Get<float[]>(Constants.StrokeDashPattern);
-            this.strokeSize = elem.Get<float>(Constants.StrokeSize);
-            this.miterLimit = elem.Get<float>(Constants.MiterLimit);
-            this.strokeVisible = elem.Get<bool>(Constants.StrokeVisible);
-            this.strokeLineCap = elem.Get<EWLineCap>(Constants.StrokeLineCap);
-            this.strokeLineJoin = elem.Get<EWLineJoin>(Constants.StrokeLineJoin);
-            this.strokeColor = elem.Get<EWColor>(Constants.StrokeColor);
+            this.blendMode = (EWBlendMode)aInput.Int(Constants.BlendMode);
+            this.opacity = aInput.Float(Constants.Opaque);
+            this.shadowVisible = aInput.Boolean(Constants.ShadowVisible);
+            this.shadowOffset = aInput.Size(Constants.ShadowOffset);
+            this.shadowBlur = aInput.Float(Constants.ShadowBlur);
+            this.shadowColor = aInput.Color(Constants.ShadowColor);
+            this.strokeDashPattern = aInput.FloatArray(Constants.StrokeDashPattern);
+            this.strokeSize = aInput.Float(Constants.StrokeSize);
+            this.miterLimit = aInput.Float(Constants.MiterLimit);
+            this.strokeVisible = aInput.Boolean(Constants.StrokeVisible);
+            this.strokeLineCap = (EWLineCap)aInput.Int(Constants.StrokeLineCap);
+            this.strokeLineJoin = (EWLineJoin)aInput.Int(Constants.StrokeLineJoin);
+            this.strokeColor = aInput.Color(Constants.StrokeColor);
         }
     }
 }

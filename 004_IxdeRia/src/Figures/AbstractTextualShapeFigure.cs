@@ -1,8 +1,6 @@
 using System;
-using System.Xml.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -28,8 +26,35 @@ namespace IxdeRia.Figures
 
         private EWVerticalAlignment verticalAlignment;
 
+        /// <summary>
+        /// New text is black, 12 points high, in the same font as the other text figures.
+        /// </summary>
         protected AbstractTextualShapeFigure()
         {
+            this.fontName = "Roboto";
+            this.fontSize = 12;
+            this.fontColor = StandardColors.Black;
+        }
+
+        /// <summary>
+        /// Places the text in the figure's bounds.
+        /// </summary>
+        public TextLocator TextLocator
+        {
+            get { return new TextLocator(this); }
+        }
+
+        Locator Textual.TextLocator
+        {
+            get { return this.TextLocator; }
+        }
+
+        /// <summary>
+        /// The room kept around the text: its margin.
+        /// </summary>
+        protected float TextbounceOffset
+        {
+            get { return this.margin; }
         }
 
         /// <summary>
@@ -42,6 +67,7 @@ namespace IxdeRia.Figures
 
         public bool ExpandVariables
         {
+            get { return this.expandVariables; }
             set {
                 // The prior value is kept for the undo delegate; both delegates go through the
                 // setter again.
@@ -62,6 +88,7 @@ namespace IxdeRia.Figures
 
         public EWHorizontalAlignment HorizontalAlignment
         {
+            get { return this.horizontalAlignment; }
             set {
                 EWHorizontalAlignment vUndo = this.horizontalAlignment;
                 this.horizontalAlignment = value;
@@ -80,6 +107,7 @@ namespace IxdeRia.Figures
 
         public EWVerticalAlignment VerticalAlignment
         {
+            get { return this.verticalAlignment; }
             set {
                 EWVerticalAlignment vUndo = this.verticalAlignment;
                 this.verticalAlignment = value;
@@ -98,6 +126,7 @@ namespace IxdeRia.Figures
 
         public string TextContent
         {
+            get { return this.text; }
             set {
                 string vUndo = this.text;
                 this.text = value;
@@ -116,6 +145,7 @@ namespace IxdeRia.Figures
 
         public string FontName
         {
+            get { return this.fontName; }
             set {
                 string vUndo = this.fontName;
                 this.fontName = value;
@@ -134,6 +164,7 @@ namespace IxdeRia.Figures
 
         public float FontSize
         {
+            get { return this.fontSize; }
             set {
                 float vUndo = this.fontSize;
                 this.fontSize = value;
@@ -152,6 +183,7 @@ namespace IxdeRia.Figures
 
         public float Margin
         {
+            get { return this.margin; }
             set {
                 float vUndo = this.margin;
                 this.margin = value;
@@ -170,6 +202,7 @@ namespace IxdeRia.Figures
 
         public EWColor TextFontColor
         {
+            get { return this.fontColor; }
             set {
                 EWColor vUndo = this.fontColor;
                 this.fontColor = value;
@@ -192,6 +225,7 @@ namespace IxdeRia.Figures
         /// </summary>
         public override void AfterDraw(EWCanvas aCanvas)
         {
+            base.AfterDraw(aCanvas);
             if (this.TextLocator.NeedsShadow() || this.TextLocator.NeedsBlur())
             {
                 // The canvas state is pushed so the rotation, shadow and blur set below are undone
@@ -254,31 +288,27 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
-            elem.Element.Add(new XElement(Constants.ExpandVariables, this.expandVariables));
-            // Font colour, name and size are nested under one Font element; Read expects this
-            // nesting.
-            elem.Element.Add(new XElement(Constants.Font, new XElement(Constants.FontColor, this.fontColor), new XElement(Constants.FontName, this.fontName), new XElement(Constants.FontSize, this.fontSize)));
-            elem.Element.Add(new XElement(Constants.HorizontalAlignment, this.horizontalAlignment));
-            elem.Element.Add(new XElement(Constants.Margin, this.margin));
-            elem.Element.Add(new XElement(Constants.Text, this.text));
-            elem.Element.Add(new XElement(Constants.VerticalAlignment, this.verticalAlignment));
+            aOutput.Write(Constants.ExpandVariables, this.expandVariables);
+            aOutput.Write(Constants.FontColor, this.fontColor);
+            aOutput.Write(Constants.FontName, this.fontName);
+            aOutput.Write(Constants.FontSize, this.fontSize);
+            aOutput.Write(Constants.HorizontalAlignment, (int)this.horizontalAlignment);
+            aOutput.Write(Constants.Margin, this.margin);
+            aOutput.Write(Constants.Text, this.text ?? string.Empty);
+            aOutput.Write(Constants.VerticalAlignment, (int)this.verticalAlignment);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
-            this.expandVariables = elem.Get<bool>(Constants.ExpandVariables);
-            // The Font element is read first, and its three children are then read from it.
-            XElement fontElem = elem.Get<XElement>(Constants.Font);
-            this.fontColor = DefaultPersistenceInput.Get<EWColor>(fontElem, Constants.FontColor);
-            this.fontName = DefaultPersistenceInput.Get<string>(fontElem, Constants.FontName);
-            this.fontSize = DefaultPersistenceInput.Get<float>(fontElem, Constants.FontSize);
-            this.horizontalAlignment = elem.Get<EWHorizontalAlignment>(Constants.HorizontalAlignment);
-            this.margin = elem.Get<float>(Constants.Margin);
-            this.text = elem.Get<string>(Constants.Text);
-            this.verticalAlignment = elem.Get<EWVerticalAlignment>(Constants.VerticalAlignment);
+            this.expandVariables = aInput.Boolean(Constants.ExpandVariables);
+            this.fontColor = aInput.Color(Constants.FontColor);
+            this.fontName = aInput.String(Constants.FontName);
+            this.fontSize = aInput.Float(Constants.FontSize);
+            this.horizontalAlignment = (EWHorizontalAlignment)aInput.Int(Constants.HorizontalAlignment);
+            this.margin = aInput.Float(Constants.Margin);
+            this.text = aInput.String(Constants.Text);
+            this.verticalAlignment = (EWVerticalAlignment)aInput.Int(Constants.VerticalAlignment);
         }
     }
 }

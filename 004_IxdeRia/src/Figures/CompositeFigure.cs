@@ -12,7 +12,7 @@ namespace IxdeRia.Figures
     /// Figure that holds an ordered list of children; its position and size come from the union of
     /// the children's bounds.
     /// </summary>
-    public abstract class CompositeFigure : AbstractFigure
+    public abstract class CompositeFigure : ParentFigure
     {
         /**
          * Holds the figures.
@@ -32,6 +32,11 @@ namespace IxdeRia.Figures
         public int Count
         {
             get { return this.figures.Count; }
+        }
+
+        public override List<Figure> Figures
+        {
+            get { return this.figures; }
         }
 
         public override DrawingView DrawingView
@@ -210,7 +215,7 @@ namespace IxdeRia.Figures
         /// </summary>
         public void FigureEventHandler(Figure aSource, FigureEvent aEvent)
         {
-            switch (aEvent.MessageType)
+            switch (aEvent.EventType)
             {
                 case FigureChangeMessage.Move:
                 case FigureChangeMessage.Resize:
@@ -241,9 +246,8 @@ namespace IxdeRia.Figures
 
         public override void Move(float x, float y)
         {
-            // Turns an absolute target into a delta from the current bounds origin; for example,
-            // with X at 10 and x at 25, dx is 15.
-            this.MoveImpl(x - this.X, y - this.Y);
+            // Moves by the offset (x, y), like every figure.
+            base.Move(x, y);
         }
 
         protected override void MoveImpl(float dx, float dy)
@@ -256,8 +260,26 @@ namespace IxdeRia.Figures
             {
                 // Each child is moved by the same delta, which keeps their positions relative to
                 // each other.
-                f.Move(f.X + dx, f.Y + dy);
+                f.Move(dx, dy);
             }
+        }
+
+        /// <summary>
+        /// Appends the figure as the front-most child; undo takes it out again.
+        /// </summary>
+        public override void AddFigure(Figure aFigure)
+        {
+            this.AddToCollection(aFigure, -1);
+        }
+
+        /// <summary>
+        /// Takes the child out, dropping its dependency and listener link; undo puts it back.
+        /// </summary>
+        public override void Remove(Figure aFigure)
+        {
+            aFigure.RemovedDependency(this);
+            aFigure.RemoveFigureListener(this);
+            this.RemoveFromCollection(aFigure);
         }
 
         /**

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IxdeRia.Core;
+using IxdeRia.Graphics;
 
 namespace IxdeRia.Figures
 {
@@ -14,6 +15,60 @@ namespace IxdeRia.Figures
         public DefaultFigureFactory(Dictionary<string, Type> aFigureTypes)
         {
             this.figureTypes = aFigureTypes;
+        }
+
+        /// <summary>
+        /// Makes the figure with its parameterless constructor; a Type is used as is, anything
+        /// else is looked up by its text.
+        /// </summary>
+        private Figure NewFigure(object aFigureType)
+        {
+            Type vType = aFigureType as Type;
+            if (vType == null && !this.figureTypes.TryGetValue(aFigureType.ToString(), out vType))
+            {
+                throw new ArgumentException("Unknown figure type " + aFigureType, "aFigureType");
+            }
+            return (Figure)Activator.CreateInstance(vType, true);
+        }
+
+        public override Figure CreateFigure(object aFigureType, EWRectangle aBounds)
+        {
+            Figure vFigure = this.NewFigure(aFigureType);
+            SizeableFromBounds vSizeable = vFigure as SizeableFromBounds;
+            if (vSizeable != null)
+            {
+                vSizeable.SetBounds(aBounds);
+            }
+            else
+            {
+                vFigure.MoveTo(aBounds.x, aBounds.y);
+            }
+            if (vFigure is AbstractRectangularFigure && this.DefaultRectangularFigure != null)
+            {
+                this.DefaultRectangularFigure(vFigure);
+            }
+            return vFigure;
+        }
+
+        public override Figure CreateFigure(object aFigureType, EWImmutablePoint aStart, EWImmutablePoint aEnd)
+        {
+            Figure vFigure = this.NewFigure(aFigureType);
+            AbstractLineFigure vLine = vFigure as AbstractLineFigure;
+            if (vLine != null)
+            {
+                vLine.SetPoints(aStart.x, aStart.y, aEnd.x, aEnd.y);
+                return vFigure;
+            }
+            PathFigure vPath = vFigure as PathFigure;
+            if (vPath != null)
+            {
+                EWPath vSegment = new EWPath();
+                vSegment.MoveTo(aStart.x, aStart.y);
+                vSegment.LineTo(aEnd.x, aEnd.y);
+                vPath.SetPath(vSegment, false);
+                return vFigure;
+            }
+            return this.CreateFigure(aFigureType, EWRectangle.ContainingPoints(aStart, aEnd));
         }
     }
 }

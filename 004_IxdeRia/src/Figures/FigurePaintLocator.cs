@@ -25,5 +25,18 @@ namespace IxdeRia.Figures
         {
             INSTANCE = new FigurePaintLocator();
         }
+
+        /// <summary>
+        /// The paint is laid out in the bounds of the figure it fills.
+        /// </summary>
+        public EWRectangle Locate(Figure aOwner)
+        {
+            return aOwner.Bounds;
+        }
+
+        public bool NeedsBlur()
+        {
+            return false;
+        }
     }
 }

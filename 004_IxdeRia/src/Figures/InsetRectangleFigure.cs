@@ -1,7 +1,5 @@
-using System.Xml.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -29,6 +27,7 @@ namespace IxdeRia.Figures
 
         public float Insets
         {
+            get { return this.insets; }
             set {
                 float vOrig = this.insets;
                 this.insets = value;
@@ -45,16 +44,14 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
-            // The literal "Insets" must match the key used in Read.
-            elem.Element.Add(new XElement("Insets", this.insets));
+            // The key "Insets" must match the key used in Read.
+            aOutput.Write("Insets", this.insets);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
-            this.insets = elem.Get<float>("Insets");
+            this.insets = aInput.Float("Insets");
         }
     }
 }

@@ -1,7 +1,5 @@
-using System.Xml.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -31,6 +29,7 @@ namespace IxdeRia.Figures
 
         public virtual ConnectionPoint Start
         {
+            get { return this.start; }
             set {
                 ConnectionPoint vOrig = this.start;
                 this.start = value;
@@ -48,6 +47,7 @@ namespace IxdeRia.Figures
 
         public virtual ConnectionPoint End
         {
+            get { return this.end; }
             set {
                 ConnectionPoint vOrig = this.end;
                 this.end = value;
@@ -63,6 +63,7 @@ namespace IxdeRia.Figures
 
         public EWImmutablePoint StartPoint
         {
+            get { return this.startPoint; }
             set {
                 EWImmutablePoint vPoint = this.startPoint;
                 this.startPoint = value;
@@ -78,6 +79,7 @@ namespace IxdeRia.Figures
 
         public EWImmutablePoint EndPoint
         {
+            get { return this.endPoint; }
             set {
                 EWImmutablePoint vPoint = this.endPoint;
                 this.endPoint = value;
@@ -93,6 +95,14 @@ namespace IxdeRia.Figures
 
         public LineConnectionFigure()
         {
+        }
+
+        /// <summary>
+        /// Point 1 is attached through Start, point 2 through End.
+        /// </summary>
+        public override ConnectionPoint GetConnectionPointFromNumber(int aNumber)
+        {
+            return aNumber == 1 ? this.start : this.end;
         }
 
         protected virtual void UpdateStartAndEndPoints()
@@ -130,37 +140,36 @@ namespace IxdeRia.Figures
 
         public override void Move(float x, float y)
         {
-            // The end point keeps the current width and height from the new start; for example, a
-            // move to (5, 5) with size 10×4 ends at (15, 9).
-            this.StartPoint = new EWImmutablePoint(x, y);
-            this.EndPoint = new EWImmutablePoint(x + this.Width, y + this.Height);
+            // Both free points move by the offset; an attached end stays with its figure.
+            this.StartPoint = this.startPoint.Translated(x, y);
+            this.EndPoint = this.endPoint.Translated(x, y);
         }
 
         public override void FlipVertical()
         {
             // Connections are locked while the points are swapped, so connected figures are not
             // updated halfway through.
-            this.ConnectionAssistant.lockConnections = true;
+            this.ConnectionHandler.lockConnections = true;
             EWPoint vPoint1 = new EWPoint(this.StartX, this.StartY);
             EWPoint vPoint2 = new EWPoint(this.EndX, this.EndY);
             this.UpdateStartAndEndPoints();
             // A vertical flip swaps the Y values and keeps the X values; for example, (0,0)-(4,6)
             // becomes (0,6)-(4,0).
-            this.SetPoints(vPoint1.X, vPoint2.Y, vPoint2.X, vPoint1.Y);
+            this.SetPoints(vPoint1.x, vPoint2.y, vPoint2.x, vPoint1.y);
             this.UpdateStartAndEndPoints();
-            this.ConnectionAssistant.lockConnections = false;
+            this.ConnectionHandler.lockConnections = false;
         }
 
         public override void FlipHorizontal()
         {
-            this.ConnectionAssistant.lockConnections = true;
+            this.ConnectionHandler.lockConnections = true;
             EWPoint vPoint1 = new EWPoint(this.StartX, this.StartY);
             EWPoint vPoint2 = new EWPoint(this.EndX, this.EndY);
             this.UpdateStartAndEndPoints();
             // A horizontal flip swaps the X values and keeps the Y values.
-            this.SetPoints(vPoint2.X, vPoint1.Y, vPoint1.X, vPoint2.Y);
+            this.SetPoints(vPoint2.x, vPoint1.y, vPoint1.x, vPoint2.y);
             this.UpdateStartAndEndPoints();
-            this.ConnectionAssistant.lockConnections = false;
+            this.ConnectionHandler.lockConnections = false;
         }
 
         /// <summary>
@@ -187,7 +196,7 @@ namespace IxdeRia.Figures
             // The points are set directly, so no undo edit is recorded; the start is the
             // rectangle's top-left corner and the end its bottom-right.
             this.startPoint = new EWImmutablePoint(aRectangle.Location);
-            this.endPoint = new EWImmutablePoint(aRectangle.X + aRectangle.Width, aRectangle.Y + aRectangle.Height);
+            this.endPoint = new EWImmutablePoint(aRectangle.x + aRectangle.width, aRectangle.y + aRectangle.height);
             this.cachedBounds = null;
             this.Changed();
         }
@@ -206,9 +215,13 @@ namespace IxdeRia.Figures
             this.MoveImpl(
                 -this.X,
                 -this.Y);
-            // The points are passed by reference and transformed in place.
-            aTransform.TransformPoint(ref this.startPoint);
-            aTransform.TransformPoint(ref this.endPoint);
+            // The points are transformed as new points that replace the old ones.
+            EWPoint vStart = new EWPoint(this.startPoint);
+            EWPoint vEnd = new EWPoint(this.endPoint);
+            aTransform.apply(vStart);
+            aTransform.apply(vEnd);
+            this.startPoint = vStart;
+            this.endPoint = vEnd;
             this.MoveImpl(
                 -this.X,
                 -this.Y);

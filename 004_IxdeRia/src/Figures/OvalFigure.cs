@@ -49,6 +49,16 @@ namespace IxdeRia.Figures
             get { return EWPath.Createo(this.X, this.Y, this.Width, this.Height); }
         }
 
+        /// <summary>
+        /// Inside the ellipse that fills the bounds.
+        /// </summary>
+        public override bool ContainsPoint(EWImmutablePoint aPoint)
+        {
+            float vRadiusX = this.Width / 2f, vRadiusY = this.Height / 2f;
+            float vDx = (aPoint.X - this.X - vRadiusX) / vRadiusX, vDy = (aPoint.Y - this.Y - vRadiusY) / vRadiusY;
+            return vDx * vDx + vDy * vDy <= 1;
+        }
+
         public override void DrawShape(EWCanvas aCanvas)
         {
             aCanvas.StrokeOval(this.X, this.Y, this.Width, this.Height);

@@ -18,5 +18,18 @@ namespace IxdeRia.Figures
         {
             INSTANCE = new OvalPaintLocator();
         }
+
+        /// <summary>
+        /// The paint is laid out in the rectangle the oval is inscribed in.
+        /// </summary>
+        public EWRectangle Locate(Figure aOwner)
+        {
+            return aOwner.Bounds;
+        }
+
+        public bool NeedsBlur()
+        {
+            return false;
+        }
     }
 }

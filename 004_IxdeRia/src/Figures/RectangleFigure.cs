@@ -17,7 +17,7 @@ namespace IxdeRia.Figures
         /// </summary>
         public RectangleFigure(float x, float y, float width, float height)
         {
-            this.Bounds = new EWRectangle(x, y, width, height);
+            this.SetBounds(new EWRectangle(x, y, width, height));
         }
 
         /// <summary>

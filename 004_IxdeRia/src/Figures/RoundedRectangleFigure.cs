@@ -16,17 +16,21 @@ namespace IxdeRia.Figures
 
         public RoundedRectangleFigure(float x, float y, float width, float height)
         {
-            Bounds = new EWRectangle(x, y, width, height);
+            SetBounds(new EWRectangle(x, y, width, height));
         }
 
         public RoundedRectangleFigure(float x, float y, float width, float height, float aCornerRadius)
         {
-            Bounds = new EWRectangle(x, y, width, height);
+            SetBounds(new EWRectangle(x, y, width, height));
             cornerRadius = aCornerRadius;
         }
 
         public float CornerRadius
         {
+            get
+            {
+                return cornerRadius;
+            }
             set
             {
                 this.SetCornerRadius(value);
@@ -90,19 +94,37 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            aOutput.AddFloat(cornerRadius);
+            aOutput.Write("CORNERRADIUS", cornerRadius);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            cornerRadius = aInput.ReadFloat();
+            cornerRadius = aInput.Float("CORNERRADIUS");
         }
 
         public override void ScaleAttributes(float aFactor, bool aRoot)
         {
             base.ScaleAttributes(aFactor, aRoot);
             cornerRadius = cornerRadius * aFactor;
+        }
+
+        /// <summary>
+        /// Undo of a radius change: puts the earlier radius back.
+        /// </summary>
+        private class RoundedRectangleCornerRadiusChanged : FigureChange
+        {
+            private readonly float cornerRadius;
+
+            public RoundedRectangleCornerRadiusChanged(float aCornerRadius)
+            {
+                cornerRadius = aCornerRadius;
+            }
+
+            public override void Undo(Figure aFigure)
+            {
+                ((RoundedRectangleFigure)aFigure).SetCornerRadius(cornerRadius);
+            }
         }
     }
 }

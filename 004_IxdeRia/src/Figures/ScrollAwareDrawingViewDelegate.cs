@@ -31,6 +31,10 @@ namespace IxdeRia.Figures
 
         protected abstract bool CallbackScheduled { get; }
 
+        protected ScrollAwareDrawingViewDelegate(NativeDrawingView aNativeView) : base(aNativeView)
+        {
+        }
+
         public override void StartInteraction(EWPoint[] aViewPoints)
         {
             base.StartInteraction(aViewPoints);

@@ -36,6 +36,15 @@ namespace IxdeRia.Figures {
         bool fastZoomEnabled;
         bool fastResizeEnabled;
         InputProvider inputProvider;
+        readonly TransformMapping rectTransformMapping = new TransformMapping();
+        readonly TransformMapping scrollingViewTransformMapping = new TransformMapping();
+        EWPoint mouseViewPos = new EWPoint();
+        FigureFactory figureFactory;
+
+        /// <summary>
+        /// How often a scroll-aware delegate repeats an edge scroll.
+        /// </summary>
+        protected const float kScrollCallbackSeconds = 0.05f;
 
 		/// <summary>
 		/// Starts with no pixel shift.
@@ -49,6 +58,7 @@ namespace IxdeRia.Figures {
             this.ty = ty;
             // Starts with a point array sized for one touch.
             this.touchPoints = TouchHelper.AppropriatePointArrayForSize(1);
+            this.UpdateMappings();
         }
         
         public bool ShouldFillBackground {
@@ -93,9 +103,24 @@ namespace IxdeRia.Figures {
 			}
         }
 
+		/// <summary>
+		/// The old tool is deactivated before the new one is activated; listeners hear of both.
+		/// </summary>
 		public virtual Tool ActiveTool {
+			get {
+				return this.activeTool;
+			}
 			set {
+				if (this.activeTool != null) {
+					this.activeTool.Deactivate();
+					this.ToolDeactivated?.Invoke(this.activeTool);
+				}
 				this.activeTool = value;
+				if (value != null) {
+					value.Activate();
+					this.ToolActivated?.Invoke(value);
+				}
+				this.InvalidateForeground();
 			}
 		}
 		
@@ -105,8 +130,11 @@ namespace IxdeRia.Figures {
 		/// </summary>
 		public EWCanvas UnitAwareCanvas {
 			get  {
-                this.unitAwareCanvas.Scale = this.zoom;
-                this.unitAwareCanvas.Translate = new EWPoint(this.tx, this.ty);
+                // The canvas takes the zoom from ScaleFactor; the pixel shift is flagged on it.
+                if (this.unitAwareCanvas == null) {
+                    this.unitAwareCanvas = new UnitsAwareCanvas(this.NativeCanvas, this);
+                }
+                this.unitAwareCanvas.PixelShifted = this.tx != 0 || this.ty != 0;
 				return this.unitAwareCanvas;
 			}
 		}
@@ -177,23 +205,91 @@ namespace IxdeRia.Figures {
             // Replacing the drawing drops all background and foreground decorations but leaves the
             // selection list as it was.
             set {
+                DrawingFigure vOldDrawing = this.drawing;
+                if (vOldDrawing != null) {
+                    vOldDrawing.DrawingFigureEventHandlers -= this.HandleDrawingEvent;
+                    ((Figure)vOldDrawing).FigureEventHandlers -= this.HandleFigureEvent;
+                    this.DrawingRemovedFromView?.Invoke(this, vOldDrawing);
+                }
                 this.drawing = value;
                 this.backgroundDecorations.Clear();
                 this.foregroundDecorations.Clear();
+                if (value != null) {
+                    value.DrawingView = this;
+                    value.DrawingFigureEventHandlers += this.HandleDrawingEvent;
+                    ((Figure)value).FigureEventHandlers += this.HandleFigureEvent;
+                    DrawingView.activeView = this;
+                    this.DrawingAddedToView?.Invoke(this, value);
+                }
+                this.InvalidateAll();
             }
         }
 
+		/// <summary>
+		/// Zooms about the view's top-left corner. Listeners hear of it and the view redraws.
+		/// </summary>
 		public virtual float Zoom {
+            get {
+                return this.zoom;
+            }
             set {
                 this.zoom = value;
+                this.ViewChanged();
+                this.Zoomed?.Invoke(this, value);
+                this.BroadcastEvent(DrawingViewEventType.SCALE_FACTOR_CHANGED);
             }
         }
 
 		public EWImmutablePoint ViewPosition {
+			get {
+				return this.viewPosition;
+			}
 			set {
 				this.viewPosition = new EWPoint(value);
+				this.ViewChanged();
 			}
 		}
+
+		public UnitOfMeasure Units {
+			get {
+				return this.drawing.Units;
+			}
+			set {
+				this.drawing.Units = value;
+				this.InvalidateAll();
+			}
+		}
+
+		/// <summary>
+		/// The shared factory unless one is set for this view.
+		/// </summary>
+		public FigureFactory FigureFactory {
+			get {
+				return this.figureFactory ?? DrawingFactories.Figures;
+			}
+			set {
+				this.figureFactory = value;
+			}
+		}
+
+		public EWPoint MouseViewPos {
+			get {
+				return this.mouseViewPos;
+			}
+		}
+
+		public TransformMapping RectTransformMapping {
+			get {
+				return this.rectTransformMapping;
+			}
+		}
+
+		public TransformMapping ScrollingViewTransformMapping {
+			get {
+				return this.scrollingViewTransformMapping;
+			}
+		}
+
 
 		public int SelectionCount {
 			get {
@@ -219,9 +315,12 @@ namespace IxdeRia.Figures {
 			}
 		}
 		
+		/// <summary>
+		/// The part of the drawing the view shows, in drawing coordinates.
+		/// </summary>
 		public EWRectangle ViewBounds {
 			get {
-				return this.unitAwareCanvas.AdjustRectangleToView(new EWRectangle(this.nativeView.Bounds));
+				return this.AdjustRectangleToDrawing(new EWRectangle(this.nativeView.Bounds));
 			}
 		}
 
@@ -240,52 +339,169 @@ namespace IxdeRia.Figures {
 			}
 		}
 		
+        /// <summary>
+        /// Zooms so the whole drawing fills the view, centred.
+        /// </summary>
         public void ZoomToFit()
         {
+            this.ZoomToFit(1);
         }
 
+        /// <summary>
+        /// Moves the content by (dx, dy) view pixels, the way a finger drags it.
+        /// </summary>
         public void ScrollView(float dx, float dy) {
+            this.viewPosition.Move(-dx, -dy);
+            this.ViewChanged();
 		}
 
+        public bool IsSelected(Figure aFigure) {
+            return this.selectedFigures.Contains(aFigure);
+        }
+
+        /// <summary>
+        /// A figure is selected at most once.
+        /// </summary>
         public void AddSelection(Figure aFigure) {
+            if (aFigure == null || this.selectedFigures.Contains(aFigure)) {
+                return;
+            }
+            this.selectedFigures.Add(aFigure);
+            this.NotifySelectionChanged();
         }
 
         public void RemoveSelection(Figure aFigure) {
+            if (this.selectedFigures.Remove(aFigure)) {
+                this.NotifySelectionChanged();
+            }
         }
 
         public void ToggleSelection(Figure aFigure) {
+            if (this.selectedFigures.Contains(aFigure)) {
+                this.RemoveSelection(aFigure);
+            }
+            else {
+                this.AddSelection(aFigure);
+            }
         }
 
         public void ClearSelection() {
+            if (this.selectedFigures.Count == 0) {
+                return;
+            }
+            this.selectedFigures.Clear();
+            this.NotifySelectionChanged();
         }
         
+        /// <summary>
+        /// Goes to the background or foreground list by its level; its redraw requests reach the
+        /// native view.
+        /// </summary>
         public void AddDecoration(DrawingViewDecoration aDecoration) {
+            this.DecorationsAt(aDecoration.Level).Add(aDecoration);
+            aDecoration.DrawingViewDecorationEventHandlers += this.DrawingViewDecorationEventHandler;
+            this.InvalidateAll();
         }
 
         public void RemoveDecoration(DrawingViewDecoration aDecoration) {
+            if (this.DecorationsAt(aDecoration.Level).Remove(aDecoration)) {
+                aDecoration.DrawingViewDecorationEventHandlers -= this.DrawingViewDecorationEventHandler;
+                this.InvalidateAll();
+            }
         }
 
         public void ShowTextEditorFor(Textual aTextual) {
         }
 
         public void SetPixelShift(float aTx, float aTy) {
+            this.tx = aTx;
+            this.ty = aTy;
+            this.ViewChanged();
         }
 
+        /// <summary>
+        /// A second provider is joined to the first through a CompoundInputProvider.
+        /// </summary>
         public void RegisterInputProvider(InputProvider aInputProvider) {
+            this.inputProvider = this.inputProvider == null ? aInputProvider : new CompoundInputProvider(this.inputProvider, aInputProvider);
         }
 
-        public void ZoomToFit(float paddingMultiplier) {}
-        public void ZoomCentered(float aZoom, EWImmutablePoint aCenterPoint) {}
-        public void ZoomCenteredOnDrawingPoint(float aZoom, EWImmutablePoint aCenterPoint) {}
-        public void ZoomAndMaintainCenter(float aZoom) {}
-        public void ZoomAndCenterDrawing(float aZoom) {}
-		public void AddDecorationBefore(DrawingViewDecoration aDecoration, DrawingViewDecoration aCompareTo) {}
-		public void Draw(EWRectangle aRectangle) {}
+        /// <summary>
+        /// paddingMultiplier above 1 leaves room around the drawing: 1.25 shows it at 80% of the
+        /// fitting zoom.
+        /// </summary>
+        public void ZoomToFit(float paddingMultiplier) {
+            EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
+            EWRectangle vBounds = this.DrawingBounds;
+            if (vBounds.Width <= 0 || vBounds.Height <= 0) {
+                return;
+            }
+            float vZoom = Math.Min(vViewBounds.Width / vBounds.Width, vViewBounds.Height / vBounds.Height) / paddingMultiplier;
+            this.ZoomCenteredOnDrawingPoint(vZoom, new EWPoint(vBounds.X + vBounds.Width / 2, vBounds.Y + vBounds.Height / 2));
+        }
 
+        /// <summary>
+        /// Zooms keeping the drawing point under aCenterPoint (in view coordinates) in place.
+        /// </summary>
+        public void ZoomCentered(float aZoom, EWImmutablePoint aCenterPoint) {
+            EWPoint vDrawingPoint = this.rectTransformMapping.InverseTransformPoint(aCenterPoint.X, aCenterPoint.Y);
+            this.viewPosition.SetLocation(vDrawingPoint.X * aZoom + this.tx - aCenterPoint.X, vDrawingPoint.Y * aZoom + this.ty - aCenterPoint.Y);
+            this.Zoom = aZoom;
+        }
+
+        /// <summary>
+        /// Zooms and scrolls so aCenterPoint, in drawing coordinates, is at the centre of the view.
+        /// </summary>
+        public void ZoomCenteredOnDrawingPoint(float aZoom, EWImmutablePoint aCenterPoint) {
+            EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
+            this.viewPosition.SetLocation(aCenterPoint.X * aZoom + this.tx - vViewBounds.Width / 2, aCenterPoint.Y * aZoom + this.ty - vViewBounds.Height / 2);
+            this.Zoom = aZoom;
+        }
+
+        public void ZoomAndMaintainCenter(float aZoom) {
+            EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
+            this.ZoomCentered(aZoom, new EWPoint(vViewBounds.Width / 2, vViewBounds.Height / 2));
+        }
+
+        public void ZoomAndCenterDrawing(float aZoom) {
+            EWRectangle vBounds = this.DrawingBounds;
+            this.ZoomCenteredOnDrawingPoint(aZoom, new EWPoint(vBounds.X + vBounds.Width / 2, vBounds.Y + vBounds.Height / 2));
+        }
+
+        /// <summary>
+        /// Goes in front of aCompareTo when that is at the same level, else at the end.
+        /// </summary>
+		public void AddDecorationBefore(DrawingViewDecoration aDecoration, DrawingViewDecoration aCompareTo) {
+			List<DrawingViewDecoration> vList = this.DecorationsAt(aDecoration.Level);
+			int vIndex = vList.IndexOf(aCompareTo);
+			vList.Insert(vIndex < 0 ? vList.Count : vIndex, aDecoration);
+			aDecoration.DrawingViewDecorationEventHandlers += this.DrawingViewDecorationEventHandler;
+			this.InvalidateAll();
+		}
+
+		/// <summary>
+		/// Draws aRectangle of the view onto the native view's canvases.
+		/// </summary>
+		public void Draw(EWRectangle aRectangle) {
+			this.Draw(aRectangle, this.NativeCanvas, this.UnitAwareCanvas);
+		}
+
+        /// <summary>
+        /// Fills with the drawing's background colour, over white when asked to and the colour is
+        /// not opaque.
+        /// </summary>
         public virtual void FillBackground(EWRectangle aRect, EWCanvas aNativeCanvas) {
+            EWColor vColor = this.drawing.BackgroundColor.Color;
+            if (this.redrawBackgroundToWhiteForTransparentColors && vColor.A < 1) {
+                aNativeCanvas.FillColor = new EWColor(1, 1, 1);
+                aNativeCanvas.FillRectangle(aRect.X, aRect.Y, aRect.Width, aRect.Height);
+            }
+            aNativeCanvas.FillColor = vColor;
+            aNativeCanvas.FillRectangle(aRect.X, aRect.Y, aRect.Width, aRect.Height);
         }
 
         public virtual void DrawBackground(EWRectangle vViewRect, EWCanvas vNativeCanvas, EWCanvas vUnitAwareCanvas, EWRectangle vDrawingRect) {
+			this.Decorate(this.backgroundDecorations, vViewRect, vNativeCanvas, vUnitAwareCanvas, vDrawingRect);
 		}
 
         /// <summary>
@@ -296,7 +512,9 @@ namespace IxdeRia.Figures {
 			DrawingFigure vDrawing = this.Drawing;
 			// The view rectangle is converted to drawing coordinates once, and the result is
 			// shared by all layers.
-			EWRectangle vDrawingRect = this.unitAwareCanvas.AdjustRectangleToDrawing(vViewRect);
+			EWRectangle vDrawingRect = this.AdjustRectangleToDrawing(vViewRect);
+			aNativeCanvas.InPanOrZoom = this.inPanOrZoom;
+			aNativeCanvas.InMoveOrResize = this.inMoveOrResize;
 			if (this.fillBackground) {
 				this.FillBackground(vViewRect, aNativeCanvas);
 			}
@@ -315,6 +533,13 @@ namespace IxdeRia.Figures {
 		}
 
         public virtual void DrawForeground(EWRectangle vViewRect, EWCanvas vNativeCanvas, EWCanvas vUnitAwareCanvas, EWRectangle vDrawingRect) {
+			this.Decorate(this.foregroundDecorations, vViewRect, vNativeCanvas, vUnitAwareCanvas, vDrawingRect);
+		}
+
+        void Decorate(List<DrawingViewDecoration> aDecorations, EWRectangle aViewRect, EWCanvas aNativeCanvas, EWCanvas aUnitAwareCanvas, EWRectangle aDrawingRect) {
+			foreach (DrawingViewDecoration vDecoration in aDecorations) {
+				vDecoration.Decorate(this, aNativeCanvas, aUnitAwareCanvas, aViewRect, aDrawingRect);
+			}
 		}
 
         /// <summary>
@@ -351,49 +576,185 @@ namespace IxdeRia.Figures {
 			this.selectedFigures.Clear();
         }
     
+        /// <summary>
+        /// A change of the drawing's state is passed on to the view's listeners.
+        /// </summary>
         void HandleDrawingEvent(DrawingFigure aDrawing, DrawingFigureEvent aEventArgs) {
+            this.BroadcastEvent(DrawingViewEventType.FIGURE_STATE_CHANGED);
+            this.InvalidateAll();
         }
         
         public void ZoomToFitInViewOfSize(EWRectangle aViewBounds) {
+            this.ZoomToFitInViewOfSize(aViewBounds, float.MaxValue, 0);
         }
 
+        /// <summary>
+        /// Fits the drawing inside aViewBounds less aMargin on each side, at most at aMaxZoom, and
+        /// centres it there.
+        /// </summary>
         public void ZoomToFitInViewOfSize(EWRectangle aViewBounds, float aMaxZoom, float aMargin) {
+            EWRectangle vBounds = this.DrawingBounds;
+            if (vBounds.Width <= 0 || vBounds.Height <= 0) {
+                return;
+            }
+            float vZoom = Math.Min(aMaxZoom, Math.Min((aViewBounds.Width - 2 * aMargin) / vBounds.Width, (aViewBounds.Height - 2 * aMargin) / vBounds.Height));
+            this.viewPosition.SetLocation(
+                (vBounds.X + vBounds.Width / 2) * vZoom + this.tx - (aViewBounds.X + aViewBounds.Width / 2),
+                (vBounds.Y + vBounds.Height / 2) * vZoom + this.ty - (aViewBounds.Y + aViewBounds.Height / 2));
+            this.Zoom = vZoom;
 		}
 
         void DrawingViewDecorationEventHandler(DrawingViewDecoration aDecoration, DrawingViewDecorationEvent aEvent) {
+            if (aDecoration.Level == DrawingViewDecorationLevel.BACKGROUND) {
+                this.InvalidateBackground();
+            }
+            else {
+                this.InvalidateForeground();
+            }
         }
 
+        /// <summary>
+        /// A removed figure leaves the selection; any change redraws.
+        /// </summary>
         void HandleFigureEvent(Figure aFigure, FigureEvent aEventArgs) {
+            if (aEventArgs.EventType == FigureEventType.REMOVED) {
+                this.RemoveSelection(aFigure);
+            }
+            this.InvalidateDrawing();
         }
 
+        /// <summary>
+        /// The native view redraws as one layer, so each invalidation asks for a full redraw.
+        /// </summary>
         public void InvalidateAll() {
+            this.nativeView.SetNeedsDisplay();
 		}
         
         public void InvalidateForeground() {
+            this.nativeView.SetNeedsDisplay();
 		}
 
         public void InvalidateDrawing() {
+            this.nativeView.SetNeedsDisplay();
 		}
 
         public void InvalidateBackground() {
+            this.nativeView.SetNeedsDisplay();
 		}
 
         void BroadcastEvent(DrawingViewEventType aEventType) {
+            this.drawingViewEventHandlers?.Invoke(this, new DrawingViewEvent(aEventType));
         }
 
         void NotifySelectionChanged() {
+            this.SelectionChanged?.Invoke(this);
+            this.InvalidateForeground();
         }
         
+        /// <summary>
+        /// The touches go to the active tool in view and drawing coordinates; the first one is
+        /// kept as MouseViewPos.
+        /// </summary>
         public virtual void StartInteraction(EWPoint[] aViewPoints) {
+            EWPoint[] vDrawingPoints = this.ToDrawingPoints(aViewPoints);
+            if (this.activeTool != null) {
+                this.activeTool.StartInteraction(aViewPoints, vDrawingPoints);
+            }
         }
         
 		public virtual void DragInteraction(EWPoint[] aViewPoints) {
+            EWPoint[] vDrawingPoints = this.ToDrawingPoints(aViewPoints);
+            if (this.activeTool != null) {
+                this.activeTool.DragInteraction(aViewPoints, vDrawingPoints);
+            }
         }
         
 		public virtual void EndInteraction(EWPoint[] aViewPoints, int aCount, bool aFinal) {
+            EWPoint[] vDrawingPoints = this.ToDrawingPoints(aViewPoints);
+            if (this.activeTool != null) {
+                this.activeTool.EndInteraction(aViewPoints, vDrawingPoints, aCount, aFinal);
+            }
         }
         
 		public virtual void CancelInteraction() {
+            if (this.activeTool != null) {
+                this.activeTool.CancelInteraction();
+            }
+        }
+
+        /// <summary>
+        /// Maps the view points into TouchPoints, sized anew for each touch count.
+        /// </summary>
+        EWPoint[] ToDrawingPoints(EWPoint[] aViewPoints) {
+            if (aViewPoints.Length > 0) {
+                this.mouseViewPos.SetLocation(aViewPoints[0].X, aViewPoints[0].Y);
+            }
+            this.touchPoints = TouchHelper.AppropriatePointArrayForSize(aViewPoints.Length);
+            for (int i = 0; i < aViewPoints.Length; i++) {
+                this.touchPoints[i] = this.rectTransformMapping.InverseTransformPoint(aViewPoints[i].X, aViewPoints[i].Y);
+            }
+            return this.touchPoints;
+        }
+
+        /// <summary>
+        /// Hands the last points to the active tool again, so what it drags follows the pointer
+        /// while the view scrolls under it.
+        /// </summary>
+        protected void MoveMagnet(EWPoint[] aViewPoints) {
+            this.DragInteraction(aViewPoints);
+        }
+
+        /// <summary>
+        /// The platform view the delegate draws into.
+        /// </summary>
+        protected NativeDrawingView TDView() {
+            return this.nativeView;
+        }
+
+        List<DrawingViewDecoration> DecorationsAt(DrawingViewDecorationLevel aLevel) {
+            return aLevel == DrawingViewDecorationLevel.BACKGROUND ? this.backgroundDecorations : this.foregroundDecorations;
+        }
+
+        /// <summary>
+        /// The bounds of all the figures of the drawing.
+        /// </summary>
+        EWRectangle DrawingBounds {
+            get {
+                return this.drawing.BoundingRectForList(this.drawing.AllFigures);
+            }
+        }
+
+        void ViewChanged() {
+            this.UpdateMappings();
+            this.InvalidateAll();
+        }
+
+        /// <summary>
+        /// view = drawing * zoom - view position + pixel shift.
+        /// </summary>
+        void UpdateMappings() {
+            this.rectTransformMapping.SetTransform(this.zoom, this.tx - this.viewPosition.X, this.ty - this.viewPosition.Y);
+            this.scrollingViewTransformMapping.SetTransform(1, this.tx, this.ty);
+        }
+
+        EWRectangle AdjustRectangleToDrawing(EWRectangle aViewRect) {
+            EWPoint vOrigin = this.rectTransformMapping.InverseTransformPoint(aViewRect.X, aViewRect.Y);
+            return new EWRectangle(vOrigin.X, vOrigin.Y, aViewRect.Width / this.zoom, aViewRect.Height / this.zoom);
+        }
+
+        public void registerUndo<T>(T aTarget, Action<T> aSelector) {
+            this.UndoManager.RegisterUndo(aTarget, aSelector);
+        }
+
+        public void UndoOrRedo() {
+            UndoManager vUndoManager = this.UndoManager;
+            if (vUndoManager.CanUndo) {
+                vUndoManager.Undo();
+            }
+            else {
+                vUndoManager.Redo();
+            }
+            this.BroadcastEvent(DrawingViewEventType.UNDO_STATE_CHANGED);
         }
     }
 }

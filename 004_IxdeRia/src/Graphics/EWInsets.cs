@@ -18,40 +18,64 @@ namespace IxdeRia.Graphics
 		/// </summary>
 		public EWInsets(float aTop, float aLeft, float aBottom, float aRight)
 		{
+			top = aTop;
+			left = aLeft;
+			bottom = aBottom;
+			right = aRight;
 		}
 
 		/// <summary>
 		/// Copy constructor.
 		/// </summary>
-		public EWInsets(EWInsets aInsets)
+		public EWInsets(EWInsets aInsets) : this(aInsets.top, aInsets.left, aInsets.bottom, aInsets.right)
 		{
 		}
 
 		public float Top
 		{
+			get
+			{
+				return top;
+			}
 			set
 			{
+				top = value;
 			}
 		}
 
 		public float Left
 		{
+			get
+			{
+				return left;
+			}
 			set
 			{
+				left = value;
 			}
 		}
 
 		public float Bottom
 		{
+			get
+			{
+				return bottom;
+			}
 			set
 			{
+				bottom = value;
 			}
 		}
 
 		public float Right
 		{
+			get
+			{
+				return right;
+			}
 			set
 			{
+				right = value;
 			}
 		}
 	}

@@ -10,24 +10,44 @@ namespace IxdeRia.Graphics
 
 		public EWPaintStop(float aOffset, EWColor aColor)
 		{
+			offset = aOffset;
+			color = aColor;
 		}
 
-		public EWPaintStop(EWPaintStop aSource)
+		public EWPaintStop(EWPaintStop aSource) : this(aSource.offset, aSource.color)
 		{
 		}
 
 		public EWColor Color
 		{
+			get
+			{
+				return color;
+			}
 			set
 			{
+				color = value;
 			}
 		}
 
 		public float Offset
 		{
+			get
+			{
+				return offset;
+			}
 			set
 			{
+				offset = value;
 			}
+		}
+
+		/// <summary>
+		/// Stops sort by offset.
+		/// </summary>
+		public int CompareTo(EWPaintStop aOther)
+		{
+			return offset.CompareTo(aOther.offset);
 		}
 	}
 }

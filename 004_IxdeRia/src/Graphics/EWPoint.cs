@@ -6,8 +6,10 @@ namespace IxdeRia.Graphics
     /// </summary>
     public class EWPoint : EWImmutablePoint
     {
-        private float x;
-        private float y;
+        /// <summary>
+        /// Marks a point that is not set; callers compare against this instance by reference.
+        /// </summary>
+        public static readonly EWPoint Undefined = new EWPoint(float.NaN, float.NaN);
 
         public EWPoint()
         {
@@ -23,11 +25,11 @@ namespace IxdeRia.Graphics
         /// </summary>
         public EWPoint(EWImmutablePoint aPoint)
         {
-            SetLocation(aPoint.X, aPoint.Y);
+            SetLocation(aPoint.x, aPoint.y);
         }
-        public float X { get { return x; } set { x = value; } }
+        public new float x { get { return base.x; } set { base.x = value; } }
 
-        public float Y { get { return y; } set { y = value; } }
+        public new float y { get { return base.y; } set { base.y = value; } }
 
         public void SetLocation(float aX, float aY)
         {

@@ -15,11 +15,8 @@ namespace IxdeRia.Graphics
             v = aV;
         }
 
-        /// <summary>
-        /// Write-only: callers can set a component but cannot read it through these properties.
-        /// </summary>
-        public float U { set { u = value; } }
+        public float U { get { return u; } set { u = value; } }
 
-        public float V { set { v = value; } }
+        public float V { get { return v; } set { v = value; } }
     }
 }

@@ -20,10 +20,10 @@ namespace IxdeRia.Graphics
         /// </summary>
         public static void TranslatePoint(EWPoint aPoint, TranslationData aData)
         {
-            float x = (aPoint.X - aData.xOffset) * aData.xFactor + aData.xOrigin;
-            float y = (aPoint.Y - aData.yOffset) * aData.yFactor + aData.yOrigin;
-            aPoint.X = x;
-            aPoint.Y = y;
+            float x = (aPoint.x - aData.xOffset) * aData.xFactor + aData.xOrigin;
+            float y = (aPoint.y - aData.yOffset) * aData.yFactor + aData.yOrigin;
+            aPoint.x = x;
+            aPoint.y = y;
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace IxdeRia.Graphics
                     if (j != i)
                     {
                         EWPoint equalPoint = vDiscoveredPoints[j];
-                        if (point.X == equalPoint.X && point.Y == equalPoint.Y)
+                        if (point.x == equalPoint.x && point.y == equalPoint.y)
                         {
                             //remove all occurrences of j and replace them with i
                             for (int k = 0; k < vDiscoveredSegments1.Count; k++)

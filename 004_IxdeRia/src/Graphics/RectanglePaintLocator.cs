@@ -13,22 +13,22 @@ namespace IxdeRia.Graphics
             EWPointDouble fp = paint.GetRelativeFocusXFocusY();
 
             // Calc px, py, fx, fy
-            double px = rect.X + p1.x * rect.Width;
-            double py = rect.Y + p1.y * rect.Height;
-            double fx = rect.X + fp.x * rect.Width;
-            double fy = rect.Y + fp.y * rect.Height;
+            double px = rect.x + p1.x * rect.width;
+            double py = rect.y + p1.y * rect.height;
+            double fx = rect.x + fp.x * rect.width;
+            double fy = rect.y + fp.y * rect.height;
 
             // Transform the paint: (x1, y1, x2, y2, fx, fy) => (px, py, px2, py2, fx, fy);
             EWRectangle r = paint.GetBounds();
-            px = paint.X1 - r.X;
-            py = paint.Y1 - r.Y;
-            double px2 = paint.X2 - r.X + px;
-            double py2 = paint.Y2 - r.Y + py;
+            px = paint.X1 - r.x;
+            py = paint.Y1 - r.y;
+            double px2 = paint.X2 - r.x + px;
+            double py2 = paint.Y2 - r.y + py;
             // The focus keeps its rectangle-based position and adds the paint's focus offset
             // within its bounds: rect.X 100, width 50 and focus 0.5 give 125, then FocusX 30 with
             // bounds X 10 gives 145.
-            fx = paint.FocusX - r.X + fx;
-            fy = paint.FocusY - r.Y + fy;
+            fx = paint.FocusX - r.x + fx;
+            fy = paint.FocusY - r.y + fy;
             target.SetFillPaint(paint, (float)px, (float)py, (float)px2, (float)py2, (float)fx, (float)fy);
         }
     }

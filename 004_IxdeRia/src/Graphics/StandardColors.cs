@@ -173,5 +173,13 @@ namespace IxdeRia.Graphics
         public static readonly EWColor Ivory = FromActual(0xFFFFF0);
         public static readonly EWColor White = FromActual(0xFFFFFF);
 
+        /// <summary>
+        /// Builds a colour from its 0xRRGGBB value.
+        /// </summary>
+        private static EWColor FromActual(int aRgb)
+        {
+            return new EWColor(aRgb);
+        }
+
     }
 }

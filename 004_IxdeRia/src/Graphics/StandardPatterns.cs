@@ -1,3 +1,5 @@
+using IxdeRia.Graphics.Patterns;
+
 namespace IxdeRia.Graphics
 {
     /// <summary>
@@ -16,6 +18,8 @@ namespace IxdeRia.Graphics
         /// </summary>
         private static void BuildIndex()
         {
+            names = new string[] { "dark_upward_diagonal", "large_grid" };
+            patterns = new EWPattern[] { DarkUpwardDiagonal, LargeGrid };
         }
 
         /// <summary>
@@ -23,6 +27,9 @@ namespace IxdeRia.Graphics
         /// </summary>
         static StandardPatterns()
         {
+            DarkUpwardDiagonal = new DarkUpwardDiagonal(8);
+            LargeGrid = new LargeGrid(8);
+            BuildIndex();
         }
     }
 }

@@ -1,7 +1,8 @@
 namespace IxdeRia.Graphics
 {
     /// <summary>
-    /// Per-axis parameters for Geometry.TranslatePoint: (value - offset) * factor + origin.
+    /// Per-axis parameters for Geometry.TranslatePoint: (value - offset) * factor + origin; and a
+    /// plain move by moveX and moveY.
     /// </summary>
     public class TranslationData
     {
@@ -11,5 +12,17 @@ namespace IxdeRia.Graphics
         public float yFactor;
         public float yOffset;
         public float yOrigin;
+        public float moveX;
+        public float moveY;
+
+        public TranslationData()
+        {
+        }
+
+        public TranslationData(float aMoveX, float aMoveY)
+        {
+            moveX = aMoveX;
+            moveY = aMoveY;
+        }
     }
 }

@@ -26,7 +26,7 @@ namespace IxdeRia.Graphics
             DrawingView = aView;
         }
 
-        public EWCanvas ParentCanvas { get { return canvas; } }
+        public override EWCanvas ParentCanvas { get { return canvas; } }
 
         /// <summary>
         /// Detaches from the old view before attaching to the new one, so the canvas never listens
@@ -46,11 +46,11 @@ namespace IxdeRia.Graphics
         /// Stroke size and miter limit use the view's current ScaleFactor, not the cached ppu.
         /// Example: ScaleFactor 2 turns a stroke of 1.5 into 3 on the parent.
         /// </summary>
-        public override float StrokeSize { set { ParentCanvas.StrokeSize = value * view.ScaleFactor; } }
+        public override float StrokeSize { get { return ParentCanvas.StrokeSize / view.ScaleFactor; } set { ParentCanvas.StrokeSize = value * view.ScaleFactor; } }
 
-        public override float MiterLimit { set { ParentCanvas.MiterLimit = value * view.ScaleFactor; } }
+        public override float MiterLimit { get { return ParentCanvas.MiterLimit / view.ScaleFactor; } set { ParentCanvas.MiterLimit = value * view.ScaleFactor; } }
 
-        public override EWColor StrokeColor { set { ParentCanvas.StrokeColor = value; } }
+        public override EWColor StrokeColor { get { return ParentCanvas.StrokeColor; } set { ParentCanvas.StrokeColor = value; } }
 
         public override EWLineCap StrokeLineCap { set { ParentCanvas.StrokeLineCap = value; } }
 
@@ -182,20 +182,13 @@ namespace IxdeRia.Graphics
 
         public override void DrawPath(EWPath path)
         {
-            // The path is scaled through a transform set to ppu on both axes instead of point by
-            // point.
-            EWAffineTransform temp = new EWAffineTransform();
-            temp.setToScale(ppu, ppu);
-            temp.concatenate(path);
-            ParentCanvas.DrawPath(temp);
+            // The parent scales the path by ppu on both axes.
+            ParentCanvas.DrawPath(path, ppu);
         }
 
         public override void FillPath(EWPath path)
         {
-            EWAffineTransform temp = new EWAffineTransform();
-            temp.setToScale(ppu, ppu);
-            temp.concatenate(path);
-            ParentCanvas.FillPath(temp);
+            ParentCanvas.FillPath(path, ppu);
         }
 
         public override void Rotate(float degrees, float x, float y)
@@ -234,6 +227,27 @@ namespace IxdeRia.Graphics
         public override void RestoreState()
         {
             ParentCanvas.RestoreState();
+        }
+
+        public override void ResetState()
+        {
+            ParentCanvas.ResetState();
+        }
+
+        /// <summary>
+        /// Converts a rectangle in drawing units to the parent's pixels.
+        /// </summary>
+        public EWRectangle AdjustRectangleToView(EWRectangle aRectangle)
+        {
+            return new EWRectangle(aRectangle.x * ppu, aRectangle.y * ppu, aRectangle.width * ppu, aRectangle.height * ppu);
+        }
+
+        /// <summary>
+        /// Converts a rectangle in the parent's pixels to drawing units.
+        /// </summary>
+        public EWRectangle AdjustRectangleToDrawing(EWRectangle aRectangle)
+        {
+            return new EWRectangle(aRectangle.x / ppu, aRectangle.y / ppu, aRectangle.width / ppu, aRectangle.height / ppu);
         }
 
         public override void SetShadow(EWSize aOffset, float aBlur, EWColor aColor, float aZoom)

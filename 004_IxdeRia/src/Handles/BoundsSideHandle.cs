@@ -20,16 +20,30 @@ namespace IxdeRia.Handles
 		/// </summary>
 		protected abstract void DragSide(EWImmutablePoint aPoint, EWRectangle aBounds);
 
+		protected BoundsSideHandle(Figure aOwner, Locator aLocator) : base(aOwner, aLocator)
+		{
+		}
+
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
+			base.StartInteraction(aPoint, aDrawingView);
+			EWRectangle vBounds = StartingBounds;
+			upperLeft = new EWPoint(vBounds.x, vBounds.y);
+			lowerRight = new EWPoint(vBounds.x + vBounds.width, vBounds.y + vBounds.height);
+			width = vBounds.width;
+			height = vBounds.height;
 		}
 
 		public override void FigureMoved(float dx, float dy)
 		{
+			base.FigureMoved(dx, dy);
+			upperLeft.Move(dx, dy);
+			lowerRight.Move(dx, dy);
 		}
 
 		protected override void DragInteractionImpl(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, EWRectangle aBounds)
 		{
+			DragSide(aPoint, aBounds);
 		}
 
 		public void EndInteractionImpl(EWPoint aPoint, EWPoint aLastPoint, DrawingView aDrawingView, EWRectangle aBounds)

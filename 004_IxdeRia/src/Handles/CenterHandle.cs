@@ -9,13 +9,18 @@ namespace IxdeRia.Handles
 	public class CenterHandle : Handle, MoveableHandle
 	{
 		private EWPoint start;
+
+		public CenterHandle(Figure aOwner) : base(aOwner)
+		{
+		}
+
 		public override EWImmutablePoint Location
 		{
 			get
 			{
 				// Read from the figure every time, so the handle follows the figure without being
 				// told it moved.
-				return ((Figure)Owner).CenterPoint;
+				return ((Figure)Owner).Center;
 			}
 		}
 
@@ -24,26 +29,47 @@ namespace IxdeRia.Handles
 		/// </summary>
 		public static void CreateHandle(Figure owner, Handle[] aHandles, int aIndex)
 		{
+			aHandles[aIndex] = new CenterHandle(owner);
 		}
 
+		/// <summary>
+		/// Remembers where the figure's centre was, for undo.
+		/// </summary>
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
+			start = new EWPoint(Location);
 		}
 
+		/// <summary>
+		/// Moves the figure along with the drag.
+		/// </summary>
 		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
 		{
+			MoveBy(aPoint.x - aLastPoint.x, aPoint.y - aLastPoint.y, false);
 		}
 
+		/// <summary>
+		/// Undo moves the figure back to where the drag started.
+		/// </summary>
 		public override void RegisterUndoAction()
 		{
+			EWPoint vStart = start;
+			Owner.RegisterUndo(Owner, _ => _.Center = vStart);
 		}
 
 		public void MoveBy(float x, float y, bool first)
 		{
+			if (first)
+			{
+				start = new EWPoint(Location);
+			}
+			Owner.Move(x, y);
 		}
 
 		public void MoveTo(EWImmutablePoint point, bool first)
 		{
+			EWImmutablePoint vLocation = Location;
+			MoveBy(point.x - vLocation.x, point.y - vLocation.y, first);
 		}
 	}
 }

@@ -14,6 +14,11 @@ namespace IxdeRia.Handles
 		/// Paint as it was when the drag began, kept for undo.
 		/// </summary>
 		private EWPaint startPaint;
+		public GradientFillHandle(Figure aOwner, int aPointNumber) : base(aOwner)
+		{
+			pointNumber = aPointNumber;
+		}
+
 		public Filled OwnerAsFilled
 		{
 			get
@@ -34,26 +39,51 @@ namespace IxdeRia.Handles
 		{
 			get
 			{
-				// The point is worked out from the fill's paint shape and the figure's bounding
-				// box, so it moves with resizing.
-				return ((Filled)Owner).FillPaint.PaintShape.PointCircular(new EWPoint(), ((Figure)Owner).BoundingBox, pointNumber);
+				// Point 0 is where the gradient starts, point 1 where it ends; unset, they are the
+				// top-left and bottom-right corners of the bounds.
+				EWImmutablePoint vPoint = pointNumber == 0 ? ((Filled)Owner).FillStartPoint : ((Filled)Owner).FillEndPoint;
+				return vPoint ?? (pointNumber == 0 ? ((Figure)Owner).Bounds.TopLeft : ((Figure)Owner).Bounds.BottomRight);
 			}
 		}
 
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
+			start = new EWPoint(Location);
+			startPaint = OwnerAsFilled.FillPaint;
 		}
 
 		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
 		{
+			SetPoint(OwnerAsFilled, pointNumber, new EWPoint(aPoint));
+			Owner.InvalidateBackground();
 		}
 
 		public override void RegisterUndoAction()
 		{
+			EWPoint vStart = start;
+			int vNumber = pointNumber;
+			Owner.RegisterUndo(OwnerAsFilled, _ => SetPoint(_, vNumber, vStart));
 		}
 
+		private static void SetPoint(Filled aFilled, int aPointNumber, EWImmutablePoint aPoint)
+		{
+			if (aPointNumber == 0)
+			{
+				aFilled.FillStartPoint = aPoint;
+			}
+			else
+			{
+				aFilled.FillEndPoint = aPoint;
+			}
+		}
+
+		/// <summary>
+		/// Writes the start and end handles at aIndex and aIndex + 1.
+		/// </summary>
 		public static void CreateHandles(Filled aFilled, Handle[] aHandles, int aIndex)
 		{
+			aHandles[aIndex] = new GradientFillHandle((Figure)aFilled, 0);
+			aHandles[aIndex + 1] = new GradientFillHandle((Figure)aFilled, 1);
 		}
 	}
 }

@@ -11,6 +11,11 @@ namespace IxdeRia.Handles
 	{
 		private readonly int pointNumber;
 		private EWPoint start;
+		public LineHandle(AbstractLineFigure aOwner, int aPointNumber) : base(aOwner)
+		{
+			pointNumber = aPointNumber;
+		}
+
 		public AbstractLineFigure OwnerAsLine
 		{
 			get
@@ -39,22 +44,36 @@ namespace IxdeRia.Handles
 
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
+			start = new EWPoint(Location);
 		}
 
+		/// <summary>
+		/// The line's point follows the drag.
+		/// </summary>
 		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
 		{
+			MoveTo(aPoint, false);
 		}
 
 		public override void RegisterUndoAction()
 		{
+			EWPoint vStart = start;
+			int vNumber = pointNumber;
+			Owner.RegisterUndo(OwnerAsLine, _ => _.SetPoint(vNumber, vStart));
 		}
 
 		public void MoveBy(float x, float y, bool first)
 		{
+			MoveTo(Location.Translated(x, y), first);
 		}
 
 		public void MoveTo(EWImmutablePoint point, bool first)
 		{
+			if (first)
+			{
+				start = new EWPoint(Location);
+			}
+			OwnerAsLine.SetPoint(pointNumber, point);
 		}
 	}
 }

@@ -11,6 +11,11 @@ namespace IxdeRia.Handles
 
 		private readonly Locator locator;
 
+		protected LocatorHandle(Figure aOwner, Locator aLocator) : base(aOwner)
+		{
+			locator = aLocator;
+		}
+
 		public Locator Locator
 		{
 			get

@@ -30,8 +30,16 @@ namespace IxdeRia.Handles
 		private readonly string connectionId;
 		protected abstract void DragInteractionImpl(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, EWRectangle aBounds);
 
+		protected SizeableFromBoundsHandle(Figure aOwner, Locator aLocator) : base(aOwner, aLocator)
+		{
+		}
+
 		public EWPoint OppositePoint
 		{
+			get
+			{
+				return oppositePoint;
+			}
 			set
 			{
 				// Stores a copy, so later changes to the caller's point don't move the anchor.
@@ -76,16 +84,40 @@ namespace IxdeRia.Handles
 			startingBounds.y += dy;
 		}
 
+		/// <summary>
+		/// Keeps the bounds the drag starts from, and takes the point opposite the handle (its
+		/// mirror image through the centre) as the anchor.
+		/// </summary>
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
+			startingBounds = new EWRectangle(Owner.Bounds);
+			widthWasPositive = startingBounds.width >= 0;
+			heightWasPositive = startingBounds.height >= 0;
+			widthToHeightFactor = startingBounds.height == 0 ? 1 : startingBounds.width / startingBounds.height;
+			EWImmutablePoint vLocation = Location;
+			OppositePoint = new EWPoint(2 * startingBounds.CenterX - vLocation.x, 2 * startingBounds.CenterY - vLocation.y);
+			undoCount = 0;
 		}
 
+		/// <summary>
+		/// Works out the new bounds from the starting bounds and the dragged point, and gives them
+		/// to the figure.
+		/// </summary>
 		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
 		{
+			EWRectangle vBounds = StartingBounds;
+			DragInteractionImpl(aPoint, aLastPoint, aDrawingView, vBounds);
+			OwnerAsSizeableFromBounds.SetBounds(vBounds);
+			undoCount++;
 		}
 
+		/// <summary>
+		/// Undo puts the bounds the drag started from back.
+		/// </summary>
 		public override void RegisterUndoAction()
 		{
+			EWRectangle vBounds = StartingBounds;
+			Owner.RegisterUndo(OwnerAsSizeableFromBounds, _ => _.SetBounds(vBounds));
 		}
 	}
 }

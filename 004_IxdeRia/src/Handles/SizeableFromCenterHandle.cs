@@ -10,6 +10,11 @@ namespace IxdeRia.Handles
 	{
 		private readonly int pointNumber;
 		private EWPoint start;
+		public SizeableFromCenterHandle(Figure aOwner, int aPointNumber) : base(aOwner)
+		{
+			pointNumber = aPointNumber;
+		}
+
 		public SizeableFromCenter OwnerAsSizeableFromCenter
 		{
 			get
@@ -30,14 +35,22 @@ namespace IxdeRia.Handles
 
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
+			start = new EWPoint(Location);
 		}
 
+		/// <summary>
+		/// The control point goes where the drag is, taken relative to the centre (point 0).
+		/// </summary>
 		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
 		{
+			EWImmutablePoint vCenter = OwnerAsSizeableFromCenter.GetPoint(0);
+			OwnerAsSizeableFromCenter.SetCenterRelativeControlPoint(aPoint - vCenter);
 		}
 
 		public override void RegisterUndoAction()
 		{
+			EWImmutablePoint vRelative = start - OwnerAsSizeableFromCenter.GetPoint(0);
+			Owner.RegisterUndo(OwnerAsSizeableFromCenter, _ => _.SetCenterRelativeControlPoint(vRelative));
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using IxdeRia.Core;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
-using Meltetix.Undo;
 
 namespace IxdeRia.Handles
 {
@@ -17,6 +16,10 @@ namespace IxdeRia.Handles
 		/// <summary>
 		/// Returns null when the owner is not a star.
 		/// </summary>
+		public StarFactorHandle(Figure aOwner) : base(aOwner)
+		{
+		}
+
 		public StarFigure OwnerAsStar
 		{
 			get
@@ -36,14 +39,26 @@ namespace IxdeRia.Handles
 
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
+			startFactor = OwnerAsStar.Factor;
 		}
 
+		/// <summary>
+		/// The factor becomes the distance of the drag from the centre over the star's radius.
+		/// </summary>
 		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
 		{
+			StarFigure vStar = OwnerAsStar;
+			float vRadius = vStar.Width / 2f;
+			if (vRadius > 0)
+			{
+				vStar.SetFactor(System.Math.Min(1f, aPoint.GetDistanceTo(vStar.Center) / vRadius));
+			}
 		}
 
 		public override void RegisterUndoAction()
 		{
+			float vFactor = startFactor;
+			Owner.RegisterUndo(OwnerAsStar, _ => _.SetFactor(vFactor));
 		}
 	}
 }

@@ -22,5 +22,14 @@ namespace IxdeRia.Lines {
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// Crow's feet, then a circle of the radius beyond them.
+		/// </summary>
+		protected override void DrawDecoration(Frame aFrame) {
+			float vRadius = Scaled(radius);
+			aFrame.CrowsFeet(2 * vRadius, vRadius);
+			aFrame.Circle(3 * vRadius, vRadius);
+		}
 	}
 }

@@ -22,5 +22,14 @@ namespace IxdeRia.Lines {
 				return true;
 			}
 		}
+
+		/// <summary>
+		/// A bar across the line, then a circle of the radius beyond it.
+		/// </summary>
+		protected override void DrawDecoration(Frame aFrame) {
+			float vRadius = Scaled(radius);
+			aFrame.Bar(vRadius, vRadius);
+			aFrame.Circle(3 * vRadius, vRadius);
+		}
 	}
 }

@@ -22,5 +22,14 @@ namespace IxdeRia.Lines {
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// Two bars across the line, a radius apart.
+		/// </summary>
+		protected override void DrawDecoration(Frame aFrame) {
+			float vRadius = Scaled(radius);
+			aFrame.Bar(vRadius, vRadius);
+			aFrame.Bar(2 * vRadius, vRadius);
+		}
 	}
 }

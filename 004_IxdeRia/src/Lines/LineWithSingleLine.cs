@@ -9,14 +9,20 @@ namespace IxdeRia.Lines
 	{
 		private readonly float radius;
 
-		public LineWithSingleLine()
+		public LineWithSingleLine() : this(5f)
 		{
 		}
 
 		public LineWithSingleLine(float aRadius)
 		{
+			radius = aRadius;
 		}
 
 		public override bool Filled => false;
+
+		protected override void DrawDecoration(Frame aFrame)
+		{
+			aFrame.Bar(Scaled(radius), Scaled(radius));
+		}
 	}
 }

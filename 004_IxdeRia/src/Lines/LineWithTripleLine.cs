@@ -10,14 +10,26 @@ namespace IxdeRia.Lines
 	{
 		private readonly float radius;
 
-		public LineWithTripleLine()
+		public LineWithTripleLine() : this(5f)
 		{
 		}
 
 		public LineWithTripleLine(float aRadius)
 		{
+			radius = aRadius;
 		}
 
 		public override bool Filled => false;
+
+		/// <summary>
+		/// Three bars across the line, a radius apart.
+		/// </summary>
+		protected override void DrawDecoration(Frame aFrame)
+		{
+			float vRadius = Scaled(radius);
+			aFrame.Bar(vRadius, vRadius);
+			aFrame.Bar(2 * vRadius, vRadius);
+			aFrame.Bar(3 * vRadius, vRadius);
+		}
 	}
 }

@@ -18,7 +18,7 @@ namespace IxdeRia.Lines
 		/// <summary>
 		/// The standard decoration instances collected into one array, beginning with NONE.
 		/// </summary>
-		private static LineDecoration[] decorations =
+		private static LineDecoration[] decorations => new LineDecoration[]
 				{
 				NONE,
 				ARROW,
@@ -40,6 +40,7 @@ namespace IxdeRia.Lines
 				LINE_WITH_SINGLE_LINE,
 				LINE_WITH_LINE,
 				LINE_WITH_TRIPLE_LINE,
+				INSERSECTING_CIRCLE,
 		};
 		
 		/// <summary>
@@ -103,22 +104,38 @@ namespace IxdeRia.Lines
 		/// </summary>
 		public static readonly LineDecoration CROWS_FEET_WITH_LINE = new CrowsFeetLineDecoration();
 
-		public static readonly LineDecoration CROWS_FEET_WITH_CIRCLE = new CrowsFeetCircleDecoration();
+		public static readonly LineDecoration CROWS_FEET_WITH_CIRCLE = new CrowsFeetWithCircle();
 
 		/**
 		 * For representing zero-to-one in crows-foo notation for ER diagrams.
 		 */
-		public static readonly LineDecoration LINE_WITH_CIRCLE = new LineCircleDecoration();
+		public static readonly LineDecoration LINE_WITH_CIRCLE = new LineWithCircle();
 
 		/**
 		 * For representing exactly-one in crows-foo notation for ER diagrams.
 		 */
-		public static readonly LineDecoration LINE_WITH_SINGLE_LINE = new LineSingleLineDecoration();
+		public static readonly LineDecoration LINE_WITH_SINGLE_LINE = new LineWithSingleLine();
 
-		public static readonly LineDecoration LINE_WITH_LINE = new LineLineDecoration();
+		public static readonly LineDecoration LINE_WITH_LINE = new LineWithLine();
 
-		public static readonly LineDecoration LINE_WITH_TRIPLE_LINE = new LineTripleLineDecoration();
+		public static readonly LineDecoration LINE_WITH_TRIPLE_LINE = new LineWithTripleLine();
 
-		public static readonly LineDecoration INSERSECTING_CIRCLE = new LineIntersectingCircleDecoration();
+		public static readonly LineDecoration INSERSECTING_CIRCLE = new IntersectingCircle();
+
+		/// <summary>
+		/// The id a decoration is stored by: its place in the list, 0 being NONE.
+		/// </summary>
+		public static int IdOf(LineDecoration aDecoration)
+		{
+			return Array.IndexOf(decorations, aDecoration);
+		}
+
+		/// <summary>
+		/// The decoration stored by aId; null for NONE or an unknown id.
+		/// </summary>
+		public static LineDecoration WithId(int aId)
+		{
+			return aId > 0 && aId < decorations.Length ? decorations[aId] : null;
+		}
 	}
 }

@@ -29,6 +29,18 @@ namespace IxdeRia.Locators
 
 		public BoundsLocator(float aFactorX, float aFactorY)
 		{
+			factorX = aFactorX;
+			factorY = aFactorY;
+		}
+
+		/// <summary>
+		/// The factors measure from the right and bottom edges: 0 is the right (or bottom) edge,
+		/// 1 the left (or top) one.
+		/// </summary>
+		public EWImmutablePoint Locate(Figure aOwner)
+		{
+			EWRectangle vBounds = aOwner.Bounds;
+			return new EWImmutablePoint(vBounds.x + vBounds.width * (1 - factorX), vBounds.y + vBounds.height * (1 - factorY));
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using IxdeRia.Core;
+using IxdeRia.Graphics;
 
 namespace IxdeRia.Locators
 {
@@ -8,5 +9,10 @@ namespace IxdeRia.Locators
 		/// A single shared instance. The class declares no fields of its own.
 		/// </summary>
 		public static readonly CenterLocator INSTANCE = new CenterLocator();
+
+		public EWImmutablePoint Locate(Figure aOwner)
+		{
+			return aOwner.Center;
+		}
 	}
 }

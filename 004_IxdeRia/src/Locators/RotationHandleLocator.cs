@@ -1,5 +1,4 @@
 using IxdeRia.Core;
-using IxdeRia.Geom;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Locators
@@ -24,16 +23,32 @@ namespace IxdeRia.Locators
 
 		public RotationHandleLocator(float aFactorX, float aFactorY, float aDx, float aDy)
 		{
+			factorX = aFactorX;
+			factorY = aFactorY;
+			dx = aDx;
+			dy = aDy;
 		}
 
 		public float DX
 		{
-			set { }
+			get { return dx; }
+			set { dx = value; }
 		}
 
 		public float DY
 		{
-			set { }
+			get { return dy; }
+			set { dy = value; }
+		}
+
+		/// <summary>
+		/// Measured like BoundsLocator (factors from the right and bottom edges), then moved by
+		/// the offsets: Default sits DefaultDX right of the right edge.
+		/// </summary>
+		public EWImmutablePoint Locate(Figure aOwner)
+		{
+			EWRectangle vBounds = aOwner.Bounds;
+			return new EWImmutablePoint(vBounds.x + vBounds.width * (1 - factorX) + dx, vBounds.y + vBounds.height * (1 - factorY) + dy);
 		}
 	}
 }

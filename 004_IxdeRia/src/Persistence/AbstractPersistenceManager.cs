@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using IxdeRia.Core;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
-using Meltetix.Common;
 
 namespace IxdeRia.Persistence
 {
@@ -34,19 +34,27 @@ namespace IxdeRia.Persistence
 
 		protected AbstractPersistenceManager(Dictionary<String, Type> aFigures)
 		{
+			FigureDictionary = aFigures;
+			figures = aFigures;
+			callbacks = new List<ConnectionCallback>();
 		}
 
 		protected AbstractPersistenceManager()
 		{
+			callbacks = new List<ConnectionCallback>();
 		}
 		
 		public bool WriteEmptyComposites
 		{
-			set { }
+			set { writeEmptyComposites = value; }
 		}
 		
 		public void Initialize()
 		{
+			callbacks = new List<ConnectionCallback>();
+			dependentFigureIds.Clear();
+			dependentFigures.Clear();
+			dependentIdCounter = 0;
 		}
 
 		public abstract void Write(Figure aFigure, Stream aOutputStream);
@@ -71,10 +79,35 @@ namespace IxdeRia.Persistence
 		
 		protected void Write(Figure aFigure, PersistenceOutput aOutput)
 		{
+			if (!aFigure.IsStorable)
+			{
+				return;
+			}
+			CompositeFigure vComposite = aFigure as CompositeFigure;
+			if (vComposite != null)
+			{
+				WriteCompositeFigure(vComposite, aOutput);
+			}
+			else
+			{
+				WriteFigure(aFigure, aOutput);
+			}
 		}
 		
 		protected void WriteCompositeFigure(CompositeFigure aCompositeFigure, PersistenceOutput aOutput)
 		{
+			if (!writeEmptyComposites && aCompositeFigure.Figures.Count == 0)
+			{
+				return;
+			}
+			StartFigure(aCompositeFigure, aOutput, true);
+			aCompositeFigure.Write(aOutput);
+			WriteConnectionAndDependencies(aCompositeFigure, aOutput);
+			foreach (Figure vChild in aCompositeFigure.Figures)
+			{
+				Write(vChild, aOutput);
+			}
+			EndFigure(aCompositeFigure, aOutput);
 		}
 		
 		/// <summary>
@@ -82,18 +115,54 @@ namespace IxdeRia.Persistence
 		/// </summary>
 		protected void RegisterForCallback(String aFigureId, ConnectionCallbackType aCallbackType, String aConnectionPointId, Connection aConnection)
 		{
+			callbacks.Add(new ConnectionCallback(aFigureId, aCallbackType, aConnectionPointId, aConnection));
 		}
 		
 		protected void RegisterDependentFigure(Figure aFigure, String aId)
 		{
+			dependentFigureIds.Add(aFigure, aId);
+			dependentFigures.Add(aId, aFigure);
 		}
 		
 		protected void WriteFigure(Figure aFigure, PersistenceOutput aOutput)
 		{
+			StartFigure(aFigure, aOutput, false);
+			aFigure.Write(aOutput);
+			WriteConnectionAndDependencies(aFigure, aOutput);
+			EndFigure(aFigure, aOutput);
 		}
 		
 		protected void WriteConnectionAndDependencies(Figure aFigure, PersistenceOutput aOutput)
 		{
+			Connection vConnection = aFigure as Connection;
+			if (vConnection != null)
+			{
+				String vSource = ConnectionPointId(vConnection.Start);
+				String vTarget = ConnectionPointId(vConnection.End);
+				if (vSource != null)
+				{
+					aOutput.Write("SOURCE", vSource);
+				}
+				if (vTarget != null)
+				{
+					aOutput.Write("TARGET", vTarget);
+				}
+			}
+			if (aFigure is Connectable)
+			{
+				aOutput.Write("ID", IdOf(aFigure));
+			}
+			if (aFigure.DependentFigures.Count > 0)
+			{
+				aOutput.StartElement("DEPENDENTFIGURES");
+				foreach (Figure vDependent in aFigure.DependentFigures)
+				{
+					aOutput.StartElement(IdOf(vDependent));
+					Write(vDependent, aOutput);
+					aOutput.EndElement();
+				}
+				aOutput.EndElement();
+			}
 		}
 		
 		/// <summary>
@@ -101,18 +170,70 @@ namespace IxdeRia.Persistence
 		/// </summary>
 		protected void Write(InMemoryRepresentation aRepresentation, PersistenceOutput aOutput)
 		{
+			if (aRepresentation.ChildCount > 0)
+			{
+				WriteCompositeRepresentation(aRepresentation, aOutput);
+			}
+			else
+			{
+				WriteRepresentation(aRepresentation, aOutput);
+			}
 		}
 		
 		protected void WriteCompositeRepresentation(InMemoryRepresentation aRepresentation, PersistenceOutput aOutput)
 		{
+			StartFigure(aRepresentation, aOutput);
+			WriteValues(aRepresentation, aOutput);
+			foreach (InMemoryRepresentation vChild in aRepresentation.Children)
+			{
+				Write(vChild, aOutput);
+			}
+			EndFigure(aRepresentation, aOutput);
 		}
 		
 		protected void WriteValue(String aKey, Object aValue, PersistenceOutput aOutput)
 		{
+			PersistenceManagerExtensions.WriteValue(aKey, aValue, aOutput);
 		}
 		
+		private void WriteValues(InMemoryRepresentation aRepresentation, PersistenceOutput aOutput)
+		{
+			foreach (KeyValuePair<String, Object> vValue in aRepresentation.Values)
+			{
+				WriteValue(vValue.Key, vValue.Value, aOutput);
+			}
+		}
+
+		/// <summary>
+		/// The id the written figures know aFigure by: "_" and a number, counted per manager.
+		/// </summary>
+		private String IdOf(Figure aFigure)
+		{
+			String vId;
+			if (!dependentFigureIds.TryGetValue(aFigure, out vId))
+			{
+				vId = "_" + (++dependentIdCounter);
+				RegisterDependentFigure(aFigure, vId);
+			}
+			return vId;
+		}
+
+		/// <summary>
+		/// The id of aFigure and the number of aPoint among its connection points, or null when
+		/// aPoint is on no connectable figure.
+		/// </summary>
+		private String ConnectionPointId(ConnectionPoint aPoint)
+		{
+			Connectable vConnectable = aPoint?.Figure as Connectable;
+			int vIndex = vConnectable == null ? -1 : vConnectable.ConnectionPoints.ToList().IndexOf(aPoint);
+			return vIndex < 0 ? null : IdOf(aPoint.Figure) + " " + vIndex;
+		}
+
 		protected void WriteRepresentation(InMemoryRepresentation aRepresentation, PersistenceOutput aOutput)
 		{
+			StartFigure(aRepresentation, aOutput);
+			WriteValues(aRepresentation, aOutput);
+			EndFigure(aRepresentation, aOutput);
 		}
 	}
 }

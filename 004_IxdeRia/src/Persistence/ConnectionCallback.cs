@@ -1,3 +1,4 @@
+using System.Linq;
 using IxdeRia.Core;
 
 namespace IxdeRia.Persistence
@@ -8,19 +9,44 @@ namespace IxdeRia.Persistence
 	/// </summary>
 	public class ConnectionCallback
 	{
-		private readonly ConnectionCallbackType callbackType;
-		private readonly Connection connection;
-		private readonly string connectionPointId;
-		private readonly string figureId;
+		public ConnectionCallbackType callbackType;
+		public Connection aConnection;
+		public string connectionPointId;
+		public string figureId;
+		/// <summary>
+		/// The figure named by figureId, once it has been read.
+		/// </summary>
+		public Figure figure;
 
-		public ConnectionCallback(string aFigureId, ConnectionCallbackType aCallbackType, string aConnectionPointId, Connection aConnection)
+		public ConnectionCallback()
 		{
 		}
 
-		public string FigureId { get; }
+		public ConnectionCallback(string aFigureId, ConnectionCallbackType aCallbackType, string aConnectionPointId, Connection aConnection)
+		{
+			figureId = aFigureId;
+			callbackType = aCallbackType;
+			connectionPointId = aConnectionPointId;
+			this.aConnection = aConnection;
+		}
 
+		public string FigureId => figureId;
+
+		/// <summary>
+		/// Attaches the connection's start or end to the connection point of aFigure whose number
+		/// (its place in ConnectionPoints) connectionPointId holds.
+		/// </summary>
 		public void HandleCallback(Figure aFigure)
 		{
+			ConnectionPoint vPoint = ((Connectable)aFigure).ConnectionPoints.ElementAt(int.Parse(connectionPointId));
+			if (callbackType == ConnectionCallbackType.START)
+			{
+				aConnection.Start = vPoint;
+			}
+			else
+			{
+				aConnection.End = vPoint;
+			}
 		}
 	}
 }

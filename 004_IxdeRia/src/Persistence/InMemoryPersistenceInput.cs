@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IxdeRia.Persistence
 {
@@ -15,6 +16,7 @@ namespace IxdeRia.Persistence
 		
 		public InMemoryPersistenceInput(InMemoryRepresentation aData)
 		{
+			current = aData;
 		}
 		
 		/// <summary>
@@ -27,16 +29,40 @@ namespace IxdeRia.Persistence
 		/// </summary>
 		public override string CurrentId => current.Id;
 
+		public override bool IsParent()
+		{
+			return current.ChildCount > 0;
+		}
+
+		public bool HasAttribute(String aKey)
+		{
+			return current.Values.ContainsKey(aKey);
+		}
+
+		/// <summary>
+		/// Reads from the values of current.
+		/// </summary>
+		public T Get<T>(String aKey)
+		{
+			Object vValue;
+			return current.Values.TryGetValue(aKey, out vValue) ? (T)vValue : default(T);
+		}
+
 		public void Cache(String aKey, Object aValue)
 		{
+			cache[aKey] = aValue;
 		}
 		
 		public override void NavigateBack()
 		{
+			current = stack[0];
+			stack.RemoveAt(0);
 		}
 		
 		public override void NavigateTo(int aIndex)
 		{
+			stack.Insert(0, current);
+			current = current.Children.ElementAt(aIndex);
 		}
 	}
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using IxdeRia.Core;
 using IxdeRia.Figures;
-using IxdeRia.Geom;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Persistence
@@ -22,12 +21,42 @@ namespace IxdeRia.Persistence
 		{
 		}
 
+		/// <summary>
+		/// Takes an in-memory copy of aFigure: a tree of the values its Write gives, which does not
+		/// change when the figure does.
+		/// </summary>
+		public InMemoryRepresentation Write(Figure aFigure)
+		{
+			Initialize();
+			PersistenceOutput vOutput = CreateOutput();
+			Write(aFigure, vOutput);
+			return (InMemoryRepresentation)((InMemoryPersistenceOutput)vOutput).Output;
+		}
+
+		/// <summary>
+		/// Writes the in-memory copy of aFigure as XML.
+		/// </summary>
 		public override void Write(Figure aFigure, Stream aOutputStream)
 		{
+			Write(Write(aFigure), aOutputStream);
 		}
 		
+		protected override PersistenceInput CreateInput(Object aData)
+		{
+			return new InMemoryPersistenceInput((InMemoryRepresentation)aData);
+		}
+
+		protected override PersistenceOutput CreateOutput()
+		{
+			return new InMemoryPersistenceOutput();
+		}
+
+		/// <summary>
+		/// Writes the representation as XML, through the streaming XML manager.
+		/// </summary>
 		public override void Write(InMemoryRepresentation aRepresentation, Stream aOutputStream)
 		{
+			new StreamingXmlPersistenceManager(null).Write(aRepresentation, aOutputStream);
 		}
 		
 		/// <summary>
@@ -36,18 +65,22 @@ namespace IxdeRia.Persistence
 		/// </summary>
 		protected override void StartFigure(Figure aFigure, PersistenceOutput aOutput, bool aComposite)
 		{
+			((InMemoryPersistenceOutput)aOutput).Push(aFigure.PersistenceName, aComposite);
 		}
 		
 		protected override void EndFigure(Figure aFigure, PersistenceOutput aOutput)
 		{
+			((InMemoryPersistenceOutput)aOutput).Pop();
 		}
 		
 		protected override void StartFigure(InMemoryRepresentation aRepresentation, PersistenceOutput aOutput)
 		{
+			((InMemoryPersistenceOutput)aOutput).Push(aRepresentation.Id, aRepresentation.ChildCount > 0);
 		}
 		
 		protected override void EndFigure(InMemoryRepresentation aRepresentation, PersistenceOutput aOutput)
 		{
+			((InMemoryPersistenceOutput)aOutput).Pop();
 		}
 	}
 }

@@ -30,26 +30,32 @@ namespace IxdeRia.Persistence
 
 		public void Cache(String aKey, Object aValue)
 		{
+			cache[aKey] = aValue;
 		}
 		
 		public void Write(String aKey, EWColor aColor)
 		{
+			WriteObject(aKey, aColor);
 		}
 
 		public void Write(String aKey, EWPaint aPaint)
 		{
+			WriteObject(aKey, aPaint);
 		}
 		
-		public void Write(String aKey, EWPoint aPoint)
+		public void Write(String aKey, EWImmutablePoint aPoint)
 		{
+			WriteObject(aKey, new EWPoint(aPoint));
 		}
 		
 		public void Write(String aKey, EWSize aSize)
 		{
+			WriteObject(aKey, aSize);
 		}
 		
 		public void Write(String aKey, EWInsets aInsets)
 		{
+			WriteObject(aKey, aInsets);
 		}
 		
 		/// <summary>
@@ -58,18 +64,22 @@ namespace IxdeRia.Persistence
 		/// </summary>
 		public void Write(String aKey, Double aValue)
 		{
+			WriteObject(aKey, aValue);
 		}
 		
 		public void Write(String aKey, Double[] aArray)
 		{
+			WriteObject(aKey, aArray);
 		}
 
 		public void Write(String aKey, Single aValue)
 		{
+			WriteObject(aKey, aValue);
 		}
 
 		public void Write(String aKey, Single[] aArray)
 		{
+			WriteObject(aKey, aArray);
 		}
 
 		/// <summary>
@@ -77,30 +87,46 @@ namespace IxdeRia.Persistence
 		/// </summary>
 		public void Write(String aKey, int aValue)
 		{
+			WriteObject(aKey, aValue);
 		}
 
 		public void Write(String aKey, String aValue)
 		{
+			WriteObject(aKey, aValue);
 		}
 		
 		public void Write(String aKey, Boolean aValue)
 		{
+			WriteObject(aKey, aValue);
 		}
 		
 		public void Write(String aKey, Byte[] aBytes)
 		{
+			WriteObject(aKey, aBytes);
 		}
 		
 		public void WriteObject(String aKey, Object aObject)
 		{
+			Top[aKey] = aObject;
 		}
 		
 		public void Push(String aKey, Boolean aComposite)
 		{
+			InMemoryRepresentation vRepresentation = new InMemoryRepresentation(aKey, aComposite);
+			if (stack.Count > 0)
+			{
+				Top.AddChild(vRepresentation);
+			}
+			else
+			{
+				root = vRepresentation;
+			}
+			stack.Insert(0, vRepresentation);
 		}
 		
 		public void Pop()
 		{
+			stack.RemoveAt(0);
 		}
 		
 		/// <summary>
@@ -108,10 +134,12 @@ namespace IxdeRia.Persistence
 		/// </summary>
 		public void StartElement(String name, Boolean composite = false)
 		{
+			Push(name, composite);
 		}
 		
 		public void EndElement()
 		{
+			Pop();
 		}
 	}
 }

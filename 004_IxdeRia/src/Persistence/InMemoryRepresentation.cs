@@ -15,6 +15,10 @@ namespace IxdeRia.Persistence
 		
 		public InMemoryRepresentation(String aId, Boolean aComposite)
 		{
+			id = aId;
+			composite = aComposite;
+			values = new Dictionary<String, Object>();
+			children = new List<InMemoryRepresentation>();
 		}
 		
 		public String Id => this.id;
@@ -28,6 +32,7 @@ namespace IxdeRia.Persistence
 		{
 			set
 			{
+				values[aKey] = value;
 			}
 		}
 		
@@ -53,6 +58,7 @@ namespace IxdeRia.Persistence
 		
 		public void AddChild(InMemoryRepresentation aChild)
 		{
+			children.Add(aChild);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using IxdeRia.Core;
+using IxdeRia.Graphics;
 using Meltetix.LogManager;
 using System.Collections.Generic;
 using System.IO;
@@ -25,92 +26,62 @@ namespace IxdeRia.Persistence
 
         private static void WriteRepresentation(InMemoryRepresentation representation, PersistenceOutput output)
         {
-            // The type names are compared ignoring case, so "List" and "LIST" both count as
-            // groups.
-            if (representation.Type.Equals("list", System.StringComparison.OrdinalIgnoreCase))
+            // A representation with children is written as a group.
+            if (representation.ChildCount > 0)
             {
                 WriteCompositeRepresentation(representation, output);
             }
-            else if (representation.Type.Equals("string", System.StringComparison.OrdinalIgnoreCase))
-            {
-                // Each cast must match the stored value; a mismatch throws an invalid cast
-                // exception.
-                output.WriteString(representation.Key, (string)representation.Value);
-            }
-            else if (representation.Type.Equals("double", System.StringComparison.OrdinalIgnoreCase))
-            {
-                output.WriteDouble(representation.Key, (double)representation.Value);
-            }
-            else if (representation.Type.Equals("integer", System.StringComparison.OrdinalIgnoreCase))
-            {
-                // Value must be a boxed int; a boxed long or short fails to unbox here.
-                output.WriteInteger(representation.Key, (int)representation.Value);
-            }
-            else if (representation.Type.Equals("boolean", System.StringComparison.OrdinalIgnoreCase))
-            {
-                output.WriteBoolean(representation.Key, (bool)representation.Value);
-            }
-            else if (representation.Type.Equals("byte", System.StringComparison.OrdinalIgnoreCase))
-            {
-                output.WriteByte(representation.Key, (byte)representation.Value);
-            }
-            else if (representation.Type.Equals("alignment", System.StringComparison.OrdinalIgnoreCase))
-            {
-                output.WriteAlignment(representation.Key, (Alignment)representation.Value);
-            }
             else
             {
-                // An unknown type is skipped with a warning, so writing goes on with the rest.
-                EWLogging.warning($"Unknown object type for XML write: {representation.Type}");
+                output.StartElement(representation.Id);
+                WriteValues(representation, output);
+                output.EndElement();
             }
         }
 
         /// <summary>
-        /// Opens a group with the key, writes the children in order, then closes the same key.
+        /// Opens an element with the id, writes the values and the children in order, then closes it.
         /// </summary>
         private static void WriteCompositeRepresentation(InMemoryRepresentation representation, PersistenceOutput output)
         {
-            output.OpenGroup(representation.Key);
-            // The value must hold InMemoryRepresentation items, or the cast throws.
-            foreach (var child in (IEnumerable<InMemoryRepresentation>)representation.Value)
+            output.StartElement(representation.Id, true);
+            WriteValues(representation, output);
+            foreach (var child in representation.Children)
             {
                 WriteRepresentation(child, output);
             }
-            output.CloseGroup(representation.Key);
+            output.EndElement();
+        }
+
+        private static void WriteValues(InMemoryRepresentation representation, PersistenceOutput output)
+        {
+            foreach (KeyValuePair<string, object> value in representation.Values)
+            {
+                WriteValue(value.Key, value.Value, output);
+            }
         }
 
         /// <summary>
-        /// Picks the writer from the value's runtime type; a null value gets a warning only.
+        /// Picks the writer from the value's runtime type; a null or unknown value gets a warning only.
         /// </summary>
-        private static void WriteValue(string key, object value, PersistenceOutput output)
+        internal static void WriteValue(string key, object value, PersistenceOutput output)
         {
-            if (value is string stringValue)
+            switch (value)
             {
-                output.WriteString(key, stringValue);
-            }
-            else if (value is double doubleValue)
-            {
-                output.WriteDouble(key, doubleValue);
-            }
-            else if (value is int intValue)
-            {
-                output.WriteInteger(key, intValue);
-            }
-            else if (value is bool boolValue)
-            {
-                output.WriteBoolean(key, boolValue);
-            }
-            else if (value is byte byteValue)
-            {
-                output.WriteByte(key, byteValue);
-            }
-            else if (value is Alignment alignmentValue)
-            {
-                output.WriteAlignment(key, alignmentValue);
-            }
-            else
-            {
-                EWLogging.warning($"Unknown object type for XML write: {value?.GetType()}");
+                case string stringValue: output.Write(key, stringValue); break;
+                case double doubleValue: output.Write(key, doubleValue); break;
+                case double[] doubleArray: output.Write(key, doubleArray); break;
+                case float floatValue: output.Write(key, floatValue); break;
+                case float[] floatArray: output.Write(key, floatArray); break;
+                case int intValue: output.Write(key, intValue); break;
+                case bool boolValue: output.Write(key, boolValue); break;
+                case byte[] bytes: output.Write(key, bytes); break;
+                case EWColor color: output.Write(key, color); break;
+                case EWPaint paint: output.Write(key, paint); break;
+                case EWPoint point: output.Write(key, point); break;
+                case EWSize size: output.Write(key, size); break;
+                case EWInsets insets: output.Write(key, insets); break;
+                default: EWLogging.warning($"Unknown object type for XML write: {value?.GetType()}"); break;
             }
         }
     }

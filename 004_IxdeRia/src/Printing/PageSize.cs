@@ -15,17 +15,20 @@ namespace IxdeRia.Printing
 
 		public PageSize(string aName, EWSize aSizeInUnits, PrintingUnit aUnits)
 		{
+			name = aName;
+			sizeInUnits = aSizeInUnits;
+			units = aUnits;
 		}
 
-		public string Name { get; }
+		public string Name => name;
 
 		/// <summary>
 		/// Derived from the size in units multiplied by the units' PixelsPerUnit.
 		/// </summary>
-		public EWSize SizeInPixels { get; }
+		public EWSize SizeInPixels => new EWSize(sizeInUnits.Width * units.PixelsPerUnit, sizeInUnits.Height * units.PixelsPerUnit);
 
-		public EWSize SizeInUnits { get; }
+		public EWSize SizeInUnits => sizeInUnits;
 
-		public PrintingUnit Units { get; }
+		public PrintingUnit Units => units;
 	}
 }

@@ -9,6 +9,11 @@ namespace IxdeRia.Printing
 
 		public static readonly PrintingUnit MM;
 
+		/// <summary>
+		/// Drawing pixels are points, 72 to the inch.
+		/// </summary>
+		private const float PIXELS_PER_INCH = 72f;
+
 		private readonly string abreviation;
 
 		private readonly string name;
@@ -20,16 +25,21 @@ namespace IxdeRia.Printing
 		/// </summary>
 		public PrintingUnit(float aPixelsPerUnit, string aName, string aAbreviation)
 		{
+			pixelsPerUnit = aPixelsPerUnit;
+			name = aName;
+			abreviation = aAbreviation;
 		}
 
-		public float PixelsPerUnit { get; }
+		public float PixelsPerUnit => pixelsPerUnit;
 
-		public virtual string Name { get; }
+		public virtual string Name => name;
 
-		public virtual string Abreviation { get; }
+		public virtual string Abreviation => abreviation;
 
 		static PrintingUnit()
 		{
+			IN = new PrintingUnit(PIXELS_PER_INCH, "Inches", "in");
+			MM = new PrintingUnit(PIXELS_PER_INCH / 25.4f, "Millimeters", "mm");
 		}
 	}
 }

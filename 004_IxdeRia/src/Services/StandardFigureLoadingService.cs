@@ -28,5 +28,11 @@ namespace IxdeRia.Services
                 EWLogging.debug($"Registered FigureLoader: {figureLoader} for type: {type}");
             }
         }
+
+        public FigureLoader GetFigureLoader(string type)
+        {
+            FigureLoader figureLoader;
+            return loaders.TryGetValue(type, out figureLoader) ? figureLoader : null;
+        }
     }
 }

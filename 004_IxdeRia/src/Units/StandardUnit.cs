@@ -1,3 +1,4 @@
+using System;
 using IxdeRia.Actions;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
@@ -105,6 +106,10 @@ namespace IxdeRia.Units {
 			get {
 				return this.isMetric;
 			}
+		}
+
+		public float ValueForPixels(float aPixels) {
+			return aPixels / this.ppu;
 		}
 	}
 }

@@ -17,12 +17,30 @@ namespace IxdeRia.Extensions.Defaults
         /// </summary>
         private static readonly Dictionary<string, object> EMPTY_DICTIONARY = new Dictionary<string, object>();
 
+        /// <summary>
+        /// Replaces the view's provider, if it has one.
+        /// </summary>
         public static void RegisterDefaultsProvider(this DrawingView aDrawingView, DefaultsProvider aProvider)
         {
+            DefaultsProvider vOld;
+            if (_providers.TryGetValue(aDrawingView, out vOld))
+            {
+                vOld.Unregister(aDrawingView);
+            }
+            _providers[aDrawingView] = aProvider;
+            aProvider.Register(aDrawingView);
         }
 
+        /// <summary>
+        /// Does nothing for a view with no provider.
+        /// </summary>
         public static void SetDefaultValue(this DrawingView aDrawingView, string aKey, object aValue)
         {
+            DefaultsProvider vProvider;
+            if (_providers.TryGetValue(aDrawingView, out vProvider))
+            {
+                vProvider.SetValue(aKey, aValue);
+            }
         }
     }
 }

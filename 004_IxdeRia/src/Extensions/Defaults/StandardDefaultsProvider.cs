@@ -14,11 +14,12 @@ namespace IxdeRia.Extensions.Defaults
 
         public Dictionary<string, object> DefaultsDictionary
         {
-            get;
+            get { return defaults; }
         }
 
         public StandardDefaultsProvider()
         {
+            defaults = new Dictionary<string, object>();
         }
 
         public void Register(DrawingView aDrawingView)
@@ -34,6 +35,7 @@ namespace IxdeRia.Extensions.Defaults
         /// </summary>
         public void SetValue(string aKey, object aDefaultValue)
         {
+            defaults[aKey] = aDefaultValue;
         }
     }
 }

@@ -12,16 +12,39 @@ namespace IxdeRia.Extensions.Info
     {
         private static readonly Dictionary<DrawingView, InfoProvider> registeredProviders = new Dictionary<DrawingView, InfoProvider>();
 
+        /// <summary>
+        /// Replaces the view's provider, if it has one.
+        /// </summary>
         public static void RegisterInfoProvider(this DrawingView drawingView, InfoProvider provider)
         {
+            InfoProvider old;
+            if (registeredProviders.TryGetValue(drawingView, out old))
+            {
+                old.Unregister(drawingView);
+            }
+            registeredProviders[drawingView] = provider;
+            provider.Register(drawingView);
         }
 
+        /// <summary>
+        /// The message methods do nothing for a view with no provider.
+        /// </summary>
         public static void SetInfoMessage(this DrawingView drawingView, string message)
         {
+            InfoProvider provider;
+            if (registeredProviders.TryGetValue(drawingView, out provider))
+            {
+                provider.Message = message;
+            }
         }
 
         public static void ShowInfoMessage(this DrawingView drawingView)
         {
+            InfoProvider provider;
+            if (registeredProviders.TryGetValue(drawingView, out provider))
+            {
+                provider.Show();
+            }
         }
 
         /// <summary>
@@ -29,10 +52,17 @@ namespace IxdeRia.Extensions.Info
         /// </summary>
         public static void ShowInfoMessage(this DrawingView drawingView, string message)
         {
+            drawingView.SetInfoMessage(message);
+            drawingView.ShowInfoMessage();
         }
 
         public static void HideInfoMessage(this DrawingView drawingView)
         {
+            InfoProvider provider;
+            if (registeredProviders.TryGetValue(drawingView, out provider))
+            {
+                provider.Hide();
+            }
         }
     }
 }

@@ -22,18 +22,20 @@ namespace IxdeRia.Extensions.Info
         {
             set
             {
+                figure.FontSize = value;
             }
         }
 
         public bool Visible
         {
-            get;
+            get { return visible; }
         }
 
         public string Message
         {
             set
             {
+                figure.Message = value;
             }
         }
 
@@ -41,24 +43,45 @@ namespace IxdeRia.Extensions.Info
         /// There are three constructors: one takes a font name and size, one takes no arguments,
         /// and one takes an InfoFigure supplied by the caller.
         /// </summary>
-        public StandardInfoProvider(string font, float size)
+        public StandardInfoProvider(string font, float size) : this()
         {
+            figure.FontName = font;
+            figure.FontSize = size;
         }
 
-        public StandardInfoProvider()
+        public StandardInfoProvider() : this(new InfoFigure())
         {
         }
 
         public StandardInfoProvider(InfoFigure figure)
         {
+            this.figure = figure;
+            decoration = new FigureDecoration(figure);
         }
 
+        /// <summary>
+        /// A visible message moves to the new view.
+        /// </summary>
         public void Register(DrawingView drawingView)
         {
+            if (visible && this.drawingView != null)
+            {
+                this.drawingView.RemoveDecoration(decoration);
+            }
+            this.drawingView = drawingView;
+            if (visible)
+            {
+                drawingView.AddDecoration(decoration);
+            }
         }
 
         public void Unregister(DrawingView drawingView)
         {
+            if (visible)
+            {
+                drawingView.RemoveDecoration(decoration);
+            }
+            this.drawingView = null;
         }
 
         /// <summary>
@@ -66,10 +89,28 @@ namespace IxdeRia.Extensions.Info
         /// </summary>
         public void Show()
         {
+            if (visible)
+            {
+                return;
+            }
+            visible = true;
+            if (drawingView != null)
+            {
+                drawingView.AddDecoration(decoration);
+            }
         }
 
         public void Hide()
         {
+            if (!visible)
+            {
+                return;
+            }
+            visible = false;
+            if (drawingView != null)
+            {
+                drawingView.RemoveDecoration(decoration);
+            }
         }
     }
 }

@@ -13,14 +13,17 @@ namespace IxdeRia.Extensions.Updates
 
 		public StandardUpdatesProvider()
 		{
+			updaters = new List<Updatable>();
 		}
 
 		public void AddUpdater(Updatable aUpdatable)
 		{
+			updaters.Add(aUpdatable);
 		}
 
 		public void RemoveUpdater(Updatable aUpdatable)
 		{
+			updaters.Remove(aUpdatable);
 		}
 
 		/// <summary>
@@ -28,6 +31,7 @@ namespace IxdeRia.Extensions.Updates
 		/// </summary>
 		public void SelectionChanged(DrawingView aDrawingView)
 		{
+			Update();
 		}
 
 		/// <summary>
@@ -35,14 +39,23 @@ namespace IxdeRia.Extensions.Updates
 		/// </summary>
 		public void DrawingUpdated(Figure aFigure, FigureEvent aEventArgs)
 		{
+			UpdateAll();
 		}
 
+		/// <summary>
+		/// Runs over a copy, so an updater may remove itself.
+		/// </summary>
 		protected virtual void Update()
 		{
+			foreach (Updatable vUpdatable in updaters.ToArray())
+			{
+				vUpdatable.Update();
+			}
 		}
 
 		protected virtual void UpdateAll()
 		{
+			Update();
 		}
 	}
 }

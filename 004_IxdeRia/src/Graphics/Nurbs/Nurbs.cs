@@ -18,21 +18,43 @@ namespace IxdeRia.Graphics.Nurbs
 
 		private int order;
 
+		/// <summary>
+		/// The knot vector is clamped and uniform: order zeros, evenly spaced inner knots, then
+		/// order ones, so the curve starts and ends at its end control points.
+		/// </summary>
 		public Nurbs(List<NurbsPoint> controlPoints, int order)
 		{
+			this.controlPoints = controlPoints;
+			this.order = order;
+			int vCount = controlPoints.Count + order;
+			knotVector = new float[vCount];
+			for (int i = 0; i < vCount; i++)
+			{
+				knotVector[i] = System.Math.Min(1f, System.Math.Max(0f, (i - order + 1) / (float)(controlPoints.Count - order + 1)));
+			}
 		}
 
 		public List<NurbsPoint> ControlPoints
 		{
+			get
+			{
+				return controlPoints;
+			}
 			set
 			{
+				controlPoints = value;
 			}
 		}
 
 		public int Order
 		{
+			get
+			{
+				return order;
+			}
 			set
 			{
+				order = value;
 			}
 		}
 	}

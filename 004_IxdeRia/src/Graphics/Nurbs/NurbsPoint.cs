@@ -13,26 +13,44 @@ namespace IxdeRia.Graphics.Nurbs
 
 		public NurbsPoint(float x, float y, float weight)
 		{
+			this.x = x;
+			this.y = y;
+			this.weight = weight;
 		}
 
 		public float X
 		{
+			get
+			{
+				return x;
+			}
 			set
 			{
+				x = value;
 			}
 		}
 
 		public float Y
 		{
+			get
+			{
+				return y;
+			}
 			set
 			{
+				y = value;
 			}
 		}
 
 		public float Weight
 		{
+			get
+			{
+				return weight;
+			}
 			set
 			{
+				weight = value;
 			}
 		}
 	}

@@ -1,8 +1,12 @@
 using System.Collections.Generic;
-using System.Linq;
 
 namespace IxdeRia.Graphics.Paths
 {
+    /// <summary>
+    /// Walks the curves of an area as path segments. Each move in the list starts a subpath; a
+    /// curve that does not start where the one before it ended is joined to it with a line, and
+    /// a subpath is closed before the next move and at the end.
+    /// </summary>
     public class AreaIterator : PathIterator
     {
         private readonly List<CurveSegment> curves;
@@ -12,96 +16,90 @@ namespace IxdeRia.Graphics.Paths
         private CurveSegment previousCurve;
 
         /// <summary>
-        /// The passed list is only read: this.curves is replaced by a new list before the loop
-        /// fills it.
+        /// The list is read as given, not copied; a null transform leaves the coordinates as they
+        /// are.
         /// </summary>
         public AreaIterator(List<CurveSegment> curves, EWAffineTransform at)
         {
             this.curves = curves;
             transform = new EWAffineTransformDouble(at);
-
-            // Six slots hold three coordinate pairs, the most any segment reports.
-            double[] tmp = new double[6];
-
-            this.curves = new List<CurveSegment>();
-            double mx = 0;
-            double my = 0;
-            double lx = 0;
-            double ly = 0;
-            for (int i = 0; i < curves.Count; i++)
+            if (curves.Count >= 1)
             {
-                switch (curves[i].GetSegment(tmp))
-                {
-                    case PathIterator.SEG_MOVETO:
-                        // A move sets both the subpath start (mx, my) and the current point (lx,
-                        // ly).
-                        mx = lx = tmp[0];
-                        my = ly = tmp[1];
-                        break;
-                    case PathIterator.SEG_LINETO:
-                        // Arguments are evaluated left to right, so the old lx, ly go in as the
-                        // start before being replaced by the end point.
-                        CurveSegment.InsertLine(this.curves, lx, ly, lx = tmp[0], ly = tmp[1]);
-                        break;
-                    case PathIterator.SEG_QUADTO:
-                    {
-                        double[] tmp1 = tmp.Skip(2).ToArray();
-                        CurveSegment.InsertQuad(this.curves, lx, ly, tmp1);
-                        lx = tmp[2];
-                        ly = tmp[3];
-                    }
-                        break;
-                    case PathIterator.SEG_CUBICTO:
-                    {
-                        double[] tmp1 = tmp.Skip(2).ToArray();
-                        CurveSegment.InsertCubic(this.curves, lx, ly, tmp1);
-                        lx = tmp[4];
-                        ly = tmp[5];
-                    }
-                        break;
-                    case PathIterator.SEG_CLOSE:
-                        // Close adds a line back to the subpath start only when the current point
-                        // lies elsewhere, so no zero-length line is created.
-                        if (lx != mx || ly != my)
-                        {
-                            CurveSegment.InsertLine(this.curves, lx, ly, mx, my);
-                        }
-                        break;
-                }
-            }
-            if (this.curves.Count == 0)
-            {
-                this.previousCurve = null;
-                this.currentCurve = null;
-                this.index = 5;
-            }
-            else
-            {
-                previousCurve = this.curves[0];
-                currentCurve = this.curves[0];
-                this.index = 0;
+                currentCurve = curves[0];
             }
         }
 
+        public override int WindingRule { get { return WIND_NON_ZERO; } }
+
+        public override bool IsDone { get { return previousCurve == null && currentCurve == null; } }
+
         /// <summary>
-        /// Appends the current curve and its predecessor (or itself at index 0) to the end, then
-        /// overwrites the current slot with the next curve. index + 1 must lie within the list,
-        /// which grows by two per call.
+        /// While previousCurve is set, the current segment is the join (or close) between it and
+        /// the current curve.
         /// </summary>
         public override void Next()
         {
-            int index = this.index;
-            curves.Add(curves[index]);
-            if (index == 0)
+            if (previousCurve != null)
             {
-                curves.Add(curves[index]);
+                previousCurve = null;
             }
             else
             {
-                curves.Add(curves[index - 1]);
+                previousCurve = currentCurve;
+                index++;
+                if (index < curves.Count)
+                {
+                    currentCurve = curves[index];
+                    if (currentCurve.getOrder() != 0 && previousCurve.getX1() == currentCurve.getX0()
+                        && previousCurve.getY1() == currentCurve.getY0())
+                    {
+                        previousCurve = null;
+                    }
+                }
+                else
+                {
+                    currentCurve = null;
+                }
             }
-            curves[index] = curves[index + 1];
-            this.index = index + 1;
+        }
+
+        public override int GetCurrentSegment(double[] coords)
+        {
+            int segtype;
+            int numpoints;
+            if (previousCurve != null)
+            {
+                if (currentCurve == null || currentCurve.getOrder() == 0)
+                {
+                    return SEG_CLOSE;
+                }
+                coords[0] = currentCurve.getX0();
+                coords[1] = currentCurve.getY0();
+                segtype = SEG_LINETO;
+                numpoints = 1;
+            }
+            else
+            {
+                segtype = currentCurve.GetSegment(coords);
+                numpoints = currentCurve.getOrder();
+                if (numpoints == 0)
+                {
+                    numpoints = 1;
+                }
+            }
+            transform.Transform(coords, numpoints);
+            return segtype;
+        }
+
+        public override int GetCurrentSegment(float[] coords)
+        {
+            double[] vCoords = new double[6];
+            int segtype = GetCurrentSegment(vCoords);
+            for (int i = 0; i < 6; i++)
+            {
+                coords[i] = (float)vCoords[i];
+            }
+            return segtype;
         }
     }
 }

@@ -9,12 +9,28 @@ namespace IxdeRia.Graphics.Paths
         public AddOp()
         {
         }
+
+        /// <summary>
+        /// Inside the result when in either.
+        /// </summary>
+        public override bool NewClassification(bool inLeft, bool inRight)
+        {
+            return inLeft || inRight;
+        }
     }
 
     public class SubOp : BaseOperation
     {
         public SubOp()
         {
+        }
+
+        /// <summary>
+        /// Inside the result when in the left and not the right.
+        /// </summary>
+        public override bool NewClassification(bool inLeft, bool inRight)
+        {
+            return inLeft && !inRight;
         }
     }
 
@@ -23,12 +39,28 @@ namespace IxdeRia.Graphics.Paths
         public IntOp() 
         {
         }
+
+        /// <summary>
+        /// Inside the result when in both.
+        /// </summary>
+        public override bool NewClassification(bool inLeft, bool inRight)
+        {
+            return inLeft && inRight;
+        }
     }
 
     public class XorOp :BaseOperation
     {
         public XorOp() 
         {
+        }
+
+        /// <summary>
+        /// Inside the result when in exactly one.
+        /// </summary>
+        public override bool NewClassification(bool inLeft, bool inRight)
+        {
+            return inLeft != inRight;
         }
     }
     /// <summary>
@@ -48,6 +80,19 @@ namespace IxdeRia.Graphics.Paths
 
         public NZWindOp()
         {
+        }
+
+        /// <summary>
+        /// Each edge adds its direction to the count: entering where the count leaves zero,
+        /// exiting where it comes back.
+        /// </summary>
+        public override int Classify(CurveSegmentEdge e)
+        {
+            int newCount = count;
+            int type = newCount == 0 ? ETAG_ENTER : ETAG_IGNORE;
+            newCount += e.Curve.Direction;
+            count = newCount;
+            return newCount == 0 ? ETAG_EXIT : type;
         }
         public override void NewRow()
         {
@@ -73,6 +118,15 @@ namespace IxdeRia.Graphics.Paths
         {
         }
 
+        /// <summary>
+        /// Every edge flips inside and outside.
+        /// </summary>
+        public override int Classify(CurveSegmentEdge e)
+        {
+            inside = !inside;
+            return inside ? ETAG_ENTER : ETAG_EXIT;
+        }
+
         public override void NewRow()
         {
             inside = false;
@@ -96,6 +150,29 @@ namespace IxdeRia.Graphics.Paths
 
         protected BaseOperation()
         {
+        }
+
+        /// <summary>
+        /// An edge of the left or right area flips that side; it enters or exits the result when
+        /// that changes NewClassification, and is ignored otherwise.
+        /// </summary>
+        public override int Classify(CurveSegmentEdge e)
+        {
+            if (e.CurveTag == CTAG_LEFT)
+            {
+                inLeft = !inLeft;
+            }
+            else
+            {
+                inRight = !inRight;
+            }
+            bool newClass = NewClassification(inLeft, inRight);
+            if (inResult == newClass)
+            {
+                return ETAG_IGNORE;
+            }
+            inResult = newClass;
+            return newClass ? ETAG_ENTER : ETAG_EXIT;
         }
         public override void NewRow()
         {
@@ -133,6 +210,198 @@ namespace IxdeRia.Graphics.Paths
         }
 
         /// <summary>
+        /// The outline of the area this operation makes of the two outlines, as closed chains of
+        /// curves each opened by a move.
+        /// </summary>
+        public List<CurveSegment> Calculate(List<CurveSegment> left, List<CurveSegment> right)
+        {
+            List<CurveSegmentEdge> edges = new List<CurveSegmentEdge>();
+            AddEdges(edges, left, CTAG_LEFT);
+            AddEdges(edges, right, CTAG_RIGHT);
+            return PruneEdges(edges);
+        }
+
+        /// <summary>
+        /// Sweeps down the rows where the order of the edges across stays the same, keeps the
+        /// edges that enter or exit the result there and links them into chains.
+        /// </summary>
+        private List<CurveSegment> PruneEdges(List<CurveSegmentEdge> edges)
+        {
+            int numedges = edges.Count;
+            if (numedges < 2)
+            {
+                return new List<CurveSegment>();
+            }
+            CurveSegmentEdge[] edgelist = edges.OrderBy(e => e.Curve.getYTop()).ThenBy(e => e.Curve.getXTop()).ToArray();
+            CurveSegmentEdge edge;
+            int left = 0;
+            int right = 0;
+            int cur;
+            int next;
+            double[] yrange = new double[2];
+            List<NodeConnection> subcurves = new List<NodeConnection>();
+            List<Node> chains = new List<Node>();
+            List<NodeConnection> links = new List<NodeConnection>();
+            // The active edges are those from left up to right.
+            while (left < numedges)
+            {
+                double y = yrange[0];
+                // Drop the active edges that end above the row.
+                for (cur = next = right - 1; cur >= left; cur--)
+                {
+                    edge = edgelist[cur];
+                    if (edge.Curve.getYBot() > y)
+                    {
+                        if (next > cur)
+                        {
+                            edgelist[next] = edge;
+                        }
+                        next--;
+                    }
+                }
+                left = next + 1;
+                if (left >= right)
+                {
+                    if (right >= numedges)
+                    {
+                        break;
+                    }
+                    y = edgelist[right].Curve.getYTop();
+                    if (y > yrange[0])
+                    {
+                        FinalizeSubCurves(subcurves, chains);
+                    }
+                    yrange[0] = y;
+                }
+                // Take in the edges that start on the row.
+                while (right < numedges)
+                {
+                    edge = edgelist[right];
+                    if (edge.Curve.getYTop() > y)
+                    {
+                        break;
+                    }
+                    right++;
+                }
+                yrange[1] = edgelist[left].Curve.getYBot();
+                if (right < numedges)
+                {
+                    y = edgelist[right].Curve.getYTop();
+                    if (yrange[1] > y)
+                    {
+                        yrange[1] = y;
+                    }
+                }
+                // Sort the active edges from left to right, lowering yrange[1] to the row where
+                // that order stops holding; edges that run together share an equivalence.
+                int nexteq = 1;
+                for (cur = left; cur < right; cur++)
+                {
+                    edge = edgelist[cur];
+                    edge.setEquivalence(0);
+                    for (next = cur; next > left; next--)
+                    {
+                        CurveSegmentEdge prevedge = edgelist[next - 1];
+                        int ordering = edge.CompareTo(prevedge, yrange);
+                        if (yrange[1] <= yrange[0])
+                        {
+                            throw new InvalidOperationException("backstepping to " + yrange[1] + " from " + yrange[0]);
+                        }
+                        if (ordering >= 0)
+                        {
+                            if (ordering == 0)
+                            {
+                                int eq = prevedge.Equivalence;
+                                if (eq == 0)
+                                {
+                                    eq = nexteq++;
+                                    prevedge.setEquivalence(eq);
+                                }
+                                edge.setEquivalence(eq);
+                            }
+                            break;
+                        }
+                        edgelist[next] = prevedge;
+                    }
+                    edgelist[next] = edge;
+                }
+                // Classify the edges across the rows and keep those that enter or exit.
+                NewRow();
+                double ystart = yrange[0];
+                double yend = yrange[1];
+                for (cur = left; cur < right; cur++)
+                {
+                    edge = edgelist[cur];
+                    int etag;
+                    int eq = edge.Equivalence;
+                    if (eq != 0)
+                    {
+                        // Of edges that run together, one at most is kept: preferably one that
+                        // was already kept above, else the one reaching furthest down.
+                        int origstate = State;
+                        etag = origstate == RSTAG_INSIDE ? ETAG_EXIT : ETAG_ENTER;
+                        CurveSegmentEdge activematch = null;
+                        CurveSegmentEdge longestmatch = edge;
+                        double furthesty = yend;
+                        do
+                        {
+                            Classify(edge);
+                            if (activematch == null && edge.IsActiveFor(ystart, etag))
+                            {
+                                activematch = edge;
+                            }
+                            y = edge.Curve.getYBot();
+                            if (y > furthesty)
+                            {
+                                longestmatch = edge;
+                                furthesty = y;
+                            }
+                        } while (++cur < right && (edge = edgelist[cur]).Equivalence == eq);
+                        --cur;
+                        if (State == origstate)
+                        {
+                            etag = ETAG_IGNORE;
+                        }
+                        else
+                        {
+                            edge = activematch ?? longestmatch;
+                        }
+                    }
+                    else
+                    {
+                        etag = Classify(edge);
+                    }
+                    if (etag != ETAG_IGNORE)
+                    {
+                        edge.@record(yend, etag);
+                        links.Add(new NodeConnection(edge.Curve, ystart, yend, etag));
+                    }
+                }
+                ResolveConnections(subcurves, chains, links);
+                links.Clear();
+                yrange[0] = yend;
+            }
+            FinalizeSubCurves(subcurves, chains);
+            List<CurveSegment> ret = new List<CurveSegment>();
+            foreach (NodeConnection first in subcurves)
+            {
+                NodeConnection link = first;
+                ret.Add(link.GetMoveto());
+                NodeConnection nextlink = link;
+                while ((nextlink = nextlink.Next) != null)
+                {
+                    if (!link.Absorb(nextlink))
+                    {
+                        ret.Add(link.GetSubCurve());
+                        link = nextlink;
+                    }
+                }
+                ret.Add(link.GetSubCurve());
+            }
+            return ret;
+        }
+
+        /// <summary>
         /// Left curves: decreasing edges get ETAG_EXIT and the rest ETAG_IGNORE. Right curves:
         /// decreasing edges get ETAG_IGNORE and the rest ETAG_ENTER.
         /// </summary>
@@ -151,6 +420,11 @@ namespace IxdeRia.Graphics.Paths
             }
             foreach (CurveSegment curveSegment in curves)
             {
+                // Moves bound nothing.
+                if (curveSegment.getOrder() == 0)
+                {
+                    continue;
+                }
                 if (curveSegment.Direction == CurveSegment.DECREASING)
                 {
                     edges.Add(new CurveSegmentEdge(curveSegment, curvetag, enterTag));
@@ -163,98 +437,136 @@ namespace IxdeRia.Graphics.Paths
         }
 
         /// <summary>
-        /// Builds chain nodes from tagged connections in input order. With no connections it still
-        /// appends two null entries to chains.
+        /// Closes off the chains open at the end of a band of rows: the ends are joined in pairs
+        /// from left to right, and each chain that closes goes into subcurves. chains is emptied.
         /// </summary>
         public static void FinalizeSubCurves(List<NodeConnection> subcurves, List<Node> chains)
         {
-            int numsubcurves = subcurves.Count;
-            if (numsubcurves == 0)
+            int numchains = chains.Count;
+            if (numchains == 0)
             {
-                Node[] EmptyChainsList = EmptyChainList;
-                chains.AddRange(EmptyChainsList);
                 return;
             }
-
-            NodeConnection[] edges = subcurves.ToArray();
-
-            // At most one node per connection, so twice the count always has room.
-            Node[] summaryLinks = new Node[numsubcurves * 2];
-            int activelinks = 0;
-            Node prevcurve = null;
-            for (int i = 0; i < numsubcurves; i++)
+            if ((numchains & 1) != 0)
             {
-                NodeConnection curEdge = edges[i];
-                int etag = curEdge.Etag;
-                // Ignored connections make no node and do not become prevcurve.
-                if (etag == ETAG_IGNORE)
+                throw new InvalidOperationException("odd number of chains");
+            }
+            for (int i = 1; i < numchains; i += 2)
+            {
+                NodeConnection subcurve = chains[i - 1].LinkTo(chains[i]);
+                if (subcurve != null)
                 {
-                    continue;
-                }
-
-                Node node = new Node(curEdge, prevcurve);
-                NodeConnection nextunmatched = node.NextUnmatched;
-                if (etag == ETAG_EXIT)
-                {
-                    // An exit pairs with the node built just before it, which is null for the
-                    // first.
-                    node.OtherEnd = prevcurve;
-                }
-                else if (etag != ETAG_ENTER)
-                {
-                    // A tag other than enter, exit or ignore throws after its node is built but
-                    // before it becomes prevcurve.
-                    throw new ArgumentException("edge tag not either enter or exit!");
-                }
-                prevcurve = node;
-                if (nextunmatched == null)
-                {
-                    // Only nodes with no pending continuation go into chains.
-                    summaryLinks[activelinks++] = node;
-                }
-                while (nextunmatched != null)
-                {
-                    nextunmatched.Record();
-                    nextunmatched = nextunmatched.NextTail;
+                    subcurves.Add(subcurve);
                 }
             }
-            // Take keeps just the filled prefix, so unused slots never reach chains.
-            chains.AddRange(summaryLinks.Take(activelinks));
+            chains.Clear();
         }
 
         /// <summary>
-        /// Collects unresolved connections across all chains. With none, all three lists are left
-        /// untouched. Otherwise they are appended to subcurves, two null slots go into chains (and
-        /// links when given), and FinalizeSubCurves runs again over the whole subcurves list,
-        /// earlier entries included.
+        /// Carries the open chains down across one band of rows. The chain ends and the band's
+        /// connections are both ordered left to right; walking them together, a connection either
+        /// continues the chain end it meets, or two neighbouring connections start a new chain,
+        /// or two neighbouring chain ends are joined. The chain ends left open go back into
+        /// chains; the chains that close go into subcurves.
         /// </summary>
         public static void ResolveConnections(List<NodeConnection> subcurves, List<Node> chains, List<NodeConnection> links)
         {
-            List<NodeConnection> unmatchedlinks = new List<NodeConnection>();
-
-            foreach (Node chainlink in chains)
+            int numlinks = links.Count;
+            NodeConnection[] linklist;
+            if (numlinks == 0)
             {
-                NodeConnection nextLink = chainlink.UnmatchedContinuation;
-                while (nextLink != null)
+                linklist = EmptyLinkList;
+            }
+            else
+            {
+                if ((numlinks & 1) != 0)
                 {
-                    if (nextLink.Resolved == null)
+                    throw new InvalidOperationException("odd number of connections");
+                }
+                // Two null slots past the end stand for "no more".
+                linklist = new NodeConnection[numlinks + 2];
+                links.CopyTo(linklist);
+            }
+            int numchains = chains.Count;
+            Node[] endlist;
+            if (numchains == 0)
+            {
+                endlist = EmptyChainList;
+            }
+            else
+            {
+                if ((numchains & 1) != 0)
+                {
+                    throw new InvalidOperationException("odd number of chains");
+                }
+                endlist = new Node[numchains + 2];
+                chains.CopyTo(endlist);
+            }
+            int curchain = 0;
+            int curlink = 0;
+            chains.Clear();
+            Node chain = endlist[0];
+            Node nextchain = endlist[1];
+            NodeConnection link = linklist[0];
+            NodeConnection nextlink = linklist[1];
+            while (chain != null || link != null)
+            {
+                bool connectchains = link == null;
+                bool connectlinks = chain == null;
+                if (!connectchains && !connectlinks)
+                {
+                    connectchains = (curchain & 1) == 0 && chain.X == nextchain.X;
+                    connectlinks = (curlink & 1) == 0 && link.X == nextlink.X;
+                    if (!connectchains && !connectlinks)
                     {
-                        unmatchedlinks.Add(nextLink);
+                        double cx = chain.X;
+                        double lx = link.X;
+                        connectchains = nextchain != null && cx < lx && Obstructs(nextchain.X, lx, curchain);
+                        connectlinks = nextlink != null && lx < cx && Obstructs(nextlink.X, cx, curlink);
                     }
-                    nextLink = nextLink.NextTail;
+                }
+                if (connectchains)
+                {
+                    NodeConnection subcurve = chain.LinkTo(nextchain);
+                    if (subcurve != null)
+                    {
+                        subcurves.Add(subcurve);
+                    }
+                    curchain += 2;
+                    chain = endlist[curchain];
+                    nextchain = endlist[curchain + 1];
+                }
+                if (connectlinks)
+                {
+                    Node openend = new Node(link, null);
+                    Node closeend = new Node(nextlink, openend);
+                    openend.OtherEnd = closeend;
+                    chains.Add(openend);
+                    chains.Add(closeend);
+                    curlink += 2;
+                    link = linklist[curlink];
+                    nextlink = linklist[curlink + 1];
+                }
+                if (!connectchains && !connectlinks)
+                {
+                    chain.AddConnection(link);
+                    chains.Add(chain);
+                    curchain++;
+                    chain = nextchain;
+                    nextchain = endlist[curchain + 1];
+                    curlink++;
+                    link = nextlink;
+                    nextlink = linklist[curlink + 1];
                 }
             }
-            if (unmatchedlinks.Count == 0)
-            {
-                return;
-            }
-            subcurves.AddRange(unmatchedlinks);
-            chains.AddRange(EmptyChainList);
-            if (links != null)
-            {
-                links.AddRange(EmptyLinkList);
-            }
-            FinalizeSubCurves(subcurves, chains);
+        }
+
+        /// <summary>
+        /// Whether v1 lies left of v2, counting a tie as left on even steps only.
+        /// </summary>
+        private static bool Obstructs(double v1, double v2, int phase)
+        {
+            return (phase & 1) == 0 ? v1 <= v2 : v1 < v2;
         }
     }
 }

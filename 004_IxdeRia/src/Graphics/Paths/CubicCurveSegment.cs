@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IxdeRia.Graphics.Paths
 {
@@ -29,6 +30,216 @@ namespace IxdeRia.Graphics.Paths
         private double YforT1 = -1;
         private double YforT2;
         private double YforT3;
+
+        /// <summary>
+        /// The parameter values at the start and at the end of a curve.
+        /// </summary>
+        private const int TMIN_HOLDER_0 = 0;
+        private const int TMIN_HOLDER_1 = 1;
+
+        /// <summary>
+        /// Takes the points in drawing order and stores the curve top end first, with the
+        /// direction telling which way it was drawn. The curve must run only one way in y.
+        /// </summary>
+        public CubicCurveSegment(double x0, double y0, double cx0, double cy0, double cx1, double cy1, double x1, double y1)
+            : this(y0 <= y1 ? new[] {x0, y0, cx0, cy0, cx1, cy1, x1, y1} : new[] {x1, y1, cx1, cy1, cx0, cy0, x0, y0},
+                   y0 <= y1 ? INCREASING : DECREASING)
+        {
+        }
+
+        /// <summary>
+        /// c holds the start, both control points and the end, the start being the upper end.
+        /// </summary>
+        public CubicCurveSegment(double[] c, int direction) : base(direction)
+        {
+            x0 = c[0];
+            y0 = c[1];
+            cx0 = c[2];
+            cy0 = c[3];
+            cx1 = c[4];
+            cy1 = c[5];
+            x1 = c[6];
+            y1 = c[7];
+            xcoeff0 = x0;
+            xcoeff1 = 3 * (cx0 - x0);
+            xcoeff2 = 3 * (cx1 - 2 * cx0 + x0);
+            xcoeff3 = x1 - 3 * cx1 + 3 * cx0 - x0;
+            ycoeff0 = y0;
+            ycoeff1 = 3 * (cy0 - y0);
+            ycoeff2 = 3 * (cy1 - 2 * cy0 + y0);
+            ycoeff3 = y1 - 3 * cy1 + 3 * cy0 - y0;
+            xmin = Math.Min(x0, x1);
+            xmax = Math.Max(x0, x1);
+            double[] vRoots = new double[2];
+            int vCount = EquationSolver.solveCubic(x0, cx0, cx1, x1, vRoots, 1);
+            for (int i = 0; i < vCount; i++)
+            {
+                xmin = Math.Min(xmin, XforT(vRoots[i]));
+                xmax = Math.Max(xmax, XforT(vRoots[i]));
+            }
+        }
+
+        private static int CalcRoots(double p0, double p1, double p2, double p3, double[] roots, double maxT)
+        {
+            return EquationSolver.solveCubic(p0, p1, p2, p3, roots, maxT);
+        }
+
+        public override int getOrder() { return 3; }
+        public override double getXTop() { return x0; }
+        public override double getYTop() { return y0; }
+        public override double getYBot() { return y1; }
+        public override double getXMin() { return xmin; }
+        public override double getXMax() { return xmax; }
+        public override double getX0() { return direction == INCREASING ? x0 : x1; }
+        public override double getY0() { return direction == INCREASING ? y0 : y1; }
+        public override double getX1() { return direction == INCREASING ? x1 : x0; }
+        public override double getY1() { return direction == INCREASING ? y1 : y0; }
+
+        public override double XforT(double t)
+        {
+            return ((xcoeff3 * t + xcoeff2) * t + xcoeff1) * t + xcoeff0;
+        }
+
+        public override double YforT(double t)
+        {
+            return ((ycoeff3 * t + ycoeff2) * t + ycoeff1) * t + ycoeff0;
+        }
+
+        /// <summary>
+        /// The curve runs downwards only, so the parameter is found by halving the interval.
+        /// </summary>
+        public override double TforY(double y)
+        {
+            if (y <= y0)
+            {
+                return 0;
+            }
+            if (y >= y1)
+            {
+                return 1;
+            }
+            double vLow = 0, vHigh = 1;
+            for (int i = 0; i < 64 && vLow < vHigh; i++)
+            {
+                double vMid = (vLow + vHigh) / 2;
+                if (YforT(vMid) < y)
+                {
+                    vLow = vMid;
+                }
+                else
+                {
+                    vHigh = vMid;
+                }
+            }
+            return (vLow + vHigh) / 2;
+        }
+
+        public override double XforY(double y)
+        {
+            if (y <= y0)
+            {
+                return x0;
+            }
+            if (y >= y1)
+            {
+                return x1;
+            }
+            return XforT(TforY(y));
+        }
+
+        /// <summary>
+        /// The first parameter after t0 where the curve turns in x, or t1 if it does not before.
+        /// </summary>
+        public override double NextVertical(double t0, double t1)
+        {
+            double[] vRoots = new double[2];
+            int vCount = EquationSolver.solveCubic(x0, cx0, cx1, x1, vRoots, 1);
+            for (int i = 0; i < vCount; i++)
+            {
+                if (vRoots[i] > t0 && vRoots[i] < t1)
+                {
+                    return vRoots[i];
+                }
+            }
+            return t1;
+        }
+
+        public override CurveSegment GetReversedCurve()
+        {
+            return new CubicCurveSegment(new[] {x0, y0, cx0, cy0, cx1, cy1, x1, y1}, -direction);
+        }
+
+        public override CurveSegment GetSubCurve(double ystart, double yend, int dir)
+        {
+            if (ystart <= y0 && yend >= y1)
+            {
+                return GetWithDirection(dir);
+            }
+            double t0 = TforY(ystart);
+            double t1 = TforY(yend);
+            double[] vLeft = new double[8];
+            double[] vPart = new double[8];
+            SplitAt(new[] {x0, y0, cx0, cy0, cx1, cy1, x1, y1}, t1, vLeft, null);
+            SplitAt(vLeft, t1 == 0 ? 0 : t0 / t1, null, vPart);
+            // The ends are put exactly on the requested rows so the pieces join up.
+            vPart[0] = XforY(ystart);
+            vPart[1] = ystart;
+            vPart[6] = XforY(yend);
+            vPart[7] = yend;
+            return new CubicCurveSegment(vPart, dir);
+        }
+
+        public override int GetSegment(double[] coords)
+        {
+            if (direction == INCREASING)
+            {
+                coords[0] = cx0;
+                coords[1] = cy0;
+                coords[2] = cx1;
+                coords[3] = cy1;
+                coords[4] = x1;
+                coords[5] = y1;
+            }
+            else
+            {
+                coords[0] = cx1;
+                coords[1] = cy1;
+                coords[2] = cx0;
+                coords[3] = cy0;
+                coords[4] = x0;
+                coords[5] = y0;
+            }
+            return PathIterator.SEG_CUBICTO;
+        }
+
+        /// <summary>
+        /// de Casteljau split of src at t into the part before (left) and after (right); a null
+        /// part is skipped.
+        /// </summary>
+        private static void SplitAt(double[] src, double t, double[] left, double[] right)
+        {
+            for (int vAxis = 0; vAxis < 2; vAxis++)
+            {
+                double p0 = src[vAxis], p1 = src[2 + vAxis], p2 = src[4 + vAxis], p3 = src[6 + vAxis];
+                double p01 = p0 + t * (p1 - p0), p12 = p1 + t * (p2 - p1), p23 = p2 + t * (p3 - p2);
+                double p012 = p01 + t * (p12 - p01), p123 = p12 + t * (p23 - p12);
+                double p0123 = p012 + t * (p123 - p012);
+                if (left != null)
+                {
+                    left[vAxis] = p0;
+                    left[2 + vAxis] = p01;
+                    left[4 + vAxis] = p012;
+                    left[6 + vAxis] = p0123;
+                }
+                if (right != null)
+                {
+                    right[vAxis] = p0123;
+                    right[2 + vAxis] = p123;
+                    right[4 + vAxis] = p23;
+                    right[6 + vAxis] = p3;
+                }
+            }
+        }
 
         /// <summary>
         /// Splits the cubic at the parameter values in tmp and adds every piece longer than TMIN in
@@ -76,14 +287,16 @@ namespace IxdeRia.Graphics.Paths
                             split(tmp, 0, (t1 - t0) / (1 - t0));
                         }
                     }
-                    // A piece running toward smaller y has its four points stored in reverse; the
-                    // direction argument is passed on unchanged.
+                    // A piece running toward smaller y has its four points stored in reverse and
+                    // its direction turned.
+                    int vDirection = direction;
                     if (tmp[1] > tmp[7])
                     {
                         tmp2 = new[]
                             {
                                 tmp[6], tmp[7], tmp[4], tmp[5], tmp[2], tmp[3], tmp[0], tmp[1]
                             };
+                        vDirection = -direction;
                     }
                     else
                     {
@@ -92,56 +305,44 @@ namespace IxdeRia.Graphics.Paths
                                 tmp[0], tmp[1], tmp[2], tmp[3], tmp[4], tmp[5], tmp[6], tmp[7]
                             };
                     }
-                    curves.Add(new CubicCurveSegment(tmp2, direction));
+                    curves.Add(new CubicCurveSegment(tmp2, vDirection));
                 }
                 t0 = t1;
             }
         }
 
         /// <summary>
-        /// When both checks give TMIN_HOLDER_0 or less, the cubic goes in whole; otherwise it is
-        /// halved and each half goes through insert.
+        /// A curve that turns in y is split where it turns and each piece goes through again;
+        /// a piece that runs one way in y goes in whole, and one that stays on one row not at all.
+        /// direction 1 keeps the point order; any other value reverses it.
         /// </summary>
         public static void addInstance(List<CurveSegment> curves, double x0, double y0, double cx0, double cy0, double cx1,
                                        double cy1, double x1, double y1, int direction)
         {
             double[] rootHolder = new double[4];
-            InsertMove(curves, x0, y0);
-            rootHolder[0] = 0.0D;
             int rootoutmethod = EquationSolver.solveCubic(y0, cy0, cy1, y1, rootHolder, 1);
-            // No roots gives TMIN_HOLDER_0, one gives that root, more give TMIN_HOLDER_1.
-            double s = rootoutmethod == 0 ? TMIN_HOLDER_0 : rootoutmethod == 1 ? rootHolder[0] : TMIN_HOLDER_1;
-            // rootHolder is reused, so the y result must be taken into s before this call
-            // overwrites it.
-            rootoutmethod = EquationSolver.solveCubic(x0, cx0, cx1, x1, rootHolder, 1);
-            double t = rootoutmethod == 0 ? TMIN_HOLDER_0 : rootoutmethod == 1 ? rootHolder[0] : TMIN_HOLDER_1;
-            if (s <= TMIN_HOLDER_0 && t <= TMIN_HOLDER_0)
+            if (rootoutmethod == 0)
             {
-                CurveSegment curveSegment;
-                // direction 1 keeps the point order; any other value reverses it, end point first
-                // with the control points swapped.
+                if (y0 == y1)
+                {
+                    return;
+                }
                 if (direction == 1)
                 {
-                    curveSegment = new CubicCurveSegment(x0, y0, cx0, cy0, cx1, cy1, x1, y1);
-                    curves.Add(curveSegment);
+                    curves.Add(new CubicCurveSegment(x0, y0, cx0, cy0, cx1, cy1, x1, y1));
                 }
                 else
                 {
-                    curveSegment = new CubicCurveSegment(x1, y1, cx1, cy1, cx0, cy0, x0, y0);
-                    curves.Add(curveSegment);
+                    curves.Add(new CubicCurveSegment(x1, y1, cx1, cy1, cx0, cy0, x0, y0));
                 }
             }
             else
             {
                 double[] left = new double[8];
                 double[] right = new double[8];
-                // The left half ends where the right one starts, so the second insert begins at
-                // left[6], left[7] and the halves join exactly.
-                subdivide(new[] {x0, y0, cx0, cy0, cx1, cy1, x1, y1}, 0, left, 0, right, 0);
-                CubicCurveSegment.insert(curves, rootHolder, x0, y0, left[2], left[3], left[4], left[5], left[6],
-                                         left[7], direction);
-                CubicCurveSegment.insert(curves, rootHolder, left[6], left[7], right[2], right[3], right[4], right[5],
-                                         right[6], right[7], direction);
+                SplitAt(new[] {x0, y0, cx0, cy0, cx1, cy1, x1, y1}, rootHolder[0], left, right);
+                addInstance(curves, left[0], left[1], left[2], left[3], left[4], left[5], left[6], left[7], direction);
+                addInstance(curves, right[0], right[1], right[2], right[3], right[4], right[5], right[6], right[7], direction);
             }
         }
 
@@ -270,13 +471,138 @@ namespace IxdeRia.Graphics.Paths
         /// <returns></returns>
         public abstract int GetSegment(double[] coords);
 
-        public static void InsertMove(List<CurveSegment> curves, double x, double y)
+        public CurveSegment GetWithDirection(int dir)
         {
+            return direction == dir ? this : GetReversedCurve();
         }
 
+        /// <summary>
+        /// Which of the two curves lies left over the rows from yrange[0] down: -1 for this one,
+        /// 1 for that one, 0 when they run together. yrange[1] is lowered to the row where that
+        /// answer stops holding: where either curve ends or where they cross, meet or part.
+        /// </summary>
+        public int CompareTo(CurveSegment that, double[] yrange)
+        {
+            double y0 = yrange[0];
+            double y1 = Math.Min(Math.Min(yrange[1], getYBot()), that.getYBot());
+            if (y1 <= y0)
+            {
+                throw new InvalidOperationException("backstepping from " + y0 + " to " + y1);
+            }
+            yrange[1] = y1;
+            if (getXMax() <= that.getXMin())
+            {
+                return getXMin() == that.getXMax() ? 0 : -1;
+            }
+            if (getXMin() >= that.getXMax())
+            {
+                return 1;
+            }
+            // Straight segments differ linearly, so their two ends tell all; curves are sampled.
+            int vSamples = getOrder() <= 1 && that.getOrder() <= 1 ? 1 : 32;
+            double vStep = (y1 - y0) / vSamples;
+            if (Orientation(that, y0) == 0 && Orientation(that, y0 + vStep) == 0)
+            {
+                // They run together from the top: find the row where they part.
+                int k = 2;
+                while (k <= vSamples && Orientation(that, y0 + k * vStep) == 0)
+                {
+                    k++;
+                }
+                if (k <= vSamples)
+                {
+                    double vTogether = y0 + (k - 1) * vStep, vApart = y0 + k * vStep;
+                    for (int i = 0; i < 64; i++)
+                    {
+                        double vMid = (vTogether + vApart) / 2;
+                        if (Orientation(that, vMid) == 0)
+                        {
+                            vTogether = vMid;
+                        }
+                        else
+                        {
+                            vApart = vMid;
+                        }
+                    }
+                    yrange[1] = vTogether;
+                }
+                return 0;
+            }
+            // The order at the top, or just below it where the curves only meet at the top.
+            int vOrder = Orientation(that, y0);
+            int vFrom = 0;
+            if (vOrder == 0)
+            {
+                vOrder = Orientation(that, y0 + vStep);
+                vFrom = 1;
+            }
+            for (int i = vFrom + 1; i <= vSamples; i++)
+            {
+                double vY = y0 + i * vStep;
+                int vNext = Orientation(that, vY);
+                if (vNext == vOrder)
+                {
+                    continue;
+                }
+                if (vNext != 0)
+                {
+                    // They cross between the samples: narrow down the crossing.
+                    double vBefore = vY - vStep, vAfter = vY;
+                    for (int j = 0; j < 64; j++)
+                    {
+                        double vMid = (vBefore + vAfter) / 2;
+                        if (Orientation(that, vMid) == vOrder)
+                        {
+                            vBefore = vMid;
+                        }
+                        else
+                        {
+                            vAfter = vMid;
+                        }
+                    }
+                    vY = vBefore;
+                }
+                if (vY > y0)
+                {
+                    yrange[1] = vY;
+                    break;
+                }
+                // The crossing is at the top itself, so the order below it is the one that holds.
+                vOrder = vNext;
+            }
+            return vOrder;
+        }
+
+        /// <summary>
+        /// -1 when this curve is left of that one on row y, 1 when right, 0 when they meet.
+        /// </summary>
+        private int Orientation(CurveSegment that, double y)
+        {
+            double vThis = XforY(y), vThat = that.XforY(y);
+            if (Math.Abs(vThis - vThat) <= Math.Max(Math.Abs(vThis), Math.Abs(vThat)) * 1E-10)
+            {
+                return 0;
+            }
+            return vThis < vThat ? -1 : 1;
+        }
+
+        /// <summary>
+        /// A move is a line of no length; it starts a subpath.
+        /// </summary>
+        public static void InsertMove(List<CurveSegment> curves, double x, double y)
+        {
+            curves.Add(new LineCurveSegment(x, y, x, y));
+        }
+
+        /// <summary>
+        /// Horizontal lines bound no area and are left out.
+        /// </summary>
         public static void InsertLine(List<CurveSegment> curves, double x0, double y0, double x1, double y1)
         {
-            curves.Add(new LineCurveSegment(x0, y0, x1, y1));
+            if (y0 != y1)
+            {
+                curves.Add(new LineCurveSegment(x0, y0, x1, y1));
+            }
         }
 
         public static void InsertQuad(List<CurveSegment> curves, double x0, double y0, double[] coords)
@@ -321,9 +647,44 @@ namespace IxdeRia.Graphics.Paths
             this.etag = etag;
         }
 
-        
+        public CurveSegment Curve { get { return curve; } }
+
+        public int CurveTag { get { return ctag; } }
+
+        public int Equivalence { get { return equivalence; } }
+
         public void setEquivalence(int eq)
         {
+            equivalence = eq;
+        }
+
+        /// <summary>
+        /// As CurveSegment.CompareTo; the answer for the last other edge is kept and given again
+        /// while the rows asked about lie above the row it held to.
+        /// </summary>
+        public int CompareTo(CurveSegmentEdge other, double[] yrange)
+        {
+            if (other == lastEdge && yrange[0] < lastLimit)
+            {
+                if (yrange[1] > lastLimit)
+                {
+                    yrange[1] = lastLimit;
+                }
+                return lastResult;
+            }
+            if (this == other.lastEdge && yrange[0] < other.lastLimit)
+            {
+                if (yrange[1] > other.lastLimit)
+                {
+                    yrange[1] = other.lastLimit;
+                }
+                return -other.lastResult;
+            }
+            int vResult = curve.CompareTo(other.curve, yrange);
+            lastEdge = other;
+            lastLimit = yrange[1];
+            lastResult = vResult;
+            return vResult;
         }
 
         /// <summary>
@@ -331,13 +692,23 @@ namespace IxdeRia.Graphics.Paths
         /// </summary>
         public void @record(double yend, int etag)
         {
-            equivalence = etag;
-            lastEdge = this;
-            lastLimit = yend;
-            lastResult = etag;
+            activey = yend;
+            this.etag = etag;
+        }
+
+        /// <summary>
+        /// Whether this edge was last recorded with etag down to row y or further.
+        /// </summary>
+        public bool IsActiveFor(double y, int etag)
+        {
+            return this.etag == etag && activey >= y;
         }
     }
 
+    /// <summary>
+    /// One end of a chain of connections under construction: an entering end grows at its tail,
+    /// an exiting end at its head. The partner is the chain's other end.
+    /// </summary>
     public class Node
     {
         private int etag;
@@ -347,29 +718,81 @@ namespace IxdeRia.Graphics.Paths
 
         public Node(NodeConnection first, Node partner)
         {
+            head = first;
+            tail = first;
+            this.partner = partner;
+            etag = first.Etag;
         }
 
         public Node OtherEnd { set { partner = value; } }
 
+        public NodeConnection Chain { get { return head; } }
+
+        /// <summary>
+        /// Where the chain stands on the current row: the bottom of its last connection.
+        /// </summary>
         public double X
         {
-            // Reads head, so at least one connection must have been added first.
-            get { return head.CurveSegment.XforY(head.Ystart); }
+            get { return etag == AreaOperation.ETAG_ENTER ? tail.XBot : head.XBot; }
         }
 
         /// <summary>
-        /// Prepends newlink; tail is set by the first call only and stays on that link. etag keeps
-        /// the running sum, entries minus exits.
+        /// An entering chain takes newlink at its tail, an exiting one at its head.
         /// </summary>
         public void AddConnection(NodeConnection newlink)
         {
-            if (tail == null)
+            if (etag == AreaOperation.ETAG_ENTER)
             {
+                tail.SetNext(newlink);
                 tail = newlink;
             }
-            newlink.SetNext(head);
-            head = newlink;
-            etag += newlink.Etag;
+            else
+            {
+                newlink.SetNext(head);
+                head = newlink;
+            }
+        }
+
+        /// <summary>
+        /// Joins this end to that one, which must be of the other kind. When the two are the ends
+        /// of one chain, the chain is closed and its first connection returned; otherwise the
+        /// joined chains become one, and null is returned.
+        /// </summary>
+        public NodeConnection LinkTo(Node that)
+        {
+            if (etag == AreaOperation.ETAG_IGNORE || that.etag == AreaOperation.ETAG_IGNORE)
+            {
+                throw new InvalidOperationException("chain end linked more than once");
+            }
+            if (etag == that.etag)
+            {
+                throw new InvalidOperationException("linking chain ends of the same kind");
+            }
+            Node enter = etag == AreaOperation.ETAG_ENTER ? this : that;
+            Node exit = etag == AreaOperation.ETAG_ENTER ? that : this;
+            etag = AreaOperation.ETAG_IGNORE;
+            that.etag = AreaOperation.ETAG_IGNORE;
+            enter.tail.SetNext(exit.head);
+            enter.tail = exit.tail;
+            if (partner == that)
+            {
+                return enter.head;
+            }
+            Node otherenter = exit.partner;
+            Node otherexit = enter.partner;
+            otherenter.partner = otherexit;
+            otherexit.partner = otherenter;
+            if (enter.head.YTop < otherenter.head.YTop)
+            {
+                enter.tail.SetNext(otherenter.head);
+                otherenter.head = enter.head;
+            }
+            else
+            {
+                otherexit.tail.SetNext(enter.head);
+                otherexit.tail = enter.tail;
+            }
+            return null;
         }
     }
 
@@ -385,6 +808,58 @@ namespace IxdeRia.Graphics.Paths
         {
             this.curve = curve;
             this.etag = etag;
+            ytop = ystart;
+            ybot = yend;
+        }
+
+        public CurveSegment CurveSegment { get { return curve; } }
+
+        public int Etag { get { return etag; } }
+
+        public double YTop { get { return ytop; } }
+
+        public double XBot { get { return curve.XforY(ybot); } }
+
+        /// <summary>
+        /// Where the connection starts across: its x at the top.
+        /// </summary>
+        public double X { get { return curve.XforY(ytop); } }
+
+        public NodeConnection Next { get { return next; } }
+
+        /// <summary>
+        /// Takes link into this one when it is the next rows of the same curve with the same tag.
+        /// </summary>
+        public bool Absorb(NodeConnection link)
+        {
+            if (curve != link.curve || etag != link.etag || ybot < link.ytop || ytop > link.ybot)
+            {
+                return false;
+            }
+            ytop = Math.Min(ytop, link.ytop);
+            ybot = Math.Max(ybot, link.ybot);
+            return true;
+        }
+
+        /// <summary>
+        /// The rows this connection covers, drawn the way its tag says.
+        /// </summary>
+        public CurveSegment GetSubCurve()
+        {
+            if (ytop == curve.getYTop() && ybot == curve.getYBot())
+            {
+                return curve.GetWithDirection(etag);
+            }
+            return curve.GetSubCurve(ytop, ybot, etag);
+        }
+
+        /// <summary>
+        /// A move to the top of this connection.
+        /// </summary>
+        public CurveSegment GetMoveto()
+        {
+            double vX = curve.XforY(ytop);
+            return new LineCurveSegment(vX, ytop, vX, ytop);
         }
 
         public void SetNext(NodeConnection link)

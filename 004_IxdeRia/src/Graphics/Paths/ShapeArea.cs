@@ -1,8 +1,11 @@
 using System.Collections.Generic;
-using IxdeRia.Graphics.Paths.Intersections;
 
 namespace IxdeRia.Graphics.Paths {
 
+	/// <summary>
+	/// The area a shape encloses under the non-zero rule, which Add, Subtract, Intersect and XOr
+	/// change in place. Its outline is read back with GetPathIterator or new EWPath(area).
+	/// </summary>
 	public class ShapeArea : Shape {
 		private static readonly List<CurveSegment> EmptyCurves = new List<CurveSegment>();
 		private List<CurveSegment> curves;
@@ -14,17 +17,58 @@ namespace IxdeRia.Graphics.Paths {
 		public ShapeArea(Shape s) {
             this.curves = RemoveOpenCurves(RemoveOverlaps(s.Curves));
         }
-		
+
+		public override List<CurveSegment> Curves {
+			get { return curves; }
+		}
+
+		public override PathIterator GetPathIterator() {
+			return new AreaIterator(curves, null);
+		}
+
 		public void Add(ShapeArea rhs) {
+			curves = new AddOp().Calculate(curves, rhs.curves);
 		}
 
 		public void Subtract(ShapeArea rhs) {
+			curves = new SubOp().Calculate(curves, rhs.curves);
 		}
 
 		public void Intersect(ShapeArea rhs) {
+			curves = new IntOp().Calculate(curves, rhs.curves);
 		}
 
 		public void XOr(ShapeArea rhs) {
+			curves = new XorOp().Calculate(curves, rhs.curves);
+		}
+
+		/// <summary>
+		/// The outline of the area the curves enclose under the non-zero rule, without
+		/// self-crossings.
+		/// </summary>
+		private static List<CurveSegment> RemoveOverlaps(List<CurveSegment> aCurves) {
+			return new NZWindOp().Calculate(aCurves, EmptyCurves);
+		}
+
+		/// <summary>
+		/// Keeps the chains, each opened by a move, whose last curve ends where the move is. Where
+		/// two curves meet at a crossing their ends may differ in the last digits, so x is
+		/// compared within a small tolerance.
+		/// </summary>
+		private static List<CurveSegment> RemoveOpenCurves(List<CurveSegment> aCurves) {
+			List<CurveSegment> vResult = new List<CurveSegment>();
+			int vStart = 0;
+			for (int i = 1; i <= aCurves.Count; i++) {
+				if (i == aCurves.Count || aCurves[i].getOrder() == 0) {
+					CurveSegment vMove = aCurves[vStart], vLast = aCurves[i - 1];
+					if (i - vStart > 1 && vLast.getY1() == vMove.getY0()
+				    && System.Math.Abs(vLast.getX1() - vMove.getX0()) <= 1e-9 * System.Math.Max(1, System.Math.Abs(vMove.getX0()))) {
+						vResult.AddRange(aCurves.GetRange(vStart, i - vStart));
+					}
+					vStart = i;
+				}
+			}
+			return vResult;
 		}
 	}
 }

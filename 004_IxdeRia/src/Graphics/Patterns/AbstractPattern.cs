@@ -18,6 +18,8 @@ namespace IxdeRia.Graphics.Patterns
         /// </summary>
         public override void Draw(EWCanvas canvas, EWColor foregroundColor, EWColor backgroundColor)
         {
+            canvas.FillColor = backgroundColor;
+            canvas.FillRectangle(0, 0, Width, Height);
         }
     }
 }
