@@ -32,7 +32,7 @@ namespace IxdeRia.Graphics
         /// Detaches from the old view before attaching to the new one, so the canvas never listens
         /// to two views or handles one event twice.
         /// </summary>
-        public DrawingView DrawingView { set { if (view != null) view.DrawingUpdate -= HandleDrawingViewEvent; view = value; ppu = view.ScaleFactor; view.DrawingUpdate += HandleDrawingViewEvent; } }
+        public DrawingView DrawingView { set { if (view != null) view.DrawingViewEventHandlers -= HandleDrawingViewEvent; view = value; ppu = view.ScaleFactor; view.DrawingViewEventHandlers += HandleDrawingViewEvent; } }
 
         public override bool PixelShifted { set { ParentCanvas.PixelShifted = value; } }
 
@@ -86,7 +86,7 @@ namespace IxdeRia.Graphics
         /// </summary>
         private void HandleDrawingViewEvent(DrawingView aFigure, DrawingViewEvent aEventArgs)
         {
-            if (aEventArgs.Type == DrawingViewEvent.SCALE_FACTOR_CHANGED)
+            if (aEventArgs.EventType == DrawingViewEventType.SCALE_FACTOR_CHANGED)
             {
                 float newppu = view.ScaleFactor;
                 double scale = newppu / ppu;

@@ -33,6 +33,22 @@ namespace IxdeRia.Units {
 			this.isMetric = aIsMetric;
 		}
 		
+		/// <summary>
+		/// A unit given by its size: at 72 pixels per inch a unit is 72 / aUnitsPerInch pixels. The
+		/// unit is metric when a centimetre is a power of ten of it, and its major spacing is the
+		/// power of ten of units nearest to an inch, split in ten.
+		/// </summary>
+		public StandardUnit(float aUnitsPerInch, float aUnitsPerCentimeter, string aAbreviation, string aName) : this(
+			Pixels.PX_PER_INCH / aUnitsPerInch, (float)Math.Pow(10, Math.Round(Math.Log10(aUnitsPerInch))), 10, aAbreviation, aName,
+			aUnitsPerInch, aUnitsPerCentimeter, IsPowerOfTen(aUnitsPerCentimeter)
+		) {
+		}
+
+		private static bool IsPowerOfTen(float aValue) {
+			double vExponent = Math.Log10(aValue);
+			return Math.Abs(vExponent - Math.Round(vExponent)) < 1e-4;
+		}
+
         /// <summary>
         /// Copies every field of another unit into a new immutable instance.
         /// </summary>

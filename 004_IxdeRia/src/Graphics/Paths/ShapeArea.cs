@@ -51,9 +51,8 @@ namespace IxdeRia.Graphics.Paths {
 		}
 
 		/// <summary>
-		/// Keeps the chains, each opened by a move, whose last curve ends where the move is. Where
-		/// two curves meet at a crossing their ends may differ in the last digits, so x is
-		/// compared within a small tolerance.
+		/// Keeps the chains, each opened by a move, that come back to the row of their move; the
+		/// step back along that row is horizontal and so is not among the curves.
 		/// </summary>
 		private static List<CurveSegment> RemoveOpenCurves(List<CurveSegment> aCurves) {
 			List<CurveSegment> vResult = new List<CurveSegment>();
@@ -61,8 +60,7 @@ namespace IxdeRia.Graphics.Paths {
 			for (int i = 1; i <= aCurves.Count; i++) {
 				if (i == aCurves.Count || aCurves[i].getOrder() == 0) {
 					CurveSegment vMove = aCurves[vStart], vLast = aCurves[i - 1];
-					if (i - vStart > 1 && vLast.getY1() == vMove.getY0()
-				    && System.Math.Abs(vLast.getX1() - vMove.getX0()) <= 1e-9 * System.Math.Max(1, System.Math.Abs(vMove.getX0()))) {
+					if (i - vStart > 1 && vLast.getY1() == vMove.getY0()) {
 						vResult.AddRange(aCurves.GetRange(vStart, i - vStart));
 					}
 					vStart = i;

@@ -1,0 +1,88 @@
+using System;
+using IxdeRia.Graphics;
+using Xunit;
+
+namespace Program.Tests.Graphics
+{
+    public class GeometryTests
+    {
+        [Fact]
+        public void RectangleUnionIntersectionAndContainment()
+        {
+            var vA = new EWRectangle(0, 0, 10, 10);
+            var vB = new EWRectangle(5, -5, 10, 10);
+
+            Assert.Equal("EWRectangle(0, -5, 15, 15)", vA.Union(vB).ToString());
+            // The empty start of a union adds nothing, not even the origin.
+            Assert.Equal("EWRectangle(5, -5, 10, 10)", EWRectangle.Create().Union(vB).ToString());
+            Assert.Equal("EWRectangle(5, 0, 5, 5)", vA.Intersection(vB).ToString());
+            Assert.True(vA.Intersection(new EWRectangle(20, 20, 1, 1)).IsEmpty);
+            Assert.True(vA.Contains(new EWPoint(10, 10)));
+            Assert.False(vA.Contains(new EWPoint(10.5f, 10)));
+            Assert.Equal(new EWPoint(15, 5), vB.BottomRight);
+            vA.Grow(1, 2);
+            Assert.Equal("EWRectangle(-1, -2, 12, 14)", vA.ToString());
+        }
+
+        [Fact]
+        public void PathBoundsCountCurvesByTheirExtremesNotTheirControlPoints()
+        {
+            EWPath vOval = EWPath.Oval(10, 20, 40, 20);
+            EWRectangle vBounds = vOval.Bounds;
+
+            Assert.Equal(10, vBounds.x, 3);
+            Assert.Equal(20, vBounds.y, 3);
+            Assert.Equal(40, vBounds.width, 3);
+            Assert.Equal(20, vBounds.height, 3);
+        }
+
+        [Fact]
+        public void TransformStepsApplyInOrderAndTheirInverseUndoesThem()
+        {
+            var vPath = new EWPath();
+            vPath.AddRectangle(new EWRectangle(10, 20, 10, 5));
+            var vInverse = new EWAffineTransformStack();
+
+            // Scale about the top-left corner, as PathFigure.Scale does.
+            vPath.TransformApply(data =>
+            {
+                data.Translate(-10, -20);
+                data.Scale(2, 2);
+                data.Translate(10, 20);
+                vInverse.InverseTransformsAndInsert(data);
+            });
+            Assert.Equal("EWRectangle(10, 20, 20, 10)", vPath.Bounds.ToString());
+
+            var vRotate = new EWAffineTransformStack();
+            vRotate.rotate(Math.PI / 2, 10, 20);
+            vPath.Transform(vRotate);
+            vInverse.InverseTransformsAndInsert(vRotate);
+            EWRectangle vTurned = vPath.Bounds;
+            Assert.Equal(0, vTurned.x, 3);
+            Assert.Equal(20, vTurned.y, 3);
+            Assert.Equal(10, vTurned.width, 3);
+            Assert.Equal(20, vTurned.height, 3);
+
+            vPath.Transform(vInverse);
+            EWRectangle vBack = vPath.Bounds;
+            Assert.Equal(10, vBack.x, 3);
+            Assert.Equal(20, vBack.y, 3);
+            Assert.Equal(10, vBack.width, 3);
+            Assert.Equal(5, vBack.height, 3);
+        }
+
+        [Fact]
+        public void UnitsConvertThroughInchesAndKnowWhetherTheyAreMetric()
+        {
+            Assert.Equal(72 / 2.54f, IxdeRia.Units.Centimeters.INSTANCE.PixelsPerUnit, 3);
+            Assert.Equal(2, IxdeRia.Units.Inches.INSTANCE.ValueForPixels(144), 3);
+            Assert.Equal(1, IxdeRia.Units.Pixels.INSTANCE.PixelsPerUnit, 3);
+            Assert.True(IxdeRia.Units.Millimeters.INSTANCE.IsMetric);
+            Assert.True(IxdeRia.Units.Kilometers.INSTANCE.IsMetric);
+            Assert.False(IxdeRia.Units.Feet.INSTANCE.IsMetric);
+            Assert.False(IxdeRia.Units.Points.INSTANCE.IsMetric);
+            Assert.Equal(10, IxdeRia.Units.Millimeters.INSTANCE.Major);
+            Assert.Equal(100, IxdeRia.Units.Pixels.INSTANCE.Major);
+        }
+    }
+}
