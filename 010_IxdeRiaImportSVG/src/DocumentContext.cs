@@ -44,13 +44,21 @@ namespace IxdeRia.Import.SVG
 
         public DocumentContext(XmlDocument aDocument, Dictionary<String, ElementHandler> aHandlers)
         {
+            document = aDocument;
+            handlers = aHandlers;
+            root = aDocument.DocumentElement;
+            paint = new Dictionary<String, EWPaint>();
+            userSpacePaint = new List<String>();
+            transformStack = new List<EWAffineTransform>();
+            styleSheets = new List<StyleSheet>();
+            figureStack = new Stack<Figure>();
         }
 
         public XmlElement Root
         {
             get
             {
-                return default(XmlElement);
+                return root;
             }
         }
 
@@ -58,7 +66,7 @@ namespace IxdeRia.Import.SVG
         {
             get
             {
-                return default(DrawingFigure);
+                return drawing;
             }
         }
 
@@ -66,42 +74,67 @@ namespace IxdeRia.Import.SVG
         {
             get
             {
-                return default(Figure);
+                return figureStack.Count == 0 ? null : figureStack.Peek();
             }
         }
 
         public float Width
         {
+            get
+            {
+                return width;
+            }
             set
             {
+                width = value;
             }
         }
 
         public float Height
         {
+            get
+            {
+                return height;
+            }
             set
             {
+                height = value;
             }
         }
 
         public Boolean InDefs
         {
+            get
+            {
+                return inDefs;
+            }
             set
             {
+                inDefs = value;
             }
         }
 
         public EWSize TextSize
         {
+            get
+            {
+                return textSize;
+            }
             set
             {
+                textSize = value;
             }
         }
 
         public Core.Textual TextualFigure
         {
+            get
+            {
+                return textualFigure;
+            }
             set
             {
+                textualFigure = value;
             }
         }
 
@@ -109,7 +142,7 @@ namespace IxdeRia.Import.SVG
         {
             get
             {
-                return default(List < EWAffineTransform >);
+                return transformStack;
             }
         }
 
@@ -119,6 +152,8 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public void ResetTextual()
         {
+            textualFigure = null;
+            textSize = null;
         }
 
         /// <summary>
@@ -127,14 +162,21 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public void PushFigure(Figure aFigure)
         {
+            if (drawing == null)
+            {
+                drawing = aFigure as DrawingFigure;
+            }
+            figureStack.Push(aFigure);
         }
 
         public void PopFigure()
         {
+            figureStack.Pop();
         }
 
         public void PushTransform(EWAffineTransform aMatrix)
         {
+            transformStack.Add(aMatrix);
         }
 
         /// <summary>
@@ -143,6 +185,7 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public void PushTransforms(List<EWAffineTransform> aMatrices)
         {
+            transformStack.AddRange(aMatrices);
         }
 
         /// <summary>
@@ -151,6 +194,7 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public void PopTransform(int aCount)
         {
+            transformStack.RemoveRange(transformStack.Count - aCount, aCount);
         }
 
         /// <summary>
@@ -158,6 +202,27 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public void HandleElement(XmlElement aElement)
         {
+            ElementHandler vHandler;
+            if (handlers.TryGetValue(aElement.LocalName, out vHandler))
+            {
+                vHandler.HandleElement(aElement, this);
+            }
+        }
+
+        /// <summary>
+        /// The element with the id, as use and gradient references name it; null when none has it.
+        /// </summary>
+        public XmlElement GetElementById(String aId)
+        {
+            foreach (XmlNode vNode in document.GetElementsByTagName("*"))
+            {
+                XmlElement vElement = (XmlElement)vNode;
+                if (vElement.GetAttribute("id") == aId)
+                {
+                    return vElement;
+                }
+            }
+            return null;
         }
 
         /// <summary>
@@ -166,18 +231,47 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public void RegisterPaint(String aId, EWPaint aPaint, Boolean aIsUserSpace)
         {
+            paint[aId] = aPaint;
+            if (aIsUserSpace)
+            {
+                userSpacePaint.Add(aId);
+            }
+        }
+
+        /// <summary>
+        /// The paint registered under aId; a gradient that comes later in the document is handled
+        /// first. Null when there is none.
+        /// </summary>
+        public EWPaint GetPaint(String aId)
+        {
+            XmlElement vElement;
+            if (!paint.ContainsKey(aId) && (vElement = GetElementById(aId)) != null && vElement.LocalName.EndsWith("Gradient"))
+            {
+                HandleElement(vElement);
+            }
+            EWPaint vPaint;
+            return paint.TryGetValue(aId, out vPaint) ? vPaint : null;
         }
 
         public void RegisterStyleSheet(StyleSheet aStyleSheet)
         {
+            styleSheets.Add(aStyleSheet);
         }
 
         public void ApplyStyleSheet(XmlElement aElement, Figure aFigure)
         {
+            foreach (StyleSheet vStyleSheet in styleSheets)
+            {
+                vStyleSheet.ApplyStyle(aElement, aFigure);
+            }
         }
 
         public void ApplyFontStyleSheet(XmlElement aElement, Core.Figure aFigure)
         {
+            foreach (StyleSheet vStyleSheet in styleSheets)
+            {
+                vStyleSheet.ApplyFontStyle(aElement, aFigure);
+            }
         }
     }
 }

@@ -14,6 +14,8 @@ namespace IxdeRia.Import.SVG
 
         public DomElement(XmlElement aElement)
         {
+            element = aElement;
+            LinkParent();
         }
 
         /// <summary>
@@ -22,17 +24,31 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public DomElement(XmlElement aElement, DomElement aChild)
         {
+            element = aElement;
+            aChild.parentElement = this;
+            LinkParent();
         }
 
         public DomElement(DomElement aParent, XmlElement aElement)
         {
+            element = aElement;
+            parentElement = aParent;
+        }
+
+        private void LinkParent()
+        {
+            XmlElement vParent = element.ParentNode as XmlElement;
+            if (vParent != null)
+            {
+                new DomElement(vParent, this);
+            }
         }
 
         public XmlElement NativeElement
         {
             get
             {
-                return default(XmlElement);
+                return element;
             }
         }
 
@@ -43,7 +59,7 @@ namespace IxdeRia.Import.SVG
         {
             get
             {
-                return default(IDomElement);
+                return parentElement;
             }
         }
 
@@ -51,7 +67,14 @@ namespace IxdeRia.Import.SVG
         {
             get
             {
-                return default(IDomElement);
+                for (XmlNode vNode = element.PreviousSibling; vNode != null; vNode = vNode.PreviousSibling)
+                {
+                    if (vNode is XmlElement)
+                    {
+                        return new DomElement(parentElement, (XmlElement)vNode);
+                    }
+                }
+                return null;
             }
         }
 
@@ -59,8 +82,21 @@ namespace IxdeRia.Import.SVG
         {
             get
             {
-                return default(String);
+                return element.LocalName;
             }
+        }
+
+        /// <summary>
+        /// Null when the element has no such attribute, so that attribute selectors do not match.
+        /// </summary>
+        public String getAttribute(String aName)
+        {
+            return element.HasAttribute(aName) ? element.GetAttribute(aName) : null;
+        }
+
+        public String toString()
+        {
+            return "<" + element.Name + ">";
         }
     }
 }

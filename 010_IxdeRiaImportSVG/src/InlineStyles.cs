@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using TelraVo.ModelCssInterfaces.Data;
 using TelraVo.ModelCssInterfaces.Parsed;
-using TelraVo.ModelCssParserImplementation.Data;
-using TelraVo.ModelCssParserImplementation.Values;
 
 namespace IxdeRia.Import.SVG
 {
@@ -17,6 +15,8 @@ namespace IxdeRia.Import.SVG
 
         public InlineStyles(DocumentContext aContext)
         {
+            context = aContext;
+            styleDictionary = new Dictionary<String, ICssDeclarationData>();
         }
 
         /// <summary>
@@ -24,10 +24,22 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public void ApplyStyle(String aStyle)
         {
+            if (String.IsNullOrEmpty(aStyle))
+            {
+                return;
+            }
+            foreach (ICssDeclarationData vDeclaration in new DeclarationSequence(new CssLoader().loadDeclarations(aStyle).declarations).enumerated)
+            {
+                styleDictionary[vDeclaration.property] = vDeclaration;
+            }
         }
 
         public void ApplyStyle(Core.Figure aFigure, String aStyle)
         {
+            ApplyStyle(aStyle);
+            ApplyOpaqueStyle(aFigure);
+            ApplyFillStyle(aFigure);
+            ApplyStrokeStyle(aFigure);
         }
 
         /// <summary>
@@ -35,14 +47,18 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         public void ApplyFontStyle(Core.Figure aFigure, String aStyle)
         {
+            ApplyStyle(aStyle);
+            ApplyTextualStyle(aFigure);
         }
 
         private void ApplyTextual(Core.Figure aFigure)
         {
+            AbstractStyleHandler.ApplyTextual(styleDictionary, aFigure);
         }
 
         private void ApplyOpaqueStyle(Core.Figure aFigure)
         {
+            AbstractStyleHandler.ApplyOpaqueStyle(styleDictionary, aFigure);
         }
 
         /// <summary>
@@ -50,14 +66,20 @@ namespace IxdeRia.Import.SVG
         /// </summary>
         private void ApplyTextualStyle(Core.Figure aFigure)
         {
+            if (aFigure is Core.Textual)
+            {
+                ApplyTextual(aFigure);
+            }
         }
 
         private void ApplyFillStyle(Core.Figure aFigure)
         {
+            AbstractStyleHandler.ApplyFillStyle(styleDictionary, context, aFigure);
         }
 
         private void ApplyStrokeStyle(Core.Figure aFigure)
         {
+            AbstractStyleHandler.ApplyStrokeStyle(styleDictionary, context, aFigure);
         }
     }
 }

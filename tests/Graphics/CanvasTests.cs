@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Program.Tests.Graphics
 {
+    [Collection("Console output")]
     public class CanvasTests
     {
         [Fact]

@@ -5,7 +5,6 @@ using IxdeRia.Document;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
 using IxdeRia.Persistence;
-using Meltetix.TouchDraw.Library;
 
 namespace Meltetix.TouchDraw.Document
 {

@@ -6,9 +6,12 @@ namespace IxdeRia.Core {
     /// </summary>
     public static class BlendableMixin { 
         public static void SetBlendMode(this Blendable aTarget, EWBlendMode aValue) {
+            aTarget.BlendMode = aValue;
+            aTarget.InvalidateBackground();
         }
 
         public static void CopyBlendableAttributesFrom(this Blendable aTarget, Blendable aSource) {
+            aTarget.BlendMode = aSource.BlendMode;
         }
     }
 }

@@ -15,6 +15,16 @@ namespace IxdeRia.Core
             // The array is kept by reference, not copied, so later changes to it by the caller are
             // seen here.
             constrainers = aConstrainers;
+            // Each member works on the point the one before it gave.
+            ConstrainImpl = p =>
+            {
+                EWImmutablePoint vPoint = p;
+                foreach (PointConstrainer vConstrainer in constrainers)
+                {
+                    vPoint = vConstrainer.ConstrainPoint(vPoint.x, vPoint.y);
+                }
+                return vPoint;
+            };
         }
 
         public override bool Enabled

@@ -14,7 +14,7 @@ namespace IxdeRia.Core
         public static void SetStart(this Connection aTarget, ConnectionPoint aValue)
         {
             EWPointConnectionFigure circle = new EWPointConnectionFigure(aValue.Figure);
-            circle.Center = aValue.Point;
+            circle.Center = aValue.Location;
             aTarget.Start = circle;
         }
 
@@ -24,7 +24,7 @@ namespace IxdeRia.Core
         public static void SetEnd(this Connection aTarget, ConnectionPoint aValue)
         {
             EWPointConnectionFigure circle = new EWPointConnectionFigure(aValue.Figure);
-            circle.Center = aValue.Point;
+            circle.Center = aValue.Location;
             aTarget.End = circle;
         }
 

@@ -106,7 +106,7 @@ namespace IxdeRia.Core
         public static void MoveTo(this Figure aTarget, float x, float y)
         {
             EWRectangle bounds = aTarget.Bounds;
-            aTarget.Move(x - bounds.X, y - bounds.Y);
+            aTarget.Move(x - bounds.x, y - bounds.y);
         }
 
         /// <summary>
@@ -379,6 +379,17 @@ namespace IxdeRia.Core
         }
 
         /// <summary>
+        /// Hands the figure to a canvas that records figures, such as an export canvas: the
+        /// figure is drawn between StartFigure and EndFigure.
+        /// </summary>
+        public virtual void Accept(EWCanvas aCanvas)
+        {
+            aCanvas.StartFigure(this);
+            Draw(aCanvas, Bounds);
+            aCanvas.EndFigure();
+        }
+
+        /// <summary>
         /// aListener's FigureEventHandler gets this figure's events from now on.
         /// </summary>
         public void AddFigureListener(CompositeFigure aListener)
@@ -413,7 +424,7 @@ namespace IxdeRia.Core
         /// </summary>
         public void SetCenter(EWImmutablePoint aCenter)
         {
-            this.MoveTo(aCenter.X - Width / 2f, aCenter.Y - Height / 2f);
+            this.MoveTo(aCenter.x - Width / 2f, aCenter.y - Height / 2f);
         }
 
         /// <summary>

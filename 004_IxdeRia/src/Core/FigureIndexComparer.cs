@@ -13,5 +13,18 @@ namespace IxdeRia.Core
         public FigureIndexComparer()
         {
         }
+
+        /// <summary>
+        /// Orders figures as their parents draw them: by their place among the parent's children.
+        /// </summary>
+        public int Compare(Figure aFigure1, Figure aFigure2)
+        {
+            return IndexOf(aFigure1).CompareTo(IndexOf(aFigure2));
+        }
+
+        private static int IndexOf(Figure aFigure)
+        {
+            return aFigure.Parent == null ? -1 : aFigure.Parent.Figures.IndexOf(aFigure);
+        }
     }
 }

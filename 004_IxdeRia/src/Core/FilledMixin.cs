@@ -1,4 +1,3 @@
-using Meltetix.Extension.Persistence;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Core
@@ -50,38 +49,36 @@ namespace IxdeRia.Core
         }
 
         /// <summary>
-        /// The write order here has to match the read order in ReadFillAttributes. The paint comes
-        /// first and has no key of its own.
+        /// The keys here have to match the keys in ReadFillAttributes. An unset point is written as
+        /// emptyPoint.
         /// </summary>
         public static void WriteFillAttributes(this Filled aTarget, PersistenceOutput aOutput)
         {
-            aTarget.FillPaint.Write(aOutput);
-            aOutput.WriteFloat("FillAngle", aTarget.FillAngle);
-            aOutput.WritePoint("FillStartPoint", aTarget.FillStartPoint, emptyPoint);
-            aOutput.WritePoint("FillEndPoint", aTarget.FillEndPoint, emptyPoint);
-            aOutput.WriteBool("FillVisible", aTarget.FillVisible);
+            aOutput.Write("FillPaint", aTarget.FillPaint);
+            aOutput.Write("FillAngle", aTarget.FillAngle);
+            aOutput.Write("FillStartPoint", aTarget.FillStartPoint ?? emptyPoint);
+            aOutput.Write("FillEndPoint", aTarget.FillEndPoint ?? emptyPoint);
+            aOutput.Write("FillVisible", aTarget.FillVisible);
         }
 
         public static void ReadFillAttributes(this Filled aTarget, PersistenceInput aInput)
         {
-            // Reads into a new paint so the loaded value does not share state with an existing
-            // object.
-            EWPaint tempPaint = new EWPaint();
-            tempPaint.Read(aInput);
-            aTarget.FillPaint = tempPaint;
-            aTarget.FillAngle = aInput.ReadFloat("FillAngle");
-            aTarget.FillStartPoint = aInput.ReadPoint("FillStartPoint");
-            aTarget.FillEndPoint = aInput.ReadPoint("FillEndPoint");
-            aTarget.FillVisible = aInput.ReadBool("FillVisible");
+            // The paint read is a new object, so the loaded value does not share state with an
+            // existing one.
+            aTarget.FillPaint = aInput.Paint("FillPaint");
+            aTarget.FillAngle = aInput.Float("FillAngle");
+            aTarget.FillStartPoint = aInput.Point("FillStartPoint");
+            aTarget.FillEndPoint = aInput.Point("FillEndPoint");
+            aTarget.FillVisible = aInput.Boolean("FillVisible");
         }
 
         /// <summary>
-        /// The paint is copied into the target's existing object rather than shared. The points are
-        /// assigned directly.
+        /// The paint is the source's own object, shared rather than copied. The points are assigned
+        /// directly.
         /// </summary>
         public static void CopyFillAttributesFrom(this Filled aTarget, Filled aSource)
         {
-            aTarget.FillPaint.Copy(aSource.FillPaint);
+            aTarget.FillPaint = aSource.FillPaint;
             aTarget.FillAngle = aSource.FillAngle;
             aTarget.FillStartPoint = aSource.FillStartPoint;
             aTarget.FillEndPoint = aSource.FillEndPoint;

@@ -69,9 +69,9 @@ namespace IxdeRia.Core
         public virtual void Draw(EWCanvas aCanvas, TransformMapping aMapping)
         {
             EWImmutablePoint vLocation = Location;
-            aMapping.TransformPoint(vLocation.X, vLocation.Y);
-            float vX = aMapping.TargetPoint.X - HANDLESIZE / 2;
-            float vY = aMapping.TargetPoint.Y - HANDLESIZE / 2;
+            aMapping.TransformPoint(vLocation.x, vLocation.y);
+            float vX = aMapping.TargetPoint.x - HANDLESIZE / 2;
+            float vY = aMapping.TargetPoint.y - HANDLESIZE / 2;
             aCanvas.FillColor = fillColor;
             aCanvas.FillRectangle(vX, vY, HANDLESIZE, HANDLESIZE);
             aCanvas.DrawRectangle(vX, vY, HANDLESIZE, HANDLESIZE);

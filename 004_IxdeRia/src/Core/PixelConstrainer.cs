@@ -1,3 +1,4 @@
+using System;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Core
@@ -12,6 +13,12 @@ namespace IxdeRia.Core
         public PixelConstrainer(DrawingView aDrawingView)
         {
             drawingView = aDrawingView;
+            // Snaps to the nearest whole pixel of the view at its current zoom.
+            ConstrainImpl = p =>
+            {
+                float vZoom = drawingView.Zoom > 0 ? drawingView.Zoom : 1;
+                return new EWPoint((float)Math.Round(p.x * vZoom) / vZoom, (float)Math.Round(p.y * vZoom) / vZoom);
+            };
         }
     }
 }

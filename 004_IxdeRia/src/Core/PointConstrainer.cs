@@ -1,3 +1,4 @@
+using System;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Core
@@ -10,12 +11,26 @@ namespace IxdeRia.Core
         private bool enabled;
 
         /// <summary>
-        /// Returns the adjusted point for the given coordinates.
+        /// The adjustment itself; a constrainer sets it when it is made.
         /// </summary>
-        public abstract EWPoint ConstrainPoint(float x, float y);
+        protected Func<EWImmutablePoint, EWImmutablePoint> ConstrainImpl;
+
+        /// <summary>
+        /// Returns the adjusted point for the given coordinates; a disabled constrainer returns
+        /// the point as it is.
+        /// </summary>
+        public virtual EWPoint ConstrainPoint(float x, float y)
+        {
+            EWPoint vPoint = new EWPoint(x, y);
+            return enabled && ConstrainImpl != null ? new EWPoint(ConstrainImpl(vPoint)) : vPoint;
+        }
 
         public virtual bool Enabled
         {
+            get
+            {
+                return enabled;
+            }
             set
             {
                 enabled = value;
@@ -24,6 +39,7 @@ namespace IxdeRia.Core
 
         protected PointConstrainer()
         {
+            enabled = true;
         }
     }
 }

@@ -1,6 +1,4 @@
-using Meltetix.Extension.Persistence;
 using System;
-using IxdeRia.Actions.Figure;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Core
@@ -30,9 +28,9 @@ namespace IxdeRia.Core
         /// </summary>
         public static void WriteRotableAttributes(this Rotatable aTarget, PersistenceOutput aOutput)
         {
-            aOutput.WriteFloat("RotationAngle", aTarget.Rotation);
-            aOutput.WriteSize("CenterOfRotationRatio", aTarget.CenterOfRotationRatio);
-            aOutput.WritePoint("CenterOfRotation", aTarget.CenterOfRotation);
+            aOutput.Write("RotationAngle", aTarget.Rotation);
+            aOutput.Write("CenterOfRotationRatio", aTarget.CenterOfRotationRatio);
+            aOutput.Write("CenterOfRotation", aTarget.CenterOfRotation);
         }
  
         /// <summary>
@@ -41,9 +39,9 @@ namespace IxdeRia.Core
         /// </summary>
         public static void ReadRotableAttributes(this Rotatable aTarget, PersistenceInput aInput)
         {
-            aTarget.CenterOfRotationRatio = aInput.ReadSize("CenterOfRotationRatio");
-            aTarget.CenterOfRotation = aInput.ReadPoint("CenterOfRotation");
-            aTarget.Rotation = aInput.ReadFloat("RotationAngle");
+            aTarget.CenterOfRotationRatio = aInput.Size("CenterOfRotationRatio");
+            aTarget.CenterOfRotation = aInput.Point("CenterOfRotation");
+            aTarget.Rotation = aInput.Float("RotationAngle");
         }
  
         public static void SetRotation(this Rotatable aTarget, float aAngle)
@@ -59,7 +57,7 @@ namespace IxdeRia.Core
  
         private static void SetBoundsConsideringRotationLegacy(this Rotatable aTarget, ParentFigure aParent, EWRectangle aBounds)
         {
-            aTarget.SetBounds(aParent, aBounds);
+            ((SizeableFromBounds)aTarget).SetBounds(aBounds);
             // Multiplies the rotation by π/180 after setting the bounds. For example, 90 becomes
             // about 1.5708.
             aTarget.Rotation *= (float)Math.PI / 180f;

@@ -18,6 +18,7 @@ namespace IxdeRia.Core
 
         public static void ScaleAttributes(this Scalable aTarget, float aFactor)
         {
+            aTarget.ScaleAttributes(aFactor, true);
         }
     }
 }

@@ -16,6 +16,8 @@ namespace IxdeRia.Core
 
 		public SelectionComparer(DrawingFigure drawingFigure, bool reverse)
 		{
+			this.drawingFigure = drawingFigure;
+			this.reverse = reverse;
 		}
 
 		public SelectionComparer()
@@ -26,7 +28,18 @@ namespace IxdeRia.Core
 		{
 			set
 			{
+				drawingFigure = value;
 			}
+		}
+
+		/// <summary>
+		/// Orders figures as the drawing draws them, back to front; reversed when reverse is set.
+		/// </summary>
+		public int Compare(Figure aFigure1, Figure aFigure2)
+		{
+			global::System.Collections.Generic.List<Figure> vOrder = global::System.Linq.Enumerable.ToList(drawingFigure.AllFigures);
+			int vResult = vOrder.IndexOf(aFigure1).CompareTo(vOrder.IndexOf(aFigure2));
+			return reverse ? -vResult : vResult;
 		}
 
 		/// <summary>
@@ -34,10 +47,13 @@ namespace IxdeRia.Core
 		/// </summary>
 		public static void Sort(global::System.Collections.Generic.List<Figure> aFigureList, DrawingFigure aDrawing)
 		{
+			INSTANCE.Drawing = aDrawing;
+			aFigureList.Sort(INSTANCE);
 		}
 
 		static SelectionComparer()
 		{
+			INSTANCE = new SelectionComparer();
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using Meltetix.Extension.Persistence;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Core

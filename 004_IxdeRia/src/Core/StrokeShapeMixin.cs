@@ -9,6 +9,8 @@ namespace IxdeRia.Core
     {
         public static void SetStrokeLocation(this StrokedShape aTarget, EWStrokeLocation aLocation)
         {
+            aTarget.StrokeLocation = aLocation;
+            aTarget.InvalidateBackground();
         }
     }
 }

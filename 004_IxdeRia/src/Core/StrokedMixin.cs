@@ -1,5 +1,3 @@
-using Meltetix.Extension.Enumerables;
-using Meltetix.Extension.Persistence;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Core
@@ -64,17 +62,17 @@ namespace IxdeRia.Core
         }
 
         /// <summary>
-        /// The colour is written first and has no key of its own. Enums are stored as integers.
+        /// Enums are stored as integers.
         /// </summary>
         public static void WriteStrokeAttributes(this Stroked aTarget, PersistenceOutput aOutput)
         {
-            aTarget.StrokeColor.Write(aOutput);
-            aOutput.WriteFloat("StrokeSize", aTarget.StrokeSize);
-            aOutput.WriteInt("LineCap", (int)aTarget.LineCap);
-            aOutput.WriteInt("LineJoin", (int)aTarget.LineJoin);
-            aOutput.WriteFloat("MiterLimit", aTarget.MiterLimit);
-            aOutput.WriteFloatArray("StrokeDashPattern", aTarget.StrokeDashPattern);
-            aOutput.WriteBool("StrokeVisible", aTarget.StrokeVisible);
+            aOutput.Write("StrokeColor", aTarget.StrokeColor);
+            aOutput.Write("StrokeSize", aTarget.StrokeSize);
+            aOutput.Write("LineCap", (int)aTarget.LineCap);
+            aOutput.Write("LineJoin", (int)aTarget.LineJoin);
+            aOutput.Write("MiterLimit", aTarget.MiterLimit);
+            aOutput.Write("StrokeDashPattern", aTarget.StrokeDashPattern ?? new float[0]);
+            aOutput.Write("StrokeVisible", aTarget.StrokeVisible);
         }
  
         /// <summary>
@@ -82,16 +80,14 @@ namespace IxdeRia.Core
         /// </summary>
         public static void ReadStrokeAttributes(this Stroked aTarget, PersistenceInput aInput)
         {
-            EWColor tempStrokeColor = new EWColor();
-            tempStrokeColor.Read(aInput);
-            aTarget.StrokeColor = tempStrokeColor;
+            aTarget.StrokeColor = aInput.Color("StrokeColor");
 
-            aTarget.StrokeSize = aInput.ReadFloat("StrokeSize");
-            aTarget.LineCap = (EWLineCap)aInput.ReadInt("LineCap");
-            aTarget.LineJoin = (EWLineJoin)aInput.ReadInt("LineJoin");
-            aTarget.MiterLimit = aInput.ReadFloat("MiterLimit");
-            aTarget.StrokeDashPattern = aInput.ReadFloatArray("StrokeDashPattern");
-            aTarget.StrokeVisible = aInput.ReadBool("StrokeVisible");
+            aTarget.StrokeSize = aInput.Float("StrokeSize");
+            aTarget.LineCap = (EWLineCap)aInput.Int("LineCap");
+            aTarget.LineJoin = (EWLineJoin)aInput.Int("LineJoin");
+            aTarget.MiterLimit = aInput.Float("MiterLimit");
+            aTarget.StrokeDashPattern = aInput.FloatArray("StrokeDashPattern");
+            aTarget.StrokeVisible = aInput.Boolean("StrokeVisible");
         }
  
         /// <summary>

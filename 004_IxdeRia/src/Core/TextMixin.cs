@@ -1,4 +1,3 @@
-using Meltetix.Extension.Persistence;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Core
@@ -10,7 +9,7 @@ namespace IxdeRia.Core
     {
         public static void SetText(this Textual aTarget, string aText)
         {
-            aTarget.Text = aText;
+            aTarget.TextContent = aText;
             aTarget.InvalidateBackground();
         }
 
@@ -34,7 +33,7 @@ namespace IxdeRia.Core
  
         public static void SetFontColor(this Textual aTarget, EWColor aColor)
         {
-            aTarget.FontColor = aColor;
+            aTarget.TextFontColor = aColor;
             aTarget.InvalidateBackground();
         }
  
@@ -57,38 +56,34 @@ namespace IxdeRia.Core
         }
 
         /// <summary>
-        /// The font colour is written without a key of its own, between FontSize and
-        /// HorizontalAlignment.
+        /// Each value is written under its own key; alignments are stored as integers.
         /// </summary>
         public static void WriteTextualAttributes(this Textual aTarget, PersistenceOutput aOutput)
         {
-            aOutput.WriteString("Text", aTarget.Text);
-            aOutput.WriteFloat("Margin", aTarget.Margin);
-            aOutput.WriteString("FontName", aTarget.FontName);
-            aOutput.WriteFloat("FontSize", aTarget.FontSize);
-            aTarget.FontColor.Write(aOutput);
-            aOutput.WriteInt("HorizontalAlignment", (int)aTarget.HorizontalAlignment);
-            aOutput.WriteInt("VerticalAlignment", (int)aTarget.VerticalAlignment);
-            aOutput.WriteBool("ExpandVariables", aTarget.ExpandVariables);
+            aOutput.Write("Text", aTarget.TextContent);
+            aOutput.Write("Margin", aTarget.Margin);
+            aOutput.Write("FontName", aTarget.FontName);
+            aOutput.Write("FontSize", aTarget.FontSize);
+            aOutput.Write("FontColor", aTarget.TextFontColor);
+            aOutput.Write("HorizontalAlignment", (int)aTarget.HorizontalAlignment);
+            aOutput.Write("VerticalAlignment", (int)aTarget.VerticalAlignment);
+            aOutput.Write("ExpandVariables", aTarget.ExpandVariables);
         }
 
         /// <summary>
-        /// Reads the keyed values by name. The unkeyed colour is read at the same position as it
-        /// was written.
+        /// Reads the keyed values by name.
         /// </summary>
         public static void ReadTextualAttributes(this Textual aTarget, PersistenceInput aInput)
         {
-            aTarget.Text = aInput.ReadString("Text");
-            aTarget.Margin = aInput.ReadFloat("Margin");
-            aTarget.FontName = aInput.ReadString("FontName");
-            aTarget.FontSize = aInput.ReadFloat("FontSize");
-            // Reads into a new colour so it shares no state with the old value.
-            EWColor tempFontColor = new EWColor();
-            tempFontColor.Read(aInput);
-            aTarget.FontColor = tempFontColor;
-            aTarget.HorizontalAlignment = (EWHorizontalAlignment)aInput.ReadInt("HorizontalAlignment");
-            aTarget.VerticalAlignment = (EWVerticalAlignment)aInput.ReadInt("VerticalAlignment");
-            aTarget.ExpandVariables = aInput.ReadBool("ExpandVariables");
+            aTarget.TextContent = aInput.String("Text");
+            aTarget.Margin = aInput.Float("Margin");
+            aTarget.FontName = aInput.String("FontName");
+            aTarget.FontSize = aInput.Float("FontSize");
+            // The colour read is a new object, so it shares no state with the old value.
+            aTarget.TextFontColor = aInput.Color("FontColor");
+            aTarget.HorizontalAlignment = (EWHorizontalAlignment)aInput.Int("HorizontalAlignment");
+            aTarget.VerticalAlignment = (EWVerticalAlignment)aInput.Int("VerticalAlignment");
+            aTarget.ExpandVariables = aInput.Boolean("ExpandVariables");
         }
  
         /// <summary>
@@ -97,11 +92,11 @@ namespace IxdeRia.Core
         /// </summary>
         public static void CopyTextualAttributesFrom(this Textual aTarget, Textual aSource)
         {
-            aTarget.Text = aSource.Text;
+            aTarget.TextContent = aSource.TextContent;
             aTarget.Margin = aSource.Margin;
             aTarget.FontName = aSource.FontName;
             aTarget.FontSize = aSource.FontSize;
-            aTarget.FontColor.Copy(aSource.FontColor);
+            aTarget.TextFontColor.Copy(aSource.TextFontColor);
             aTarget.HorizontalAlignment = aSource.HorizontalAlignment;
             aTarget.VerticalAlignment = aSource.VerticalAlignment;
             aTarget.ExpandVariables = aSource.ExpandVariables;

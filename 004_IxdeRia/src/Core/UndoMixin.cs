@@ -2,7 +2,6 @@ using System;
 
 namespace IxdeRia.Core {
 
-    using Meltetix.Extensions.Math;
     using IxdeRia.Graphics;
 
     public static class UndoMixin {
@@ -11,7 +10,7 @@ namespace IxdeRia.Core {
         /// Registers undo with the figure itself as the target of the action.
         /// </summary>
         public static void RegisterUndo<TSource>(this TSource aFigure, Action<TSource> aSelector) where TSource : Figure {
-            aFigure.DrawingView.registerUndo(aFigure, aSelector);
+            aFigure.DrawingView?.registerUndo(aFigure, aSelector);
         }
 
         /// <summary>
@@ -19,7 +18,7 @@ namespace IxdeRia.Core {
         /// value.
         /// </summary>
         public static void RegisterUndo<TSource>(this Figure aFigure, TSource aObject, Action<TSource> aSelector) {
-            aFigure.DrawingView.registerUndo(aObject, aSelector);
+            aFigure.DrawingView?.registerUndo(aObject, aSelector);
         }
 
     }

@@ -19,15 +19,15 @@ namespace IxdeRia.Decorations
         {
             // A 2-pixel dark line is drawn first and a 1-pixel light line over it, so the
             // crosshair shows on both light and dark backgrounds.
-            aViewCanvas.SetStrokePaint(majorColorDark);
-            aViewCanvas.SetStrokeSize(2);
-            aViewCanvas.DrawLine(0, aView.MouseViewPos.Y, aViewCanvas.Width, aView.MouseViewPos.Y);
-            aViewCanvas.DrawLine(aView.MouseViewPos.X, 0, aView.MouseViewPos.X, aViewCanvas.Height);
+            aViewCanvas.StrokeColor = majorColorDark;
+            aViewCanvas.StrokeSize = 2;
+            aViewCanvas.DrawLine(0, aView.MouseViewPos.y, aViewCanvas.Width, aView.MouseViewPos.y);
+            aViewCanvas.DrawLine(aView.MouseViewPos.x, 0, aView.MouseViewPos.x, aViewCanvas.Height);
 
-            aViewCanvas.SetStrokePaint(majorColorLight);
-            aViewCanvas.SetStrokeSize(1);
-            aViewCanvas.DrawLine(0, aView.MouseViewPos.Y, aViewCanvas.Width, aView.MouseViewPos.Y);
-            aViewCanvas.DrawLine(aView.MouseViewPos.X, 0, aView.MouseViewPos.X, aViewCanvas.Height);
+            aViewCanvas.StrokeColor = majorColorLight;
+            aViewCanvas.StrokeSize = 1;
+            aViewCanvas.DrawLine(0, aView.MouseViewPos.y, aViewCanvas.Width, aView.MouseViewPos.y);
+            aViewCanvas.DrawLine(aView.MouseViewPos.x, 0, aView.MouseViewPos.x, aViewCanvas.Height);
         }
     }
 }

@@ -26,10 +26,10 @@ namespace IxdeRia.Decorations
             // positions in step.
             for (viewValue = aViewXStart; viewValue < aViewXEnd; viewValue += aViewStep)
             {
-                aCanvas.SetStrokePaint(aColorDark);
+                aCanvas.StrokeColor = aColorDark;
                 aCanvas.DrawLine(viewValue, aViewYStart, viewValue, aViewYEnd);
 
-                aCanvas.SetStrokePaint(aColorLight);
+                aCanvas.StrokeColor = aColorLight;
                 aCanvas.DrawLine(viewValue + 1f, aViewYStart, viewValue + 1f, aViewYEnd);
 
                 if (aXStart < aYStart)
@@ -43,8 +43,8 @@ namespace IxdeRia.Decorations
                         float measure = drawingValue - i;
                         if (((int)measure) % 10 == 0)
                         {
-                            aCanvas.SetStrokePaint(minorColorDark);
-                            aCanvas.DrawLine(aView.ScrollingViewTransformMapping.TargetPoint.X, aViewYStart, aView.ScrollingViewTransformMapping.TargetPoint.X, aViewYEnd);
+                            aCanvas.StrokeColor = minorColorDark;
+                            aCanvas.DrawLine(aView.ScrollingViewTransformMapping.TargetPoint.x, aViewYStart, aView.ScrollingViewTransformMapping.TargetPoint.x, aViewYEnd);
                         }
                     }
                 }
@@ -57,8 +57,8 @@ namespace IxdeRia.Decorations
                         float measure = drawingValue - i;
                         if (((int)measure) % 10 == 0)
                         {
-                            aCanvas.SetStrokePaint(minorColorDark);
-                            aCanvas.DrawLine(aViewXStart, aView.ScrollingViewTransformMapping.TargetPoint.Y, aViewXEnd, aView.ScrollingViewTransformMapping.TargetPoint.Y);
+                            aCanvas.StrokeColor = minorColorDark;
+                            aCanvas.DrawLine(aViewXStart, aView.ScrollingViewTransformMapping.TargetPoint.y, aViewXEnd, aView.ScrollingViewTransformMapping.TargetPoint.y);
                         }
                     }
                 }
@@ -73,33 +73,33 @@ namespace IxdeRia.Decorations
         /// </summary>
         public override void Decorate(DrawingView aView, EWCanvas aViewCanvas, EWCanvas aDrawingCanvas, EWRectangle aViewRectangle, EWRectangle aDrawingRectangle)
         {
-            aViewCanvas.SetStrokeSize(2);
+            aViewCanvas.StrokeSize = 2;
 
             // Transforms the drawing origin to view space to find the grid's left and top edges.
             aView.TransformPoint(0, 0);
-            float leftEdge = aView.TargetPoint.X;
-            float topEdge = aView.TargetPoint.Y;
+            float leftEdge = aView.TargetPoint.x;
+            float topEdge = aView.TargetPoint.y;
 
             aView.TransformPoint(10, 10);
             // For example, at scale 2 the origin maps to 0 and 10 maps to 20, giving a step of 20
             // pixels.
-            float xStep = aView.TargetPoint.X - leftEdge;
-            float yStep = aView.TargetPoint.Y - topEdge;
+            float xStep = aView.TargetPoint.x - leftEdge;
+            float yStep = aView.TargetPoint.y - topEdge;
 
             aView.ScrollingViewTransformMapping.TransformPoint(leftEdge - 10, 0);
-            float xViewMinMinor = aView.ScrollingViewTransformMapping.TargetPoint.X;
+            float xViewMinMinor = aView.ScrollingViewTransformMapping.TargetPoint.x;
             aView.ScrollingViewTransformMapping.TransformPoint(0, topEdge - 10);
-            float yViewMinMinor = aView.ScrollingViewTransformMapping.TargetPoint.Y;
+            float yViewMinMinor = aView.ScrollingViewTransformMapping.TargetPoint.y;
 
-            aView.TransformPoint(aViewRectangle.Width - xStep, aViewRectangle.Height - yStep);
+            aView.TransformPoint(aViewRectangle.width - xStep, aViewRectangle.height - yStep);
 
             float xViewMin = 0;
             float yViewMin = 0;
-            float xViewMax = aView.TargetPoint.X;
-            float yViewMax = aView.TargetPoint.Y;
+            float xViewMax = aView.TargetPoint.x;
+            float yViewMax = aView.TargetPoint.y;
 
-            float xStart = aDrawingRectangle.X;
-            float yStart = aDrawingRectangle.Y;
+            float xStart = aDrawingRectangle.x;
+            float yStart = aDrawingRectangle.y;
             const float step = 10;
             // A step of 10 drawing units expressed in view pixels at the current scale, used to
             // pull in the minor-line range.
@@ -107,21 +107,21 @@ namespace IxdeRia.Decorations
             // Major lines in one direction. The second call swaps x and y to draw the other
             // direction.
             DrawLines(aView, aViewCanvas, xStart, yStart, xViewMin, yViewMinMinor, xViewMax, yViewMax, yStep, step, majorColorDark, majorColorLight);
-            xStart = aDrawingRectangle.X;
-            yStart = aDrawingRectangle.Y;
+            xStart = aDrawingRectangle.x;
+            yStart = aDrawingRectangle.y;
             DrawLines(aView, aViewCanvas, yStart, xStart, yViewMin, xViewMinMinor, yViewMax, xViewMax, xStep, step, majorColorDark, majorColorLight);
 
             xViewMin = stepOverScaleFactor + yViewMinMinor;
             yViewMin = stepOverScaleFactor + xViewMinMinor;
-            xViewMax = aView.TargetPoint.X - stepOverScaleFactor;
-            yViewMax = aView.TargetPoint.Y - stepOverScaleFactor;
+            xViewMax = aView.TargetPoint.x - stepOverScaleFactor;
+            yViewMax = aView.TargetPoint.y - stepOverScaleFactor;
 
-            xStart = aDrawingRectangle.X;
-            yStart = aDrawingRectangle.Y;
+            xStart = aDrawingRectangle.x;
+            yStart = aDrawingRectangle.y;
             // Minor lines use a tenth of the drawing step, 1 unit, with fainter colours.
             DrawLines(aView, aViewCanvas, xStart, yStart, xViewMin, yViewMinMinor, xViewMax, yViewMax, yStep, step / 10, minorColorDark, minorColorLight);
-            xStart = aDrawingRectangle.X;
-            yStart = aDrawingRectangle.Y;
+            xStart = aDrawingRectangle.x;
+            yStart = aDrawingRectangle.y;
             DrawLines(aView, aViewCanvas, yStart, xStart, yViewMin, xViewMinMinor, yViewMax, xViewMax, xStep, step / 10, minorColorDark, minorColorLight);
         }
     }

@@ -27,8 +27,8 @@ namespace IxdeRia.Decorations
             // Draws only in the three path-editing states of the tool.
             if (createPathTool.State == CreatePathTool.DRAWING_CURVE_SEGMENT || createPathTool.State == CreatePathTool.ADJUSTING_PATH || createPathTool.State == CreatePathTool.ADJUSTING_CURVE_SEGMENT)
             {
-                aViewCanvas.SetStrokePaint(curveControLineColor);
-                aViewCanvas.SetStrokeSize(2);
+                aViewCanvas.StrokeColor = curveControLineColor;
+                aViewCanvas.StrokeSize = 2;
 
                 // Handles are read as an anchor followed by pairs, so the loop steps by 2 and
                 // reads i and i + 1. Each handle is expected to be a TransformHandle.
@@ -38,20 +38,20 @@ namespace IxdeRia.Decorations
                 {
                     TransformHandle nextHandle = (TransformHandle)list[i];
 
-                    aView.RectTransformMapping.TransformPoint(transformHandle.Location.X, transformHandle.Location.Y);
-                    float x1 = aView.RectTransformMapping.TargetPoint.X;
-                    float y1 = aView.RectTransformMapping.TargetPoint.Y;
-                    aView.RectTransformMapping.TransformPoint(nextHandle.Location.X, nextHandle.Location.Y);
-                    float x2 = aView.RectTransformMapping.TargetPoint.X;
-                    float y2 = aView.RectTransformMapping.TargetPoint.Y;
+                    aView.RectTransformMapping.TransformPoint(transformHandle.Location.x, transformHandle.Location.y);
+                    float x1 = aView.RectTransformMapping.TargetPoint.x;
+                    float y1 = aView.RectTransformMapping.TargetPoint.y;
+                    aView.RectTransformMapping.TransformPoint(nextHandle.Location.x, nextHandle.Location.y);
+                    float x2 = aView.RectTransformMapping.TargetPoint.x;
+                    float y2 = aView.RectTransformMapping.TargetPoint.y;
                     aViewCanvas.DrawLine(x1, y1, x2, y2);
 
                     // The second handle of the pair becomes the start point for the next
                     // iteration.
                     transformHandle = (TransformHandle)list[i + 1];
-                    aView.RectTransformMapping.TransformPoint(transformHandle.Location.X, transformHandle.Location.Y);
-                    float x = aView.RectTransformMapping.TargetPoint.X;
-                    float y = aView.RectTransformMapping.TargetPoint.Y;
+                    aView.RectTransformMapping.TransformPoint(transformHandle.Location.x, transformHandle.Location.y);
+                    float x = aView.RectTransformMapping.TargetPoint.x;
+                    float y = aView.RectTransformMapping.TargetPoint.y;
                     aViewCanvas.DrawLine(x2, y2, x, y);
                 }
 
@@ -59,13 +59,13 @@ namespace IxdeRia.Decorations
                 // position.
                 if (createPathTool.MoveToSent == true)
                 {
-                    aView.RectTransformMapping.TransformPoint(transformHandle.Location.X, transformHandle.Location.Y);
-                    float x1 = aView.RectTransformMapping.TargetPoint.X;
-                    float y1 = aView.RectTransformMapping.TargetPoint.Y;
+                    aView.RectTransformMapping.TransformPoint(transformHandle.Location.x, transformHandle.Location.y);
+                    float x1 = aView.RectTransformMapping.TargetPoint.x;
+                    float y1 = aView.RectTransformMapping.TargetPoint.y;
 
-                    aView.TransformPoint(aView.MouseViewPos.X, aView.MouseViewPos.Y);
-                    float x2 = aView.TargetPoint.X;
-                    float y2 = aView.TargetPoint.Y;
+                    aView.TransformPoint(aView.MouseViewPos.x, aView.MouseViewPos.y);
+                    float x2 = aView.TargetPoint.x;
+                    float y2 = aView.TargetPoint.y;
                     aViewCanvas.DrawLine(x1, y1, x2, y2);
                 }
             }

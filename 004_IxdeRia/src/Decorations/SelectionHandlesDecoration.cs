@@ -22,10 +22,10 @@ namespace IxdeRia.Decorations
 
         public override void Decorate(DrawingView aView, EWCanvas aViewCanvas, EWCanvas aDrawingCanvas, EWRectangle aViewRectangle, EWRectangle aDrawingRectangle)
         {
-            aViewCanvas.SetStrokePaint(curveControLineColor);
-            aViewCanvas.SetStrokeSize(2);
+            aViewCanvas.StrokeColor = curveControLineColor;
+            aViewCanvas.StrokeSize = 2;
             // Antialiasing is turned on for smoother handle outlines.
-            aViewCanvas.SetAntialiasHint(true);
+            aViewCanvas.Antialias = true;
 
             IList<Figure> figures = new List<Figure>(aView.SelectedFigures);
             // Figures are walked from last to first, and each figure's handles in reverse.

@@ -93,7 +93,7 @@ namespace IxdeRia.Figures {
 
         protected AbstractNonRotatableTextualShapeFigure() {
             fontSize = 12;
-            fontColor = StandardColors.Black;
+            fontColor = new EWColor(0x000000);
         }
 
         protected override bool NeedsShadowInAfterDraw {

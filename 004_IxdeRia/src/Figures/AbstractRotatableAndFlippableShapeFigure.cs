@@ -34,7 +34,7 @@ namespace IxdeRia.Figures {
         /// </summary>
         public EWImmutablePoint CenterOfRotation {
             get { return new EWImmutablePoint(X + centerOfRotationRatio.Width * Width, Y + centerOfRotationRatio.Height * Height); }
-            set { CenterOfRotationRatio = new EWSize(Width == 0 ? 0.5f : (value.X - X) / Width, Height == 0 ? 0.5f : (value.Y - Y) / Height); }
+            set { CenterOfRotationRatio = new EWSize(Width == 0 ? 0.5f : (value.x - X) / Width, Height == 0 ? 0.5f : (value.y - Y) / Height); }
         }
 
         protected AbstractRotatableAndFlippableShapeFigure() {

@@ -86,7 +86,7 @@ namespace IxdeRia.Figures {
 				this.RegisterUndo((Filled) this, r => r.FillPaint = vOrig);
 
 				//ignore empty paints
-				if (value.PaintType != EWPaintType.NONE) {
+				if (value.PaintType != EWPaintType.PAINT_TYPE_NULL) {
 					fillPaint = value;
 				} else {
 					// if empty, then disable filling
@@ -153,21 +153,21 @@ namespace IxdeRia.Figures {
         public override bool ContainsPoint(EWImmutablePoint aPoint) {
             EWRectangle vBounds = Bounds;
             float vMargin = StrokeVisible ? StrokeSize / 2f : 0;
-            return aPoint.X >= vBounds.X - vMargin && aPoint.X <= vBounds.X + vBounds.Width + vMargin && aPoint.Y >= vBounds.Y - vMargin && aPoint.Y <= vBounds.Y + vBounds.Height + vMargin;
+            return aPoint.x >= vBounds.x - vMargin && aPoint.x <= vBounds.x + vBounds.width + vMargin && aPoint.y >= vBounds.y - vMargin && aPoint.y <= vBounds.y + vBounds.height + vMargin;
         }
 
         #endregion
 
         protected virtual void SetShadow(EWCanvas aCanvas, float vZoom) {
             // Nothing is set when the shadow is off or its color is fully transparent.
-            if (ShadowVisible && ShadowColor.Alpha != 0) {
+            if (ShadowVisible && ShadowColor.A != 0) {
                 float xOffset = ShadowOffset.Width,
                       yOffset = ShadowOffset.Height;
                 float blur = ShadowBlurType == ShadowType.SHADOW_TYPE_OUTSIDE
                                  ? Constants.SHADOW_AMOUNT_OUTSIDE_EFFECT
                                  : Constants.SHADOW_AMOUNT_INSIDE_EFFECT;
 
-                aCanvas.SetShadow(xOffset, yOffset, blur, ShadowColor);
+                aCanvas.SetShadow(new EWSize(xOffset, yOffset), blur, ShadowColor, vZoom);
             }
         }
 

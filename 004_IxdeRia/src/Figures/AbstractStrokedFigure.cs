@@ -315,12 +315,12 @@ namespace IxdeRia.Figures
         /// </summary>
         protected AbstractStrokedFigure()
         {
-            this.strokeColor = StandardColors.Black;
+            this.strokeColor = new EWColor(0x000000);
             this.strokeSize = 1;
             this.strokeVisible = true;
             this.miterLimit = 10;
             this.opacity = 1;
-            this.shadowColor = StandardColors.Black;
+            this.shadowColor = new EWColor(0x000000);
             this.shadowOffset = new EWSize(3, 3);
             this.shadowBlur = 3;
         }

@@ -33,7 +33,7 @@ namespace IxdeRia.Figures
         {
             this.fontName = "Roboto";
             this.fontSize = 12;
-            this.fontColor = StandardColors.Black;
+            this.fontColor = new EWColor(0x000000);
         }
 
         /// <summary>
@@ -228,9 +228,9 @@ namespace IxdeRia.Figures
             base.AfterDraw(aCanvas);
             if (this.TextLocator.NeedsShadow() || this.TextLocator.NeedsBlur())
             {
-                // The canvas state is pushed so the rotation, shadow and blur set below are undone
-                // by the matching PopState.
-                aCanvas.PushState();
+                // The canvas state is saved so the rotation and shadow set below are undone by the
+                // matching RestoreState.
+                aCanvas.SaveState();
                 if (this.TextLocator.NeedsRotate())
                 {
                     // The rotation is applied before the shadow settings so the shadow follows the
@@ -240,17 +240,10 @@ namespace IxdeRia.Figures
 
                 if (this.TextLocator.NeedsShadow())
                 {
-                    aCanvas.ShadowColor = this.ShadowColor;
-                    aCanvas.ShadowVisible = this.ShadowVisible;
-                    aCanvas.ShadowOffset = this.ShadowOffset;
-                    aCanvas.ShadowBlur = this.ShadowBlur;
-                }
-
-                if (this.TextLocator.NeedsBlur())
-                {
-                    // BlurBegin must be paired with the BlurEnd below, inside the same pushed
-                    // state.
-                    aCanvas.BlurBegin();
+                    if (this.ShadowVisible)
+                    {
+                        aCanvas.SetShadow(this.ShadowOffset, this.ShadowBlur, this.ShadowColor, aCanvas.ZoomRatio());
+                    }
                 }
 
                 String editedString = this.text;
@@ -260,28 +253,25 @@ namespace IxdeRia.Figures
                     editedString = ExpandTextVariables.Expand(editedString, this.Drawing);
                 }
 
-                aCanvas.Font = new EWFont(this.fontName, this.fontSize);
+                aCanvas.FontName = this.fontName;
+                aCanvas.FontSize = this.fontSize;
                 float leftX = this.TextLocator.CalculateLeftX(this, aCanvas);
                 float rightX = this.TextLocator.CalculateRightX(this, aCanvas);
                 float centerX = this.TextLocator.CalculateCenterX(this, aCanvas);
                 float topY = this.TextLocator.CalculateTopY(this, aCanvas);
                 float bottomY = this.TextLocator.CalculateBottomY(this, aCanvas);
                 float centerY = this.TextLocator.CalculateCenterY(this, aCanvas);
-                aCanvas.TextAlign = this.TextLocator.HorizontalTextAlignment();
-                aCanvas.FillColor = this.fontColor;
-                // Each line is drawn at the same leftX and bottomY, so multi-line text overlaps.
+                EWHorizontalAlignment vAlignment = this.TextLocator.HorizontalTextAlignment();
+                float vX = vAlignment == EWHorizontalAlignment.LEFT ? leftX : vAlignment == EWHorizontalAlignment.RIGHT ? rightX : centerX;
+                aCanvas.FontColor = this.fontColor;
+                // Each line is drawn at the same x and bottomY, so multi-line text overlaps.
                 String[] lines = TextUtil.ToStringArray(editedString);
                 foreach (string s0 in lines)
                 {
-                    aCanvas.FillText(s0, leftX, bottomY);
+                    aCanvas.DrawString(s0, vX, bottomY, vAlignment);
                 }
 
-                if (this.TextLocator.NeedsBlur())
-                {
-                    aCanvas.BlurEnd();
-                }
-
-                aCanvas.PopState();
+                aCanvas.RestoreState();
             }
         }
 

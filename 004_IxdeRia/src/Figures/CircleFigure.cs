@@ -1,5 +1,6 @@
 using System;
 using IxdeRia.Core;
+using IxdeRia.Handles;
 
 namespace IxdeRia.Figures {
     using Graphics;
@@ -8,7 +9,7 @@ namespace IxdeRia.Figures {
     /// The circle is stored as a center plus a control point relative to the center. The radius is
     /// the length of the control point, so it never goes negative.
     /// </summary>
-    public class CircleFigure : AbstractNonRotatableTextualShapeFigure, SizeableFromCenter, ConvertableToPath, Scalable, ConvertableToOtherFigure, AreaAware {
+    public class CircleFigure : AbstractNonRotatableTextualShapeFigure, SizeableFromCenter, SizeableFromBounds, ConvertableToPath, Scalable, ConvertableToOtherFigure, AreaAware {
 
         private readonly EWPoint center;
         private readonly EWPoint controlPoint;
@@ -20,11 +21,33 @@ namespace IxdeRia.Figures {
 
         public override EWImmutablePoint Center {
             // Moves by the difference to the current center, so the normal move path is used.
-            set { MoveBy(value.x - center.x, value.y - center.y); }
+            set { Move(value.x - center.x, value.y - center.y); }
         }
 
         public float Radius {
+            get { return (float) Math.Sqrt(controlPoint.x * controlPoint.x + controlPoint.y * controlPoint.y); }
             set { SetRadius(value); }
+        }
+
+        /// <summary>
+        /// Point 0 is the centre, point 1 the control point.
+        /// </summary>
+        public EWImmutablePoint GetPoint(int aPointNumber) {
+            return aPointNumber == 0 ? new EWPoint(center) : new EWPoint(center.x + controlPoint.x, center.y + controlPoint.y);
+        }
+
+        /// <summary>
+        /// Inside the circle or on it.
+        /// </summary>
+        public override bool ContainsPoint(EWImmutablePoint aPoint) {
+            return center.GetDistanceTo(aPoint) <= Radius + (StrokeVisible ? StrokeSize / 2f : 0);
+        }
+
+        /// <summary>
+        /// A handle on the centre and one on the control point.
+        /// </summary>
+        protected override Handle[] CreateHandles() {
+            return new Handle[] { new CenterHandle(this), new SizeableFromCenterHandle(this, 1) };
         }
 
         public override float X {
@@ -97,7 +120,7 @@ namespace IxdeRia.Figures {
 
         public void ScaleAttributes(float aFactor, bool aRoot) {
             // Stroke width is scaled by the same factor as the radius.
-            StrokeWidth = StrokeWidth * aFactor;
+            StrokeSize = StrokeSize * aFactor;
         }
 
         #endregion
@@ -116,8 +139,8 @@ namespace IxdeRia.Figures {
         }
 
         public void SetBounds(EWRectangle aBounds) {
-            center.x = aBounds.centerX();
-            center.y = aBounds.centerY();
+            center.x = aBounds.CenterX;
+            center.y = aBounds.CenterY;
             // A rectangle that is not square gives the inscribed circle, using the smaller side.
             // Negative sizes are made positive. The center changes without an undo entry.
             SetRadius(Math.Min(Math.Abs(aBounds.width), Math.Abs(aBounds.height)) / 2);
@@ -126,11 +149,11 @@ namespace IxdeRia.Figures {
         #region AbstractShapeFigure implementation
 
         public override void DrawShape(EWCanvas aCanvas) {
-            aCanvas.strokeEllipse(X, Y, Width, Height);
+            aCanvas.DrawOval(X, Y, Width, Height);
         }
 
         public override void FillShape(EWCanvas aCanvas) {
-            aCanvas.fillEllipse(X, Y, Width, Height);
+            aCanvas.FillOval(X, Y, Width, Height);
         }
 
         #endregion
@@ -147,19 +170,19 @@ namespace IxdeRia.Figures {
             base.Write(aOutput);
 
             // Keys must match Read exactly. The control point is stored relative to the center.
-            aOutput.writeFloat("cx", center.x);
-            aOutput.writeFloat("cy", center.y);
-            aOutput.writeFloat("px", controlPoint.x);
-            aOutput.writeFloat("py", controlPoint.y);
+            aOutput.Write("cx", center.x);
+            aOutput.Write("cy", center.y);
+            aOutput.Write("px", controlPoint.x);
+            aOutput.Write("py", controlPoint.y);
         }
 
         public override void Read(PersistenceInput aInput) {
             base.Read(aInput);
 
-            center.x = aInput.readFloat("cx");
-            center.y = aInput.readFloat("cy");
-            controlPoint.x = aInput.readFloat("px");
-            controlPoint.y = aInput.readFloat("py");
+            center.x = aInput.Float("cx");
+            center.y = aInput.Float("cy");
+            controlPoint.x = aInput.Float("px");
+            controlPoint.y = aInput.Float("py");
         }
     }
 }

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Xml.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -85,22 +83,22 @@ namespace IxdeRia.Figures
 
         public override float X
         {
-            get { return this.Bounds.X; }
+            get { return this.Bounds.x; }
         }
 
         public override float Y
         {
-            get { return this.Bounds.Y; }
+            get { return this.Bounds.y; }
         }
 
         public override float Width
         {
-            get { return this.Bounds.Width; }
+            get { return this.Bounds.width; }
         }
 
         public override float Height
         {
-            get { return this.Bounds.Height; }
+            get { return this.Bounds.height; }
         }
 
         public override EWSize Size
@@ -141,7 +139,7 @@ namespace IxdeRia.Figures
         /**
          * Removes the given children from the {@link CompositeFigure}.
          */
-        protected void RemoveAll(List<Figure> aFigures)
+        public void RemoveAll(List<Figure> aFigures)
         {
             for (int i = 0; i < aFigures.Count; i++)
             {

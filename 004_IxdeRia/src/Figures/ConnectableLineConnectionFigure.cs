@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {

@@ -33,21 +33,29 @@ namespace IxdeRia.Figures
 
         public override Figure CreateFigure(object aFigureType, EWRectangle aBounds)
         {
-            Figure vFigure = this.NewFigure(aFigureType);
-            SizeableFromBounds vSizeable = vFigure as SizeableFromBounds;
+            return this.FitToBounds(this.NewFigure(aFigureType), aBounds);
+        }
+
+        /// <summary>
+        /// Gives the figure aBounds (or, when it cannot take bounds, moves it there) and applies
+        /// the default for rectangular figures.
+        /// </summary>
+        private Figure FitToBounds(Figure aFigure, EWRectangle aBounds)
+        {
+            SizeableFromBounds vSizeable = aFigure as SizeableFromBounds;
             if (vSizeable != null)
             {
                 vSizeable.SetBounds(aBounds);
             }
             else
             {
-                vFigure.MoveTo(aBounds.x, aBounds.y);
+                aFigure.MoveTo(aBounds.x, aBounds.y);
             }
-            if (vFigure is AbstractRectangularFigure && this.DefaultRectangularFigure != null)
+            if (aFigure is AbstractRectangularFigure && this.DefaultRectangularFigure != null)
             {
-                this.DefaultRectangularFigure(vFigure);
+                this.DefaultRectangularFigure(aFigure);
             }
-            return vFigure;
+            return aFigure;
         }
 
         public override Figure CreateFigure(object aFigureType, EWImmutablePoint aStart, EWImmutablePoint aEnd)
@@ -68,7 +76,7 @@ namespace IxdeRia.Figures
                 vPath.SetPath(vSegment, false);
                 return vFigure;
             }
-            return this.CreateFigure(aFigureType, EWRectangle.ContainingPoints(aStart, aEnd));
+            return this.FitToBounds(vFigure, EWRectangle.ContainingPoints(aStart, aEnd));
         }
     }
 }

@@ -1,7 +1,5 @@
-using System.Xml.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -25,6 +23,7 @@ namespace IxdeRia.Figures
 
         public ElbowDirection Direction
         {
+            get { return this.direction; }
             set {
                 ElbowDirection vOrig = this.direction;
                 this.direction = value;
@@ -50,17 +49,15 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
-            // The direction is stored under the shared Direction element; Read parses it back as
+            // The direction is stored under the shared Direction key; Read takes it back as
             // ElbowDirection.
-            elem.Element.Add(new XElement(Constants.Direction, this.direction));
+            aOutput.Write(Constants.Direction, (int)this.direction);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
-            this.direction = elem.Get<ElbowDirection>(Constants.Direction);
+            this.direction = (ElbowDirection)aInput.Int(Constants.Direction);
         }
     }
 }

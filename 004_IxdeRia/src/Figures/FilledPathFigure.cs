@@ -1,8 +1,6 @@
 using System;
-using System.Xml.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -18,7 +16,7 @@ namespace IxdeRia.Figures
         protected FilledPathFigure()
         {
             // The fill defaults to white; the copy constructor leaves fillPaint as it is.
-            this.fillPaint = EWColor.White;
+            this.fillPaint = StandardColors.White;
         }
 
         protected FilledPathFigure(PathFigure aFigure)
@@ -29,17 +27,18 @@ namespace IxdeRia.Figures
         protected FilledPathFigure(EWPath aPath)
             : base(aPath)
         {
-            this.fillPaint = EWColor.White;
+            this.fillPaint = StandardColors.White;
         }
 
         protected FilledPathFigure(ConvertableToPath aConvertableFigure)
             : base(aConvertableFigure)
         {
-            this.fillPaint = EWColor.White;
+            this.fillPaint = StandardColors.White;
         }
 
         public virtual bool FillVisible
         {
+            get { return this.fillVisible; }
             set {
                 bool vOrig = this.fillVisible;
                 this.fillVisible = value;
@@ -78,6 +77,7 @@ namespace IxdeRia.Figures
 
         public EWPaint FillPaint
         {
+            get { return this.fillPaint; }
             set {
                 EWPaint vOrig = this.fillPaint;
                 this.fillPaint = value;
@@ -94,19 +94,30 @@ namespace IxdeRia.Figures
             }
         }
 
+        public float FillAngle { get; set; }
+
+        public EWImmutablePoint FillStartPoint { get; set; }
+
+        public EWImmutablePoint FillEndPoint { get; set; }
+
+        /// <summary>
+        /// Sets the fill paint on the canvas, laid out in the bounds, before the path is filled.
+        /// </summary>
+        public override void FillShape(EWCanvas aCanvas)
+        {
+            aCanvas.SetFillPaint(this.fillPaint, this.Bounds);
+            base.FillShape(aCanvas);
+        }
+
         public PaintLocator FillPaintLocator
         {
             get
             {
-                // Only gradient and image paints have a locator; any other paint throws
+                // Only gradient paints have a locator, the figure's bounds; any other paint throws
                 // NotSupportedException.
-                if (this.fillPaint is Gradient)
+                if (this.fillPaint is EWGradientPaint)
                 {
-                    return ((Gradient)this.fillPaint).PaintLocator;
-                }
-                else if (this.fillPaint is ImagePaint)
-                {
-                    return ((ImagePaint)this.fillPaint).PaintLocator;
+                    return FigurePaintLocator.INSTANCE;
                 }
                 else
                 {
@@ -122,14 +133,14 @@ namespace IxdeRia.Figures
                 this.FillShape(aCanvas);
                 // The type test comes first so FillPaintLocator is never asked for a plain colour,
                 // which would throw.
-                if ((this.fillPaint is Gradient || this.fillPaint is ImagePaint) && this.FillPaintLocator.NeedsBlur())
+                if (this.fillPaint is EWGradientPaint && this.FillPaintLocator.NeedsBlur())
                 {
-                    this.InvalidateArea(aCanvas.BlurredBounds);
+                    this.InvalidateArea(this.Bounds);
                 }
             }
 
             // The stroke is drawn after the fill so it stays on top.
-            if (this.strokeVisible)
+            if (this.StrokeVisible)
             {
                 this.DrawShape(aCanvas);
             }
@@ -140,17 +151,15 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
-            elem.Element.Add(new XElement(Constants.FillPaint, this.fillPaint));
-            elem.Element.Add(new XElement(Constants.FillVisible, this.fillVisible));
+            aOutput.Write(Constants.FillPaint, this.fillPaint);
+            aOutput.Write(Constants.FillVisible, this.fillVisible);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
-            this.fillPaint = elem.Get<EWPaint>(Constants.FillPaint);
-            this.fillVisible = elem.Get<bool>(Constants.FillVisible);
+            this.fillPaint = aInput.Paint(Constants.FillPaint);
+            this.fillVisible = aInput.Boolean(Constants.FillVisible);
         }
     }
 }

@@ -1,5 +1,4 @@
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -14,33 +13,33 @@ namespace IxdeRia.Figures
 
         public override void Draw(EWCanvas aCanvas, EWRectangle aRectangle)
         {
-            // The zero state isolates the children's drawing; the rotation applied here ends at
-            // PopState.
-            aCanvas.PushZeroState();
+            // The saved state isolates the children's drawing; the rotation applied here ends at
+            // RestoreState.
+            aCanvas.SaveState();
             if (this.NeedsRotateInBeforeDraw)
             {
-                aCanvas.TranslateTransform(
+                aCanvas.Translate(
                     aRectangle.CenterX,
                     aRectangle.CenterY);
-                aCanvas.RotateTransform(this.Rotate);
-                aCanvas.TranslateTransform(
+                aCanvas.Rotate(this.Rotate);
+                aCanvas.Translate(
                     -aRectangle.CenterX,
                     -aRectangle.CenterY);
             }
 
             // Children are drawn without a bounds check, so none is culled by the clip rectangle.
             base.Draw(aCanvas, aRectangle, true);
-            aCanvas.PopState();
+            aCanvas.RestoreState();
             this.ApplyPostDraw(aCanvas);
             // This rotation is applied after PopState, so it stays on the canvas after the group
             // is drawn.
             if (this.NeedsRotateInAfterDraw)
             {
-                aCanvas.TranslateTransform(
+                aCanvas.Translate(
                     aRectangle.CenterX,
                     aRectangle.CenterY);
-                aCanvas.RotateTransform(this.Rotate);
-                aCanvas.TranslateTransform(
+                aCanvas.Rotate(this.Rotate);
+                aCanvas.Translate(
                     -aRectangle.CenterX,
                     -aRectangle.CenterY);
             }

@@ -21,7 +21,7 @@ namespace IxdeRia.Figures
         }
 
         public InsetRectangleFigure()
-            : this(0, 0, EWRectangle.EMPTY.Width, EWRectangle.EMPTY.Height)
+            : this(0, 0, EWRectangle.EMPTY.width, EWRectangle.EMPTY.height)
         {
         }
 

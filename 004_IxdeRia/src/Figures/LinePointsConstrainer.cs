@@ -1,4 +1,6 @@
+using System.Linq;
 using IxdeRia.Core;
+using IxdeRia.Graphics;
 
 namespace IxdeRia.Figures
 {
@@ -17,6 +19,30 @@ namespace IxdeRia.Figures
         public LinePointsConstrainer(DrawingView aDrawingView)
         {
             this.drawingView = aDrawingView;
+            // Snaps to the nearest end of a line in the drawing that lies within the snapping
+            // distance on screen.
+            ConstrainImpl = p =>
+            {
+                float vLimit = DistanceToSnapInPixels / (drawingView.Zoom > 0 ? drawingView.Zoom : 1);
+                EWImmutablePoint vBest = p;
+                if (drawingView.Drawing != null)
+                {
+                    foreach (AbstractLineFigure vLine in drawingView.Drawing.AllFigures.OfType<AbstractLineFigure>())
+                    {
+                        for (int i = 1; i <= 2; i++)
+                        {
+                            EWImmutablePoint vEnd = vLine.GetPointFromNumber(i);
+                            float vDistance = vEnd.GetDistanceTo(p);
+                            if (vDistance <= vLimit)
+                            {
+                                vLimit = vDistance;
+                                vBest = vEnd;
+                            }
+                        }
+                    }
+                }
+                return vBest;
+            };
         }
     }
 }

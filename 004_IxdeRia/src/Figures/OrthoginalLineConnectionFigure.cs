@@ -1,7 +1,5 @@
-using System.Xml.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.IO;
 
 namespace IxdeRia.Figures
 {
@@ -32,6 +30,7 @@ namespace IxdeRia.Figures
 
         public OrthoginalDirection Direction
         {
+            get { return this.direction; }
             set {
                 OrthoginalDirection vOrig = this.direction;
                 this.direction = value;
@@ -58,16 +57,14 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            DefaultPersistenceOutput elem = (DefaultPersistenceOutput)aOutput;
-            // Written under the same Direction element name the elbow connection uses.
-            elem.Element.Add(new XElement(Constants.Direction, this.direction));
+            // Written under the same Direction key the elbow connection uses.
+            aOutput.Write(Constants.Direction, (int)this.direction);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            DefaultPersistenceInput elem = (DefaultPersistenceInput)aInput;
-            this.direction = elem.Get<OrthoginalDirection>(Constants.Direction);
+            this.direction = (OrthoginalDirection)aInput.Int(Constants.Direction);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace IxdeRia.Figures
         public EWPath ShapeAsPath
         {
             // A new path is built from the current bounds on every access.
-            get { return EWPath.Createo(this.X, this.Y, this.Width, this.Height); }
+            get { return EWPath.Oval(this.X, this.Y, this.Width, this.Height); }
         }
 
         /// <summary>
@@ -55,13 +55,13 @@ namespace IxdeRia.Figures
         public override bool ContainsPoint(EWImmutablePoint aPoint)
         {
             float vRadiusX = this.Width / 2f, vRadiusY = this.Height / 2f;
-            float vDx = (aPoint.X - this.X - vRadiusX) / vRadiusX, vDy = (aPoint.Y - this.Y - vRadiusY) / vRadiusY;
+            float vDx = (aPoint.x - this.X - vRadiusX) / vRadiusX, vDy = (aPoint.y - this.Y - vRadiusY) / vRadiusY;
             return vDx * vDx + vDy * vDy <= 1;
         }
 
         public override void DrawShape(EWCanvas aCanvas)
         {
-            aCanvas.StrokeOval(this.X, this.Y, this.Width, this.Height);
+            aCanvas.DrawOval(this.X, this.Y, this.Width, this.Height);
         }
 
         public override void FillShape(EWCanvas aCanvas)

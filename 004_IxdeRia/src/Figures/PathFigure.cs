@@ -2,10 +2,16 @@ using System;
 using System.Linq;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
+using IxdeRia.Graphics.Paths;
 using IxdeRia.Handles;
 
 namespace IxdeRia.Figures
 {
+    /// <summary>
+    /// A change of a figure's points, run as one step.
+    /// </summary>
+    public delegate void Performer();
+
     /**
      * A PathFigure is a figure whose displayed shape is defined by a path.
      */
@@ -21,22 +27,32 @@ namespace IxdeRia.Figures
         private EWRectangle cachedBounds;
         private EWSize centerOfRotationRatio;
         private bool highlight;
-        private EWPath path;
+        protected EWPath path;
         private float rotation;
 
-        protected PathFigure(PathFigure aFigure)
+        /// <summary>
+        /// A copy of the other figure's path, rotation and centre of rotation.
+        /// </summary>
+        protected PathFigure(PathFigure aFigure) : this(aFigure.path.Clone())
         {
+            rotation = aFigure.rotation;
+            centerOfRotationRatio = new EWSize(aFigure.centerOfRotationRatio);
         }
 
         protected PathFigure(EWPath aPath)
         {
+            path = aPath;
+            centerOfRotationRatio = new EWSize(0.5f, 0.5f);
         }
 
-        protected PathFigure(ConvertableToPath aConvertableFigure)
+        /// <summary>
+        /// The figure's outline as its path.
+        /// </summary>
+        protected PathFigure(ConvertableToPath aConvertableFigure) : this(aConvertableFigure.ShapeAsPath)
         {
         }
 
-        protected PathFigure()
+        protected PathFigure() : this(new EWPath())
         {
         }
 
@@ -46,6 +62,10 @@ namespace IxdeRia.Figures
         /// </summary>
         public virtual float Rotation
         {
+            get
+            {
+                return rotation;
+            }
             set
             {
                 float vOrig = rotation;
@@ -62,6 +82,10 @@ namespace IxdeRia.Figures
         /// </summary>
         public virtual EWSize CenterOfRotationRatio
         {
+            get
+            {
+                return centerOfRotationRatio;
+            }
             set
             {
                 EWSize vOrig = centerOfRotationRatio;
@@ -79,8 +103,27 @@ namespace IxdeRia.Figures
             }
         }
 
+        /// <summary>
+        /// The pivot in drawing coordinates, worked out from the ratio and the bounds.
+        /// </summary>
+        public EWImmutablePoint CenterOfRotation
+        {
+            get
+            {
+                return new EWImmutablePoint(X + centerOfRotationRatio.Width * Width, Y + centerOfRotationRatio.Height * Height);
+            }
+            set
+            {
+                CenterOfRotationRatio = new EWSize(Width == 0 ? 0.5f : (value.x - X) / Width, Height == 0 ? 0.5f : (value.y - Y) / Height);
+            }
+        }
+
         public EWPath Path
         {
+            get
+            {
+                return path;
+            }
             set
             {
                 this.SetPath(value);
@@ -89,6 +132,10 @@ namespace IxdeRia.Figures
 
         public bool Highlight
         {
+            get
+            {
+                return highlight;
+            }
             set
             {
                 highlight = value;
@@ -137,8 +184,8 @@ namespace IxdeRia.Figures
         }
 
         /// <summary>
-        /// Bounds are computed from the path once and then reused until MovedOrResized refreshes
-        /// them; code that changes the path without calling it keeps seeing the old bounds.
+        /// Bounds are computed from the path once and then reused until the figure reports a
+        /// change (Changed or MovedOrResized) and they are worked out again.
         /// </summary>
         public override EWRectangle Bounds
         {
@@ -189,10 +236,7 @@ namespace IxdeRia.Figures
                 data.Translate(x, y);
                 inverse.InverseTransformsAndInsert(data);
 
-                data.TransformApply(d =>
-                {
-                    this.TransformPoints(data);
-                });
+                this.TransformPoints(data);
             });
 
             // Attribute scaling passes false so nested calls do not fire their own undo events;
@@ -317,6 +361,24 @@ namespace IxdeRia.Figures
             this.SetPath(aPath, true);
         }
 
+        /// <summary>
+        /// Runs the change, then brings the bounds up to date.
+        /// </summary>
+        protected void TransformApply(Performer aPerformer)
+        {
+            aPerformer();
+            this.MovedOrResized();
+        }
+
+        /// <summary>
+        /// Any change of the path can change the bounds, so the cached ones are dropped.
+        /// </summary>
+        protected override void Changed()
+        {
+            cachedBounds = null;
+            base.Changed();
+        }
+
         protected virtual void TranslatePoints(TranslationData aData)
         {
         }
@@ -330,12 +392,63 @@ namespace IxdeRia.Figures
             this.DrawShape(aCanvas, path);
             if (SHOW_BOUNDS_FOR_PATH)
             {
-                EWGraphicFactory.Set(aCanvas);
-                EWColor aOrigColor = aCanvas.Foreground;
-                aCanvas.Foreground = EWColor.BLUE;
+                EWColor aOrigColor = aCanvas.StrokeColor;
+                aCanvas.StrokeColor = StandardColors.Blue;
                 path.Draw(aCanvas);
-                aCanvas.Foreground = aOrigColor;
+                aCanvas.StrokeColor = aOrigColor;
             }
+        }
+
+        /// <summary>
+        /// Strokes the figure's path with its stroke settings.
+        /// </summary>
+        public virtual void DrawShape(EWCanvas aCanvas)
+        {
+            this.DrawShape(aCanvas, path);
+        }
+
+        protected void DrawShape(EWCanvas aCanvas, EWPath aPath)
+        {
+            if (this.StrokeVisible)
+            {
+                this.ApplyStroke(aCanvas);
+                aCanvas.DrawPath(aPath);
+            }
+        }
+
+        public virtual void FillShape(EWCanvas aCanvas)
+        {
+            aCanvas.FillPath(path);
+        }
+
+        /// <summary>
+        /// Inside the path's outline, or near it within half the stroke width plus a few units.
+        /// </summary>
+        public override bool ContainsPoint(EWImmutablePoint aPoint)
+        {
+            return PathHitTest.Contains(path, aPoint, this.StrokeSize / 2f + 4, this is Filled);
+        }
+
+        /// <summary>
+        /// The point at aIndex of the path, or null when the path has no such point.
+        /// </summary>
+        public EWPoint GetPathPointOrDefault(int aIndex)
+        {
+            return aIndex >= 0 && aIndex < path.Count() ? path.GetPointAt(aIndex) : null;
+        }
+
+        public EWPath GetPathOrDefault()
+        {
+            return path ?? new EWPath();
+        }
+
+        /// <summary>
+        /// Whether the figure was last mirrored horizontally, which puts the control points of
+        /// point aIndex one index further along.
+        /// </summary>
+        public bool IsPointFlippedHorizontally(int aIndex)
+        {
+            return this.FlippedHorizontal;
         }
 
         /// <summary>
@@ -422,7 +535,7 @@ namespace IxdeRia.Figures
             int j = 0;
             path.TransformApply(data =>
             {
-                EWPath.Iterator iterator = path.Iterator;
+                EWPath.SegmentIterator iterator = path.Iterator;
                 int i = 0;
 
                 // Skips the path elements that come before aStartIndex so the handles begin at
@@ -450,19 +563,19 @@ namespace IxdeRia.Figures
                     j++;
                     switch (iterator.Next())
                     {
-                        case EWPath.MoveTo:
+                        case PathIterator.SEG_MOVETO:
                             controlpointIn = path.GetPointAt(++i);
                             controlpointOut = i + 1 == path.Count() ? null : path.GetPointAt(i + 1);
                             p = path.GetPointAt(i + 1);
                             break;
 
-                        case EWPath.LineTo:
+                        case PathIterator.SEG_LINETO:
                             controlpointIn = path.GetPointAt(++i);
                             controlpointOut = path.GetPointAt(++i);
                             p = path.GetPointAt(i);
                             break;
 
-                        case EWPath.Curve:
+                        case PathIterator.SEG_CUBICTO:
                             EWPoint cp1 = path.GetPointAt(i + 1);
                             EWPoint cp2 = path.GetPointAt(i + 2);
 
@@ -578,17 +691,63 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            aOutput.AddPath(path);
-            aOutput.AddFloatNoUnits(rotation);
-            aOutput.AddPoint(centerOfRotationRatio);
+            WritePath(aOutput, "PATH", path);
+            aOutput.Write("ROTATION", rotation);
+            aOutput.Write("ROTATIONCENTER", centerOfRotationRatio);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            path = aInput.ReadPath();
-            rotation = aInput.ReadFloat();
-            centerOfRotationRatio = aInput.ReadPoint();
+            path = ReadPath(aInput, "PATH");
+            rotation = aInput.Float("ROTATION");
+            centerOfRotationRatio = aInput.Size("ROTATIONCENTER") ?? new EWSize(0.5f, 0.5f);
+            cachedBounds = null;
+        }
+
+        /// <summary>
+        /// Stores a path under two keys: the kinds of its segments and the coordinates of its
+        /// points.
+        /// </summary>
+        protected static void WritePath(PersistenceOutput aOutput, string aKey, EWPath aPath)
+        {
+            System.Collections.Generic.List<float> vTypes = new System.Collections.Generic.List<float>();
+            for (PathIterator vIterator = aPath.GetPathIterator(); !vIterator.IsDone; vIterator.Next())
+            {
+                vTypes.Add(vIterator.GetCurrentSegment(new float[6]));
+            }
+            aOutput.Write(aKey + "TYPES", vTypes.ToArray());
+            aOutput.Write(aKey + "POINTS", aPath.PointsArray);
+        }
+
+        protected static EWPath ReadPath(PersistenceInput aInput, string aKey)
+        {
+            EWPath vPath = new EWPath();
+            float[] vTypes = aInput.FloatArray(aKey + "TYPES") ?? new float[0];
+            float[] vPoints = aInput.FloatArray(aKey + "POINTS");
+            int j = 0;
+            foreach (float vType in vTypes)
+            {
+                switch ((int)vType)
+                {
+                    case PathIterator.SEG_MOVETO:
+                        vPath.MoveTo(vPoints[j], vPoints[j + 1]);
+                        j += 2;
+                        break;
+                    case PathIterator.SEG_LINETO:
+                        vPath.LineTo(vPoints[j], vPoints[j + 1]);
+                        j += 2;
+                        break;
+                    case PathIterator.SEG_CUBICTO:
+                        vPath.CurveTo(vPoints[j], vPoints[j + 1], vPoints[j + 2], vPoints[j + 3], vPoints[j + 4], vPoints[j + 5]);
+                        j += 6;
+                        break;
+                    case PathIterator.SEG_CLOSE:
+                        vPath.Close();
+                        break;
+                }
+            }
+            return vPath;
         }
     }
 }

@@ -18,9 +18,97 @@ namespace IxdeRia.Figures
         private float margin;
         private string text;
         private EWVerticalAlignment verticalAlignment;
-        private ConnectionPoint end;
+        private ConnectionPoint end = ConnectionPoint.Undefined;
         private bool inUpdate;
-        private ConnectionPoint start;
+        private ConnectionPoint start = ConnectionPoint.Undefined;
+
+        /// <summary>
+        /// Drawings of the figure kept between paints; emptied when its shape changes.
+        /// </summary>
+        protected readonly System.Collections.Generic.Dictionary<string, object> canvasCache = new System.Collections.Generic.Dictionary<string, object>();
+
+        /// <summary>
+        /// The first point of the path: where the connection starts.
+        /// </summary>
+        protected EWImmutablePoint Point0
+        {
+            get
+            {
+                return path.Count() > 0 ? path.GetPointAt(0) : EWPoint.Undefined;
+            }
+            set
+            {
+                path.SetPointAt(value, 0);
+                MovedOrResized();
+            }
+        }
+
+        /// <summary>
+        /// The last point of the path: where the connection ends.
+        /// </summary>
+        protected EWImmutablePoint Point3
+        {
+            get
+            {
+                return path.Count() > 0 ? path.GetPointAt(path.Count() - 1) : EWPoint.Undefined;
+            }
+            set
+            {
+                path.SetPointAt(value, path.Count() - 1);
+                MovedOrResized();
+            }
+        }
+
+        /// <summary>
+        /// The ends as connection points: the points they are attached to, or the points where
+        /// free ends are.
+        /// </summary>
+        private ConnectionPoint[] Points
+        {
+            get
+            {
+                return new ConnectionPoint[] { start.Figure == null ? new CloneConnectionPoint(null, Point0) : start, end.Figure == null ? new CloneConnectionPoint(null, Point3) : end };
+            }
+        }
+
+        /// <summary>
+        /// Point 1 is the start, 2 the end: where an attached end's point is, else the path's end.
+        /// </summary>
+        public EWImmutablePoint GetPointFromNumber(int aNumber)
+        {
+            ConnectionPoint vPoint = this.GetConnectionPointFromNumber(aNumber);
+            return vPoint.Figure == null ? (aNumber == 1 ? Point0 : Point3) : vPoint.Location;
+        }
+
+        public ConnectionPoint GetConnectionPointFromNumber(int aNumber)
+        {
+            return aNumber == 1 ? start : end;
+        }
+
+        /// <summary>
+        /// The start changed: the connection listens to the figure it is attached to, and moves
+        /// its end there.
+        /// </summary>
+        private void InvalidateStart()
+        {
+            this.Listen(start);
+            this.UpdateStartAndEndPoints();
+        }
+
+        private void InvalidateEnd()
+        {
+            this.Listen(end);
+            this.UpdateStartAndEndPoints();
+        }
+
+        private void Listen(ConnectionPoint aPoint)
+        {
+            if (aPoint != null && aPoint.Figure != null)
+            {
+                aPoint.Figure.FigureEventHandlers -= this.HandleFigureEvent;
+                aPoint.Figure.FigureEventHandlers += this.HandleFigureEvent;
+            }
+        }
         
         /**
          * path needs at least 2 points
@@ -98,6 +186,10 @@ namespace IxdeRia.Figures
         /// </summary>
         public ConnectionPoint Start
         {
+            get
+            {
+                return start;
+            }
             set
             {
                 ConnectionPoint vOrig = start;
@@ -117,6 +209,10 @@ namespace IxdeRia.Figures
         /// </summary>
         public ConnectionPoint End
         {
+            get
+            {
+                return end;
+            }
             set
             {
                 ConnectionPoint vOrig = end;
@@ -138,6 +234,10 @@ namespace IxdeRia.Figures
         /// </summary>
         public EWImmutablePoint StartPoint
         {
+            get
+            {
+                return Point0;
+            }
             set
             {
                 this.Point0 = value;
@@ -148,6 +248,10 @@ namespace IxdeRia.Figures
 
         public EWImmutablePoint EndPoint
         {
+            get
+            {
+                return Point3;
+            }
             set
             {
                 this.Point3 = value;
@@ -158,6 +262,10 @@ namespace IxdeRia.Figures
 
         public bool ExpandVariables
         {
+            get
+            {
+                return expandVariables;
+            }
             set
             {
                 bool vUndo = expandVariables;
@@ -168,6 +276,10 @@ namespace IxdeRia.Figures
        
         public EWHorizontalAlignment HorizontalAlignment
         {
+            get
+            {
+                return horizontalAlignment;
+            }
             set
             {
                 EWHorizontalAlignment vUndo = horizontalAlignment;
@@ -178,6 +290,10 @@ namespace IxdeRia.Figures
 
         public EWVerticalAlignment VerticalAlignment
         {
+            get
+            {
+                return verticalAlignment;
+            }
             set
             {
                 EWVerticalAlignment vUndo = verticalAlignment;
@@ -188,6 +304,10 @@ namespace IxdeRia.Figures
 
         public string TextContent
         {
+            get
+            {
+                return text;
+            }
             set
             {
                 string vUndo = text;
@@ -198,6 +318,10 @@ namespace IxdeRia.Figures
 
         public string FontName
         {
+            get
+            {
+                return fontName;
+            }
             set
             {
                 string vUndo = fontName;
@@ -208,6 +332,10 @@ namespace IxdeRia.Figures
 
         public float FontSize
         {
+            get
+            {
+                return fontSize;
+            }
             set
             {
                 float vUndo = fontSize;
@@ -218,6 +346,10 @@ namespace IxdeRia.Figures
 
         public float Margin
         {
+            get
+            {
+                return margin;
+            }
             set
             {
                 float vUndo = margin;
@@ -228,6 +360,10 @@ namespace IxdeRia.Figures
 
         public EWColor TextFontColor
         {
+            get
+            {
+                return fontColor;
+            }
             set
             {
                 EWColor vUndo = fontColor;
@@ -261,7 +397,6 @@ namespace IxdeRia.Figures
 
             foreach (var point in Points)
             {
-                point.RecalculatePoint();
                 // Each connection point at array position n maps to path point n + 1, so index 0
                 // stays reserved for the start.
                 this.SetPoint(1 + Array.IndexOf(this.Points, point), new EWPoint(point.X, point.Y));
@@ -280,8 +415,8 @@ namespace IxdeRia.Figures
         {
             // The start point is resolved with the end-decoration transform and the end with the
             // start one.
-            EWImmutablePoint startPoint = start.OwnerPoint(base.EndDecorationTransformation);
-            EWImmutablePoint endPoint = end.OwnerPoint(base.StartDecorationTransformation);
+            EWImmutablePoint startPoint = start.Figure == null ? Point0 : start.Location;
+            EWImmutablePoint endPoint = end.Figure == null ? Point3 : end.Location;
             if (startPoint.Equals(Point0))
             {
                 if (endPoint.Equals(Point3))
@@ -355,31 +490,13 @@ namespace IxdeRia.Figures
                     end = ConnectionPoint.ConnectionPointWith(end, rel.x, rel.y);
                 }
 
-                PathSegment seg = new PathSegment();
-                (new EWAffineTransformStack(Points)).copyTo(seg);
-                int i = 0;
-                int num = Points.Length;
-                while (i < num)
+                // The inner points are free, so each is transformed as a point.
+                for (int i = 1; i < path.Count() - 1; i++)
                 {
-                    aTransform.apply(seg);
-
-                    if (Points[1 + i].Connection == ConnectionPoint.Undefined)
-                    {
-                        SetPoint(i + 1, seg);
-                    }
-                    else
-                    {
-                        EWPoint rel = new EWPoint(Points[i + 1].X, Points[i + 1].Y);
-                        aTransform.transformRelatively(rel);
-                        Points[i + 1] = ConnectionPoint.ConnectionPointWith(Points[1 + i], rel.x, rel.y);
-                    }
-                    i++;
-                    // Advances three times per loop, once for each of the three path points that
-                    // make up a segment.
-                    seg.next();
-                    seg.next();
-                    seg.next();
-                };
+                    EWPoint vInner = new EWPoint(path.GetPointAt(i));
+                    aTransform.apply(vInner);
+                    path.SetPointAt(vInner, i);
+                }
             };
             base.TransformApply(performer);
 
@@ -393,31 +510,27 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            start.Write(aOutput);
-            end.Write(aOutput);
-            aOutput.AddBoolean(expandVariables);
-            aOutput.AddString(fontName);
-            aOutput.AddFloat(fontSize);
-            aOutput.AddColor(fontColor);
-            aOutput.AddEnum(horizontalAlignment);
-            aOutput.AddEnum(verticalAlignment);
-            aOutput.AddFloat(margin);
-            aOutput.AddString(text);
+            aOutput.Write(Constants.ExpandVariables, expandVariables);
+            aOutput.Write(Constants.FontName, fontName ?? string.Empty);
+            aOutput.Write(Constants.FontSize, fontSize);
+            aOutput.Write(Constants.FontColor, fontColor);
+            aOutput.Write(Constants.HorizontalAlignment, (int)horizontalAlignment);
+            aOutput.Write(Constants.VerticalAlignment, (int)verticalAlignment);
+            aOutput.Write(Constants.Margin, margin);
+            aOutput.Write(Constants.Text, text ?? string.Empty);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            start = ConnectionPoint.Read(aInput);
-            end = ConnectionPoint.Read(aInput);
-            expandVariables = aInput.ReadBoolean();
-            fontName = aInput.ReadString();
-            fontSize = aInput.ReadFloat();
-            fontColor = aInput.ReadColor();
-            horizontalAlignment = aInput.ReadEnum<EWHorizontalAlignment>();
-            verticalAlignment = aInput.ReadEnum<EWVerticalAlignment>();
-            margin = aInput.ReadFloat();
-            text = aInput.ReadString();
+            expandVariables = aInput.Boolean(Constants.ExpandVariables);
+            fontName = aInput.String(Constants.FontName);
+            fontSize = aInput.Float(Constants.FontSize);
+            fontColor = aInput.Color(Constants.FontColor);
+            horizontalAlignment = (EWHorizontalAlignment)aInput.Int(Constants.HorizontalAlignment);
+            verticalAlignment = (EWVerticalAlignment)aInput.Int(Constants.VerticalAlignment);
+            margin = aInput.Float(Constants.Margin);
+            text = aInput.String(Constants.Text);
         }
     }
 }

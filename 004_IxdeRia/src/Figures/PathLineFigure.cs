@@ -13,8 +13,8 @@ namespace IxdeRia.Figures
         private EWPath adjustedPath;
         private LineDecoration endDecoration;
         private LineDecoration startDecoration;
-        private float startDecorationScale;
-        private float endDecorationScale;
+        private float startDecorationScale = 1;
+        private float endDecorationScale = 1;
         private UnitOfMeasure unitsUsedToCalculatedAdjustedLine;
 
         public PathLineFigure(PathFigure aFigure): base(aFigure)
@@ -36,6 +36,10 @@ namespace IxdeRia.Figures
 
         public LineDecoration StartDecoration
         {
+            get
+            {
+                return startDecoration;
+            }
             set
             {
                 LineDecoration vOrig = startDecoration;
@@ -45,6 +49,10 @@ namespace IxdeRia.Figures
         }
         public LineDecoration EndDecoration
         {
+            get
+            {
+                return endDecoration;
+            }
             set
             {
                 LineDecoration vOrig = endDecoration;
@@ -55,6 +63,10 @@ namespace IxdeRia.Figures
 
         public float StartDecorationScale
         {
+            get
+            {
+                return startDecorationScale;
+            }
             set
             {
                 float vOrig = startDecorationScale;
@@ -64,11 +76,37 @@ namespace IxdeRia.Figures
         }
         public float EndDecorationScale
         {
+            get
+            {
+                return endDecorationScale;
+            }
             set
             {
                 float vOrig = endDecorationScale;
                 endDecorationScale = value;
                 this.FireEvent(FigureEventCreator.CreateDecorationEndUndoableEvent(vOrig, this));
+            }
+        }
+
+        /// <summary>
+        /// Draws the path, then the decorations at its first and last points, each pointing away
+        /// from the point next to it.
+        /// </summary>
+        public override void Draw(EWCanvas aCanvas, EWRectangle aRectangle)
+        {
+            base.Draw(aCanvas, aRectangle);
+            int vCount = path.Count();
+            if (vCount < 2)
+            {
+                return;
+            }
+            if (startDecoration != null)
+            {
+                startDecoration.Draw(aCanvas, path.GetPointAt(0), path.GetPointAt(1), DecorationToRender.DEFAULT_SIZE * startDecorationScale);
+            }
+            if (endDecoration != null)
+            {
+                endDecoration.Draw(aCanvas, path.GetPointAt(vCount - 1), path.GetPointAt(vCount - 2), DecorationToRender.DEFAULT_SIZE * endDecorationScale);
             }
         }
 
@@ -145,22 +183,22 @@ namespace IxdeRia.Figures
             base.Write(aOutput);
             if (startDecoration == null)
             {
-                aOutput.AddInt(LineDecoration.DECORATION_NONE);
+                aOutput.Write("STARTDECORATION", LineDecoration.DECORATION_NONE);
             }
             else
             {
-                aOutput.AddInt(startDecoration.DecorationId());
+                aOutput.Write("STARTDECORATION", startDecoration.DecorationId());
             }
             if (endDecoration == null)
             {
-                aOutput.AddInt(LineDecoration.DECORATION_NONE);
+                aOutput.Write("ENDDECORATION", LineDecoration.DECORATION_NONE);
             }
             else
             {
-                aOutput.AddInt(endDecoration.DecorationId());
+                aOutput.Write("ENDDECORATION", endDecoration.DecorationId());
             }
-            aOutput.AddFloatNoUnits(startDecorationScale);
-            aOutput.AddFloatNoUnits(endDecorationScale);
+            aOutput.Write("STARTDECORATIONSCALE", startDecorationScale);
+            aOutput.Write("ENDDECORATIONSCALE", endDecorationScale);
         }
 
         public override void Read(PersistenceInput aInput)
@@ -169,7 +207,7 @@ namespace IxdeRia.Figures
 
             // Only the circle and arrow ids are recognised; any other value, including NONE, reads
             // as no decoration.
-            switch (aInput.ReadInt())
+            switch (aInput.Int("STARTDECORATION"))
             {
                 case LineDecoration.DECORATION_CIRCLE:
                     startDecoration = LineDecoration.circleDecoration;
@@ -184,7 +222,7 @@ namespace IxdeRia.Figures
                     break;
             }
 
-            switch (aInput.ReadInt())
+            switch (aInput.Int("ENDDECORATION"))
             {
                 case LineDecoration.DECORATION_CIRCLE:
                     endDecoration = LineDecoration.circleDecoration;
@@ -199,8 +237,8 @@ namespace IxdeRia.Figures
                     break;
             }
 
-            startDecorationScale = aInput.ReadFloat();
-            endDecorationScale = aInput.ReadFloat();
+            startDecorationScale = aInput.Float("STARTDECORATIONSCALE");
+            endDecorationScale = aInput.Float("ENDDECORATIONSCALE");
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using IxdeRia.Core;
+using IxdeRia.Core.ExtensionMethods;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Figures
@@ -7,15 +8,15 @@ namespace IxdeRia.Figures
     /**
      *  A PathShapeFigure is a figure whose displayed shape is a polyshape and can also be edited by the handles.
      */
-    public class PathShapeFigure : FilledPathFigure, Connectable, Textual, AreaAware, StrokedShape, SnappableShape, Highlightable
+    public class PathShapeFigure : FilledPathFigure, Connectable, Textual, AreaAware, StrokedShape, SnappableShape, Highlightable, IShape
     {
         private ConnectionPoint[] connectionPoints;
         private EWStrokeLocation strokeLocation;
-        private bool strokeVisible;
+        private bool strokeVisible = true;
         private bool expandVariables;
-        private EWColor fontColor;
+        private EWColor fontColor = new EWColor(0x000000);
         private string fontName;
-        private float fontSize;
+        private float fontSize = 12;
         private EWHorizontalAlignment horizontalAlignment;
         private float margin;
         private string text;
@@ -48,6 +49,10 @@ namespace IxdeRia.Figures
 
         public override bool StrokeVisible
         {
+            get
+            {
+                return strokeVisible;
+            }
             set
             {
                 // The old value is read through the property, not the field, so the undo event
@@ -77,6 +82,12 @@ namespace IxdeRia.Figures
         {
             get
             {
+                // The points are made on first use: the middles of the four edges of the bounds.
+                if (connectionPoints == null)
+                {
+                    connectionPoints = new ConnectionPoint[4];
+                    HandleConnectionPoint.CreateBoundsConnectionPoints(this, connectionPoints, 0);
+                }
                 foreach (var item in connectionPoints)
                 {
                     yield return item;
@@ -86,6 +97,10 @@ namespace IxdeRia.Figures
 
         public virtual EWStrokeLocation StrokeLocation
         {
+            get
+            {
+                return strokeLocation;
+            }
             set
             {
                 EWStrokeLocation vOrig = strokeLocation;
@@ -96,6 +111,10 @@ namespace IxdeRia.Figures
 
         public bool ExpandVariables
         {
+            get
+            {
+                return expandVariables;
+            }
             set
             {
                 bool vUndo = expandVariables;
@@ -106,6 +125,10 @@ namespace IxdeRia.Figures
 
         public EWHorizontalAlignment HorizontalAlignment
         {
+            get
+            {
+                return horizontalAlignment;
+            }
             set
             {
                 EWHorizontalAlignment vUndo = horizontalAlignment;
@@ -116,6 +139,10 @@ namespace IxdeRia.Figures
 
         public EWVerticalAlignment VerticalAlignment
         {
+            get
+            {
+                return verticalAlignment;
+            }
             set
             {
                 EWVerticalAlignment vUndo = verticalAlignment;
@@ -125,6 +152,10 @@ namespace IxdeRia.Figures
         }
         public string TextContent
         {
+            get
+            {
+                return text;
+            }
             set
             {
                 string vUndo = text;
@@ -135,6 +166,10 @@ namespace IxdeRia.Figures
 
         public string FontName
         {
+            get
+            {
+                return fontName;
+            }
             set
             {
                 string vUndo = fontName;
@@ -145,6 +180,10 @@ namespace IxdeRia.Figures
 
         public float FontSize
         {
+            get
+            {
+                return fontSize;
+            }
             set
             {
                 float vUndo = fontSize;
@@ -155,6 +194,10 @@ namespace IxdeRia.Figures
 
         public float Margin
         {
+            get
+            {
+                return margin;
+            }
             set
             {
                 float vUndo = margin;
@@ -165,6 +208,10 @@ namespace IxdeRia.Figures
 
         public EWColor TextFontColor
         {
+            get
+            {
+                return fontColor;
+            }
             set
             {
                 EWColor vUndo = fontColor;
@@ -190,8 +237,34 @@ namespace IxdeRia.Figures
             fontSize = fontSize * aFactor;
         }
 
+        public EWImmutablePoint[] CornerPoints
+        {
+            get
+            {
+                return ShapeExtensions.CornerPointsOf(Bounds);
+            }
+        }
+
+        public EWImmutablePoint[] EdgePoints
+        {
+            get
+            {
+                return ShapeExtensions.EdgePointsOf(Bounds);
+            }
+        }
+
+        /// <summary>
+        /// Writes the text in the bounds, kept in by the margin.
+        /// </summary>
         public virtual void AfterDraw(EWCanvas aCanvas)
         {
+            if (!string.IsNullOrEmpty(text))
+            {
+                aCanvas.FontName = fontName;
+                aCanvas.FontSize = fontSize;
+                aCanvas.FontColor = fontColor;
+                aCanvas.DrawString(text, margin, X, Y, Width, Height, horizontalAlignment, verticalAlignment);
+            }
         }
 
         /// <summary>
@@ -216,48 +289,36 @@ namespace IxdeRia.Figures
         }
 
         /// <summary>
-        /// Exactly four connection points are written; Read allocates four, so a figure that was
-        /// never read or set up has a null array here.
+        /// The connection points are not written: they are made again from the bounds.
         /// </summary>
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            for (int i = 0; i < 4; i++)
-            {
-                connectionPoints[i].Write(aOutput);
-            }
-
-            aOutput.AddInt(EWStrokeLocationHelper.EWStrokeLocationToValue(strokeLocation));
-            aOutput.AddBoolean(strokeVisible);
-            aOutput.AddBoolean(expandVariables);
-            aOutput.AddString(fontName);
-            aOutput.AddFloat(fontSize);
-            aOutput.AddColor(fontColor);
-            aOutput.AddEnum(horizontalAlignment);
-            aOutput.AddEnum(verticalAlignment);
-            aOutput.AddFloat(margin);
-            aOutput.AddString(text);
+            aOutput.Write("STROKELOCATION", EWStrokeLocationHelper.EWStrokeLocationToValue(strokeLocation));
+            aOutput.Write("SHAPESTROKEVISIBLE", strokeVisible);
+            aOutput.Write(Constants.ExpandVariables, expandVariables);
+            aOutput.Write(Constants.FontName, fontName ?? string.Empty);
+            aOutput.Write(Constants.FontSize, fontSize);
+            aOutput.Write(Constants.FontColor, fontColor);
+            aOutput.Write(Constants.HorizontalAlignment, (int)horizontalAlignment);
+            aOutput.Write(Constants.VerticalAlignment, (int)verticalAlignment);
+            aOutput.Write(Constants.Margin, margin);
+            aOutput.Write(Constants.Text, text ?? string.Empty);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            connectionPoints = new ConnectionPoint[4];
-            for (int i = 0; i < 4; i++)
-            {
-                connectionPoints[i] = ConnectionPoint.Read(aInput);
-            }
-
-            strokeLocation = EWStrokeLocationHelper.ValueToEWStrokeLocation(aInput.ReadInt());
-            strokeVisible = aInput.ReadBoolean();
-            expandVariables = aInput.ReadBoolean();
-            fontName = aInput.ReadString();
-            fontSize = aInput.ReadFloat();
-            fontColor = aInput.ReadColor();
-            horizontalAlignment = aInput.ReadEnum<EWHorizontalAlignment>();
-            verticalAlignment = aInput.ReadEnum<EWVerticalAlignment>();
-            margin = aInput.ReadFloat();
-            text = aInput.ReadString();
+            strokeLocation = EWStrokeLocationHelper.ValueToEWStrokeLocation(aInput.Int("STROKELOCATION"));
+            strokeVisible = aInput.Boolean("SHAPESTROKEVISIBLE");
+            expandVariables = aInput.Boolean(Constants.ExpandVariables);
+            fontName = aInput.String(Constants.FontName);
+            fontSize = aInput.Float(Constants.FontSize);
+            fontColor = aInput.Color(Constants.FontColor);
+            horizontalAlignment = (EWHorizontalAlignment)aInput.Int(Constants.HorizontalAlignment);
+            verticalAlignment = (EWVerticalAlignment)aInput.Int(Constants.VerticalAlignment);
+            margin = aInput.Float(Constants.Margin);
+            text = aInput.String(Constants.Text);
         }
     }
 }

@@ -34,6 +34,10 @@ namespace IxdeRia.Figures
         /// </summary>
         public int Sides
         {
+            get
+            {
+                return sides;
+            }
             set
             {
                 int undoValue = sides;
@@ -152,15 +156,28 @@ namespace IxdeRia.Figures
             }
         }
 
+        /// <summary>
+        /// Point 0 is the centre, point 1 the corner of the bounds the control point stands on.
+        /// </summary>
+        public EWImmutablePoint GetPoint(int aPointNumber)
+        {
+            return aPointNumber == 0 ? new EWPoint(center) : new EWPoint(MaxX, MaxY);
+        }
+
+        /// <summary>
+        /// Inside the polygon or on its outline.
+        /// </summary>
+        public override bool ContainsPoint(EWImmutablePoint aPoint)
+        {
+            return PathHitTest.Contains(Path, aPoint, StrokeSize / 2f, true);
+        }
+
         public EWPath ShapeAsPath
         {
             get
             {
-                var pathShal = (EWPath)Path.Clone();
-                EWAffineTransformStack xForm = new EWAffineTransformStack();
-                xForm.translate(X, Y);
-                pathShal.Transform(xForm);
-                return pathShal;
+                // The path is already where the figure is.
+                return (EWPath)Path.Clone();
             }
         }
 
@@ -240,12 +257,12 @@ namespace IxdeRia.Figures
 
         public override void DrawShape(EWCanvas aCanvas)
         {
-            Path.Draw(aCanvas);
+            aCanvas.DrawPath(Path);
         }
 
         public override void FillShape(EWCanvas aCanvas)
         {
-            Path.Draw(aCanvas);
+            aCanvas.FillPath(Path);
         }
 
         /// <summary>
@@ -271,18 +288,19 @@ namespace IxdeRia.Figures
             // The rotate–scale–rotate sequence aligns the polygon's flat side with an axis before
             // scaling and then turns it back, so the scale acts along the polygon's own symmetry.
             xForm.rotate(Math.PI / 2 - Math.PI / sides, 0, 0);
-            xForm.scale(scaleX, scaleY);
+            xForm.Scale(scaleX, scaleY);
             xForm.rotate(-Math.PI / 2 + Math.PI / sides, 0, 0);
 
             path.Transform(xForm);
 
             EWRectangle orig = path.Bounds;
 
-            // Normalises the result to the origin, 0.5 wide and 1 high. Bounds therefore come from
-            // this normalised path, not from the centre.
+            // Sizes the result to one and a half times the scale, centred on the centre, so the
+            // bounds SetBounds gives are the bounds the polygon gets.
             xForm = new EWAffineTransformStack();
-            xForm.translate(-orig.x, -orig.y);
-            xForm.scale(0.5f / orig.width, 1 / orig.height);
+            xForm.Translate(-orig.x, -orig.y);
+            xForm.Scale(1.5f * scaleX / orig.width, 1.5f * scaleY / orig.height);
+            xForm.Translate(center.x - 0.75f * scaleX, center.y - 0.75f * scaleY);
             path.Transform(xForm);
         }
 
@@ -293,8 +311,8 @@ namespace IxdeRia.Figures
         }
 
         /// <summary>
-        /// A cached path is moved in place rather than rebuilt; when none is cached, the next build
-        /// does not include this move.
+        /// A cached path is moved in place rather than rebuilt; a later build starts from the
+        /// moved centre.
         /// </summary>
         protected override void MoveImpl(float x, float y)
         {
@@ -304,7 +322,7 @@ namespace IxdeRia.Figures
             if (path != null)
             {
                 EWAffineTransformStack xForm = new EWAffineTransformStack();
-                xForm.translate(x, y);
+                xForm.Translate(x, y);
                 path.Transform(xForm);
             }
             this.Changed();
@@ -313,28 +331,69 @@ namespace IxdeRia.Figures
         public override void Write(PersistenceOutput aOutput)
         {
             base.Write(aOutput);
-            aOutput.AddFloatNoUnits(scaleX);
-            aOutput.AddFloatNoUnits(scaleY);
-            aOutput.AddInt(sides);
-            aOutput.AddFloatNoUnits(center.x);
-            aOutput.AddFloatNoUnits(center.y);
-            aOutput.AddFloatNoUnits(controlPoint.x);
-            aOutput.AddFloatNoUnits(controlPoint.y);
+            aOutput.Write("sx", scaleX);
+            aOutput.Write("sy", scaleY);
+            aOutput.Write("sides", sides);
+            aOutput.Write("cx", center.x);
+            aOutput.Write("cy", center.y);
+            aOutput.Write("px", controlPoint.x);
+            aOutput.Write("py", controlPoint.y);
         }
 
         public override void Read(PersistenceInput aInput)
         {
             base.Read(aInput);
-            scaleX = aInput.ReadFloat();
-            scaleY = aInput.ReadFloat();
-            sides = aInput.ReadInt();
-            center.x = aInput.ReadFloat();
-            center.y = aInput.ReadFloat();
-            controlPoint.x = aInput.ReadFloat();
-            controlPoint.y = aInput.ReadFloat();
+            scaleX = aInput.Float("sx");
+            scaleY = aInput.Float("sy");
+            sides = aInput.Int("sides");
+            center.x = aInput.Float("cx");
+            center.y = aInput.Float("cy");
+            controlPoint.x = aInput.Float("px");
+            controlPoint.y = aInput.Float("py");
 
             // The cache is cleared so the path is rebuilt from the values just read.
             path = null;
+        }
+
+        /// <summary>
+        /// Undo of a change of the number of sides.
+        /// </summary>
+        private class PolygonSidesChanged : FigureChange
+        {
+            private readonly int sides;
+
+            public PolygonSidesChanged(int aSides)
+            {
+                sides = aSides;
+            }
+
+            public override void Undo(Figure aFigure)
+            {
+                ((PolygonFigure)aFigure).Sides = sides;
+            }
+        }
+
+        /// <summary>
+        /// Undo of a change of the scale.
+        /// </summary>
+        private class PolygonScaleChanged : FigureChange
+        {
+            private readonly float scaleX;
+            private readonly float scaleY;
+
+            public PolygonScaleChanged(float aScaleX, float aScaleY)
+            {
+                scaleX = aScaleX;
+                scaleY = aScaleY;
+            }
+
+            public override void Undo(Figure aFigure)
+            {
+                PolygonFigure vPolygon = (PolygonFigure)aFigure;
+                vPolygon.scaleX = scaleX;
+                vPolygon.scaleY = scaleY;
+                vPolygon.PathInvalidated();
+            }
         }
     }
 }

@@ -79,16 +79,16 @@ namespace IxdeRia.Figures
 
         public override void DrawShape(EWCanvas aCanvas)
         {
-            aCanvas.DrawRoundRectangle(
+            aCanvas.DrawRoundedRectangle(
                 X, Y,
-                Width, Height, cornerRadius, cornerRadius);
+                Width, Height, cornerRadius);
         }
         
         public override void FillShape(EWCanvas aCanvas)
         {
-            aCanvas.FillRoundRectangle(
+            aCanvas.FillRoundedRectangle(
                 X, Y,
-                Width, Height, cornerRadius, cornerRadius);
+                Width, Height, cornerRadius);
         }
 
         public override void Write(PersistenceOutput aOutput)

@@ -125,9 +125,7 @@ namespace IxdeRia.Figures
         {
             this.Changed();
 
-            ((EWGraphics)aCanvas).Set();
-
-            EWColor aOrigColor = aCanvas.Foreground;
+            EWColor aOrigColor = aCanvas.StrokeColor;
             aCanvas.Translate(this.X, this.Y);
             aCanvas.Scale(this.Width, this.Height);
 
@@ -170,7 +168,7 @@ namespace IxdeRia.Figures
                 while (number <= bounds.x + bounds.width)
                 {
                     char[] number_string = number.ToString().ToCharArray();
-                    aCanvas.DrawString(number_string, number + textPixelAdjustmentX, numberPos + textPixelAdjustmentY);
+                    aCanvas.DrawString(new string(number_string), number + textPixelAdjustmentX, numberPos + textPixelAdjustmentY, EWHorizontalAlignment.LEFT);
                     number += 100F;
                 }
 
@@ -215,8 +213,8 @@ namespace IxdeRia.Figures
 
                 while (number <= (bounds.y + bounds.height))
                 {
-                    aCanvas.DrawTextAtPoint(number.ToString(),
-                        numberPos + textPixelAdjustmentX, number + textPixelAdjustmentY + 2);
+                    aCanvas.DrawString(number.ToString(),
+                        numberPos + textPixelAdjustmentX, number + textPixelAdjustmentY + 2, EWHorizontalAlignment.LEFT);
                     number += 100F;
                 }
 
@@ -238,7 +236,7 @@ namespace IxdeRia.Figures
                 }
             }
 
-            aCanvas.Foreground = aOrigColor;
+            aCanvas.StrokeColor = aOrigColor;
         }
     }
 }

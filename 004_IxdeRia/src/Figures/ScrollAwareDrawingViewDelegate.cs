@@ -114,8 +114,8 @@ namespace IxdeRia.Figures
         private void CheckForScrollingAfterMove(EWPoint[] vLastMovedViewPoints)
         {
             // Only the first point counts; an empty array throws here.
-            var mouseX = vLastMovedViewPoints[0].X;
-            var mouseY = vLastMovedViewPoints[0].Y;
+            var mouseX = vLastMovedViewPoints[0].x;
+            var mouseY = vLastMovedViewPoints[0].y;
 
             // With the default distance of 10, a pointer at y 4 scrolls by 10, and one at y 11
             // stops scrolling.

@@ -433,19 +433,19 @@ namespace IxdeRia.Figures {
         public void ZoomToFit(float paddingMultiplier) {
             EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
             EWRectangle vBounds = this.DrawingBounds;
-            if (vBounds.Width <= 0 || vBounds.Height <= 0) {
+            if (vBounds.width <= 0 || vBounds.height <= 0) {
                 return;
             }
-            float vZoom = Math.Min(vViewBounds.Width / vBounds.Width, vViewBounds.Height / vBounds.Height) / paddingMultiplier;
-            this.ZoomCenteredOnDrawingPoint(vZoom, new EWPoint(vBounds.X + vBounds.Width / 2, vBounds.Y + vBounds.Height / 2));
+            float vZoom = Math.Min(vViewBounds.width / vBounds.width, vViewBounds.height / vBounds.height) / paddingMultiplier;
+            this.ZoomCenteredOnDrawingPoint(vZoom, new EWPoint(vBounds.x + vBounds.width / 2, vBounds.y + vBounds.height / 2));
         }
 
         /// <summary>
         /// Zooms keeping the drawing point under aCenterPoint (in view coordinates) in place.
         /// </summary>
         public void ZoomCentered(float aZoom, EWImmutablePoint aCenterPoint) {
-            EWPoint vDrawingPoint = this.rectTransformMapping.InverseTransformPoint(aCenterPoint.X, aCenterPoint.Y);
-            this.viewPosition.SetLocation(vDrawingPoint.X * aZoom + this.tx - aCenterPoint.X, vDrawingPoint.Y * aZoom + this.ty - aCenterPoint.Y);
+            EWPoint vDrawingPoint = this.rectTransformMapping.InverseTransformPoint(aCenterPoint.x, aCenterPoint.y);
+            this.viewPosition.SetLocation(vDrawingPoint.x * aZoom + this.tx - aCenterPoint.x, vDrawingPoint.y * aZoom + this.ty - aCenterPoint.y);
             this.Zoom = aZoom;
         }
 
@@ -454,18 +454,18 @@ namespace IxdeRia.Figures {
         /// </summary>
         public void ZoomCenteredOnDrawingPoint(float aZoom, EWImmutablePoint aCenterPoint) {
             EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
-            this.viewPosition.SetLocation(aCenterPoint.X * aZoom + this.tx - vViewBounds.Width / 2, aCenterPoint.Y * aZoom + this.ty - vViewBounds.Height / 2);
+            this.viewPosition.SetLocation(aCenterPoint.x * aZoom + this.tx - vViewBounds.width / 2, aCenterPoint.y * aZoom + this.ty - vViewBounds.height / 2);
             this.Zoom = aZoom;
         }
 
         public void ZoomAndMaintainCenter(float aZoom) {
             EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
-            this.ZoomCentered(aZoom, new EWPoint(vViewBounds.Width / 2, vViewBounds.Height / 2));
+            this.ZoomCentered(aZoom, new EWPoint(vViewBounds.width / 2, vViewBounds.height / 2));
         }
 
         public void ZoomAndCenterDrawing(float aZoom) {
             EWRectangle vBounds = this.DrawingBounds;
-            this.ZoomCenteredOnDrawingPoint(aZoom, new EWPoint(vBounds.X + vBounds.Width / 2, vBounds.Y + vBounds.Height / 2));
+            this.ZoomCenteredOnDrawingPoint(aZoom, new EWPoint(vBounds.x + vBounds.width / 2, vBounds.y + vBounds.height / 2));
         }
 
         /// <summary>
@@ -494,10 +494,10 @@ namespace IxdeRia.Figures {
             EWColor vColor = this.drawing.BackgroundColor.Color;
             if (this.redrawBackgroundToWhiteForTransparentColors && vColor.A < 1) {
                 aNativeCanvas.FillColor = new EWColor(1, 1, 1);
-                aNativeCanvas.FillRectangle(aRect.X, aRect.Y, aRect.Width, aRect.Height);
+                aNativeCanvas.FillRectangle(aRect.x, aRect.y, aRect.width, aRect.height);
             }
             aNativeCanvas.FillColor = vColor;
-            aNativeCanvas.FillRectangle(aRect.X, aRect.Y, aRect.Width, aRect.Height);
+            aNativeCanvas.FillRectangle(aRect.x, aRect.y, aRect.width, aRect.height);
         }
 
         public virtual void DrawBackground(EWRectangle vViewRect, EWCanvas vNativeCanvas, EWCanvas vUnitAwareCanvas, EWRectangle vDrawingRect) {
@@ -528,8 +528,13 @@ namespace IxdeRia.Figures {
         }
 
         public virtual void DrawDrawing(EWRectangle vViewRect, EWCanvas vNativeCanvas, EWCanvas vUnitAwareCanvas, EWRectangle vDrawingRect) {
-			// The drawing is drawn on the native canvas, not the unit-aware one.
+			// The drawing is drawn on the native canvas, not the unit-aware one, moved and scaled
+			// to the view.
+			vNativeCanvas.SaveState();
+			vNativeCanvas.Translate(this.tx - this.viewPosition.x, this.ty - this.viewPosition.y);
+			vNativeCanvas.Scale(this.zoom, this.zoom);
 			this.drawing.Draw(this, vNativeCanvas, vDrawingRect);
+			vNativeCanvas.RestoreState();
 		}
 
         public virtual void DrawForeground(EWRectangle vViewRect, EWCanvas vNativeCanvas, EWCanvas vUnitAwareCanvas, EWRectangle vDrawingRect) {
@@ -594,13 +599,13 @@ namespace IxdeRia.Figures {
         /// </summary>
         public void ZoomToFitInViewOfSize(EWRectangle aViewBounds, float aMaxZoom, float aMargin) {
             EWRectangle vBounds = this.DrawingBounds;
-            if (vBounds.Width <= 0 || vBounds.Height <= 0) {
+            if (vBounds.width <= 0 || vBounds.height <= 0) {
                 return;
             }
-            float vZoom = Math.Min(aMaxZoom, Math.Min((aViewBounds.Width - 2 * aMargin) / vBounds.Width, (aViewBounds.Height - 2 * aMargin) / vBounds.Height));
+            float vZoom = Math.Min(aMaxZoom, Math.Min((aViewBounds.width - 2 * aMargin) / vBounds.width, (aViewBounds.height - 2 * aMargin) / vBounds.height));
             this.viewPosition.SetLocation(
-                (vBounds.X + vBounds.Width / 2) * vZoom + this.tx - (aViewBounds.X + aViewBounds.Width / 2),
-                (vBounds.Y + vBounds.Height / 2) * vZoom + this.ty - (aViewBounds.Y + aViewBounds.Height / 2));
+                (vBounds.x + vBounds.width / 2) * vZoom + this.tx - (aViewBounds.x + aViewBounds.width / 2),
+                (vBounds.y + vBounds.height / 2) * vZoom + this.ty - (aViewBounds.y + aViewBounds.height / 2));
             this.Zoom = vZoom;
 		}
 
@@ -687,11 +692,11 @@ namespace IxdeRia.Figures {
         /// </summary>
         EWPoint[] ToDrawingPoints(EWPoint[] aViewPoints) {
             if (aViewPoints.Length > 0) {
-                this.mouseViewPos.SetLocation(aViewPoints[0].X, aViewPoints[0].Y);
+                this.mouseViewPos.SetLocation(aViewPoints[0].x, aViewPoints[0].y);
             }
             this.touchPoints = TouchHelper.AppropriatePointArrayForSize(aViewPoints.Length);
             for (int i = 0; i < aViewPoints.Length; i++) {
-                this.touchPoints[i] = this.rectTransformMapping.InverseTransformPoint(aViewPoints[i].X, aViewPoints[i].Y);
+                this.touchPoints[i] = this.rectTransformMapping.InverseTransformPoint(aViewPoints[i].x, aViewPoints[i].y);
             }
             return this.touchPoints;
         }
@@ -733,13 +738,13 @@ namespace IxdeRia.Figures {
         /// view = drawing * zoom - view position + pixel shift.
         /// </summary>
         void UpdateMappings() {
-            this.rectTransformMapping.SetTransform(this.zoom, this.tx - this.viewPosition.X, this.ty - this.viewPosition.Y);
+            this.rectTransformMapping.SetTransform(this.zoom, this.tx - this.viewPosition.x, this.ty - this.viewPosition.y);
             this.scrollingViewTransformMapping.SetTransform(1, this.tx, this.ty);
         }
 
         EWRectangle AdjustRectangleToDrawing(EWRectangle aViewRect) {
-            EWPoint vOrigin = this.rectTransformMapping.InverseTransformPoint(aViewRect.X, aViewRect.Y);
-            return new EWRectangle(vOrigin.X, vOrigin.Y, aViewRect.Width / this.zoom, aViewRect.Height / this.zoom);
+            EWPoint vOrigin = this.rectTransformMapping.InverseTransformPoint(aViewRect.x, aViewRect.y);
+            return new EWRectangle(vOrigin.x, vOrigin.y, aViewRect.width / this.zoom, aViewRect.height / this.zoom);
         }
 
         public void registerUndo<T>(T aTarget, Action<T> aSelector) {

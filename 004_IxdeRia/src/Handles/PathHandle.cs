@@ -15,6 +15,17 @@ namespace IxdeRia.Handles
 		/// Distances or differences below this are treated as zero.
 		/// </summary>
 		public const float Tolerance = 0.001f;
+
+		/// <summary>
+		/// A handle on a sharp point, on a point whose curve is not smooth, or a spare handle
+		/// that stands on nothing.
+		/// </summary>
+		public const int STATE_SHARP = 0;
+		public const int STATE_DIRTY = 1;
+		public const int STATE_DISABLED = 2;
+
+		private readonly int state;
+		private readonly int segmentType;
 		private readonly PathHandleControLine controlLine;
 		private readonly int pointNumber;
 		private readonly PathPointType pointType;
@@ -31,6 +42,25 @@ namespace IxdeRia.Handles
 		/// </summary>
 		private EWPoint staticPoint;
 		private int staticPointIndex;
+		public PathHandle(PathFigure aOwner, int aPointNumber, int aState, int aSegmentType, EWPoint aPoint) : base(aOwner)
+		{
+			pointNumber = aPointNumber;
+			state = aState;
+			segmentType = aSegmentType;
+			pointType = aPointNumber == 0 ? PathPointType.Start : PathPointType.Anchor;
+		}
+
+		public PathHandle(PathFigure aOwner, int aPointNumber, int aState) : this(aOwner, aPointNumber, aState, aState, null)
+		{
+		}
+
+		/// <summary>
+		/// The control points of the curves meeting at the point, coming in and going out.
+		/// </summary>
+		public EWPoint InController { get; set; }
+
+		public EWPoint OutController { get; set; }
+
 		public int PointNumber
 		{
 			get
@@ -70,7 +100,7 @@ namespace IxdeRia.Handles
 				this.active = value;
 				// Takes a fresh copy of the fixed point each time activity changes, so a later
 				// drag works from the path as it is now and not from a stale point.
-				this.staticPoint = new EWPoint(((PathFigure)Owner).GetPathOrDefault().points[staticPointIndex]);
+				this.staticPoint = new EWPoint(((PathFigure)Owner).GetPathPointOrDefault(staticPointIndex));
 			}
 		}
 
@@ -112,24 +142,43 @@ namespace IxdeRia.Handles
 			{
 				// Indexes the path's points directly; pointNumber must lie inside the current
 				// path.
-				return ((PathFigure)Owner).GetPathOrDefault().points[pointNumber];
+				return ((PathFigure)Owner).GetPathPointOrDefault(pointNumber);
 			}
 		}
 
+		/// <summary>
+		/// Keeps the path as it was, for undo.
+		/// </summary>
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
+			originalPath = OwnerAsPath.GetPathOrDefault().Clone();
+			start = new EWPoint(aPoint);
 		}
 
+		/// <summary>
+		/// The path's point follows the drag; a disabled handle does nothing.
+		/// </summary>
 		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
 		{
+			if (state != STATE_DISABLED)
+			{
+				OwnerAsPath.SetPoint(pointNumber, aPoint);
+			}
 		}
 
+		/// <summary>
+		/// Moves a control point by aFactor times the offset of vPoint from the fixed point, so a
+		/// factor of -1 mirrors it to the other side.
+		/// </summary>
 		private void MoveControlPoint(EWImmutablePoint vPoint, int aFactor)
 		{
+			OwnerAsPath.SetPoint(cpNumber, new EWPoint(staticPoint.x + aFactor * (vPoint.x - staticPoint.x), staticPoint.y + aFactor * (vPoint.y - staticPoint.y)));
 		}
 
 		public override void RegisterUndoAction()
 		{
+			EWPath vOriginal = originalPath;
+			Owner.RegisterUndo(OwnerAsPath, _ => _.SetPath(vOriginal));
 		}
 	}
 }

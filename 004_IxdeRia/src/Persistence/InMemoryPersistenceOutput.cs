@@ -45,7 +45,7 @@ namespace IxdeRia.Persistence
 		
 		public void Write(String aKey, EWImmutablePoint aPoint)
 		{
-			WriteObject(aKey, new EWPoint(aPoint));
+			WriteObject(aKey, aPoint == null ? null : new EWPoint(aPoint));
 		}
 		
 		public void Write(String aKey, EWSize aSize)

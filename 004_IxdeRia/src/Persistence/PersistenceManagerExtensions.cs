@@ -62,12 +62,14 @@ namespace IxdeRia.Persistence
         }
 
         /// <summary>
-        /// Picks the writer from the value's runtime type; a null or unknown value gets a warning only.
+        /// Picks the writer from the value's runtime type; a null value is not written, an unknown
+        /// one gets a warning only.
         /// </summary>
         internal static void WriteValue(string key, object value, PersistenceOutput output)
         {
             switch (value)
             {
+                case null: break;
                 case string stringValue: output.Write(key, stringValue); break;
                 case double doubleValue: output.Write(key, doubleValue); break;
                 case double[] doubleArray: output.Write(key, doubleArray); break;

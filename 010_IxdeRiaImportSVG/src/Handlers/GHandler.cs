@@ -1,5 +1,6 @@
+using System.Xml;
 using IxdeRia.Core;
-using IxdeRia.Different;
+using IxdeRia.Figures;
 using IxdeRia.Import.SVG;
 
 namespace IxdeRia.Import.SVG.Handlers
@@ -9,5 +10,9 @@ namespace IxdeRia.Import.SVG.Handlers
     /// </summary>
     public class GHandler : AbstractParentElementHandler
     {
+        public override Core.Figure CreateFigure(XmlElement aElement, DocumentContext aContext)
+        {
+            return new GroupFigure();
+        }
     }
 }

@@ -1,5 +1,6 @@
-using IxdeRia.Different;
-using IxdeRia.Geometry;
+using System.Xml;
+using IxdeRia.Figures;
+using IxdeRia.Graphics;
 
 namespace IxdeRia.Import.SVG.Handlers
 {
@@ -8,5 +9,15 @@ namespace IxdeRia.Import.SVG.Handlers
     /// </summary>
     public class PolygonHandler : AbstractShapeElementHandler
     {
+        public override Core.Figure CreateFigure(XmlElement aElement, DocumentContext aContext)
+        {
+            EWPath vPath = PolylineHandler.CreatePath(aElement);
+            if (vPath.Count() == 0)
+            {
+                return null;
+            }
+            vPath.Close();
+            return CreatePathFigure(vPath, aContext);
+        }
     }
 }

@@ -11,6 +11,7 @@ namespace IxdeRia.Import.SVG.Handlers
     {
         public virtual void HandleElement(XmlElement aElement, DocumentContext aContext)
         {
+            aContext.RegisterStyleSheet(new StyleSheet(aContext, aElement.InnerText));
         }
     }
 }

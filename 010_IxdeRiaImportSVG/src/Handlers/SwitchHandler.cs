@@ -1,4 +1,5 @@
-using IxdeRia.Different;
+using System.Xml;
+using IxdeRia.Figures;
 using IxdeRia.Import.SVG;
 using IxdeRia.Import.SVG.Handlers;
 
@@ -9,5 +10,9 @@ namespace IxdeRia.Import.SVG.Handlers
     /// </summary>
     public class SwitchHandler : AbstractParentElementHandler
     {
+        public override Core.Figure CreateFigure(XmlElement aElement, DocumentContext aContext)
+        {
+            return new GroupFigure();
+        }
     }
 }

@@ -1,1 +1,1 @@
-namespace IxdeRia.Actions.Arrangement{using System.Collections.Generic;using IxdeRia.Core;public static class ArrangementContext{private static float _packPadding;public static float PackPadding{set {if(value<0.0d){return;}_packPadding=value;}}static ArrangementContext(){}}}
+namespace IxdeRia.Actions.Arrangement{using System.Collections.Generic;using IxdeRia.Core;public static class ArrangementContext{private static float _packPadding;public static float PackPadding{get {return _packPadding;}set {if(value<0.0d){return;}_packPadding=value;}}static ArrangementContext(){}}}

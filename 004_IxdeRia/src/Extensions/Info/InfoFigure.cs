@@ -21,6 +21,8 @@ namespace IxdeRia.Extensions.Info
         {
             set
             {
+                horizontalPadding = value;
+                FitWidth();
             }
         }
 
@@ -28,11 +30,31 @@ namespace IxdeRia.Extensions.Info
         {
             set
             {
+                message = value;
+                TextContent = value;
+                FitWidth();
             }
         }
 
+        /// <summary>
+        /// Takes the width of the message, about half the font size a character, plus the
+        /// padding on both sides.
+        /// </summary>
+        private void FitWidth()
+        {
+            SetWidth((message == null ? 0 : message.Length * FontSize / 2) + 2 * horizontalPadding);
+        }
+
+        /// <summary>
+        /// Nothing is drawn while there is no message.
+        /// </summary>
         public override void Draw(EWCanvas aCanvas, EWRectangle aRectangle)
         {
+            if (string.IsNullOrEmpty(message))
+            {
+                return;
+            }
+            base.Draw(aCanvas, aRectangle);
         }
 
         /// <summary>
@@ -40,10 +62,15 @@ namespace IxdeRia.Extensions.Info
         /// </summary>
         public override void MovedOrResized()
         {
+            base.MovedOrResized();
         }
 
+        /// <summary>
+        /// The outline is the message, centred in the figure.
+        /// </summary>
         public override void DrawShape(EWCanvas aCanvas)
         {
+            aCanvas.DrawString(message, 0, X, Y, Width, Height, EWHorizontalAlignment.CENTER, EWVerticalAlignment.MIDDLE);
         }
     }
 }

@@ -13,13 +13,24 @@ namespace IxdeRia.Extensions.Pushpin
         private readonly FigureFactory figureFactory;
         private readonly object figureType;
 
-        public object FigureType
+        public CreatePushpinFigure(DrawingView aDrawingView, object aFigureType) : base(aDrawingView)
         {
-            get;
+            figureType = aFigureType;
+            figureFactory = DrawingFactories.Figures;
         }
 
+        public object FigureType
+        {
+            get { return figureType; }
+        }
+
+        /// <summary>
+        /// The pin is made where the touch lands and selected.
+        /// </summary>
         public override void StartInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint)
         {
+            this.Figure = figureFactory.CreateFigure(figureType, new EWRectangle(aConstrainedDrawingPoint.x, aConstrainedDrawingPoint.y, 0, 0));
+            DrawingView.AddSelection(this.Figure);
         }
 
         /// <summary>
@@ -27,6 +38,8 @@ namespace IxdeRia.Extensions.Pushpin
         /// </summary>
         public override void DragInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint, int aPointCount)
         {
+            // The pin follows the finger.
+            this.Figure.MoveTo(aConstrainedDrawingPoint.x, aConstrainedDrawingPoint.y);
         }
     }
 }

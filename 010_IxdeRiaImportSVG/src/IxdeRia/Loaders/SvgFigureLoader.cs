@@ -1,5 +1,8 @@
+using System.IO;
+using System.Threading.Tasks;
 using IxdeRia.Core;
-using IxdeRia.Different;
+using IxdeRia.Figures;
+using IxdeRia.Import.SVG;
 
 namespace IxdeRia.Loaders
 {
@@ -8,5 +11,9 @@ namespace IxdeRia.Loaders
     /// </summary>
     public class SvgFigureLoader<T> : FigureLoader where T : IxdeRia.Core.Figure, DrawingFigure, new()
     {
+        public override Task<Figure> LoadFromStreamAsync(Stream aStream)
+        {
+            return Task.Run(() => (Figure)new SvgConverter<T>().Convert(aStream));
+        }
     }
 }
