@@ -16,20 +16,31 @@ namespace IxdeRia.Actions {
 			this.wrapped = aDelegate;
         }
 
+        /// <summary>
+        /// Wraps no action: the actions that share it set their values on it, and it only raises
+        /// ValueUpdated.
+        /// </summary>
+        public NotifyingUndoAwareValueAction() {
+        }
+
 		public bool Dirty {
 			get {
-				return this.wrapped.Dirty;
+				return this.wrapped != null && this.wrapped.Dirty;
 			}
 		}
 
 		public event System.Action<TValue> ValueUpdated;
 		
 		public void ResetState() {
-			this.wrapped.ResetState();
+			if (this.wrapped != null) {
+				this.wrapped.ResetState();
+			}
 		}
 
 		public void SetValue(object aContext, TValue aValue, bool aFinal) {
-			this.wrapped.SetValue(aContext, aValue, aFinal);
+			if (this.wrapped != null) {
+				this.wrapped.SetValue(aContext, aValue, aFinal);
+			}
 			
 			// Raised only after the wrapped action has applied the value, for final and
 			// intermediate updates alike. SetDefaultValue does not raise it.
@@ -40,18 +51,22 @@ namespace IxdeRia.Actions {
 
 		public System.Type ValueType {
 			get {
-				return wrapped.ValueType;
+				return wrapped != null ? wrapped.ValueType : typeof(TValue);
 			}
 		}
 
 		public bool RegisterUndosOnFinal {
 			set {
-				this.wrapped.RegisterUndosOnFinal = value;
+				if (this.wrapped != null) {
+					this.wrapped.RegisterUndosOnFinal = value;
+				}
 			}
 		}
 		
 		public void SetDefaultValue(object aContext, TValue aValue) {
-			this.wrapped.SetDefaultValue(aContext, aValue);
+			if (this.wrapped != null) {
+				this.wrapped.SetDefaultValue(aContext, aValue);
+			}
 		}
 	}
 }

@@ -8,6 +8,14 @@ namespace IxdeRia.Actions {
     /// </summary>
     public class SetPolygonSidesAction : UndoAwareSelectionValueAction<int> {
 
+        protected override int GetValue(Figure aFigure) {
+            return ((PolygonFigure) aFigure).Sides;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is PolygonFigure;
+        }
+
         protected override void SetValueImpl(Figure aFigure, int aValue) {
             var vFigure = aFigure as PolygonFigure;
             if (vFigure != null) {
@@ -15,6 +23,9 @@ namespace IxdeRia.Actions {
             }
         }
 
+        /// <summary>
+        /// Nothing to add: setting Sides records its own undo.
+        /// </summary>
         protected override void RegisterUndo(Figure aFigure, int aValue) {
         }
     }

@@ -9,10 +9,24 @@ namespace IxdeRia.Actions
 	/// </summary>
 	public class SetStarPointsAction : UndoAwareSelectionValueAction<int>
 	{
-		protected override void SetValueImpl(Figure aFigure, int aValue)
+		protected override int GetValue(Figure aFigure)
 		{
+			return ((StarFigure) aFigure).Points;
 		}
 
+		protected override bool IsInstance(Figure aFigure)
+		{
+			return aFigure is StarFigure;
+		}
+
+		protected override void SetValueImpl(Figure aFigure, int aValue)
+		{
+			((StarFigure) aFigure).Points = aValue;
+		}
+
+		/// <summary>
+		/// Nothing to add: setting the points records its own undo.
+		/// </summary>
 		protected override void RegisterUndo(Figure aFigure, int aValue)
 		{
 		}

@@ -1,18 +1,21 @@
 using System.Collections.Generic;
+using System.Linq;
 using Meltetix.Actions;
 using IxdeRia.Core;
-using Meltetix.Util;
 
 namespace IxdeRia.Actions {
     /// <summary>
     /// Base for value actions that read and write one value across the whole selection at once,
-    /// rather than figure by figure.
+    /// rather than figure by figure. The context is a drawing view; its selected figures that are
+    /// not locked and are IsInstance take part. RegisterUndo gets a figure and the value
+    /// GetValueForUndo read from it before the edit, and registers putting it back. Everything
+    /// one SetValue registers is one undo step.
     /// </summary>
     public abstract class UndoAwareSelectionCompositeValueAction<TValue> : ValueAction<TValue> {
         /// <summary>
         /// Per-figure values kept as object, so one map can hold whatever GetValueForUndo returns.
         /// </summary>
-        private readonly Dictionary<Figure, object> values;
+        private readonly Dictionary<Figure, object> values = new Dictionary<Figure, object>();
 
         private UndoBehavior behavior;
         private bool dirty;
@@ -35,14 +38,16 @@ namespace IxdeRia.Actions {
 
         protected abstract bool IsToolApplicable(DrawingView aDrawingView, IEnumerable<Figure> aSelectedFigures);
 
+        /// <summary>
+        /// OnFinal, the default, registers the undo step with the final value; OnFirstChange with
+        /// the first value of an edit.
+        /// </summary>
         public UndoBehavior UndoBehavior {
             set { behavior = value; }
         }
 
-        /// <summary>
-        /// Write-only flag; only its storage is shown here.
-        /// </summary>
         public bool Dirty {
+            get { return dirty; }
             set { dirty = value; }
         }
 
@@ -53,13 +58,56 @@ namespace IxdeRia.Actions {
         protected UndoAwareSelectionCompositeValueAction() {
         }
 
+        /// <summary>
+        /// The value the figures taking part have together now.
+        /// </summary>
+        public TValue GetValue(object aContext) {
+            return GetValueFromSelection(Figures((DrawingView) aContext));
+        }
+
+        public bool GetEnabled(object aContext) {
+            DrawingView vView = aContext as DrawingView;
+            return vView != null && IsToolApplicable(vView, vView.SelectedFigures);
+        }
+
+        /// <summary>
+        /// A final value ends the edit: the next SetValue starts a new one.
+        /// </summary>
         public void SetValue(object aContext, TValue aValue, bool aFinal) {
+            DrawingView vView = (DrawingView) aContext;
+            UndoAwareSelectionAction.InOneStep(vView, () => {
+                if (!dirty) {
+                    dirty = true;
+                    GetValuesForUndo(vView);
+                    if (behavior == UndoBehavior.OnFirstChange) {
+                        RegisterUndos(vView);
+                    }
+                }
+                SetValueForSelection(values.Keys.ToList(), aValue);
+                if (aFinal && behavior == UndoBehavior.OnFinal) {
+                    RegisterUndos(vView);
+                }
+            });
+            if (aFinal) {
+                dirty = false;
+                values.Clear();
+            }
+        }
+
+        private List<Figure> Figures(DrawingView aDrawingView) {
+            return aDrawingView.SelectedFigures.Where(_ => !_.LockedInDrawing && IsInstance(_)).ToList();
         }
 
         private void GetValuesForUndo(DrawingView aDrawingView) {
+            foreach (Figure vFigure in Figures(aDrawingView)) {
+                values[vFigure] = GetValueForUndo(vFigure);
+            }
         }
 
         private void RegisterUndos(DrawingView aDrawingView) {
+            foreach (KeyValuePair<Figure, object> vEntry in values) {
+                RegisterUndo(vEntry.Key, vEntry.Value);
+            }
         }
     }
 }

@@ -61,8 +61,8 @@ namespace IxdeRia.Tools {
 		/// </summary>
 		private void UpdateBoundsAsConstrained(EWPoint aConstrainedDrawingPoint) {
 			if (aConstrainedDrawingPoint != null) {
-				this.bounds.X = aConstrainedDrawingPoint.X;
-				this.bounds.Y = aConstrainedDrawingPoint.Y;
+				this.bounds.x = aConstrainedDrawingPoint.x;
+				this.bounds.y = aConstrainedDrawingPoint.y;
 			}			
 		}
 		
@@ -70,8 +70,8 @@ namespace IxdeRia.Tools {
 			if (this.createOnTap) {
 				// The size is fixed and the origin follows the touch. For example, a 50x30 size
 				// tapped at (100,100) gives bounds (100,100,50,30).
-				this.bounds.Width = this.createOnTapSize.Width;
-				this.bounds.Height = this.createOnTapSize.Height;
+				this.bounds.width = this.createOnTapSize.Width;
+				this.bounds.height = this.createOnTapSize.Height;
 				this.UpdateBoundsAsConstrained(aConstrainedDrawingPoint);				
 			}
 			else {
@@ -79,13 +79,13 @@ namespace IxdeRia.Tools {
 				// the last drag and move the origin to the current point. For example, origin
 				// (0,0) dragged to (10,10) and then to (15,12) gives size 15x12 at origin (15,12).
 				if (this.dragPoint == null) {
-					this.bounds.Width = aConstrainedDrawingPoint.X - this.bounds.X;
-					this.bounds.Height = aConstrainedDrawingPoint.Y - this.bounds.Y;
+					this.bounds.width = aConstrainedDrawingPoint.x - this.bounds.x;
+					this.bounds.height = aConstrainedDrawingPoint.y - this.bounds.y;
 					this.dragPoint = aConstrainedDrawingPoint;
 				}
 				else {
-					this.bounds.Width += (aConstrainedDrawingPoint.X - this.dragPoint.X);
-					this.bounds.Height += (aConstrainedDrawingPoint.Y - this.dragPoint.Y);
+					this.bounds.width += (aConstrainedDrawingPoint.x - this.dragPoint.x);
+					this.bounds.height += (aConstrainedDrawingPoint.y - this.dragPoint.y);
 					this.UpdateBoundsAsConstrained(aConstrainedDrawingPoint);
 					this.dragPoint = aConstrainedDrawingPoint;
 				}
@@ -93,7 +93,7 @@ namespace IxdeRia.Tools {
 			
 			this.Figure = null;
 			// Zero-by-zero bounds produce no figure, and Figure stays null.
-			if (this.bounds.Width == 0 && this.bounds.Height == 0) {
+			if (this.bounds.width == 0 && this.bounds.height == 0) {
 				return;
 			}
 			

@@ -31,30 +31,30 @@ namespace IxdeRia.Tools {
 			if (aViewPoint.Length > 1) {
 	            EWPoint vPoint3 = aViewPoint[1];
 				EWPoint vPoint4 = this.point1.DeepClone();
-				vPoint4.Translate(vPoint3.X - this.point2.X, vPoint3.Y - this.point2.Y);
+				vPoint4.Move(vPoint3.x - this.point2.x, vPoint3.y - this.point2.y);
 
 				// The move runs from the midpoint of the previous pair to the midpoint of the
 				// current pair, both offset by the view position.
 				this.Move(
 					new EWPoint(
-						(this.point1.X + vPoint4.X)/2 + this.DrawingView.ViewPosition.X,
-						(this.point1.Y + vPoint4.Y)/2 + this.DrawingView.ViewPosition.Y
+						(this.point1.x + vPoint4.x)/2 + this.DrawingView.ViewPosition.x,
+						(this.point1.y + vPoint4.y)/2 + this.DrawingView.ViewPosition.y
 					),
 					new EWPoint(
-						(this.point2.X + vPoint3.X)/2 + this.DrawingView.ViewPosition.X,
-						(this.point2.Y + vPoint3.Y)/2 + this.DrawingView.ViewPosition.Y
+						(this.point2.x + vPoint3.x)/2 + this.DrawingView.ViewPosition.x,
+						(this.point2.y + vPoint3.y)/2 + this.DrawingView.ViewPosition.y
 					)
 				);
 				// The zoom factor is the current finger distance divided by the previous one, and
 				// it multiplies the existing zoom.
 				float vZoom = (float) (
-					(this.point2.DistanceFrom(vPoint3)) /
-					(this.point1.DistanceFrom(vPoint4))
+					(this.point2.GetDistanceTo(vPoint3)) /
+					(this.point1.GetDistanceTo(vPoint4))
 				);
 				
 				this.DrawingView.ScrollView(
-					(float) ((this.point2.X + vPoint3.X - this.point1.X - vPoint4.X) / 2),
-					(float) ((this.point2.Y + vPoint3.Y - this.point1.Y - vPoint4.Y) / 2)
+					(float) ((this.point2.x + vPoint3.x - this.point1.x - vPoint4.x) / 2),
+					(float) ((this.point2.y + vPoint3.y - this.point1.y - vPoint4.y) / 2)
 				);
 				this.point1 = vPoint4;
 				this.DrawingView.Zoom = this.DrawingView.Zoom * vZoom;
@@ -64,12 +64,12 @@ namespace IxdeRia.Tools {
 				// offset by the view position.
 				this.Move(
 					new EWPoint(
-						this.point1.X + this.DrawingView.ViewPosition.X,
-						this.point1.Y + this.DrawingView.ViewPosition.Y
+						this.point1.x + this.DrawingView.ViewPosition.x,
+						this.point1.y + this.DrawingView.ViewPosition.y
 					),
 					new EWPoint(
-						this.point2.X + this.DrawingView.ViewPosition.X,
-						this.point2.Y + this.DrawingView.ViewPosition.Y
+						this.point2.x + this.DrawingView.ViewPosition.x,
+						this.point2.y + this.DrawingView.ViewPosition.y
 					)
 				);			
 			}

@@ -163,7 +163,7 @@ namespace IxdeRia.Tools {
 			// A single touch that ends under 6 view units from the last recorded point counts as a
 			// canvas tap, provided it began with nothing selected and not on the selection. For
 			// example, (100,100) to (103,104) is 5 away.
-			if (this.appropriateTool == this.selectAreaTool && this.selectAreaToolTriggersClear && !this.possibleTapOnSelection && aCount == 1 && this.lastPointInView.DistanceFrom(vPoint1) < 6) {
+			if (this.appropriateTool == this.selectAreaTool && this.selectAreaToolTriggersClear && !this.possibleTapOnSelection && aCount == 1 && this.lastPointInView.GetDistanceTo(vPoint1) < 6) {
 				this.HandleTapOnCanvas(vPoint1, aCount);
 			}
 			else if (this.appropriateTool == this.selectAreaTool || aCount > 1) {

@@ -26,8 +26,8 @@ namespace IxdeRia.Tools {
 		/// </summary>
 		public override void StartInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint) {
 			if (aDrawingPoint != null) {
-				this.bounds.X = aDrawingPoint.X;
-				this.bounds.Y = aDrawingPoint.Y;
+				this.bounds.x = aDrawingPoint.x;
+				this.bounds.y = aDrawingPoint.y;
 			}
 		}
 
@@ -36,12 +36,12 @@ namespace IxdeRia.Tools {
 		/// (10,10) dragged to (4,30) gives width -6 and height 20.
 		/// </summary>
 		public override void DragInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint, int aPointCount) {
-			this.bounds.Width = aDrawingPoint.X - this.bounds.X;
-			this.bounds.Height = aDrawingPoint.Y - this.bounds.Y;
+			this.bounds.width = aDrawingPoint.x - this.bounds.x;
+			this.bounds.height = aDrawingPoint.y - this.bounds.y;
 			this.Figure = null;
 			// A drag back onto the start point leaves Figure null. A zero width with a nonzero
 			// height still creates a figure.
-			if (this.bounds.Width == 0 && this.bounds.Height == 0) {
+			if (this.bounds.width == 0 && this.bounds.height == 0) {
 				return;
 			}
 			

@@ -12,8 +12,12 @@ namespace Meltetix.TouchDraw.Editor.Actions
 		{
 		}
 
+		/// <summary>
+		/// The context is a drawing view; its undo manager redoes the last undone step.
+		/// </summary>
 		public void Invoke(object aContext)
 		{
+			((UndoAware)aContext).UndoManager.Redo();
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using Meltetix.Preferences;
 
 namespace IxdeRia.Actions.Adjustment {
     /// <summary>
@@ -23,32 +22,39 @@ namespace IxdeRia.Actions.Adjustment {
         private static bool _constrainProportions = true;
 
         public static float MoveByX {
+            get { return _moveByX; }
             // A NaN input is ignored and the previous value kept, so a bad entry cannot poison
             // later moves. The same rule holds for the other three float setters.
             set { if (!float.IsNaN(value)) { _moveByX = value; } }
         }
 
         public static float MoveByY {
+            get { return _moveByY; }
             set { if (!float.IsNaN(value)) { _moveByY = value; } }
         }
 
         public static float ScaleByX {
+            get { return _scaleByX; }
             set { if (!float.IsNaN(value)) { _scaleByX = value; } }
         }
 
         public static float ScaleByY {
+            get { return _scaleByY; }
             set { if (!float.IsNaN(value)) { _scaleByY = value; } }
         }
 
         public static bool ScaleSize {
+            get { return _scaleSize; }
             set { _scaleSize = value; }
         }
 
         public static bool ScaleAttributes {
+            get { return _scaleAttributes; }
             set { _scaleAttributes = value; }
         }
 
         public static bool ConstrainProportions {
+            get { return _constrainProportions; }
             set { _constrainProportions = value; }
         }
     }

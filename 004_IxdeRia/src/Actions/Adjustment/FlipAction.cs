@@ -14,6 +14,7 @@ namespace IxdeRia.Actions.Adjustment {
         }
 
         public FlipAction(bool aHorizontal) {
+            horizontal = aHorizontal;
         }
 
         public bool Horizontal {
@@ -27,7 +28,20 @@ namespace IxdeRia.Actions.Adjustment {
             set { horizontal = !value; }
         }
 
+        /// <summary>
+        /// Each figure records its own flip for undo. Locked figures stay as they are.
+        /// </summary>
         protected override void InvokeImpl(DrawingView aDrawingView, List<Figure> aSelectedFigures) {
+            foreach (Figure vFigure in aSelectedFigures) {
+                Flippable vFlippable = vFigure as Flippable;
+                if (vFlippable != null && !vFigure.LockedInDrawing) {
+                    if (horizontal) {
+                        vFlippable.FlipHorizontal();
+                    } else {
+                        vFlippable.FlipVertical();
+                    }
+                }
+            }
         }
     }
 }

@@ -7,8 +7,6 @@ namespace IxdeRia.Actions.Adjustment {
     /// delta and not a target.
     /// </summary>
     public class IncrementBoundsAction : UndoAwareSelectionValueAction<EWRectangle> {
-        private readonly BoundsOperationType type;
-
         /// <summary>
         /// Example: bounds (10,20,30,40) plus value (5,0,-10,0) gives (15,20,20,40). A negative
         /// delta can make width or height negative. Only SizeableFromBounds figures change; others
@@ -17,19 +15,25 @@ namespace IxdeRia.Actions.Adjustment {
         protected override void SetValueImpl(Figure aFigure, EWRectangle aValue) {
             var vFigure = aFigure as SizeableFromBounds;
             if (vFigure != null) {
-                // Changing comes before and Changed after the bounds change, so listeners see one
-                // bracketed edit.
-                vFigure.Changing();
-                vFigure.Bounds = EWRectangle.FromLTWH(
-                    vFigure.Bounds.X + aValue.X, 
-                    vFigure.Bounds.Y + aValue.Y, 
-                    vFigure.Bounds.Width + aValue.Width, 
-                    vFigure.Bounds.Height + aValue.Height);
-                vFigure.Changed();
+                vFigure.SetBounds(EWRectangle.FromLTWH(
+                    vFigure.Bounds.x + aValue.x, 
+                    vFigure.Bounds.y + aValue.y, 
+                    vFigure.Bounds.width + aValue.width, 
+                    vFigure.Bounds.height + aValue.height));
             }
         }
 
+        protected override EWRectangle GetValue(Figure aFigure) {
+            return aFigure.Bounds.Clone();
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is SizeableFromBounds;
+        }
+
         protected override void RegisterUndo(Figure aFigure, EWRectangle aValue) {
+            EWRectangle vOld = aFigure.Bounds.Clone();
+            DoWithUndo(Label, (SizeableFromBounds) aFigure, _ => SetValueImpl(aFigure, aValue), _ => _.SetBounds(vOld));
         }
     }
 }

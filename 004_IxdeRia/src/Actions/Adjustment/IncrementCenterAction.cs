@@ -12,20 +12,28 @@ namespace IxdeRia.Actions.Adjustment {
         }
 
         /// <summary>
-        /// The type is stored but not used by the members shown here.
+        /// Only figures of aType are moved.
         /// </summary>
         public IncrementCenterAction(Type aType) {
             type = aType;
         }
 		
+		protected override EWPoint GetValue(Figure aFigure) {
+            return new EWPoint(aFigure.Center);
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return type == null || type.IsInstanceOfType(aFigure);
+        }
+
 		protected override void SetValueImpl(Figure aFigure, EWPoint aValue) {
-            aFigure.MoveBy(aValue.x, aValue.y);
+            aFigure.Move(aValue.x, aValue.y);
         }
 
         protected override void RegisterUndo(Figure aFigure, EWPoint aValue) {
             // Undo moves by the negated amount, which reverses the relative move.
             EWPoint vPoint = new EWPoint(-aValue.x, -aValue.y);
-			aFigure.RegisterUndo(t => t.MoveBy(vPoint.x, vPoint.y));
+			aFigure.RegisterUndo(t => t.Move(vPoint.x, vPoint.y));
 		}
     }
 }

@@ -10,6 +10,7 @@ namespace IxdeRia.Actions.Adjustment {
         private readonly IncrementBoundsAction delegateAction;
 
         public IncrementHeightAction() {
+            delegateAction = new IncrementBoundsAction();
         }
 
         public Type ValueType {
@@ -17,6 +18,7 @@ namespace IxdeRia.Actions.Adjustment {
         }
 
         public void SetValue(object aContext, float aValue, bool aFinal) {
+            delegateAction.SetValue(aContext, EWRectangle.FromLTWH(0, 0, 0, aValue), aFinal);
         }
     }
 }

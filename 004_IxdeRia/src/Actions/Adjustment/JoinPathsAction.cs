@@ -27,7 +27,7 @@ namespace IxdeRia.Actions.Adjustment {
 							this.RegisterUndos(vTargetPath);
 						}
 						else {
-							vTargetPath.PathModel.Add(vPathFigure.PathModel);
+							vTargetPath.SetPath(vTargetPath.Path.Modify(_ => PathFigures.Append(_, vPathFigure.Path)), false);
 							vPolysToRemove.Add(vPathFigure);
 						}
 					}

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using IxdeRia.Core;
-using IxdeRia.Extensions.Optimizing;
-using IxdeRia.Utils;
+using IxdeRia.Graphics;
+using IxdeRia.Util;
 using Meltetix.Undo;
 
 namespace IxdeRia.Actions.Adjustment
@@ -17,6 +17,20 @@ namespace IxdeRia.Actions.Adjustment
 
 		protected override void InvokeImpl(DrawingView aContext, List<Figure> aSelectedFigures)
 		{
+			// The outlines of the figures that have one become the subpaths of one path figure in the
+			// style of the back-most of them. Locked figures are left out.
+			List<Figure> vOld = new List<Figure>();
+			EWPath vPath = new EWPath();
+			foreach (Figure vFigure in aSelectedFigures) {
+				EWPath vOutline = vFigure.LockedInDrawing ? null : PathFigures.PathOf(vFigure);
+				if (vOutline != null) {
+					PathFigures.Append(vPath, vOutline);
+					vOld.Add(vFigure);
+				}
+			}
+			if (vOld.Count > 0) {
+				ReplaceFigures(aContext, vOld, new List<Figure> { PathFigures.NewFigure(vPath, vOld[0], vOld[0].Parent) });
+			}
 		}
 	}
 }

@@ -19,10 +19,26 @@ namespace IxdeRia.Actions.Adjustment
 		/// </summary>
 		public MoveAction(Func<float> aGetIncrement, MoveType aType)
 		{
+			getIncrement = aGetIncrement;
+			moveType = aType;
 		}
 
+		/// <summary>
+		/// Locked figures stay where they are.
+		/// </summary>
 		protected override void InvokeImpl(DrawingView aContext, List<Figure> aSelectedFigures)
 		{
+			float vStep = getIncrement();
+			float vX = moveType == MoveType.Left ? -vStep : moveType == MoveType.Right ? vStep : 0;
+			float vY = moveType == MoveType.Up ? -vStep : moveType == MoveType.Down ? vStep : 0;
+			foreach (Figure vFigure in aSelectedFigures)
+			{
+				if (!vFigure.LockedInDrawing)
+				{
+					RegisterUndos(vFigure);
+					vFigure.Move(vX, vY);
+				}
+			}
 		}
 	}
 }

@@ -10,7 +10,16 @@ namespace IxdeRia.Actions.Adjustment {
         public MoveByAction() {
         }
 
+        /// <summary>
+        /// Locked figures stay where they are.
+        /// </summary>
         protected override void InvokeImpl(DrawingView aDrawingView, List<Figure> aSelectedFigures) {
+            foreach (Figure vFigure in aSelectedFigures) {
+                if (!vFigure.LockedInDrawing) {
+                    RegisterUndos(vFigure);
+                    vFigure.Move(AdjustmentContext.MoveByX, AdjustmentContext.MoveByY);
+                }
+            }
         }
     }
 }

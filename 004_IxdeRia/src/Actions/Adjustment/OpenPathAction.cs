@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using IxdeRia.Core;
-using IxdeRia.Extensions.Optimizing;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
 
@@ -17,6 +16,14 @@ namespace IxdeRia.Actions.Adjustment
 
 		protected override void InvokeImpl(DrawingView aContext, List<Figure> aSelectedFigures)
 		{
+			// The last subpath of each path figure; locked figures are left as they are.
+			foreach (Figure vFigure in aSelectedFigures) {
+				PathFigure vPathFigure = vFigure as PathFigure;
+				if (vPathFigure != null && !vFigure.LockedInDrawing) {
+					RegisterUndos(vFigure);
+					vPathFigure.SetPath(vPathFigure.Path.Modify(_ => _.Closed = false), false);
+				}
+			}
 		}
 	}
 }

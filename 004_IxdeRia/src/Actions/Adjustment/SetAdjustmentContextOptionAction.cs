@@ -13,12 +13,28 @@ namespace IxdeRia.Actions.Adjustment
 
 		public SetAdjustmentContextOptionAction(AdjustmentContextOptionType aType)
 		{
+			type = aType;
 		}
 
-		public Type ValueType { get; }
+		public Type ValueType
+		{
+			get { return typeof(bool); }
+		}
 
 		public void SetValue(object aContext, bool aValue, bool aFinal)
 		{
+			switch (type)
+			{
+				case AdjustmentContextOptionType.ScaleSize:
+					AdjustmentContext.ScaleSize = aValue;
+					break;
+				case AdjustmentContextOptionType.ScaleAttributes:
+					AdjustmentContext.ScaleAttributes = aValue;
+					break;
+				case AdjustmentContextOptionType.ConstrainProportions:
+					AdjustmentContext.ConstrainProportions = aValue;
+					break;
+			}
 		}
 	}
 }

@@ -2,8 +2,6 @@ using System;
 using Meltetix.Actions;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.Graphics.Shapes;
-using Meltetix.Preferences;
 
 namespace IxdeRia.Actions.Adjustment {
     /// <summary>
@@ -13,6 +11,7 @@ namespace IxdeRia.Actions.Adjustment {
         private readonly AdjustmentContextValueType type;
 
         public SetAdjustmentContextValueAction(AdjustmentContextValueType aType) {
+            type = aType;
         }
 
         public Type ValueType {
@@ -20,6 +19,20 @@ namespace IxdeRia.Actions.Adjustment {
         }
 
         public void SetValue(object aContext, float aValue, bool aFinal) {
+            switch (type) {
+                case AdjustmentContextValueType.MoveByX:
+                    AdjustmentContext.MoveByX = aValue;
+                    break;
+                case AdjustmentContextValueType.MoveByY:
+                    AdjustmentContext.MoveByY = aValue;
+                    break;
+                case AdjustmentContextValueType.ScaleByX:
+                    AdjustmentContext.ScaleByX = aValue;
+                    break;
+                case AdjustmentContextValueType.ScaleByY:
+                    AdjustmentContext.ScaleByY = aValue;
+                    break;
+            }
         }
     }
 }

@@ -11,7 +11,7 @@ namespace IxdeRia.Actions.Adjustment {
         /// Creates its own SetLinePointAction rather than taking one in.
         /// </summary>
         public SetLinePointAttributeAction(PointType aPointType) {
-            delegateAction = new SetLinePointAction();
+            delegateAction = new SetLinePointAction(aPointType);
             pointType = aPointType;
         }
 

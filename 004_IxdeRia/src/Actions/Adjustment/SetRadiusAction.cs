@@ -8,6 +8,14 @@ namespace IxdeRia.Actions.Adjustment {
     /// current Radius.
     /// </summary>
     public class SetRadiusAction : UndoAwareSelectionValueAction<float> {
+        protected override float GetValue(Figure aFigure) {
+            return ((CircleFigure) aFigure).Radius;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is CircleFigure;
+        }
+
         protected override void SetValueImpl(Figure aFigure, float aValue) {
             this.SetSelectedFiguresProperty<CircleFigure>(vCircle => vCircle.Radius = aValue);
         }

@@ -6,6 +6,14 @@ namespace IxdeRia.Actions.Adjustment {
     /// </summary>
     public class SetRotationAction : UndoAwareSelectionValueAction<float> {
 
+        protected override float GetValue(Figure aFigure) {
+            return ((Rotatable) aFigure).Rotation;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Rotatable;
+        }
+
         protected override void SetValueImpl(Figure aFigure, float aValue) {
             var vFigure = aFigure as Rotatable;
             if (vFigure != null) {
@@ -14,6 +22,8 @@ namespace IxdeRia.Actions.Adjustment {
         }
 
         protected override void RegisterUndo(Figure aFigure, float aValue) {
+            float vOld = ((Rotatable) aFigure).Rotation;
+            DoWithUndo(Label, (Rotatable) aFigure, _ => _.Rotation = aValue, _ => _.Rotation = vOld);
         }
     }
 

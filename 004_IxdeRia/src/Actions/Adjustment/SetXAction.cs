@@ -9,12 +9,25 @@ namespace IxdeRia.Actions.Adjustment
 	/// </summary>
 	public class SetXAction : UndoAwareSelectionValueAction<float>
 	{
+		protected override float GetValue(Figure aFigure)
+		{
+			return aFigure.X;
+		}
+
+		protected override bool IsInstance(Figure aFigure)
+		{
+			return true;
+		}
+
 		protected override void SetValueImpl(Figure aFigure, float aValue)
 		{
+			aFigure.Move(aValue - aFigure.X, 0);
 		}
 
 		protected override void RegisterUndo(Figure aFigure, float aValue)
 		{
+			float vOld = aFigure.X;
+			DoWithUndo(Label, aFigure, _ => _.Move(aValue - _.X, 0), _ => _.Move(vOld - _.X, 0));
 		}
 	}
 }

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using IxdeRia.Core;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
-using IxdeRia.Graphics.Path;
-using MeltetixCommon.Utilities;
+using IxdeRia.Graphics.Paths;
 
 namespace IxdeRia.Actions.Adjustment {
     public class TextToPathsAction : UndoAwareSelectionAction {

@@ -10,13 +10,19 @@ namespace IxdeRia.Actions.Adjustment {
         private readonly TranslateBoundsAction delegateAction;
 
         public TranslateWidthAction() {
+            delegateAction = new TranslateBoundsAction();
         }
 
         public Type ValueType {
             get { return typeof(float); }
         }
 
+        /// <summary>
+        /// Sets the width of the selection as a whole, keeping its position.
+        /// </summary>
         public void SetValue(object aContext, float aValue, bool aFinal) {
+            EWRectangle vBounds = delegateAction.GetValue(aContext);
+            delegateAction.SetValue(aContext, EWRectangle.FromLTWH(vBounds.x, vBounds.y, aValue, vBounds.height), aFinal);
         }
     }
 }

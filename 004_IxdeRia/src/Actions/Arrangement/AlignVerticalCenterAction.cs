@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using IxdeRia.Core;
+using IxdeRia.Graphics;
 
 namespace IxdeRia.Actions.Arrangement {
     /// <summary>
@@ -13,7 +14,16 @@ namespace IxdeRia.Actions.Arrangement {
         public AlignVerticalCenterAction() {
         }
 
+        /// <summary>
+        /// Aligns to the bounds of the figures together; locked figures stay where they are.
+        /// </summary>
         protected override void InvokeImpl(DrawingView aDrawingView, List<Figure> aSelectedFigures) {
+            List<Figure> vFigures = Unlocked(aSelectedFigures);
+            EWRectangle vBounds = aDrawingView.Drawing.BoundingRectForList(vFigures);
+            foreach (Figure vFigure in vFigures) {
+                MoveWithUndo(vFigure, 0, vBounds.CenterY - vFigure.Bounds.CenterY);
+            }
+            MovedOrResized();
         }
     }
 }

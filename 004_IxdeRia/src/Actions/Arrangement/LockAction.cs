@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using IxdeRia.Core;
 
 namespace IxdeRia.Actions.Arrangement {
@@ -9,7 +10,13 @@ namespace IxdeRia.Actions.Arrangement {
         public LockAction() {
         }
 
+        /// <summary>
+        /// Figures that cannot be locked are left as they are.
+        /// </summary>
         protected override void InvokeImpl(DrawingView context, List<Figure> copyOfSelectedFigures) {
+            foreach (AbstractLockableFigure vFigure in copyOfSelectedFigures.OfType<AbstractLockableFigure>()) {
+                vFigure.Locked = true;
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using IxdeRia.Core;
 
 namespace IxdeRia.Actions.Arrangement {
@@ -10,6 +11,9 @@ namespace IxdeRia.Actions.Arrangement {
         }
 
         protected override void InvokeImpl(DrawingView context, List<Figure> copyOfSelectedFigures) {
+            foreach (AbstractLockableFigure vFigure in copyOfSelectedFigures.OfType<AbstractLockableFigure>()) {
+                vFigure.Locked = false;
+            }
         }
     }
 }

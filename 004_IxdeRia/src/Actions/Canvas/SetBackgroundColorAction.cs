@@ -14,6 +14,10 @@ namespace IxdeRia.Actions.Canvas {
         public SetBackgroundColorAction() {
         }
 
+        protected override EWPaint GetValue(DrawingFigure aFigure) {
+            return aFigure.BackgroundColor;
+        }
+
         protected override void SetValueImpl(DrawingFigure aFigure, EWPaint aValue) {
 			this.SetDrawingProperty(
 				(DrawingFigure aDrawing) => aDrawing.BackgroundColor = aValue

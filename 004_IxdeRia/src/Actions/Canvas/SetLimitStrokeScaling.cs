@@ -1,5 +1,6 @@
 using IxdeRia.Core;
 using IxdeRia.Figures;
+using IxdeRia.Undo.Changes;
 using Meltetix.Undo;
 
 namespace IxdeRia.Actions.Canvas
@@ -13,12 +14,19 @@ namespace IxdeRia.Actions.Canvas
 		{
 		}
 
+		protected override bool GetValue(DrawingFigure aFigure)
+		{
+			return aFigure.LimitStrokeScaling;
+		}
+
 		protected override void SetValueImpl(DrawingFigure aFigure, bool aValue)
 		{
+			SetDrawingProperty((DrawingFigure aDrawing) => aDrawing.LimitStrokeScaling = aValue);
 		}
 
 		protected override void RegisterUndo(DrawingFigure aFigure, bool aValue, UndoContext aContext)
 		{
+			RegisterUndoForDrawingProperty(new PropertyChange<bool>("Limit Stroke Scaling", (DrawingFigure aDrawing) => aDrawing.LimitStrokeScaling, (DrawingFigure aDrawing, bool aLimit) => aDrawing.LimitStrokeScaling = aLimit));
 		}
 	}
 }

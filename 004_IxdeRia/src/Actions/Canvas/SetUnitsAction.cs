@@ -15,8 +15,12 @@ namespace IxdeRia.Actions.Canvas
 		{
 		}
 
+		/// <summary>
+		/// The context must be a DrawingWindow; any other type makes the cast throw.
+		/// </summary>
 		public void SetValue(object aContext, UnitOfMeasure aValue, bool aFinal)
 		{
+			((DrawingWindow)aContext).GetView().Units = aValue;
 		}
 	}
 }

@@ -3,6 +3,20 @@ using IxdeRia.Graphics;
 
 namespace IxdeRia.Actions.Fill {
     public class SetFillPaintColorAction : UndoAwareSelectionValueAction<EWPaint> {
+        public SetFillPaintColorAction(NotifyingUndoAwareValueAction<EWPaint> aNotifier) : base(aNotifier) {
+        }
+
+        /// <summary>
+        /// A paint of the fill colour, apart from the fill paint, which the colour is set on.
+        /// </summary>
+        protected override EWPaint GetValue(Figure aFigure) {
+            return new EWPaint(((Filled) aFigure).FillPaint.Color);
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Filled && ((Filled) aFigure).FillPaint != null;
+        }
+
         protected override void SetValueImpl(Figure aFigure, EWPaint aValue) {
             Filled vFilled = aFigure as Filled;
             if (null != vFilled) {
@@ -12,13 +26,9 @@ namespace IxdeRia.Actions.Fill {
         }
 
         protected override void RegisterUndo(Figure aFigure, EWPaint aValue) {
-            // Undo puts back the whole paint value that was passed in.
-            aFigure.RegisterUndo(aValue, aVal => {
-                Filled vFilled = aFigure as Filled;
-                if (null != vFilled) {
-                    vFilled.FillPaint = aVal;
-                }
-            });
+            // Undo puts back the colour the fill had before.
+            EWPaint vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
         }
     }
 }

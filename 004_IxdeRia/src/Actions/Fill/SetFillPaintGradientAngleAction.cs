@@ -30,7 +30,7 @@ namespace IxdeRia.Actions.Fill {
         public void SetValue(object aContext, float aValue, bool aFinal) {
             ((Figure) aContext).visitAllInSelection(t => delegateAction.SetValue(t, t.FillPaint.changeGradientAngle(-aValue), aFinal), 
                                                                              t => null != t.FillPaint
-                                                                                  && t.FillPaint.PaintType.Is(EWPaintType.RADIAL_GRADIENT, EWPaintType.LINEAR_GRADIENT));
+                                                                                  && t.FillPaint.PaintType.Is(EWPaintType.PAINT_TYPE_GRADIENT, EWPaintType.PAINT_TYPE_GRADIENT));
         }
 
         #endregion

@@ -1,9 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using IxdeRia.Core;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
 using IxdeRia.Lines;
-using Meltetix.Preferences;
 
 namespace IxdeRia.Actions.Lines {
     /// <summary>
@@ -13,7 +14,20 @@ namespace IxdeRia.Actions.Lines {
         public MakeDimensionLineAction() {
         }
 
+        /// <summary>
+        /// Each selected line takes a measurement arrow at both ends.
+        /// </summary>
         protected override void InvokeImpl(DrawingView aContext, List<Figure> aSelectedFigures) {
+            foreach (Line vLine in aSelectedFigures.OfType<Line>()) {
+                LineDecoration vStart = vLine.StartDecoration;
+                LineDecoration vEnd = vLine.EndDecoration;
+                Action<LineDecoration, LineDecoration> vSet = (aStart, aEnd) => {
+                    vLine.StartDecoration = aStart;
+                    vLine.EndDecoration = aEnd;
+                };
+                AddUndoRedo(() => vSet(vStart, vEnd), () => vSet(StandardLineDecorations.MEASUREMENT_ARROW, StandardLineDecorations.MEASUREMENT_ARROW));
+                vSet(StandardLineDecorations.MEASUREMENT_ARROW, StandardLineDecorations.MEASUREMENT_ARROW);
+            }
         }   
     }
 }

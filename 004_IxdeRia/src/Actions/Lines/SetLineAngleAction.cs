@@ -3,23 +3,25 @@ using IxdeRia.Figures;
 
 namespace IxdeRia.Actions.Lines {
     public class SetLineAngleAction : UndoAwareSelectionValueAction<float> {
+        protected override float GetValue(Figure aFigure) {
+            return ((StandardLineFigure) aFigure).Angle;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is StandardLineFigure;
+        }
+
         protected override void SetValueImpl(Figure aFigure, float aValue) {
             StandardLineFigure vLine = aFigure as StandardLineFigure;
             if (null != vLine) {
-                // Angle is computed from the requested angle and the current length, so the length
-                // is kept.
-                vLine.Angle = (float) vLine.DefaultCoincidentPoint(aValue, vLine.Length);
+                // The Angle setter keeps the current length.
+                vLine.Angle = aValue;
             }
         }
 
         protected override void RegisterUndo(Figure aFigure, float aValue) {
-            // The undo closure repeats the same computation using the value that was passed in.
-            aFigure.RegisterUndo(aValue, aVal => {
-                StandardLineFigure vLine = aFigure as StandardLineFigure;
-                if (null != vLine) {
-                    vLine.Angle = (float) vLine.DefaultCoincidentPoint(aVal, vLine.Length);
-                }
-            });
+            float vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
         }
     }
 }

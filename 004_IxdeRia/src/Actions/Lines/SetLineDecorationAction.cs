@@ -1,6 +1,5 @@
 using IxdeRia.Core;
 using IxdeRia.Lines;
-using IxdeRia.Undo;
 
 namespace IxdeRia.Actions.Lines {
     /// <summary>
@@ -8,6 +7,19 @@ namespace IxdeRia.Actions.Lines {
     /// </summary>
     public class SetLineDecorationAction : UndoAwareSelectionValueAction<LineDecoration> {
         private readonly LineDecorationType decorationType;
+
+        protected SetLineDecorationAction(LineDecorationType aDecorationType) {
+            decorationType = aDecorationType;
+        }
+
+        protected override LineDecoration GetValue(Figure aFigure) {
+            Line vLine = (Line) aFigure;
+            return decorationType == LineDecorationType.Start ? vLine.StartDecoration : vLine.EndDecoration;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Line;
+        }
 
         protected override void SetValueImpl(Figure aFigure, LineDecoration aValue) {
             var vFigure = aFigure as Line;
@@ -25,6 +37,24 @@ namespace IxdeRia.Actions.Lines {
         }
 
         protected override void RegisterUndo(Figure aFigure, LineDecoration aValue) {
+            LineDecoration vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
+        }
+    }
+
+    /// <summary>
+    /// Sets the decoration at the start of lines.
+    /// </summary>
+    public class SetStartLineDecorationAction : SetLineDecorationAction {
+        public SetStartLineDecorationAction() : base(LineDecorationType.Start) {
+        }
+    }
+
+    /// <summary>
+    /// Sets the decoration at the end of lines.
+    /// </summary>
+    public class SetEndLineDecorationAction : SetLineDecorationAction {
+        public SetEndLineDecorationAction() : base(LineDecorationType.End) {
         }
     }
 }

@@ -1,6 +1,5 @@
 using IxdeRia.Core;
 using IxdeRia.Lines;
-using Meltetix.Undo;
 
 namespace IxdeRia.Actions.Lines
 {
@@ -11,12 +10,39 @@ namespace IxdeRia.Actions.Lines
 	{
 		private readonly LineDecorationType decorationType;
 
+		public SetLineDecorationScaleAction(LineDecorationType aDecorationType)
+		{
+			decorationType = aDecorationType;
+		}
+
+		protected override float GetValue(Figure aFigure)
+		{
+			Line vLine = (Line) aFigure;
+			return decorationType == LineDecorationType.Start ? vLine.StartDecorationScale : vLine.EndDecorationScale;
+		}
+
+		protected override bool IsInstance(Figure aFigure)
+		{
+			return aFigure is Line;
+		}
+
 		protected override void SetValueImpl(Figure aFigure, float aValue)
 		{
+			Line vLine = (Line) aFigure;
+			if (decorationType == LineDecorationType.Start)
+			{
+				vLine.StartDecorationScale = aValue;
+			}
+			else
+			{
+				vLine.EndDecorationScale = aValue;
+			}
 		}
 
 		protected override void RegisterUndo(Figure aFigure, float aValue)
 		{
+			float vOld = GetValue(aFigure);
+			DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
 		}
 	}
 }

@@ -3,23 +3,25 @@ using IxdeRia.Figures;
 
 namespace IxdeRia.Actions.Lines {
     public class SetLineLengthAction : UndoAwareSelectionValueAction<float> {
+        protected override float GetValue(Figure aFigure) {
+            return ((StandardLineFigure) aFigure).Length;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is StandardLineFigure;
+        }
+
         protected override void SetValueImpl(Figure aFigure, float aValue) {
             StandardLineFigure vLine = aFigure as StandardLineFigure;
             if (null != vLine) {
-                // Length is computed from the current angle and the requested length, so the angle
-                // is kept.
-                vLine.Length = (float) vLine.DefaultCoincidentPoint(vLine.Angle, aValue);
+                // The Length setter keeps the current angle.
+                vLine.Length = aValue;
             }
         }
 
         protected override void RegisterUndo(Figure aFigure, float aValue) {
-            // The undo closure reapplies the passed value through the same computation.
-            aFigure.RegisterUndo(aValue, aVal => {
-                StandardLineFigure vLine = aFigure as StandardLineFigure;
-                if (null != vLine) {
-                    vLine.Length = (float) vLine.DefaultCoincidentPoint(vLine.Angle, aVal);
-                }
-            });
+            float vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
         }
     }
 }

@@ -7,6 +7,14 @@ namespace IxdeRia.Actions.Misc {
 	/// Applies the blend mode to every selected Blendable, not only to aFigure.
 	/// </summary>
 	public class SetBlendModeAction : UndoAwareSelectionValueAction<EWBlendMode> {
+		protected override EWBlendMode GetValue(Figure aFigure) {
+			return ((Blendable) aFigure).BlendMode;
+		}
+
+		protected override bool IsInstance(Figure aFigure) {
+			return aFigure is Blendable;
+		}
+
 		protected override void SetValueImpl(Figure aFigure, EWBlendMode aValue) {
 			this.SetSelectedFiguresBlendableProperty((Blendable aBlendable) => aBlendable.SetBlendMode(aValue));
 		}

@@ -7,6 +7,14 @@ namespace IxdeRia.Actions.Misc {
     /// </summary>
     public class SetOpacityAction : UndoAwareSelectionValueAction<float> {
 
+        protected override float GetValue(Figure aFigure) {
+            return ((Opaque) aFigure).Opacity;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Opaque;
+        }
+
         protected override void SetValueImpl(Figure aFigure, float aValue) {
             var vFigure = aFigure as Opaque;
             if (vFigure != null) {
@@ -15,6 +23,8 @@ namespace IxdeRia.Actions.Misc {
         }
 
         protected override void RegisterUndo(Figure aFigure, float aValue) {
+            float vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
         }
     }
 }

@@ -7,6 +7,14 @@ namespace IxdeRia.Actions.Shadow {
     /// </summary>
     public class SetShadowBlurAction : UndoAwareSelectionValueAction<float> {
 
+        protected override float GetValue(Figure aFigure) {
+            return ((Shadowed) aFigure).ShadowBlur;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Shadowed;
+        }
+
         protected override void SetValueImpl(Figure aFigure, float aValue) {
             var vFigure = aFigure as Shadowed;
             if (vFigure != null) {
@@ -15,6 +23,8 @@ namespace IxdeRia.Actions.Shadow {
         }
 
         protected override void RegisterUndo(Figure aFigure, float aValue) {
+            float vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
         }
     }
 }

@@ -8,14 +8,24 @@ namespace IxdeRia.Actions.Shadow {
     /// </summary>
     public class SetShadowColorAction : UndoAwareSelectionValueAction<EWPaint> {
 
+        protected override EWPaint GetValue(Figure aFigure) {
+            return new EWPaint(((Shadowed) aFigure).ShadowColor);
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Shadowed;
+        }
+
         protected override void SetValueImpl(Figure aFigure, EWPaint aValue) {
             var vFigure = aFigure as Shadowed;
             if (vFigure != null) {
-                vFigure.ShadowPaint = aValue;
+                vFigure.ShadowColor = aValue.Color;
             }
         }
 
         protected override void RegisterUndo(Figure aFigure, EWPaint aValue) {
+            EWPaint vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
         }
     }
 }

@@ -8,14 +8,27 @@ namespace IxdeRia.Actions.Stroke {
     /// </summary>
     public class SetStrokeColorAction : UndoAwareSelectionValueAction<EWPaint> {
 
+        public SetStrokeColorAction(NotifyingUndoAwareValueAction<EWPaint> aNotifier) : base(aNotifier) {
+        }
+
+        protected override EWPaint GetValue(Figure aFigure) {
+            return new EWPaint(((Stroked) aFigure).StrokeColor);
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Stroked;
+        }
+
         protected override void SetValueImpl(Figure aFigure, EWPaint aValue) {
             var vFigure = aFigure as Stroked;
             if (vFigure != null) {
-                vFigure.StrokePaint = aValue;
+                vFigure.StrokeColor = aValue.Color;
             }
         }
 
         protected override void RegisterUndo(Figure aFigure, EWPaint aValue) {
+            EWPaint vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
         }
     }
 }

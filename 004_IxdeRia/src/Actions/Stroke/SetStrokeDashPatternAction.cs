@@ -1,6 +1,5 @@
 using Meltetix.Actions;
 using IxdeRia.Core;
-using MeltetixCommon.Utilities;
 
 namespace IxdeRia.Actions.Stroke {
     /// <summary>
@@ -8,6 +7,14 @@ namespace IxdeRia.Actions.Stroke {
     /// figure.
     /// </summary>
     public class SetStrokeDashPatternAction : UndoAwareSelectionValueAction<float[]> {
+
+        protected override float[] GetValue(Figure aFigure) {
+            return ((Stroked) aFigure).StrokeDashPattern;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Stroked;
+        }
 
         protected override void SetValueImpl(Figure aFigure, float[] aValue) {
             var vFigure = aFigure as Stroked;
@@ -17,6 +24,8 @@ namespace IxdeRia.Actions.Stroke {
         }
 
         protected override void RegisterUndo(Figure aFigure, float[] aValue) {
+            float[] vOld = GetValue(aFigure);
+            DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
         }
     }
 }

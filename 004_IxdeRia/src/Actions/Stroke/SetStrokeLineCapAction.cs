@@ -7,6 +7,14 @@ namespace IxdeRia.Actions.Stroke {
     /// Sets the line cap on every selected stroked figure, not only on aFigure.
     /// </summary>
     public class SetStrokeLineCapAction : UndoAwareSelectionValueAction<EWLineCap> {
+        protected override EWLineCap GetValue(Figure aFigure) {
+            return ((Stroked) aFigure).LineCap;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Stroked;
+        }
+
         protected override void SetValueImpl(Figure aFigure, EWLineCap aValue) {
             this.SetSelectedFiguresStrokeProperty((Stroked aStroked) => aStroked.LineCap = aValue);
         }

@@ -7,6 +7,14 @@ namespace IxdeRia.Actions.Stroke {
     /// Sets the line join on every selected stroked figure, not only on aFigure.
     /// </summary>
     public class SetStrokeLineJoinAction : UndoAwareSelectionValueAction<EWLineJoin> {
+        protected override EWLineJoin GetValue(Figure aFigure) {
+            return ((Stroked) aFigure).LineJoin;
+        }
+
+        protected override bool IsInstance(Figure aFigure) {
+            return aFigure is Stroked;
+        }
+
         protected override void SetValueImpl(Figure aFigure, EWLineJoin aValue) {
             this.SetSelectedFiguresStrokeProperty((Stroked aStroked) => aStroked.LineJoin = aValue);
         }

@@ -1,6 +1,5 @@
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using Meltetix.Undo;
 
 namespace IxdeRia.Actions.Stroke
 {
@@ -9,12 +8,25 @@ namespace IxdeRia.Actions.Stroke
 	/// </summary>
 	public class SetStrokeMiterLimitAction : UndoAwareSelectionValueAction<float>
 	{
+		protected override float GetValue(Figure aFigure)
+		{
+			return ((Stroked) aFigure).MiterLimit;
+		}
+
+		protected override bool IsInstance(Figure aFigure)
+		{
+			return aFigure is Stroked;
+		}
+
 		protected override void SetValueImpl(Figure aFigure, float aValue)
 		{
+			((Stroked) aFigure).SetMiterLimit(aValue);
 		}
 
 		protected override void RegisterUndo(Figure aFigure, float aValue)
 		{
+			float vOld = GetValue(aFigure);
+			DoWithUndo(Label, aFigure, _ => SetValueImpl(_, aValue), _ => SetValueImpl(_, vOld));
 		}
 	}
 }

@@ -10,6 +10,26 @@ namespace IxdeRia.Actions.Stroke
     /// </summary>
     public class SetStrokeSizeAction : UndoAwareSelectionValueAction<float>
     {
+        /// <summary>
+        /// The value of the last stroked figure found in aFigure.
+        /// </summary>
+        protected override float GetValue(IxdeRia.Core.Figure aFigure)
+        {
+            float vValue = default(float);
+            aFigure.VisitAllSubFiguresOfType<Stroked>(t => vValue = t.StrokeSize);
+            return vValue;
+        }
+
+        /// <summary>
+        /// True when aFigure is, or holds, a stroked figure.
+        /// </summary>
+        protected override bool IsInstance(IxdeRia.Core.Figure aFigure)
+        {
+            bool vFound = false;
+            aFigure.VisitAllSubFiguresOfType<Stroked>(t => vFound = true);
+            return vFound;
+        }
+
         protected override void SetValueImpl(IxdeRia.Core.Figure aFigure, float aValue)
         {
             aFigure.VisitAllSubFiguresOfType<Stroked>(t => t.SetStrokeSize(aValue));

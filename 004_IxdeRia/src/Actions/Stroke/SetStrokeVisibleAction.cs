@@ -10,6 +10,26 @@ namespace IxdeRia.Actions.Stroke
     /// </summary>
     public class SetStrokeVisibleAction : UndoAwareSelectionValueAction<bool>
     {
+        /// <summary>
+        /// The value of the last stroked figure found in aFigure.
+        /// </summary>
+        protected override bool GetValue(IxdeRia.Core.Figure aFigure)
+        {
+            bool vValue = default(bool);
+            aFigure.VisitAllSubFiguresOfType<Stroked>(t => vValue = t.StrokeVisible);
+            return vValue;
+        }
+
+        /// <summary>
+        /// True when aFigure is, or holds, a stroked figure.
+        /// </summary>
+        protected override bool IsInstance(IxdeRia.Core.Figure aFigure)
+        {
+            bool vFound = false;
+            aFigure.VisitAllSubFiguresOfType<Stroked>(t => vFound = true);
+            return vFound;
+        }
+
         protected override void SetValueImpl(IxdeRia.Core.Figure aFigure, bool aValue)
         {
             aFigure.VisitAllSubFiguresOfType<Stroked>(t => t.SetStrokeVisible(aValue));

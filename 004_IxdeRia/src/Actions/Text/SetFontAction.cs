@@ -10,6 +10,26 @@ namespace IxdeRia.Actions.Text
     /// </summary>
     public class SetFontAction : UndoAwareSelectionValueAction<string>
     {
+        /// <summary>
+        /// The value of the last text figure found in aFigure.
+        /// </summary>
+        protected override string GetValue(IxdeRia.Core.Figure aFigure)
+        {
+            string vValue = default(string);
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vValue = t.FontName);
+            return vValue;
+        }
+
+        /// <summary>
+        /// True when aFigure is, or holds, a text figure.
+        /// </summary>
+        protected override bool IsInstance(IxdeRia.Core.Figure aFigure)
+        {
+            bool vFound = false;
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vFound = true);
+            return vFound;
+        }
+
         protected override void SetValueImpl(IxdeRia.Core.Figure aFigure, string aValue)
         {
             aFigure.VisitAllSubFiguresOfType<Textual>(t => t.SetFontName(aValue));

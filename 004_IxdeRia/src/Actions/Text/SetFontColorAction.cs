@@ -11,6 +11,26 @@ namespace IxdeRia.Actions.Text
     /// </summary>
     public class SetFontColorAction : UndoAwareSelectionValueAction<EWPaint>
     {
+        /// <summary>
+        /// The value of the last text figure found in aFigure.
+        /// </summary>
+        protected override EWPaint GetValue(IxdeRia.Core.Figure aFigure)
+        {
+            EWPaint vValue = default(EWPaint);
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vValue = new EWPaint(t.TextFontColor));
+            return vValue;
+        }
+
+        /// <summary>
+        /// True when aFigure is, or holds, a text figure.
+        /// </summary>
+        protected override bool IsInstance(IxdeRia.Core.Figure aFigure)
+        {
+            bool vFound = false;
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vFound = true);
+            return vFound;
+        }
+
         protected override void SetValueImpl(IxdeRia.Core.Figure aFigure, EWPaint aValue)
         {
             aFigure.VisitAllSubFiguresOfType<Textual>(t => t.SetFontColor(aValue.Color));
@@ -28,7 +48,7 @@ namespace IxdeRia.Actions.Text
             // This pass records the old colour and applies the new one in the same walk.
             aFigure.VisitAllSubFiguresOfType<Textual>(t =>
                                                           {
-                                                              oldValues.Add(new EWPaint(t.FontColor));
+                                                              oldValues.Add(new EWPaint(t.TextFontColor));
                                                               t.SetFontColor(aValue.Color);
                                                           });
 

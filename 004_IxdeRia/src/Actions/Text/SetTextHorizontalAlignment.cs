@@ -11,6 +11,26 @@ namespace IxdeRia.Actions.Text
     /// </summary>
     public class SetTextHorizontalAlignment : UndoAwareSelectionValueAction<EWHorizontalAlignment>
     {
+        /// <summary>
+        /// The value of the last text figure found in aFigure.
+        /// </summary>
+        protected override EWHorizontalAlignment GetValue(IxdeRia.Core.Figure aFigure)
+        {
+            EWHorizontalAlignment vValue = default(EWHorizontalAlignment);
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vValue = t.HorizontalAlignment);
+            return vValue;
+        }
+
+        /// <summary>
+        /// True when aFigure is, or holds, a text figure.
+        /// </summary>
+        protected override bool IsInstance(IxdeRia.Core.Figure aFigure)
+        {
+            bool vFound = false;
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vFound = true);
+            return vFound;
+        }
+
         protected override void SetValueImpl(IxdeRia.Core.Figure aFigure, EWHorizontalAlignment aValue)
         {
             aFigure.VisitAllSubFiguresOfType<Textual>(t => t.SetHorizontalAlignment(aValue));

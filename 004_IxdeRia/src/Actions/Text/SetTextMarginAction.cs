@@ -9,6 +9,26 @@ namespace IxdeRia.Actions.Text
     /// </summary>
     public class SetTextMarginAction : UndoAwareSelectionValueAction<float>
     {
+        /// <summary>
+        /// The value of the last text figure found in aFigure.
+        /// </summary>
+        protected override float GetValue(IxdeRia.Core.Figure aFigure)
+        {
+            float vValue = default(float);
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vValue = t.Margin);
+            return vValue;
+        }
+
+        /// <summary>
+        /// True when aFigure is, or holds, a text figure.
+        /// </summary>
+        protected override bool IsInstance(IxdeRia.Core.Figure aFigure)
+        {
+            bool vFound = false;
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vFound = true);
+            return vFound;
+        }
+
         protected override void SetValueImpl(IxdeRia.Core.Figure aFigure, float aValue)
         {
             aFigure.VisitAllSubFiguresOfType<Textual>(t => t.SetMargin(aValue));

@@ -11,6 +11,26 @@ namespace IxdeRia.Actions.Text
     /// </summary>
     public class SetTextVerticalAlignment : UndoAwareSelectionValueAction<EWVerticalAlignment>
     {
+        /// <summary>
+        /// The value of the last text figure found in aFigure.
+        /// </summary>
+        protected override EWVerticalAlignment GetValue(IxdeRia.Core.Figure aFigure)
+        {
+            EWVerticalAlignment vValue = default(EWVerticalAlignment);
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vValue = t.VerticalAlignment);
+            return vValue;
+        }
+
+        /// <summary>
+        /// True when aFigure is, or holds, a text figure.
+        /// </summary>
+        protected override bool IsInstance(IxdeRia.Core.Figure aFigure)
+        {
+            bool vFound = false;
+            aFigure.VisitAllSubFiguresOfType<Textual>(t => vFound = true);
+            return vFound;
+        }
+
         protected override void SetValueImpl(IxdeRia.Core.Figure aFigure, EWVerticalAlignment aValue)
         {
             aFigure.VisitAllSubFiguresOfType<Textual>(t => t.SetVerticalAlignment(aValue));

@@ -1,4 +1,5 @@
 using Meltetix.Actions;
+using Meltetix.Undo;
 
 namespace IxdeRia.Actions.Undo
 {
@@ -16,7 +17,7 @@ namespace IxdeRia.Actions.Undo
         /// </summary>
         public void Invoke(object context)
         {
-            ((DrawingWindow)context).GetView().UndoOrRedo();
+            ((UndoAware)((DrawingWindow)context).GetView()).UndoManager.Undo();
         }
     }
 }

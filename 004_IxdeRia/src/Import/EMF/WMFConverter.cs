@@ -1,6 +1,5 @@
+using System.IO;
 using IxdeRia.Core;
-using IxdeRia.Import.Common;
-using IxdeRia.Import.Factories;
 using IxdeRia.Import.Metafile;
 
 namespace IxdeRia.Import.EMF
@@ -12,6 +11,14 @@ namespace IxdeRia.Import.EMF
 	{
 		public WMFConverter()
 		{
+		}
+
+		/// <summary>
+		/// Reads the metafile from aStream and adds a figure for each shape it draws to aParent.
+		/// </summary>
+		public void Convert(Stream aStream, ParentFigure aParent)
+		{
+			new WMFParser(aStream, new DrawingFigureSurface(aParent)).ReadAll();
 		}
 	}
 }

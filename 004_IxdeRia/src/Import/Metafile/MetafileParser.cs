@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO;
@@ -25,10 +26,17 @@ namespace IxdeRia.Import.Metafile
 
 		protected MetafileParser(Stream aInputStream, GDISurface handler)
 		{
+			inputStream = aInputStream;
+			this.handler = handler;
+			objects = new List<GDIObject>();
 		}
 
 		public bool Trace
 		{
+			get
+			{
+				return trace;
+			}
 			set
 			{
 				trace = value;
@@ -37,6 +45,55 @@ namespace IxdeRia.Import.Metafile
 
 		public virtual void DeleteObject(int index)
 		{
+			if (index >= 0 && index < objects.Count) {
+				objects[index] = null;
+			}
+		}
+
+		/// <summary>
+		/// Puts aObject at aIndex in the object table; a negative aIndex takes the first free place,
+		/// as WMF records do.
+		/// </summary>
+		public virtual void AddObject(int aIndex, GDIObject aObject)
+		{
+			if (aIndex < 0) {
+				aIndex = objects.IndexOf(null);
+				if (aIndex < 0) {
+					aIndex = objects.Count;
+				}
+			}
+			while (objects.Count <= aIndex) {
+				objects.Add(null);
+			}
+			objects[aIndex] = aObject;
+		}
+
+		/// <summary>
+		/// The object at aIndex, or null when there is none.
+		/// </summary>
+		public virtual GDIObject GetObject(int aIndex)
+		{
+			return aIndex >= 0 && aIndex < objects.Count ? objects[aIndex] : null;
+		}
+
+		/// <summary>
+		/// Reads a little-endian 32-bit integer.
+		/// </summary>
+		public virtual int ReadInt()
+		{
+			byte[] vBytes = new byte[4];
+			ReadBytes(vBytes);
+			return BitConverter.ToInt32(vBytes, 0);
+		}
+
+		/// <summary>
+		/// Reads a little-endian signed 16-bit integer.
+		/// </summary>
+		public virtual int ReadShort()
+		{
+			byte[] vBytes = new byte[2];
+			ReadBytes(vBytes);
+			return BitConverter.ToInt16(vBytes, 0);
 		}
 
 		/// <summary>
@@ -44,6 +101,7 @@ namespace IxdeRia.Import.Metafile
 		/// </summary>
 		public virtual void SetRemainbytes(int r)
 		{
+			remainsInRecord = r;
 		}
 
 		/// <summary>
@@ -51,34 +109,56 @@ namespace IxdeRia.Import.Metafile
 		/// </summary>
 		public virtual void SetRemainsShorts(int r)
 		{
+			remainsInRecord = r * 2;
 		}
 
 		public virtual void SkipBytes(int n)
 		{
+			if (n > 0) {
+				ReadBytes(new byte[n]);
+			}
 		}
 
 		public virtual void SkipShorts(int n)
 		{
+			SkipBytes(n * 2);
 		}
 
 		public virtual void SkipInts(int n)
 		{
+			SkipBytes(n * 4);
 		}
 
+		/// <summary>
+		/// Throws EndOfStreamException when the stream ends before len bytes.
+		/// </summary>
 		public virtual void ReadBytes(byte[] arr, int offset, int len)
 		{
+			remainsInRecord -= len;
+			while (len > 0) {
+				int vRead = inputStream.Read(arr, offset, len);
+				if (vRead <= 0) {
+					throw new EndOfStreamException("The metafile ends inside a record.");
+				}
+				offset += vRead;
+				len -= vRead;
+			}
 		}
 
 		public virtual void ReadBytes(byte[] arr)
 		{
+			ReadBytes(arr, 0, arr.Length);
 		}
 
 		public virtual void FinishRecord()
 		{
+			SkipBytes(remainsInRecord);
+			remainsInRecord = 0;
 		}
 
 		public virtual void Close()
 		{
+			inputStream.Close();
 		}
 	}
 }

@@ -5,8 +5,13 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrDeleteObject : RecordHandler
 	{
+		public EmrDeleteObject() : base(40, "EMR_DELETEOBJECT")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			Parser.DeleteObject(ReadInt());
 		}
 	}
 }

@@ -5,8 +5,13 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrEllipse : RecordHandler
 	{
+		public EmrEllipse() : base(42, "EMR_ELLIPSE")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			Surface.Ellipse(ReadRectangle());
 		}
 	}
 }

@@ -12,8 +12,13 @@ namespace IxdeRia.Import.Metafile.Records
 		public const int GDICOMMENT_WINDOWS_METAFILE = -2147483647;
 		public const int GDICOMMENT_IDENTIFIER = 1128875079;
 		public const int GDICOMMENT_EMFPLUS = 726027589;
+		public EmrGdiComment() : base(70, "EMR_GDICOMMENT")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			// Comments hold no drawing of their own; the record is skipped.
 		}
 	}
 }

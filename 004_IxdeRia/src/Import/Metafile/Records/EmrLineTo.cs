@@ -5,8 +5,13 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrLineTo : RecordHandler
 	{
+		public EmrLineTo() : base(54, "EMR_LINETO")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			Surface.LineTo(ReadPoints(1, false)[0]);
 		}
 	}
 }

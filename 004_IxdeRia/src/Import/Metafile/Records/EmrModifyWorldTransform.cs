@@ -5,8 +5,13 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrModifyWorldTransform : RecordHandler
 	{
+		public EmrModifyWorldTransform() : base(36, "EMR_MODIFYWORLDTRANSFORM")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			Surface.ModifyWorldTransform(ReadFloat(), ReadFloat(), ReadFloat(), ReadFloat(), ReadFloat(), ReadFloat(), ReadInt());
 		}
 	}
 }

@@ -5,8 +5,15 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrPolyPolygon16 : RecordHandler
 	{
+		public EmrPolyPolygon16() : base(91, "EMR_POLYPOLYGON16")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			foreach (PointS[] vPoints in ReadPolyPoints(true)) {
+				Surface.Polygon(vPoints);
+			}
 		}
 	}
 }

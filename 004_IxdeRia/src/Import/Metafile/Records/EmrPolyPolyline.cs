@@ -5,8 +5,15 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrPolyPolyline : RecordHandler
 	{
+		public EmrPolyPolyline() : base(7, "EMR_POLYPOLYLINE")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			foreach (PointS[] vPoints in ReadPolyPoints(false)) {
+				Surface.Polyline(vPoints);
+			}
 		}
 	}
 }

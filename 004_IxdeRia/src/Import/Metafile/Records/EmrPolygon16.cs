@@ -5,8 +5,14 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrPolygon16 : RecordHandler
 	{
+		public EmrPolygon16() : base(86, "EMR_POLYGON16")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			SkipBytes(16);
+			Surface.Polygon(ReadPoints(ReadInt(), true));
 		}
 	}
 }

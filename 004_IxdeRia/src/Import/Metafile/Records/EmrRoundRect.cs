@@ -5,8 +5,13 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrRoundRect : RecordHandler
 	{
+		public EmrRoundRect() : base(44, "EMR_ROUNDRECT")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			Surface.RoundRectangle(ReadRectangle(), ReadPoints(1, false)[0]);
 		}
 	}
 }

@@ -5,8 +5,13 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrSelectClipRgn : RecordHandler
 	{
+		public EmrSelectClipRgn() : base(75, "EMR_EXTSELECTCLIPRGN")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			// Figures are not clipped, so the region is not kept.
 		}
 	}
 }

@@ -5,8 +5,13 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrSetBkMode : RecordHandler
 	{
+		public EmrSetBkMode() : base(18, "EMR_SETBKMODE")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			// Figures have no text or hatch background, so the mode is not kept.
 		}
 	}
 }

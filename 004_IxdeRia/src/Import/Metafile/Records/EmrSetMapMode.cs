@@ -5,8 +5,13 @@ namespace IxdeRia.Import.Metafile.Records
 	/// </summary>
 	public class EmrSetMapMode : RecordHandler
 	{
+		public EmrSetMapMode() : base(17, "EMR_SETMAPMODE")
+		{
+		}
+
 		public override void Parse(int aSize, bool aTrace)
 		{
+			// The mapping follows the window and viewport records; the mode itself is not kept.
 		}
 	}
 }
