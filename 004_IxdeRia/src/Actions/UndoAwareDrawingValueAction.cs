@@ -13,6 +13,10 @@ namespace IxdeRia.Actions {
     /// </summary>
     public abstract class UndoAwareDrawingValueAction<TValue> : ValueActionWithDefault<TValue>, UndoAwareValueAction<TValue> {
         private bool dirty;
+        /// <summary>
+        /// The undo manager whose step the running edit fills, until its final value.
+        /// </summary>
+        private UndoManager edit;
         private bool registerUndosOnFinal;
         /// <summary>
         /// Holds the value captured for undo; ResetState returns it to default(TValue).
@@ -60,6 +64,7 @@ namespace IxdeRia.Actions {
         public void ResetState() {
             undoValue = default(TValue);
             dirty = false;
+            edit = UndoAwareSelectionAction.CloseEdit(edit);
         }
 
         /// <summary>
@@ -69,19 +74,18 @@ namespace IxdeRia.Actions {
         public void SetValue(object aContext, TValue aValue, bool aFinal) {
             drawingView = (DrawingView) aContext;
             drawing = drawingView.Drawing;
-            UndoAwareSelectionAction.InOneStep(drawingView, () => {
-                if (!dirty) {
-                    dirty = true;
-                    undoValue = GetValue(drawing);
-                    if (!registerUndosOnFinal) {
-                        RegisterUndo(drawing, aValue, null);
-                    }
+            edit = UndoAwareSelectionAction.OpenEdit(edit, drawingView);
+            if (!dirty) {
+                dirty = true;
+                undoValue = GetValue(drawing);
+                if (!registerUndosOnFinal) {
+                    RegisterUndo(drawing, aValue, null);
                 }
-                SetValueImpl(drawing, aValue);
-                if (aFinal && registerUndosOnFinal) {
-                    RegisterUndos(drawingView, UndoAwareSelectionAction.UndoManagerOf(drawingView));
-                }
-            });
+            }
+            SetValueImpl(drawing, aValue);
+            if (aFinal && registerUndosOnFinal) {
+                RegisterUndos(drawingView, UndoAwareSelectionAction.UndoManagerOf(drawingView));
+            }
             if (aFinal) {
                 ResetState();
             }

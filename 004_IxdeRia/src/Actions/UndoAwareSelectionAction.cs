@@ -64,6 +64,26 @@ namespace IxdeRia.Actions {
             }
         }
 
+        /// <summary>
+        /// Opens, unless aOpen is already open, the step a continuous edit of a value action
+        /// fills: what is registered until CloseEdit is undone in one step.
+        /// </summary>
+        internal static UndoManager OpenEdit(UndoManager aOpen, DrawingView aView) {
+            if (aOpen != null) {
+                return aOpen;
+            }
+            UndoManager vManager = UndoManagerOf(aView);
+            vManager.BeginGroup();
+            return vManager;
+        }
+
+        internal static UndoManager CloseEdit(UndoManager aOpen) {
+            if (aOpen != null) {
+                aOpen.EndGroup(0);
+            }
+            return null;
+        }
+
         internal static UndoManager UndoManagerOf(DrawingView aView) {
             return DrawingFactories.UndoManagerFactory.ManagerFor(aView);
         }

@@ -23,7 +23,17 @@ namespace IxdeRia.Actions {
         protected UndoAwareSelectionActionWithRegisterUndo() {
         }
 
+        /// <summary>
+        /// aContext is a DrawingView. The undos registered first and the command make one undo
+        /// step of the view's undo manager.
+        /// </summary>
         public void Invoke(object aContext) {
+            DrawingView vView = (DrawingView) aContext;
+            List<Figure> vCopy = new List<Figure>(vView.SelectedFigures);
+            UndoAwareSelectionAction.InOneStep(vView, () => {
+                RegisterUndos(aContext, vCopy, UndoAwareSelectionAction.UndoManagerOf(vView));
+                InvokeImpl(aContext, vCopy);
+            });
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Meltetix.Actions;
 using IxdeRia.Core;
+using Meltetix.Undo;
 
 namespace IxdeRia.Actions {
     /// <summary>
@@ -9,7 +10,7 @@ namespace IxdeRia.Actions {
     /// rather than figure by figure. The context is a drawing view; its selected figures that are
     /// not locked and are IsInstance take part. RegisterUndo gets a figure and the value
     /// GetValueForUndo read from it before the edit, and registers putting it back. Everything
-    /// one SetValue registers is one undo step.
+    /// an edit registers, up to its final value, is one undo step.
     /// </summary>
     public abstract class UndoAwareSelectionCompositeValueAction<TValue> : ValueAction<TValue> {
         /// <summary>
@@ -19,6 +20,10 @@ namespace IxdeRia.Actions {
 
         private UndoBehavior behavior;
         private bool dirty;
+        /// <summary>
+        /// The undo manager whose step the running edit fills, until its final value.
+        /// </summary>
+        private UndoManager edit;
 
         protected abstract TValue GetValueFromSelection(IEnumerable<Figure> aSelectedFigures);
 
@@ -75,22 +80,22 @@ namespace IxdeRia.Actions {
         /// </summary>
         public void SetValue(object aContext, TValue aValue, bool aFinal) {
             DrawingView vView = (DrawingView) aContext;
-            UndoAwareSelectionAction.InOneStep(vView, () => {
-                if (!dirty) {
-                    dirty = true;
-                    GetValuesForUndo(vView);
-                    if (behavior == UndoBehavior.OnFirstChange) {
-                        RegisterUndos(vView);
-                    }
-                }
-                SetValueForSelection(values.Keys.ToList(), aValue);
-                if (aFinal && behavior == UndoBehavior.OnFinal) {
+            edit = UndoAwareSelectionAction.OpenEdit(edit, vView);
+            if (!dirty) {
+                dirty = true;
+                GetValuesForUndo(vView);
+                if (behavior == UndoBehavior.OnFirstChange) {
                     RegisterUndos(vView);
                 }
-            });
+            }
+            SetValueForSelection(values.Keys.ToList(), aValue);
+            if (aFinal && behavior == UndoBehavior.OnFinal) {
+                RegisterUndos(vView);
+            }
             if (aFinal) {
                 dirty = false;
                 values.Clear();
+                edit = UndoAwareSelectionAction.CloseEdit(edit);
             }
         }
 

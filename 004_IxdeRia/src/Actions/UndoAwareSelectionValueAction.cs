@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using Meltetix.Actions;
 using IxdeRia.Core;
+using Meltetix.Undo;
 using IxdeRia.Extensions.Defaults;
 using IxdeRia.Undo.Changes;
 
@@ -14,7 +15,7 @@ namespace IxdeRia.Actions {
     /// The context is a drawing view (its selected figures that are not locked take the value) or
     /// one figure. RegisterUndo(figure, value) is called while the figure still holds its old
     /// value, once per figure and edit: it registers what puts the old value back, and may apply
-    /// the value itself. Everything one SetValue registers is one undo step.
+    /// the value itself. Everything an edit registers, up to its final value, is one undo step.
     /// </summary>
     public abstract class UndoAwareSelectionValueAction<TValue> : ValueActionWithDefault<TValue>, UndoAwareValueAction<TValue> {
         /// <summary>
@@ -34,6 +35,10 @@ namespace IxdeRia.Actions {
         private readonly Dictionary<Figure, TValue> values = new Dictionary<Figure, TValue>();
 
         private bool dirty;
+        /// <summary>
+        /// The undo manager whose step the running edit fills, until its final value.
+        /// </summary>
+        private UndoManager edit;
         /// <summary>
         /// Write-only flag; only its storage is shown here.
         /// </summary>
@@ -112,6 +117,7 @@ namespace IxdeRia.Actions {
         public void ResetState() {
             values.Clear();
             dirty = false;
+            edit = UndoAwareSelectionAction.CloseEdit(edit);
         }
 
         /// <summary>
@@ -120,20 +126,19 @@ namespace IxdeRia.Actions {
         public void SetValue(object aDrawingView, TValue aValue, bool aFinal) {
             figures = SelectedFigures(aDrawingView).Where(IsInstance).ToList();
             drawingView = aDrawingView as DrawingView ?? ((Figure) aDrawingView).DrawingView;
-            UndoAwareSelectionAction.InOneStep(drawingView, () => {
-                foreach (Figure vFigure in figures.Where(_ => !values.ContainsKey(_)).ToList()) {
-                    GetValues(vFigure);
-                    if (!registerUndosOnFinal) {
-                        RegisterUndo(vFigure, aValue);
-                    }
+            edit = UndoAwareSelectionAction.OpenEdit(edit, drawingView);
+            foreach (Figure vFigure in figures.Where(_ => !values.ContainsKey(_)).ToList()) {
+                GetValues(vFigure);
+                if (!registerUndosOnFinal) {
+                    RegisterUndo(vFigure, aValue);
                 }
-                foreach (Figure vFigure in figures) {
-                    SetValues(vFigure, aValue);
-                }
-                if (aFinal && registerUndosOnFinal) {
-                    RegisterUndos(aDrawingView);
-                }
-            });
+            }
+            foreach (Figure vFigure in figures) {
+                SetValues(vFigure, aValue);
+            }
+            if (aFinal && registerUndosOnFinal) {
+                RegisterUndos(aDrawingView);
+            }
             dirty = true;
             if (aFinal) {
                 ResetState();
