@@ -48,6 +48,28 @@ namespace IxdeRia.IO
         /// </summary>
         public CanvasState(CanvasState aState)
         {
+            alpha = aState.alpha;
+            blendMode = aState.blendMode;
+            fillPaint = aState.fillPaint;
+            fillPaintStartX = aState.fillPaintStartX;
+            fillPaintStartY = aState.fillPaintStartY;
+            fillPaintEndX = aState.fillPaintEndX;
+            fillPaintEndY = aState.fillPaintEndY;
+            fillFocalPointX = aState.fillFocalPointX;
+            fillFocalPointY = aState.fillFocalPointY;
+            strokeDashPattern = aState.strokeDashPattern;
+            shadowOffset = aState.shadowOffset;
+            shadowBlur = aState.shadowBlur;
+            shadowColor = aState.shadowColor;
+            fontColor = aState.fontColor;
+            fontName = aState.fontName;
+            fontSize = aState.fontSize;
+            strokeColor = aState.strokeColor;
+            strokeLineCap = aState.strokeLineCap;
+            strokeLineJoin = aState.strokeLineJoin;
+            strokeLocation = aState.strokeLocation;
+            strokeSize = aState.strokeSize;
+            miterLimit = aState.miterLimit;
         }
 
         /// <summary>
@@ -58,6 +80,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                alpha = value;
             }
         }
 
@@ -65,6 +88,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                blendMode = value;
             }
         }
 
@@ -72,6 +96,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fillPaint = value;
             }
         }
 
@@ -79,6 +104,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fillPaintStartX = value;
             }
         }
 
@@ -86,6 +112,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fillPaintStartY = value;
             }
         }
 
@@ -93,6 +120,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fillPaintEndX = value;
             }
         }
 
@@ -100,6 +128,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fillPaintEndY = value;
             }
         }
 
@@ -107,6 +136,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fillFocalPointX = value;
             }
         }
 
@@ -114,6 +144,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fillFocalPointY = value;
             }
         }
 
@@ -121,6 +152,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                strokeDashPattern = value;
             }
         }
 
@@ -128,6 +160,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                shadowOffset = value;
             }
         }
 
@@ -135,6 +168,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                shadowBlur = value;
             }
         }
 
@@ -142,6 +176,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                shadowColor = value;
             }
         }
 
@@ -149,6 +184,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fontColor = value;
             }
         }
 
@@ -156,6 +192,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fontName = value;
             }
         }
 
@@ -163,6 +200,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                fontSize = value;
             }
         }
 
@@ -170,6 +208,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                strokeColor = value;
             }
         }
 
@@ -177,6 +216,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                strokeLineCap = value;
             }
         }
 
@@ -184,6 +224,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                strokeLineJoin = value;
             }
         }
 
@@ -191,6 +232,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                strokeLocation = value;
             }
         }
 
@@ -198,6 +240,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                strokeSize = value;
             }
         }
 
@@ -205,6 +248,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                miterLimit = value;
             }
         }
     }

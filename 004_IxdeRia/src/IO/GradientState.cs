@@ -12,6 +12,22 @@ namespace IxdeRia.IO
 
         public GradientState(EWPaint vPaint)
         {
+            paint = vPaint;
+        }
+
+        /// <summary>
+        /// Two states are one gradient when they keep the same paint, so a paint shared by
+        /// several figures is defined once.
+        /// </summary>
+        public override bool Equals(object aOther)
+        {
+            GradientState vOther = aOther as GradientState;
+            return vOther != null && vOther.paint == paint;
+        }
+
+        public override int GetHashCode()
+        {
+            return paint == null ? 0 : paint.GetHashCode();
         }
     }
 }

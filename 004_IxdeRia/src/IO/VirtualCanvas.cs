@@ -39,6 +39,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                inPanOrZoom = value;
             }
         }
 
@@ -46,6 +47,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                inMoveOrResize = value;
             }
         }
 
@@ -53,6 +55,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                showTextInPanAndZoom = value;
             }
         }
 
@@ -60,18 +63,20 @@ namespace IxdeRia.IO
         {
             set
             {
+                pixelShifted = value;
             }
         }
 
         public Figure CurrentFigure
         {
-            get;
+            get { return figureStack.Count == 0 ? null : figureStack.Peek(); }
         }
 
         public CanvasState CurrentState
         {
             set
             {
+                currentState = value;
             }
         }
 
@@ -93,6 +98,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                antialias = value;
             }
         }
 
@@ -101,13 +107,14 @@ namespace IxdeRia.IO
         /// </summary>
         public bool IsAntialiased
         {
-            get;
+            get { return antialias; }
         }
 
         public override float Alpha
         {
             set
             {
+                currentState.Alpha = value;
             }
         }
 
@@ -115,6 +122,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.BlendMode = value;
             }
         }
 
@@ -122,6 +130,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.FontColor = value;
             }
         }
 
@@ -129,6 +138,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.FontName = value;
             }
         }
 
@@ -136,6 +146,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.FontSize = value;
             }
         }
 
@@ -143,6 +154,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.FillPaint = value;
             }
         }
 
@@ -150,6 +162,8 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.StrokeColor = value;
+                base.StrokeColor = value;
             }
         }
 
@@ -157,6 +171,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.StrokeLineCap = value;
             }
         }
 
@@ -164,6 +179,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.StrokeLineJoin = value;
             }
         }
 
@@ -171,6 +187,7 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.StrokeLocation = value;
             }
         }
 
@@ -178,6 +195,8 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.StrokeSize = value;
+                base.StrokeSize = value;
             }
         }
 
@@ -185,11 +204,16 @@ namespace IxdeRia.IO
         {
             set
             {
+                currentState.MiterLimit = value;
+                base.MiterLimit = value;
             }
         }
 
         public VirtualCanvas()
         {
+            figureStack = new Stack<Figure>();
+            stateStack = new Stack<CanvasState>();
+            currentState = new CanvasState();
         }
 
         /// <summary>
@@ -198,18 +222,23 @@ namespace IxdeRia.IO
         /// </summary>
         public override void StartFigure(object aFigure)
         {
+            figureStack.Push(aFigure as Figure);
         }
 
         public override void EndFigure()
         {
+            figureStack.Pop();
         }
 
         public override void SaveState()
         {
+            stateStack.Push(currentState);
+            currentState = new CanvasState(currentState);
         }
 
         public override void RestoreState()
         {
+            currentState = stateStack.Pop();
         }
 
         /// <summary>
@@ -219,6 +248,13 @@ namespace IxdeRia.IO
         /// </summary>
         public override void SetFillPaint(EWPaint aPaint, float x1, float y1, float x2, float y2, float fx, float fy)
         {
+            currentState.FillPaint = aPaint;
+            currentState.FillPaintStartX = x1;
+            currentState.FillPaintStartY = y1;
+            currentState.FillPaintEndX = x2;
+            currentState.FillPaintEndY = y2;
+            currentState.FillFocalPointX = fx;
+            currentState.FillFocalPointY = fy;
         }
 
         /// <summary>
@@ -227,6 +263,7 @@ namespace IxdeRia.IO
         /// </summary>
         public override void SetStrokeDashPattern(float[] aPattern, float aStrokeSize)
         {
+            currentState.StrokeDashPattern = aPattern;
         }
 
         /// <summary>
@@ -234,6 +271,9 @@ namespace IxdeRia.IO
         /// </summary>
         public override void SetShadow(EWSize aOffset, float aBlur, EWColor aColor, float aZoom)
         {
+            currentState.ShadowOffset = aOffset;
+            currentState.ShadowBlur = aBlur;
+            currentState.ShadowColor = aColor;
         }
 
         public override void SetToSystemFont()

@@ -6,7 +6,6 @@ using IxdeRia.Core;
 using IxdeRia.Decorations;
 using IxdeRia.Figures;
 using IxdeRia.Document;
-using IxdeRia.Tools;
 
 namespace IxdeRia.IO
 {
@@ -30,6 +29,11 @@ namespace IxdeRia.IO
         private Action<Core.Tool> toolActivated;
         private Action<Core.Tool> toolDeactivated;
         private DrawingViewEventHandler drawingViewEventHandlers;
+        private float zoom = 1;
+        /// <summary>
+        /// Drawing and view points are the same, so both mappings stay the identity.
+        /// </summary>
+        private readonly TransformMapping transformMapping = new TransformMapping();
 
         /// <summary>
         /// Events use explicit add and remove accessors backed by the private delegate fields
@@ -39,10 +43,12 @@ namespace IxdeRia.IO
         {
             add
             {
+                drawingAddedToView += value;
             }
 
             remove
             {
+                drawingAddedToView -= value;
             }
         }
 
@@ -50,10 +56,12 @@ namespace IxdeRia.IO
         {
             add
             {
+                drawingRemovedFromView += value;
             }
 
             remove
             {
+                drawingRemovedFromView -= value;
             }
         }
 
@@ -61,10 +69,12 @@ namespace IxdeRia.IO
         {
             add
             {
+                selectionChanged += value;
             }
 
             remove
             {
+                selectionChanged -= value;
             }
         }
 
@@ -72,10 +82,12 @@ namespace IxdeRia.IO
         {
             add
             {
+                zoomed += value;
             }
 
             remove
             {
+                zoomed -= value;
             }
         }
 
@@ -83,10 +95,12 @@ namespace IxdeRia.IO
         {
             add
             {
+                toolActivated += value;
             }
 
             remove
             {
+                toolActivated -= value;
             }
         }
 
@@ -94,10 +108,12 @@ namespace IxdeRia.IO
         {
             add
             {
+                toolDeactivated += value;
             }
 
             remove
             {
+                toolDeactivated -= value;
             }
         }
 
@@ -105,10 +121,12 @@ namespace IxdeRia.IO
         {
             add
             {
+                drawingViewEventHandlers += value;
             }
 
             remove
             {
+                drawingViewEventHandlers -= value;
             }
         }
 
@@ -116,14 +134,56 @@ namespace IxdeRia.IO
         {
             set
             {
+                drawing = value.DrawingRoot;
             }
         }
 
         public DrawingFigure Drawing
         {
+            get { return drawing; }
+            set
+            {
+                drawing = value;
+            }
+        }
+
+        /// <summary>
+        /// No tool works in a view with no screen.
+        /// </summary>
+        public Core.Tool ActiveTool
+        {
             set
             {
             }
+        }
+
+        public UnitOfMeasure Units
+        {
+            get { return drawing.Units; }
+            set { drawing.Units = value; }
+        }
+
+        public FigureFactory FigureFactory
+        {
+            get { return DrawingFactories.Figures; }
+        }
+
+        /// <summary>
+        /// Nothing touches a view with no screen: the last touch stays at the origin.
+        /// </summary>
+        public EWPoint MouseViewPos
+        {
+            get { return new EWPoint(); }
+        }
+
+        public TransformMapping RectTransformMapping
+        {
+            get { return transformMapping; }
+        }
+
+        public TransformMapping ScrollingViewTransformMapping
+        {
+            get { return transformMapping; }
         }
 
         public bool InPanOrZoom
@@ -146,57 +206,76 @@ namespace IxdeRia.IO
         /// </summary>
         public IEnumerable<Figure> SelectedFigures
         {
-            get;
+            get { return selection; }
         }
 
         public EWRectangle SelectionBounds
         {
-            get;
+            get { return drawing.BoundingRectForList(selection); }
         }
 
         public int SelectionCount
         {
-            get;
+            get { return selection.Count; }
         }
 
+        /// <summary>
+        /// The view shows the figure it was given, or else all of its drawing.
+        /// </summary>
         public EWRectangle ViewBounds
         {
-            get;
+            get { return figure != null ? figure.Bounds : drawing.BoundingRectForList(drawing.AllFigures); }
         }
 
         public EWImmutablePoint ViewPosition
         {
-            get;
+            get { return new EWImmutablePoint(0, 0); }
         }
 
         public Figure Figure
         {
             set
             {
+                figure = value;
             }
         }
 
         public float Zoom
         {
+            get { return zoom; }
             set
             {
+                zoom = value;
             }
         }
 
         public VirtualDrawingView()
         {
+            selection = new List<Figure>();
         }
 
+        /// <summary>
+        /// A view with no screen draws no decorations.
+        /// </summary>
         public void AddDecoration(DrawingViewDecoration aDecoration)
         {
         }
 
         public void AddSelection(Figure aFigure)
         {
+            selection.Add(aFigure);
+            selectionChanged?.Invoke(this);
         }
 
         public void ClearSelection()
         {
+            selection.Clear();
+            selectionChanged?.Invoke(this);
+        }
+
+        public bool IsSelected(Figure aFigure)
+        {
+            return selection.Contains(aFigure);
         }
 
         public void RemoveDecoration(DrawingViewDecoration aDecoration)
@@ -205,6 +284,8 @@ namespace IxdeRia.IO
 
         public void RemoveSelection(Figure aFigure)
         {
+            selection.Remove(aFigure);
+            selectionChanged?.Invoke(this);
         }
 
         public void ScrollView(float dx, float dy)
@@ -216,6 +297,32 @@ namespace IxdeRia.IO
         }
 
         public void ToggleSelection(Figure aFigure)
+        {
+            if (IsSelected(aFigure))
+            {
+                RemoveSelection(aFigure);
+            }
+            else
+            {
+                AddSelection(aFigure);
+            }
+        }
+
+        /// <summary>
+        /// Nothing is shown, so there is nothing to redraw.
+        /// </summary>
+        public void InvalidateForeground()
+        {
+        }
+
+        /// <summary>
+        /// Changes made through a view with no screen are not undone.
+        /// </summary>
+        public void registerUndo<T>(T aTarget, Action<T> aSelector)
+        {
+        }
+
+        public void UndoOrRedo()
         {
         }
 

@@ -5,8 +5,8 @@ using Meltetix.Actions;
 using Meltetix.Core;
 using IxdeRia.Core;
 using IxdeRia.Renderer;
-using IxdeRia.SVG;
-using IxdeRia.Visio;
+using IxdeRia.IO.SVG;
+using IxdeRia.IO.Visio;
 using IxdeRia.PDF;
 using Meltetix.MonoTouch;
 using GalviZo;
@@ -76,12 +76,12 @@ namespace Meltetix.TouchDraw.Export.Actions
             var stream = new MemoryStream();
             var pm = new PersistenceManager<Figure>();
 
-            var svgRenderer = new SvgRenderer();
+            var svgRenderer = new SVGCanvas();
 
             if (ExportContext.IncludeInkscapeAttributes)
                 new InkscapeTranslator().Initialize(aDrawing);
 
-            svgRenderer.IncludeGrid = ExportContext.IncludeGrid;
+            svgRenderer.IncludeInkscapeAnnotations = ExportContext.IncludeGrid;
             aDrawing.Accept(svgRenderer);
 
             var t = pm.StoreAsync (svgRenderer.Document, stream, null);
@@ -207,7 +207,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             var stream = new MemoryStream();
             var pm = new PersistenceManager<Figure>();
 
-            var vioRenderer = new VisioRenderer();
+            var vioRenderer = new VisioCanvas();
 
             aDrawing.Accept(vioRenderer);
 
@@ -226,14 +226,14 @@ namespace Meltetix.TouchDraw.Export.Actions
             var stream = new MemoryStream();
             var pm = new PersistenceManager<Figure>();
 
-            var svgRenderer = new SvgRenderer();
+            var svgRenderer = new SVGCanvas();
 
             // The translator runs before Accept so that the renderer sees the Inkscape data it
             // sets up.
             if (ExportContext.IncludeInkscapeAttributes)
                 new InkscapeTranslator().Initialize(aDrawing);
 
-            svgRenderer.IncludeGrid = ExportContext.IncludeGrid;
+            svgRenderer.IncludeInkscapeAnnotations = ExportContext.IncludeGrid;
             aDrawing.Accept(svgRenderer);
 
             var t = pm.StoreAsync (svgRenderer.Document, stream, null);
@@ -251,7 +251,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             var stream = new MemoryStream();
             var pm = new PersistenceManager<Figure>();
 
-            var vioRenderer = new VisioRenderer();
+            var vioRenderer = new VisioCanvas();
 
             aDrawing.Accept(vioRenderer);
 
