@@ -5,6 +5,7 @@ using IxdeRia.Extensions.Info;
 using IxdeRia.Figures;
 using IxdeRia.Tools;
 using Meltetix.TouchDraw.Editor.Toolbar;
+using Meltetix.TouchDraw.Library;
 
 namespace Meltetix.TouchDraw.Editor
 {
@@ -12,6 +13,9 @@ namespace Meltetix.TouchDraw.Editor
 	public abstract class TDCommonController
 	{
 		readonly Dictionary<string, Tool> tools;
+		readonly Dictionary<Tool, FigureStyle> styles;
+		readonly HashSet<Tool> sustainedTools;
+		readonly TDDrawingViewDelegate drawingViewDelegate;
 		CompoundConstrainer compoundConstrainer;
 		ToolbarButton defaultButton;
 		SelectionTool defaultTool;
@@ -32,6 +36,9 @@ namespace Meltetix.TouchDraw.Editor
 			Dictionary<string, Type> aFigureDictionary, bool callInit = true)
 		{
 			tools = new Dictionary<string, Tool>();
+			styles = new Dictionary<Tool, FigureStyle>();
+			sustainedTools = new HashSet<Tool>();
+			drawingViewDelegate = aDelegate;
 
 			if (callInit) Init(aFigureDictionary);
 		}
@@ -43,8 +50,12 @@ namespace Meltetix.TouchDraw.Editor
 
 		public InfoProvider InfoProvider => infoProvider;
 
+		/// <summary>
+		/// The default button is the one the selection tool belongs to.
+		/// </summary>
 		public void RegisterButton(ToolbarButton aButton)
 		{
+			if (aButton.IsDefault) defaultButton = aButton;
 			toolbarButtonGroup.AddButton(aButton);
 		}
 
@@ -54,67 +65,74 @@ namespace Meltetix.TouchDraw.Editor
 		}
 
 		/// <summary>
-		/// Builds the tools, constrainers, info provider and toolbar group; calling it twice
+		/// Builds the constrainers, tools, info provider and toolbar group; calling it twice
 		/// throws, since tool ids are added to a dictionary.
 		/// </summary>
 		protected void Init(Dictionary<string, Type> aFigureDictionary)
 		{
-			defaultTool = new SelectionTool();
-			freePathTool = new CreateFreePathTool();
+			DrawingView vView = drawingViewDelegate;
+
+			// The constrainers come first, since the tools keep the one they are made with.
+			pixelConstrainer = new PixelConstrainer(vView);
+
+			gridConstrainer = new GridConstrainer(vView);
+
+			lineConstrainer = new LinePointsConstrainer(vView);
+			shapeConstrainer = new SnappableShapeConstrainer(vView);
+
+			// Each constrainer takes the point the one before it gave.
+			compoundConstrainer = new CompoundConstrainer(new PointConstrainer[] { pixelConstrainer, gridConstrainer, lineConstrainer, shapeConstrainer });
+
+			defaultTool = new SelectionTool(vView, compoundConstrainer);
+			freePathTool = new CreateFreePathTool(vView, compoundConstrainer);
 
 			// All contollers need a factory to avoid creating code at
-			// run time
-			figureFactory = new FigureFactory(aFigureDictionary);
+			// run time; the creating tools make their figures through it
+			figureFactory = new DefaultFigureFactory(aFigureDictionary);
+			DrawingFactories.Figures = figureFactory;
 
 			// Tool ids must match toolbar button names, because button activation looks tools up
 			// by name.
-			tools.Add("point", new CreatePointTool(defaultTool, figureFactory));
-			tools.Add("text", new CreateTextTool(defaultTool, figureFactory));
-			tools.Add("freehand", freePathTool);
-			tools.Add("freelasso", new FreeLassoTool());
-			tools.Add("freeembed", new FreeEmbedTool());
-			tools.Add("freepicture", new CreatePictureTool(defaultTool, figureFactory));
-			tools.Add("line", new CreateLineTool(defaultTool, figureFactory));
-			tools.Add("polygon", new CreateShapeTool(defaultTool, figureFactory));
-			tools.Add("ellipse", new CreateShapeTool(defaultTool, figureFactory));
-			// Each curve entry combines the selection tool with two separate tool instances of the
-			// same kind.
-			tools.Add("lcurve", new CreateMultiTool(defaultTool, new CreateArcTool(), new CreateArcTool()));
-			tools.Add("bcurve",
-				new CreateMultiTool(defaultTool, new CreateCurveTool(), new CreateCurveTool()));
-			tools.Add("auto", new AutoTool());
-
-			pixelConstrainer = new PixelConstrainer();
-
-			gridConstrainer = new GridConstrainer();
-
-			lineConstrainer = new LinePointsConstrainer();
-			shapeConstrainer = new SnappableShapeConstrainer();
+			AddCreateFigureTool("point", new CreatePathTool(vView, typeof(PathShapeFigure), compoundConstrainer));
+			AddCreateFigureTool("text", new CreateFigureFromBoundsTool(vView, typeof(RectangleFigure), compoundConstrainer));
+			AddCreateFigureTool("freehand", freePathTool);
+			AddCreateFigureTool("freelasso", new SelectAreaTool(vView, compoundConstrainer));
+			AddCreateFigureTool("freeembed", new CreateFigureFromLibraryTool(vView));
+			AddCreateFigureTool("freepicture", new CreateFigureFromBoundsTool(vView, typeof(ImageFigure), compoundConstrainer));
+			AddCreateFigureTool("line", new CreateLineTool(vView, typeof(LineFigure), compoundConstrainer));
+			AddCreateFigureTool("polygon", new CreatePolygonTool(vView, typeof(PolygonFigure), compoundConstrainer));
+			AddCreateFigureTool("ellipse", new CreateFigureFromBoundsTool(vView, typeof(OvalFigure), compoundConstrainer));
+			// Each curve entry is a pen of its own, which draws its curves over several touches.
+			AddCreateFigureTool("lcurve", new CreatePathTool(vView, typeof(PathLineFigure), compoundConstrainer));
+			AddCreateFigureTool("bcurve", new CreatePathTool(vView, typeof(PathLineFigure), compoundConstrainer));
+			AddCreateFigureTool("auto", new CreateConnectionTool(vView, ConnectionType.ELBOW, compoundConstrainer));
 
 			// All controllers needs an info provider for graphic rulers
 			infoProvider = new StandardInfoProvider();
 
-			compoundConstrainer = new HybridConstrainer();
-
 			toolbarButtonGroup = new ToolbarButtonGroup();
 			// Wired last so that every tool exists before any button change is handled.
 			toolbarButtonGroup.ActiveButtonChanged += HandleSideToolbarEvent;
+			drawingViewDelegate.ToolActivated += HandleToolActivated;
 		}
 
-		void HandleDrawingViewEvent(DrawingView aFigure, DrawingViewEvent aEventArgs)
+		void HandleToolActivated(Tool aTool)
 		{
-			// Returns to the default button when a tool change reports the attached event.
-			if (aEventArgs.Type == DrawingViewEventType.ToolChanged &&
-			    aEventArgs.EventId == DrawingViewEventIds.Attached)
+			// Returns to the default button when the view goes back to the default tool.
+			if (aTool == defaultTool)
 				SelectDefaultButton();
 		}
 
 		void HandleCreateFigureToolEvent(Tool tool, ToolEvent eventArgs)
 		{
-			if (eventArgs.Type == ToolEventType.Finished)
+			if (eventArgs.EventType == ToolEventType.DONE)
 			{
-				// Only a finished sustained-manual creation goes back to the default button.
-				if (eventArgs.EventId == ToolEventIds.SustainedManual)
+				// The figure takes the tool's colours; only a tool whose button is not sticky
+				// goes back to the default button.
+				var figureEvent = eventArgs as CreateFigureToolEvent;
+				if (figureEvent != null)
+					styles[tool].ApplyTo(figureEvent.Figure);
+				if (!sustainedTools.Contains(tool))
 					SelectDefaultButton();
 			}
 		}
@@ -122,35 +140,46 @@ namespace Meltetix.TouchDraw.Editor
 		void HandleSideToolbarEvent(ToolbarButtonGroup buttonGroup, ToolbarButton? button)
 		{
 			// This is a safe guard -> if a file opens and the tool bar button is in a selected state
-			// when the controller is attached we must not re-create the default tool
-			if (button == defaultButton) return;
+			// when the controller is attached we must not re-create the default tool; it is
+			// only made active again
+			if (button == defaultButton)
+			{
+				drawingViewDelegate.ActiveTool = defaultTool;
+				return;
+			}
 
 			if (button != null)
 			{
-				var name = button.Name;
+				var name = button.ButtonId;
 
 				// Buttons with no matching tool change nothing.
 				if (tools.TryGetValue(name, out var tool))
 				{
-					tool.Sustained = button.Sustained;
+					// A sticky button keeps its tool after each figure.
+					if (button.ButtonState == ToolbarButtonState.Sticky)
+						sustainedTools.Add(tool);
+					else
+						sustainedTools.Remove(tool);
 
 					// Set the styles according to the button kind
-					var style = (FigureStyle) tool.Style!;
+					var style = styles[tool];
 
 					style.StrokeColor = button.StrokeColor;
 					style.FillColor = button.FillColor;
+
+					drawingViewDelegate.ActiveTool = tool;
 				}
 			}
 		}
 
 		void AddCreateFigureTool(string aId, Tool aTool)
 		{
-			aTool.Style =
+			styles[aTool] =
 				new FigureStyle(); // This is necessary so that the aTool's style is the one for our settings
 			// Reusing an id throws, because ids are added with Add.
 			tools.Add(aId, aTool);
 
-			aTool.ToolEvent += HandleCreateFigureToolEvent;
+			aTool.ToolEventHandlers += HandleCreateFigureToolEvent;
 		}
 	}
 }

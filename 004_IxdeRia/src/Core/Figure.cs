@@ -215,6 +215,20 @@ namespace IxdeRia.Core
         }
 
         /// <summary>
+        /// The handle that moves the whole figure, for a touch on the selected figure away from
+        /// its own handles.
+        /// </summary>
+        public virtual Handle OwnerHandle
+        {
+            get { return new CenterHandle(this); }
+        }
+
+        public virtual SelectionBehavior SelectionBehavior
+        {
+            get { return SelectionBehavior.STANDARD; }
+        }
+
+        /// <summary>
         /// The name the figure is stored under: its class name.
         /// </summary>
         public virtual string PersistenceName

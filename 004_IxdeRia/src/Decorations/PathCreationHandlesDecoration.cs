@@ -34,7 +34,7 @@ namespace IxdeRia.Decorations
                 // reads i and i + 1. Each handle is expected to be a TransformHandle.
                 IList<Handle> list = new List<Handle>(figure.Handles);
                 TransformHandle transformHandle = (TransformHandle)list[0];
-                for (int i = 1; i < list.Count; i += 2)
+                for (int i = 1; i + 1 < list.Count; i += 2)
                 {
                     TransformHandle nextHandle = (TransformHandle)list[i];
 

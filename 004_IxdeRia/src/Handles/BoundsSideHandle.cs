@@ -12,8 +12,8 @@ namespace IxdeRia.Handles
 	{
 
 		protected float height;
-		protected EWPoint lowerRight;
-		protected EWPoint upperLeft;
+		protected EWPoint lowerRight = new EWPoint();
+		protected EWPoint upperLeft = new EWPoint();
 		protected float width;
 		/// <summary>
 		/// Moves only the side this handle stands for, writing into aBounds from the dragged point.

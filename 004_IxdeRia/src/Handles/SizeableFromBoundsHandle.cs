@@ -17,8 +17,8 @@ namespace IxdeRia.Handles
 		/// <summary>
 		/// Corner or side that stays put while this handle is dragged.
 		/// </summary>
-		private EWPoint oppositePoint;
-		private EWRectangle startingBounds;
+		private EWPoint oppositePoint = new EWPoint();
+		private EWRectangle startingBounds = new EWRectangle();
 		private int undoCount;
 		private bool wasFlippedHorizontally;
 		private bool wasFlippedVertically;

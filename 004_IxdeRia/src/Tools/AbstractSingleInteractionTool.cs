@@ -1,3 +1,4 @@
+using IxdeRia.Core;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Tools
@@ -7,8 +8,16 @@ namespace IxdeRia.Tools
 	/// </summary>
 	public abstract class AbstractSingleInteractionTool : ConstrainerAwareTool
 	{
+		/// <summary>
+		/// The last constrained point, which an end with no points (a tool closing what it left
+		/// open) is given instead.
+		/// </summary>
 		private EWPoint lastPoint;
-		
+
+		protected AbstractSingleInteractionTool(DrawingView aDrawingView, PointConstrainer aConstrainer) : base(aDrawingView, aConstrainer)
+		{
+		}
+
 		public abstract void StartInteraction(EWPoint viewPoint, EWPoint drawingPoint, EWPoint constrainedDrawingPoint);
 
 		/// <summary>
@@ -21,10 +30,23 @@ namespace IxdeRia.Tools
 
 		public override void StartInteractionConstrained(EWPoint[] viewPoints, EWPoint[] drawingPoints, EWPoint[] constrainedDrawingPoints)
 		{
+			lastPoint = constrainedDrawingPoints[0];
+			StartInteraction(viewPoints[0], drawingPoints[0], constrainedDrawingPoints[0]);
 		}
 
 		public override void DragInteractionConstrained(EWPoint[] viewPoints, EWPoint[] drawingPoints, EWPoint[] constrainedDrawingPoints)
 		{
+			lastPoint = constrainedDrawingPoints[0];
+			DragInteraction(viewPoints[0], drawingPoints[0], constrainedDrawingPoints[0], viewPoints.Length);
+		}
+
+		public override bool EndInteractionConstrained(EWPoint[] viewPoints, EWPoint[] drawingPoints, EWPoint[] constrainedDrawingPoints, int aCount, bool aLastTouch)
+		{
+			if (constrainedDrawingPoints.Length == 0)
+			{
+				return EndInteraction(null, null, lastPoint, aCount, aLastTouch);
+			}
+			return EndInteraction(viewPoints[0], drawingPoints[0], constrainedDrawingPoints[0], aCount, aLastTouch);
 		}
 	}
 }

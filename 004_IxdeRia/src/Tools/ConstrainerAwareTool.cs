@@ -1,3 +1,4 @@
+using System;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
 
@@ -14,6 +15,14 @@ namespace IxdeRia.Tools
 		/// </summary>
 		private readonly PointConstrainer constrainer;
 
+		/// <summary>
+		/// Without a constrainer the drawing points are passed on as the constrained ones.
+		/// </summary>
+		protected ConstrainerAwareTool(DrawingView aDrawingView, PointConstrainer aConstrainer) : base(aDrawingView)
+		{
+			constrainer = aConstrainer;
+		}
+
 		public abstract void StartInteractionConstrained(EWPoint[] viewPoints, EWPoint[] drawingPoints, EWPoint[] constrainedDrawingPoints);
 
 		public abstract void DragInteractionConstrained(EWPoint[] viewPoints, EWPoint[] drawingPoints, EWPoint[] constrainedDrawingPoints);
@@ -25,10 +34,26 @@ namespace IxdeRia.Tools
 
 		public override void StartInteractionIgnoringUndo(EWPoint[] viewPoints, EWPoint[] drawingPoints)
 		{
+			StartInteractionConstrained(viewPoints, drawingPoints, Constrain(drawingPoints));
 		}
 
 		public override void DragInteractionIgnoringUndo(EWPoint[] viewPoints, EWPoint[] drawingPoints)
 		{
+			DragInteractionConstrained(viewPoints, drawingPoints, Constrain(drawingPoints));
+		}
+
+		public override bool EndInteractionIgnoringUndo(EWPoint[] viewPoints, EWPoint[] drawingPoints, int aCount, bool aLastTouch)
+		{
+			return EndInteractionConstrained(viewPoints, drawingPoints, Constrain(drawingPoints), aCount, aLastTouch);
+		}
+
+		private EWPoint[] Constrain(EWPoint[] aDrawingPoints)
+		{
+			if (constrainer == null)
+			{
+				return aDrawingPoints;
+			}
+			return Array.ConvertAll(aDrawingPoints, vPoint => vPoint == null ? null : constrainer.ConstrainPoint(vPoint.x, vPoint.y));
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace IxdeRia.Tools {
         EWSize createOnTapSize;
 		EWPoint dragPoint;
 
-        public CreateFigureFromBoundsTool(DrawingView aDrawingView, object aFigureType) : base(aDrawingView) {
+        public CreateFigureFromBoundsTool(DrawingView aDrawingView, object aFigureType, PointConstrainer aConstrainer = null) : base(aDrawingView, aConstrainer) {
             this.figureType = aFigureType;
 			this.figureFactory = DrawingFactories.Figures;
         }
@@ -47,11 +47,13 @@ namespace IxdeRia.Tools {
 				this.UpdateBoundsAsConstrained(aConstrainedDrawingPoint);
 				this.DragInteraction(aViewPoint, aDrawingPoint, aConstrainedDrawingPoint, 1);
 				if (this.Figure != null) {
-					this.DrawingView.ActiveTool = new PostCreateTool();
+					this.DrawingView.ActiveTool = new PostCreateTool(this);
 				}
 			}
 			else {
-				// Clearing dragPoint marks the next drag as the first of this interaction.
+				// The touch sets the origin. Clearing dragPoint marks the next drag as the first
+				// of this interaction.
+				this.UpdateBoundsAsConstrained(aConstrainedDrawingPoint);
 				this.dragPoint = null;
 			}
 		}
@@ -76,8 +78,8 @@ namespace IxdeRia.Tools {
 			}
 			else {
 				// The first drag sets the size from the origin. Later drags add the movement since
-				// the last drag and move the origin to the current point. For example, origin
-				// (0,0) dragged to (10,10) and then to (15,12) gives size 15x12 at origin (15,12).
+				// the last drag; the origin stays. For example, origin (0,0) dragged to (10,10)
+				// and then to (15,12) gives size 15x12 at origin (0,0).
 				if (this.dragPoint == null) {
 					this.bounds.width = aConstrainedDrawingPoint.x - this.bounds.x;
 					this.bounds.height = aConstrainedDrawingPoint.y - this.bounds.y;
@@ -86,7 +88,6 @@ namespace IxdeRia.Tools {
 				else {
 					this.bounds.width += (aConstrainedDrawingPoint.x - this.dragPoint.x);
 					this.bounds.height += (aConstrainedDrawingPoint.y - this.dragPoint.y);
-					this.UpdateBoundsAsConstrained(aConstrainedDrawingPoint);
 					this.dragPoint = aConstrainedDrawingPoint;
 				}
 			}

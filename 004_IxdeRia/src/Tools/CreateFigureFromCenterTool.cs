@@ -1,9 +1,12 @@
+using System;
 using IxdeRia.Core;
-using IxdeRia.Geom;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Tools
 {
+	/// <summary>
+	/// Creates a figure whose centre is where the touch starts and whose corner follows the drag.
+	/// </summary>
 	public class CreateFigureFromCenterTool : AbstractCreateFigureTool
 	{
 		/// <summary>
@@ -13,15 +16,36 @@ namespace IxdeRia.Tools
 		protected FigureFactory figureFactory;
 		
 		protected object figureType;
+
+		private EWPoint center;
+
+		public CreateFigureFromCenterTool(DrawingView aDrawingView, object aFigureType, PointConstrainer aConstrainer = null) : base(aDrawingView, aConstrainer)
+		{
+			figureType = aFigureType;
+			figureFactory = DrawingFactories.Figures;
+		}
 		
 		public object FigureType => this.figureType;
 
 		public override void StartInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint)
 		{
+			this.center = aConstrainedDrawingPoint;
 		}
 		
+		/// <summary>
+		/// A drag back onto the centre leaves no figure.
+		/// </summary>
 		public override void DragInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint, int aPointCount)
 		{
+			float vDx = Math.Abs(aConstrainedDrawingPoint.x - this.center.x);
+			float vDy = Math.Abs(aConstrainedDrawingPoint.y - this.center.y);
+			this.Figure = null;
+			if (vDx == 0 && vDy == 0)
+			{
+				return;
+			}
+			this.Figure = this.figureFactory.CreateFigure(this.figureType, new EWRectangle(this.center.x - vDx, this.center.y - vDy, 2 * vDx, 2 * vDy));
+			this.DrawingView.AddSelection(this.Figure);
 		}
 	}
 }

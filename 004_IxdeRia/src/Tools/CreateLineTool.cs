@@ -11,7 +11,7 @@ namespace IxdeRia.Tools {
         private EWPoint point1 = new EWPoint();
         private EWPoint point2 = new EWPoint();
 
-        public CreateLineTool(DrawingView aDrawingView, object aFigureType) : base(aDrawingView) {
+        public CreateLineTool(DrawingView aDrawingView, object aFigureType, PointConstrainer aConstrainer = null) : base(aDrawingView, aConstrainer) {
             this.figureType = aFigureType;
 			this.figureFactory = DrawingFactories.Figures;
         }

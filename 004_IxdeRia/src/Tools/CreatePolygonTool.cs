@@ -1,12 +1,13 @@
+using System;
 using IxdeRia.Core;
-using IxdeRia.Geom;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Tools
 {
 	/// <summary>
 	/// Inherits single-point interaction. controlPoint, figureFactory and figureType are protected
-	/// and writable by subclasses.
+	/// and writable by subclasses. The touch sets the polygon's centre and the drag its control
+	/// point, a corner of the bounds.
 	/// </summary>
 	public class CreatePolygonTool : AbstractCreateFigureTool
 	{
@@ -15,15 +16,37 @@ namespace IxdeRia.Tools
 		protected FigureFactory figureFactory;
 		
 		protected object figureType;
+
+		private EWPoint center;
+
+		public CreatePolygonTool(DrawingView aDrawingView, object aFigureType, PointConstrainer aConstrainer = null) : base(aDrawingView, aConstrainer)
+		{
+			figureType = aFigureType;
+			figureFactory = DrawingFactories.Figures;
+		}
 		
 		public object FigureType => figureType;
 
 		public override void StartInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint)
 		{
+			center = aConstrainedDrawingPoint;
 		}
 		
+		/// <summary>
+		/// A control point on the centre leaves no figure.
+		/// </summary>
 		public override void DragInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint, int aPointCount)
 		{
+			controlPoint = aConstrainedDrawingPoint;
+			float vDx = Math.Abs(controlPoint.x - center.x);
+			float vDy = Math.Abs(controlPoint.y - center.y);
+			Figure = null;
+			if (vDx == 0 && vDy == 0)
+			{
+				return;
+			}
+			Figure = figureFactory.CreateFigure(figureType, new EWRectangle(center.x - vDx, center.y - vDy, 2 * vDx, 2 * vDy));
+			DrawingView.AddSelection(Figure);
 		}
 	}
 }

@@ -1,8 +1,8 @@
 using System;
 using Meltetix.Extensions.Linq;
+using IxdeRia.Actions;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.Util;
 
 namespace IxdeRia.Tools {
     /// <summary>
@@ -16,6 +16,7 @@ namespace IxdeRia.Tools {
         public static Action<object> duplicateSelection;
 
         private bool dragStarted;
+        private Figure figure;
         private EWPoint firstPoint;
         private EWPoint lastPoint;
         /// <summary>
@@ -25,8 +26,27 @@ namespace IxdeRia.Tools {
         private float mx,
                       my;
 
+        public DragFigureTool(DrawingView aDrawingView, PointConstrainer aConstrainer = null) : base(aDrawingView, aConstrainer) {
+        }
+
         public EWPoint LastPoint {
             get { return lastPoint; }
+        }
+
+        /// <summary>
+        /// The figure the touch landed on; the whole selection is dragged.
+        /// </summary>
+        public Figure Figure {
+            get { return figure; }
+            set { figure = value; }
+        }
+
+        public EWPoint OriginalPointInDrawing {
+            set { firstPoint = value; }
+        }
+
+        public void ReleaseFigure() {
+            figure = null;
         }
 
         public static Action<object> DuplicateSelection {
@@ -50,7 +70,7 @@ namespace IxdeRia.Tools {
             // On the first drag step the selection handles are cleared and the running totals
             // reset, so a reused tool starts from zero.
             if (!dragStarted) {
-                drawingView.clearSelectionHandles();
+                drawingView.InvalidateForeground();
                 dragStarted = true;
                 mx = 0;
                 my = 0;
@@ -65,30 +85,40 @@ namespace IxdeRia.Tools {
             mx += vData.moveX;
             my += vData.moveY;
 
-            foreach (Figure vFigure in drawingView.Selection) {
+            foreach (Figure vFigure in drawingView.SelectedFigures) {
                 // Locked figures are skipped here, in cancel and in undo alike, so the three loops
                 // always act on the same figures.
                 if (vFigure.LockedInDrawing) continue;
-                vFigure.MoveBy(vData.moveX, vData.moveY, true);
+                vFigure.Move(vData.moveX, vData.moveY);
             }
 
-            drawingView.CanvasBuilder.BuildRootCanvas();
+            drawingView.Drawing.Invalidate();
+        }
+
+        /// <summary>
+        /// The drag moved something when it got past its first step.
+        /// </summary>
+        public override bool EndInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint,
+                                            int aPointCount, bool aLastTouch) {
+            bool vMoved = dragStarted;
+            dragStarted = false;
+            return vMoved;
         }
 
         public override void CancelInteraction() {
-            // Reverses the summed movement in one step. BoundsUtil.Translate moves through
-            // AreaAware.MoveSilently rather than MoveBy.
+            // Reverses the summed movement in one step.
             TranslationData vData = new TranslationData(-mx, -my);
 
-            foreach (Figure vFigure in drawingView.Selection) {
+            foreach (Figure vFigure in drawingView.SelectedFigures) {
                 if (vFigure.LockedInDrawing) continue;
-                BoundsUtil.Translate(vFigure, vData);
-                vFigure.RestoreShapeAfterBoundChange();
+                vFigure.Move(vData.moveX, vData.moveY);
             }
 
-            drawingView.fireSelectionChanged();
-            drawingView.CanvasBuilder.BuildRootCanvas();
-            drawingView.drawingRenderer.forceRedraw();
+            dragStarted = false;
+            mx = 0;
+            my = 0;
+            drawingView.InvalidateForeground();
+            drawingView.Drawing.Invalidate();
         }
 
         public override void RegisterUndoAction() {
@@ -96,13 +126,19 @@ namespace IxdeRia.Tools {
             // values even if mx and my change later.
             float vMx = -mx,
                   vMy = -my;
+            // The totals are used up, so a cancel that follows reverses nothing.
+            mx = 0;
+            my = 0;
 
-            foreach (Figure vFigure in drawingView.Selection) {
-                if (vFigure.LockedInDrawing) continue;
-                vFigure.RegisterUndo(t => t.MoveBy(vMx, vMy, true));
-            }
+            // Moving every figure back is one undo step.
+            UndoAwareSelectionAction.InOneStep(drawingView, () => {
+                foreach (Figure vFigure in drawingView.SelectedFigures) {
+                    if (vFigure.LockedInDrawing) continue;
+                    vFigure.RegisterUndo(t => t.Move(vMx, vMy));
+                }
+            });
 
-            drawingView.CanvasBuilder.BuildRootCanvas();
+            drawingView.Drawing.Invalidate();
         }
 
         #endregion

@@ -10,6 +10,9 @@ namespace IxdeRia.Tools {
 		bool messageVisible = false;
         private readonly bool clearSelection;
 
+        public MoveAndZoomTool(DrawingView aDrawingView) : base(aDrawingView) {
+        }
+
         public override void Activate() {
         }
 
@@ -75,7 +78,11 @@ namespace IxdeRia.Tools {
 			}
         }
 
+		/// <summary>
+		/// Scrolls the content so the point under the finger follows it.
+		/// </summary>
 		void Move(EWPoint aPreviousPoint, EWPoint aNewPoint) {
+			this.DrawingView.ScrollView(aNewPoint.x - aPreviousPoint.x, aNewPoint.y - aPreviousPoint.y);
         }
 
         public override void EndInteraction(EWPoint[] aViewPoint, EWPoint[] aDrawingPoint, int aCount, bool aLastTouch) {

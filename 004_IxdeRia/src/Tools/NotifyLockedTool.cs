@@ -10,12 +10,24 @@ namespace IxdeRia.Tools {
     public class NotifyLockedTool : Tool {
 
         private bool dragging;
+        private Figure figureClicked;
+
+        public NotifyLockedTool(DrawingView aDrawingView) : base(aDrawingView) {
+        }
+
         public bool Resizing {
             set { }
         }
 
         public bool Dragging {
             set { dragging = value; }
+        }
+
+        /// <summary>
+        /// The locked figure the touch landed on.
+        /// </summary>
+        public Figure FigureClicked {
+            set { figureClicked = value; }
         }
 
         #region Tool implementation

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Meltetix.Extensions.Linq;
 using IxdeRia.Core;
 using IxdeRia.Decorations;
@@ -28,6 +29,14 @@ namespace IxdeRia.Tools {
         /// </summary>
         private bool vActive;
 
+        public SelectAreaTool(DrawingView aDrawingView, PointConstrainer aConstrainer = null) : base(aDrawingView, aConstrainer) {
+            selectionRectangle = new EWRectangle();
+            selectionRectangleInDrawingUnits = new EWRectangle();
+            selectionFigure = new RectangleFigure();
+            selectionFigure.FillVisible = false;
+            figureDecoration = new FigureDecoration(selectionFigure);
+        }
+
         public float Factor {
             set { factor = value; }
         }
@@ -41,9 +50,10 @@ namespace IxdeRia.Tools {
         public override void StartInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint,
                                               EWPoint aConstrainedDrawingPoint) {
             // Both rectangles restart with zero size at the press point: one in view coordinates,
-            // one in drawing coordinates.
+            // one in drawing coordinates. The area is shown while the tool is active.
             vActive = true;
             selectionFigure.Selected = false;
+            drawingView.AddDecoration(figureDecoration);
 
             selectionRectangle.x = aViewPoint.x;
             selectionRectangle.y = aViewPoint.y;
@@ -65,11 +75,24 @@ namespace IxdeRia.Tools {
             selectionRectangle.height = selectionRectangle.height - 1;
 
             selectionRectangleInDrawingUnits.setTopRightPoint(aDrawingPoint);
+            selectionFigure.SetBounds(AreaInDrawingUnits);
+        }
+
+        /// <summary>
+        /// An active tool makes its selection; a selection is nothing to undo.
+        /// </summary>
+        public override bool EndInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint,
+                                            int aPointCount, bool aLastTouch) {
+            if (vActive) {
+                MakeSelection();
+            }
+            return false;
         }
 
         public override void CancelInteraction() {
             vActive = false;
             selectionFigure.Selected = false;
+            drawingView.RemoveDecoration(figureDecoration);
         }
 
         #endregion
@@ -77,19 +100,26 @@ namespace IxdeRia.Tools {
         #region Extra methods
 
         /// <summary>
-        /// Deactivates the tool and selects every figure the query engine reports as intersecting
-        /// the view rectangle, scaled by the factor.
+        /// The drawing-units rectangle with its corners in order, whichever way it was dragged.
+        /// </summary>
+        private EWRectangle AreaInDrawingUnits {
+            get {
+                EWRectangle vArea = selectionRectangleInDrawingUnits;
+                return EWRectangle.ContainingPoints(vArea.Location, new EWPoint(vArea.x + vArea.width, vArea.y + vArea.height));
+            }
+        }
+
+        /// <summary>
+        /// Deactivates the tool and selects every figure of the drawing that intersects the area.
         /// </summary>
         private void MakeSelection() {
             vActive = false;
             selectionFigure.Selected = false;
-            List<Figure> vSelectedFigures;
-            // The query uses the view-coordinate rectangle, not the drawing-units rectangle.
-            drawingView.queryEngine.intersectQuery(selectionRectangle, factor, out vSelectedFigures);
+            drawingView.RemoveDecoration(figureDecoration);
+            EWRectangle vArea = AreaInDrawingUnits;
+            List<Figure> vSelectedFigures = drawingView.Drawing.AllFigures.Where(_ => _.Intersects(vArea)).ToList();
             // Figures already selected outside the area are not deselected here.
-            vSelectedFigures.For(t => t.Selected = true);
-
-            drawingView.fireSelectionChanged();
+            vSelectedFigures.ForEach(drawingView.AddSelection);
         }
 
         #endregion

@@ -28,6 +28,14 @@ namespace IxdeRia.Tools {
 		Handle handleTriggeringDrag;
 		Figure figureTriggeringDrag;
 
+		public SelectionTool(DrawingView aDrawingView, PointConstrainer aConstrainer = null) : base(aDrawingView) {
+			this.dragFigureTool = new DragFigureTool(aDrawingView, aConstrainer);
+			this.dragHandleTool = new DragHandleTool(aDrawingView, aConstrainer);
+			this.moveAndZoomTool = new MoveAndZoomTool(aDrawingView);
+			this.notifyLockedTool = new NotifyLockedTool(aDrawingView);
+			this.selectAreaTool = new SelectAreaTool(aDrawingView, aConstrainer);
+		}
+
 		public EWImmutablePoint LastPointInView {
 			set {
 				this.lastPointInView = value;
@@ -90,6 +98,7 @@ namespace IxdeRia.Tools {
         private void DetermineTool(EWPoint[] aViewPoints, EWPoint[] aDrawingPoints) {
 			if (this.handleTriggeringDrag != null) {
                 this.appropriateTool = this.dragHandleTool;
+				this.dragHandleTool.SelectedHandle = this.handleTriggeringDrag;
 				this.possibleTapOnSelection = false;
 				this.draggedSelectTool = false;
 				return;
@@ -106,8 +115,16 @@ namespace IxdeRia.Tools {
 				// A touch on an already selected figure may be a tap on the selection. A handle
 				// hit clears this again.
 				this.possibleTapOnSelection = this.DrawingView.IsSelected(vFigureAtPoint);
-				if (vHandleAtPoint != null) {
+				// A selected figure that is locked is neither resized nor moved; the touch only
+				// tells of the lock.
+				if (vFigureAtPoint != null && vFigureAtPoint.LockedInDrawing && this.DrawingView.IsSelected(vFigureAtPoint)) {
+					this.appropriateTool = this.notifyLockedTool;
+					this.figureTriggeringDrag = vFigureAtPoint;
+					this.draggedSelectTool = false;
+				}
+				else if (vHandleAtPoint != null) {
 					this.appropriateTool = this.dragHandleTool;
+					this.dragHandleTool.SelectedHandle = vHandleAtPoint;
 					this.possibleTapOnSelection = false;
 					this.draggedSelectTool = false;
 				}
@@ -122,7 +139,7 @@ namespace IxdeRia.Tools {
 					}
 					else if (!this.draggedSelectTool) {
 						this.appropriateTool = this.dragHandleTool;
-						this.dragHandleTool.SetHandle(vFigureAtPoint.OwnerHandle);
+						this.dragHandleTool.SelectedHandle = vFigureAtPoint.OwnerHandle;
 						this.draggedSelectTool = false;
 					}
 					else {
@@ -160,6 +177,10 @@ namespace IxdeRia.Tools {
 
         public override void EndInteraction(EWPoint[] aViewPoints, EWPoint[] aDrawingPoints, int aCount, bool aLastTouch) {
             EWPoint vPoint1 = aViewPoints.Length > 0 ? aViewPoints[0] : null;
+			// The area tool always ends, so the selection it makes is there for the tap hooks.
+			if (this.appropriateTool == this.selectAreaTool) {
+				this.selectAreaTool.EndInteraction(aViewPoints, aDrawingPoints, aCount, aLastTouch);
+			}
 			// A single touch that ends under 6 view units from the last recorded point counts as a
 			// canvas tap, provided it began with nothing selected and not on the selection. For
 			// example, (100,100) to (103,104) is 5 away.

@@ -9,6 +9,9 @@ namespace IxdeRia.Tools {
     /// </summary>
     public abstract class UndoAwareTool : Tool {
 
+        protected UndoAwareTool(DrawingView aDrawingView) : base(aDrawingView) {
+        }
+
         public abstract void StartInteractionIgnoringUndo(EWPoint[] aViewPoint, EWPoint[] aDrawingPoint);
 
         public abstract void DragInteractionIgnoringUndo(EWPoint[] aViewPoint, EWPoint[] aDrawingPoint);
