@@ -30,17 +30,27 @@ namespace IxdeRia.Clipboard
         /// <summary>
         /// Scales the group uniformly about the origin; a value of 2 doubles every coordinate.
         /// </summary>
-        public float Zoom { set => Scale(value, value, new EWPoint(0f, 0f)); }
+        public float Zoom { set { zoom = value; Scale(value, value, new EWPoint(0f, 0f)); } }
 
         /// <summary>
-        /// Write and Read must use the same field order, or reading back fails.
+        /// Write and Read must use the same field order, or reading back fails. Without units
+        /// none are written, and the clip reads back in pixels.
         /// </summary>
         public override void Write(PersistenceOutput aOutput)
         {
+            base.Write(aOutput);
+            if (units != null)
+            {
+                aOutput.WriteUnitOfMeasure(units);
+            }
+            aOutput.Write("ZOOM", zoom);
         }
 
         public override void Read(PersistenceInput aInput)
         {
+            base.Read(aInput);
+            units = aInput.ReadUnitOfMeasure();
+            zoom = aInput.Float("ZOOM");
         }
     }
 }

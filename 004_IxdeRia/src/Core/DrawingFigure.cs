@@ -25,6 +25,11 @@ namespace IxdeRia.Core
         /// </summary>
         EWSize PageSize { get; set; }
 
+        /// <summary>
+        /// Whether strokes keep their width when the view zooms; the view hands it to the canvas.
+        /// </summary>
+        bool LimitStrokeScaling { get; set; }
+
         DrawingView DrawingView { get; set; }
 
         /// <summary>

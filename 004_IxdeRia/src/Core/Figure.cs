@@ -141,6 +141,31 @@ namespace IxdeRia.Core
             }
         }
 
+        /// <summary>
+        /// Calls the action for each figure selected in the figure's view that the filter accepts.
+        /// The filter reads members by name, so a figure that lacks the member it reads (a fill
+        /// paint on a line) is skipped.
+        /// </summary>
+        public static void visitAllInSelection(this Figure aTarget, Action<dynamic> aAction, Func<dynamic, bool> aFilter)
+        {
+            foreach (Figure vFigure in new List<Figure>(aTarget.DrawingView.SelectedFigures))
+            {
+                bool vAccepted;
+                try
+                {
+                    vAccepted = aFilter(vFigure);
+                }
+                catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException)
+                {
+                    vAccepted = false;
+                }
+                if (vAccepted)
+                {
+                    aAction(vFigure);
+                }
+            }
+        }
+
         public static void VisitAllSubFiguresOfType<T>(this Figure aTarget, Action<T> aAction) where T : class
         {
             aTarget.VisitAllSubFigures(_ =>

@@ -162,7 +162,7 @@ namespace IxdeRia.Figures
             }
         }
 
-        protected void SetIndex(Figure aFigure, int aIndex)
+        public void SetIndex(Figure aFigure, int aIndex)
         {
             // The index is read before the move so undo can put the figure back where it was.
             int vIndex = this.figures.IndexOf(aFigure);

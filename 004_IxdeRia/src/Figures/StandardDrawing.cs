@@ -41,6 +41,8 @@ namespace IxdeRia.Figures
             set { pageSize = value; }
         }
 
+        public bool LimitStrokeScaling { get; set; }
+
         public IList<Layer> Layers
         {
             get { return Figures.OfType<Layer>().ToList(); }

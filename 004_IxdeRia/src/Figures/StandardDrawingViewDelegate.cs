@@ -533,6 +533,7 @@ namespace IxdeRia.Figures {
 			vNativeCanvas.SaveState();
 			vNativeCanvas.Translate(this.tx - this.viewPosition.x, this.ty - this.viewPosition.y);
 			vNativeCanvas.Scale(this.zoom, this.zoom);
+			vNativeCanvas.LimitStrokeScaling = this.drawing.LimitStrokeScaling;
 			this.drawing.Draw(this, vNativeCanvas, vDrawingRect);
 			vNativeCanvas.RestoreState();
 		}

@@ -34,6 +34,14 @@ namespace IxdeRia.Graphics
 
         public float Height { get { return height; } set { height = value; } }
         
+        /// <summary>
+        /// A new size with one component changed and the other kept.
+        /// </summary>
+        public EWSize changeComponent(SizeComponent aComponent, float aValue)
+        {
+            return aComponent == SizeComponent.WIDTH ? new EWSize(aValue, height) : new EWSize(width, aValue);
+        }
+
         public void SetSize(float aWidth, float aHeight)
         {
             width = aWidth;

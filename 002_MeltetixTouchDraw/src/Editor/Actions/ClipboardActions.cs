@@ -3,7 +3,6 @@ using IxdeRia.Core;
 using IxdeRia.Undo;
 using IxdeRia.Graphics;
 using IxdeRia.Clipboard;
-using Meltetix.TouchDraw.Editor.Transactions;
 
 namespace Meltetix.TouchDraw.Editor.Actions
 {

@@ -1,4 +1,5 @@
 using Meltetix.Actions;
+using IxdeRia.Core;
 
 namespace Meltetix.TouchDraw.Editor.Actions
 {
@@ -17,8 +18,13 @@ namespace Meltetix.TouchDraw.Editor.Actions
 			createClip = aCreateClip;
 		}
 
+		/// <summary>
+		/// The context is a drawing view; the delegate puts the clip of its selection on the
+		/// clipboard.
+		/// </summary>
 		public virtual void Invoke(object aContext)
 		{
+			createClip((DrawingView) aContext);
 		}
 	}
 }

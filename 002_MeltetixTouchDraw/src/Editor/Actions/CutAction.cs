@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using Meltetix.Actions;
+using IxdeRia.Actions;
+using IxdeRia.Core;
 
 namespace Meltetix.TouchDraw.Editor.Actions
 {
@@ -17,8 +21,16 @@ namespace Meltetix.TouchDraw.Editor.Actions
 			createClip = aCreateClip;
 		}
 
+		/// <summary>
+		/// Copies the selection of the drawing view, then deletes it as one undo step.
+		/// </summary>
 		public void Invoke(object aContext)
 		{
+			DrawingView vView = (DrawingView) aContext;
+			createClip(vView);
+			List<Figure> vFigures = vView.SelectedFigures.ToList();
+			vView.ClearSelection();
+			UndoAwareSelectionAction.InOneStep(vView, () => vView.Drawing.RemoveAll(vFigures));
 		}
 	}
 }

@@ -1,6 +1,6 @@
 using Meltetix.Actions;
+using IxdeRia.Actions;
 using IxdeRia.Core;
-using IxdeRia.Geometry;
 using Meltetix.Undo;
 
 namespace Meltetix.TouchDraw.Editor.Actions
@@ -24,8 +24,15 @@ namespace Meltetix.TouchDraw.Editor.Actions
 			pasteDelegate = pasteImpl;
 		}
 
+		/// <summary>
+		/// Copies the selection of the drawing view and pastes it once, displaced as a paste is, as
+		/// one undo step.
+		/// </summary>
 		public void Invoke(object context)
 		{
+			DrawingView vView = (DrawingView) context;
+			createClip(vView);
+			UndoAwareSelectionAction.InOneStep(vView, () => pasteDelegate(vView, PasteAction.PASTE_OFFSET, PasteAction.PASTE_OFFSET, 1));
 		}
 	}
 }

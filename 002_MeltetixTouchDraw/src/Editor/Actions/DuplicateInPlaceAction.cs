@@ -1,4 +1,5 @@
 using Meltetix.Actions;
+using IxdeRia.Actions;
 using IxdeRia.Core;
 
 namespace Meltetix.TouchDraw.Editor.Actions
@@ -20,8 +21,14 @@ namespace Meltetix.TouchDraw.Editor.Actions
 			pasteDelegate = pasteImpl;
 		}
 
+		/// <summary>
+		/// Copies the selection of the drawing view and pastes it once, as one undo step, where it is.
+		/// </summary>
 		public void Invoke(object aContext)
 		{
+			DrawingView vView = (DrawingView) aContext;
+			createClip(vView);
+			UndoAwareSelectionAction.InOneStep(vView, () => pasteDelegate(vView, 0, 0, 1));
 		}
 	}
 }

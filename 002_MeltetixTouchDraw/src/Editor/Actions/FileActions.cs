@@ -2,9 +2,6 @@ using Meltetix.Actions;
 using IxdeRia.Core;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
-using Meltetix.TouchDraw.Core;
-using Meltetix.TouchDraw.Printing;
-using Meltetix.WindowsPhone;
 
 namespace Meltetix.TouchDraw.Editor.Actions
 {

@@ -1,6 +1,6 @@
 using Meltetix.Actions;
+using IxdeRia.Actions;
 using IxdeRia.Core;
-using IxdeRia.Geometry;
 using Meltetix.Undo;
 
 namespace Meltetix.TouchDraw.Editor.Actions
@@ -11,8 +11,13 @@ namespace Meltetix.TouchDraw.Editor.Actions
 	/// </summary>
 	public class PasteAction : ContextualAction, ContextSensitive
 	{
+		/// <summary>
+		/// How far a paste is displaced across and down, in drawing units, when offset is set.
+		/// </summary>
+		internal const float PASTE_OFFSET = 10;
+
 		readonly bool offset;
-		readonly PasteDelegate pasteDelegate;
+		protected readonly PasteDelegate pasteDelegate;
 		readonly PasteEnabled pasteEnabled;
 
 		public PasteAction()
@@ -35,8 +40,31 @@ namespace Meltetix.TouchDraw.Editor.Actions
 			offset = aOffset;
 		}
 
+		/// <summary>
+		/// Pastes into the drawing view, as one undo step, when the clipboard holds something it
+		/// can paste.
+		/// </summary>
 		public void Invoke(object context)
 		{
+			DrawingView vView = (DrawingView) context;
+			if (GetEnabled(vView))
+			{
+				UndoAwareSelectionAction.InOneStep(vView, () => Paste(vView));
+			}
+		}
+
+		public bool GetEnabled(object context)
+		{
+			return pasteEnabled((DrawingView) context);
+		}
+
+		/// <summary>
+		/// One copy, displaced by PASTE_OFFSET across and down when offset is set.
+		/// </summary>
+		protected virtual void Paste(DrawingView aDrawingView)
+		{
+			float vOffset = offset ? PASTE_OFFSET : 0;
+			pasteDelegate(aDrawingView, vOffset, vOffset, 1);
 		}
 	}
 }

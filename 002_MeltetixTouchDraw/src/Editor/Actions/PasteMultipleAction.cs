@@ -1,3 +1,5 @@
+using IxdeRia.Core;
+
 namespace Meltetix.TouchDraw.Editor.Actions
 {
 	/// <summary>
@@ -32,6 +34,14 @@ namespace Meltetix.TouchDraw.Editor.Actions
 		public float OffsetY
 		{
 			set => offsetY = value * 2;
+		}
+
+		/// <summary>
+		/// Count copies, each displaced by the offset from the one before.
+		/// </summary>
+		protected override void Paste(DrawingView aDrawingView)
+		{
+			pasteDelegate(aDrawingView, offsetX, offsetY, count);
 		}
 	}
 }

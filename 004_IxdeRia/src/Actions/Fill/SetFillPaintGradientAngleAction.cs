@@ -13,10 +13,16 @@ namespace IxdeRia.Actions.Fill {
             delegateAction = aDelegate;
         }
 
+        /// <summary>
+        /// The angled paint is set as the fill, with undo.
+        /// </summary>
+        public SetFillPaintGradientAngleAction() : this(new SetFillPaintAction(null)) {
+        }
+
         #region ContextSensitive implementation
 
         public Type ValueType {
-            get { return typeof(EWColor); }
+            get { return typeof(float); }
         }
 
         #endregion
@@ -30,7 +36,7 @@ namespace IxdeRia.Actions.Fill {
         public void SetValue(object aContext, float aValue, bool aFinal) {
             ((Figure) aContext).visitAllInSelection(t => delegateAction.SetValue(t, t.FillPaint.changeGradientAngle(-aValue), aFinal), 
                                                                              t => null != t.FillPaint
-                                                                                  && t.FillPaint.PaintType.Is(EWPaintType.PAINT_TYPE_GRADIENT, EWPaintType.PAINT_TYPE_GRADIENT));
+                                                                                  && t.FillPaint.PaintType == EWPaintType.PAINT_TYPE_GRADIENT);
         }
 
         #endregion

@@ -9,16 +9,21 @@ namespace IxdeRia.Actions.Fill {
 
         private readonly ValueAction<EWPaint> delegateAction;
         private readonly EWPaintType trueValue;
+        /// <summary>
+        /// Also given each paint the delegate is given, after it.
+        /// </summary>
+        private readonly ValueAction<EWPaint>[] followers;
 
-        public SetFillPaintTypeAction(ValueAction<EWPaint> aDelegate, EWPaintType aType) {
+        public SetFillPaintTypeAction(ValueAction<EWPaint> aDelegate, EWPaintType aType, params ValueAction<EWPaint>[] aFollowers) {
             delegateAction = aDelegate;
             trueValue = aType;
+            followers = aFollowers;
         }
 
         #region ContextSensitive implementation
 
         public Type ValueType {
-            get { return typeof(EWColor); }
+            get { return typeof(bool); }
         }
 
         #endregion
@@ -30,10 +35,42 @@ namespace IxdeRia.Actions.Fill {
         /// passes the current paint back unchanged. Figures without a fill paint are skipped.
         /// </summary>
         public void SetValue(object aContext, bool aValue, bool aFinal) {
-            ((Figure) aContext).visitAllInSelection(t => delegateAction.SetValue(t, aValue ? t.FillPaint.changePaintType(trueValue) : t.FillPaint, aFinal), 
+            ((Figure) aContext).visitAllInSelection(t => SetPaint(t, aValue ? t.FillPaint.changePaintType(trueValue) : t.FillPaint, aFinal), 
                                                                              t => null != t.FillPaint);
         }
 
         #endregion
+
+        private void SetPaint(Figure aFigure, EWPaint aPaint, bool aFinal) {
+            delegateAction.SetValue(aFigure, aPaint, aFinal);
+            Array.ForEach(followers, _ => _.SetValue(aFigure, aPaint, aFinal));
+        }
+    }
+
+    /// <summary>
+    /// Makes the fill a plain colour; the solid colour's listeners hear of it too.
+    /// </summary>
+    public class SetSolidFillPaintTypeAction : SetFillPaintTypeAction {
+        public SetSolidFillPaintTypeAction(ValueAction<EWPaint> aDelegate, ValueAction<EWPaint> aSolidNotifier)
+            : base(aDelegate, EWPaintType.PAINT_TYPE_COLOR, aSolidNotifier) {
+        }
+    }
+
+    /// <summary>
+    /// Makes the fill a gradient, then sets its stop colours through the gradient colour action.
+    /// </summary>
+    public class SetLinearFillPaintTypeAction : SetFillPaintTypeAction {
+        public SetLinearFillPaintTypeAction(ValueAction<EWPaint> aDelegate, ValueAction<EWPaint> aSolidNotifier, ValueAction<EWPaint> aGradientColorAction)
+            : base(aDelegate, EWPaintType.PAINT_TYPE_GRADIENT, aSolidNotifier, aGradientColorAction) {
+        }
+    }
+
+    /// <summary>
+    /// As the linear one: EWPaintType has one gradient type for both.
+    /// </summary>
+    public class SetRadialFillPaintTypeAction : SetFillPaintTypeAction {
+        public SetRadialFillPaintTypeAction(ValueAction<EWPaint> aDelegate, ValueAction<EWPaint> aSolidNotifier, ValueAction<EWPaint> aGradientColorAction)
+            : base(aDelegate, EWPaintType.PAINT_TYPE_GRADIENT, aSolidNotifier, aGradientColorAction) {
+        }
     }
 }

@@ -15,6 +15,19 @@ namespace IxdeRia.Actions.Layers
 
 		public virtual void Invoke(object aContext)
 		{
+			AddLayer(aContext, null);
+		}
+
+		/// <summary>
+		/// Adds a layer on top and makes it the active one. Without a name it is called "Layer"
+		/// and its number.
+		/// </summary>
+		internal static void AddLayer(object aContext, string aName)
+		{
+			AbstractLayerAction.Change(aContext, "Add Layer", (aDrawing, aManager) => {
+				aDrawing.AddLayer(aName ?? "Layer " + (aDrawing.Layers.Count + 1));
+				aDrawing.ActiveLayer = aDrawing.Layers.Count - 1;
+			});
 		}
 	}
 }

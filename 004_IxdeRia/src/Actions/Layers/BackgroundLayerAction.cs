@@ -12,10 +12,12 @@ namespace IxdeRia.Actions.Layers
         }
 
         /// <summary>
-        /// Virtual so subclasses can change how the background layer is handled.
+        /// Virtual so subclasses can change how the background layer is handled. Makes the active
+        /// layer a background layer, or a plain one again.
         /// </summary>
         public virtual void Invoke(object aContext)
         {
+            AbstractLayerAction.SetOnActiveLayer(aContext, "Background Layer", _ => _.Background, (aLayer, aValue) => aLayer.Background = aValue, _ => !_);
         }
     }
 }

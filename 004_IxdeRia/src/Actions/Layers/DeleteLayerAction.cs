@@ -1,6 +1,5 @@
 using Meltetix.Actions;
 using IxdeRia.Core;
-using IxdeRia.Utils;
 using Meltetix.Undo;
 
 namespace IxdeRia.Actions.Layers
@@ -14,8 +13,12 @@ namespace IxdeRia.Actions.Layers
 		{
 		}
 
+		/// <summary>
+		/// Deletes the active layer with its figures.
+		/// </summary>
 		public virtual void Invoke(object aContext)
 		{
+			AbstractLayerAction.Change(aContext, "Delete Layer", (aDrawing, aManager) => AbstractLayerAction.RemoveLayer(aDrawing, aManager, aDrawing.ActiveLayer));
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using IxdeRia.Commands;
 using IxdeRia.Core;
 using IxdeRia.Extensions.Updates;
 
@@ -11,8 +10,17 @@ namespace IxdeRia.Actions.Layers
 	{
 		private readonly bool locked;
 
+		public LayerLockingAction(bool aLocked)
+		{
+			locked = aLocked;
+		}
+
+		/// <summary>
+		/// Locks or unlocks the active layer.
+		/// </summary>
 		public override void Invoke(object aContext)
 		{
+			SetOnActiveLayer(aContext, "Lock Layer", _ => _.Locked, (aLayer, aValue) => aLayer.Locked = aValue, _ => locked);
 		}
 	}
 }

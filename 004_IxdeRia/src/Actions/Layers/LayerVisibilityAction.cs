@@ -9,8 +9,17 @@ namespace IxdeRia.Actions.Layers
 	{
 		private readonly bool visibility;
 
+		public LayerVisibilityAction(bool aVisibility)
+		{
+			visibility = aVisibility;
+		}
+
+		/// <summary>
+		/// Shows or hides the active layer.
+		/// </summary>
 		public override void Invoke(object aContext)
 		{
+			SetOnActiveLayer(aContext, "Layer Visibility", _ => _.Visible, (aLayer, aValue) => aLayer.Visible = aValue, _ => visibility);
 		}
 	}
 }

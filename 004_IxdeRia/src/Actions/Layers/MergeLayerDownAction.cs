@@ -14,8 +14,19 @@ namespace IxdeRia.Actions.Layers
 		{
 		}
 
+		/// <summary>
+		/// The layer below becomes the active one; on the bottom layer nothing changes.
+		/// </summary>
 		public virtual void Invoke(object aContext)
 		{
+			AbstractLayerAction.Change(aContext, "Merge Layer Down", (aDrawing, aManager) => {
+				int vIndex = aDrawing.ActiveLayer;
+				if (vIndex > 0)
+				{
+					AbstractLayerAction.MergeDown(aDrawing, aManager, vIndex);
+					aDrawing.ActiveLayer = vIndex - 1;
+				}
+			});
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Meltetix.Actions;
 using IxdeRia.Core;
 using IxdeRia.Figures;
@@ -14,17 +16,33 @@ namespace IxdeRia.Actions.Layers
 
 		public MoveToLayerAction(int aIndex)
 		{
+			index = aIndex;
 		}
 
 		public virtual void Invoke(object aContext)
 		{
+			InvokeWithName(aContext);
 		}
 
 		/// <summary>
-		/// The name is optional and defaults to null.
+		/// The name is optional and defaults to null. Given, the selected figures go to the layer
+		/// of that name, else to the layer at the index; they keep their order.
 		/// </summary>
 		public virtual void InvokeWithName(object aContext, string aName = null)
 		{
+			List<Figure> vFigures = AbstractLayerAction.ViewOf(aContext).SelectedFigures.ToList();
+			AbstractLayerAction.Change(aContext, "Move to Layer", (aDrawing, aManager) => {
+				IList<Layer> vLayers = aDrawing.Layers;
+				Layer vTarget = aName != null ? vLayers.FirstOrDefault(_ => _.Name == aName) : vLayers[index];
+				foreach (Figure vFigure in vLayers.SelectMany(_ => _.Figures).Where(vFigures.Contains).ToList())
+				{
+					if (vTarget != null && vFigure.Parent != vTarget)
+					{
+						((Layer) vFigure.Parent).Remove(vFigure);
+						vTarget.AddFigure(vFigure);
+					}
+				}
+			});
 		}
 	}
 }

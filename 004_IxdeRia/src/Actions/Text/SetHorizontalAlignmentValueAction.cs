@@ -18,7 +18,7 @@ namespace IxdeRia.Actions.Text {
         #region ContextSensitive implementation
 
         public Type ValueType {
-            get { return typeof(EWColor); }
+            get { return typeof(bool); }
         }
 
         #endregion
