@@ -22,6 +22,15 @@ namespace IxdeRia.Core
         public abstract void Remove(Figure aFigure);
 
         /// <summary>
+        /// Maps the children's coordinates to the drawing's. Children are kept in drawing
+        /// coordinates, so this is the identity.
+        /// </summary>
+        public virtual EWAffineTransform ChildToWorldMatrix()
+        {
+            return new EWAffineTransform();
+        }
+
+        /// <summary>
         /// Called by a child after it moved by itself, so the parent's bounds take it in.
         /// </summary>
         public virtual void SetBoundsAfterChildMove()
