@@ -82,5 +82,26 @@ namespace Program.Tests.Actions
             Assert.Equal(0, vLine1.Point1.x);
             Assert.Equal(-10, vLine2.Point1.y);
         }
+
+        [Fact]
+        public void TextToPathsPutsAGlyphOutlineWhereEachLetterIsDrawnAndUndoTakesThemBack()
+        {
+            fixture.First.SetBounds(new EWRectangle(0, 0, 200, 100));
+            fixture.First.TextContent = "Hi";
+            fixture.First.FontSize = 40;
+
+            new TextToPathsAction().Invoke(fixture.Select(fixture.First).View);
+
+            PathShapeFigure[] vGlyphs = fixture.View.SelectedFigures.OfType<PathShapeFigure>().ToArray();
+            Assert.Equal(2, vGlyphs.Length);
+            Assert.Equal("", fixture.First.TextContent);
+            EWRectangle vText = fixture.View.Drawing.BoundingRectForList(vGlyphs);
+            Assert.InRange(vText.y, 30, 50);
+            Assert.InRange(vText.y + vText.height, 50, 70);
+            Assert.True(vGlyphs[0].Bounds.x < vGlyphs[1].Bounds.x);
+            fixture.Undo();
+            Assert.Equal("Hi", fixture.First.TextContent);
+            Assert.Equal(3, Figures.Length);
+        }
     }
 }

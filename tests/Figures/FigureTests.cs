@@ -200,5 +200,20 @@ namespace Program.Tests.Figures
             vDrawing.Remove(vFront);
             Assert.Single(vDrawing.AllFigures);
         }
+
+        [Fact]
+        public void FiguresOfADrawingFilledBeforeItHasAViewRegisterTheirUndoOnThatView()
+        {
+            StandardDrawing vDrawing = new StandardDrawing();
+            RectangleFigure vFigure = new RectangleFigure(10, 10, 40, 20);
+            vDrawing.AddFigure(vFigure);
+            StandardDrawingViewDelegate vView = new Program.Tests.Actions.StyleTestView().View;
+            vView.Drawing = vDrawing;
+
+            vFigure.StrokeVisible = false;
+            vView.UndoManager.Undo();
+
+            Assert.True(vFigure.StrokeVisible);
+        }
     }
 }

@@ -1,4 +1,4 @@
-using IxdeRia.Actions.Figure;
+using IxdeRia.Actions.Adjustment;
 
 namespace IxdeRia.Core
 {
@@ -8,12 +8,12 @@ namespace IxdeRia.Core
     public static class ScalableMixin
     {
         /// <summary>
-        /// Scaling goes through ScaleAction with the figure's own view.
+        /// Scaling goes through ScaleByAction with the figure's own view.
         /// </summary>
         public static void Scale(this Scalable aTarget, float aFactor)
         {
             DrawingView context = aTarget.DrawingView;
-            ScaleAction.INSTANCE.Do(aTarget, context, aFactor);
+            ScaleByAction.INSTANCE.Do(aTarget, context, aFactor);
         }
 
         public static void ScaleAttributes(this Scalable aTarget, float aFactor)

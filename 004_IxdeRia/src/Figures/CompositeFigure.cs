@@ -45,16 +45,11 @@ namespace IxdeRia.Figures
                 // Fire undoable event: this change will not be undone, so send the update to the subfigures now
                 // BEFORE setting the drawing on the composite.
                 DrawingView vOriginalDrawing1 = this.DrawingView;
-                // Children are reassigned only when a view was already set; on the first
-                // assignment they keep their own.
-                if (vOriginalDrawing1 != null)
+                for (int i = 0; i < this.figures.Count; i++)
                 {
-                    for (int i = 0; i < this.figures.Count; i++)
-                    {
-                        Figure f = this.figures[i];
-                        f.DrawingView = value;
-                        f.AddFigureListener(this);
-                    }
+                    Figure f = this.figures[i];
+                    f.DrawingView = value;
+                    f.AddFigureListener(this);
                 }
 
                 this.FireUndoableEditHappened(

@@ -71,14 +71,14 @@ namespace IxdeRia.Figures
             {
                 if (view != null)
                 {
-                    view.Removedrawingevent(this.HandleDrawingViewEvent);
-                    view.RemoveHandler(DrawingViewEventChanged.UPDATE, this.HandleZoomed);
+                    view.DrawingViewEventHandlers -= this.HandleDrawingViewEvent;
+                    view.Zoomed -= this.HandleZoomed;
                 }
                 view = value;
                 if (view != null)
                 {
-                    view.Adddrawingevent(this.HandleDrawingViewEvent);
-                    view.AddHandler(DrawingViewEventChanged.UPDATE, this.HandleZoomed);
+                    view.DrawingViewEventHandlers += this.HandleDrawingViewEvent;
+                    view.Zoomed += this.HandleZoomed;
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace IxdeRia.Figures
 
         private void HandleDrawingViewEvent(DrawingView aFigure, DrawingViewEvent aEventArgs)
         {
-            if (aFigure.HasViewChanged() || aEventArgs.DrawingChanged)
+            if (aEventArgs.EventType == DrawingViewEventType.SCALE_FACTOR_CHANGED || aEventArgs.EventType == DrawingViewEventType.FIGURE_STATE_CHANGED)
             {
                 this.Changed();
             }
@@ -134,15 +134,16 @@ namespace IxdeRia.Figures
             DrawingView view = this.view != null ? this.view : DrawingView.activeView;
             EWPoint point = new EWPoint();
 
-            float viewportOffsetX = view.ViewportOffsetX;
-            float viewportOffsetY = view.ViewportOffsetY;
-            float viewportWidth = view.ViewportWidth;
-            float viewportHeight = view.ViewportHeight;
+            EWRectangle viewport = ((StandardDrawingViewDelegate)view).ViewBounds;
+            float viewportOffsetX = viewport.x;
+            float viewportOffsetY = viewport.y;
+            float viewportWidth = viewport.width;
+            float viewportHeight = viewport.height;
 
             if (orientation == RulerOrientation.HORIZONTAL)
             {
                 //draw points for visibility
-                EWRectangle bounds = view.GetLimitedScaledDownBoundingRectangle();
+                EWRectangle bounds = viewport;
                 line.x1 = bounds.x;
                 line.x2 = bounds.x + bounds.width;
 
@@ -188,7 +189,7 @@ namespace IxdeRia.Figures
             else
             {
                 // find the left extrem of the scaled down area
-                EWRectangle bounds = view.GetLimitedScaledDownBoundingRectangle();
+                EWRectangle bounds = viewport;
                 line.y1 = bounds.y;
                 line.y2 = bounds.y + bounds.height;
 

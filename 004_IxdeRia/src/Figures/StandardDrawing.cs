@@ -108,7 +108,7 @@ namespace IxdeRia.Figures
         public void RemoveLayer(int aIndex)
         {
             base.Remove(Layers[aIndex]);
-            activeLayer = System.Math.Min(activeLayer, Count - 1);
+            activeLayer = System.Math.Max(0, System.Math.Min(activeLayer, Count - 1));
             FireStateChanged();
         }
 

@@ -55,10 +55,6 @@ namespace IxdeRia.Tools {
 					(this.point1.GetDistanceTo(vPoint4))
 				);
 				
-				this.DrawingView.ScrollView(
-					(float) ((this.point2.x + vPoint3.x - this.point1.x - vPoint4.x) / 2),
-					(float) ((this.point2.y + vPoint3.y - this.point1.y - vPoint4.y) / 2)
-				);
 				this.point1 = vPoint4;
 				this.DrawingView.Zoom = this.DrawingView.Zoom * vZoom;
 			}

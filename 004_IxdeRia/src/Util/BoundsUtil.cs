@@ -7,11 +7,11 @@ namespace IxdeRia.Util {
         /// Moves the figure without going through MoveBy and without registering undo.
         /// </summary>
         public static void Translate(Figure aFigure, TranslationData aData) {
-            AreaAware.MoveSilently(aFigure, aData.moveX, aData.moveY);
+            aFigure.Move(aData.moveX, aData.moveY);
         }
 
         public static void Transform(Figure aFigure, EWAffineTransformStack aTransform) {
-            AreaAware.Transform(aFigure, aTransform);
+            ((Transformable)aFigure).Transform(aTransform);
         }
     }
 }

@@ -24,38 +24,42 @@ namespace IxdeRia.Util {
         /// setter in the target may register its own undo entry.
         /// </summary>
         public static void CopyAttributes(Figure aSource, Figure aTarget) {
-            aTarget.Rotation = aSource.Rotation;
-            aTarget.FlippedHorizontal = aSource.FlippedHorizontal;
-            aTarget.FlippedVertical = aSource.FlippedVertical;
-            aTarget.CenterOfRotationRatio = aSource.CenterOfRotationRatio;
+            if (aSource is Rotatable vSource && aTarget is Rotatable vTarget) {
+                vTarget.Rotation = vSource.Rotation;
+                vTarget.CenterOfRotationRatio = vSource.CenterOfRotationRatio;
+            }
+            if (aSource is AbstractLockableFigure vFrom && aTarget is AbstractLockableFigure vTo) {
+                vTo.FlippedHorizontal = vFrom.FlippedHorizontal;
+                vTo.FlippedVertical = vFrom.FlippedVertical;
+            }
 
-            CopyRoundedCornerAttributes(aSource, aTarget);
-            CopyShadowedAttributes(aSource, aTarget);
-            CopyStrokedAttributes(aSource, aTarget);
-            CopyFilledAttributes(aSource, aTarget);
+            if (aSource is RoundedCorner && aTarget is RoundedCorner) CopyRoundedCornerAttributes((RoundedCorner)aSource, (RoundedCorner)aTarget);
+            if (aSource is Shadowed && aTarget is Shadowed) CopyShadowedAttributes((Shadowed)aSource, (Shadowed)aTarget);
+            if (aSource is Stroked && aTarget is Stroked) CopyStrokedAttributes((Stroked)aSource, (Stroked)aTarget);
+            if (aSource is Filled && aTarget is Filled) CopyFilledAttributes((Filled)aSource, (Filled)aTarget);
         }
 
         public static void CopyRoundedCornerAttributes(RoundedCorner aSource, RoundedCorner aTarget) {
-            aTarget.Roundedness = aSource.Roundedness;
+            aTarget.CornerRadius = aSource.CornerRadius;
         }
 
         public static void CopyShadowedAttributes(Shadowed aSource, Shadowed aTarget) {
-            aTarget.Shadowed = aSource.Shadowed;
+            aTarget.ShadowVisible = aSource.ShadowVisible;
             aTarget.ShadowColor = aSource.ShadowColor;
             aTarget.ShadowOffset = aSource.ShadowOffset;
             aTarget.ShadowBlurType = aSource.ShadowBlurType;
         }
 
         public static void CopyStrokedAttributes(Stroked aSource, Stroked aTarget) {
-            aTarget.Stroked = aSource.Stroked;
+            aTarget.StrokeVisible = aSource.StrokeVisible;
             aTarget.StrokeColor = aSource.StrokeColor;
-            aTarget.StrokeWidth = aSource.StrokeWidth;
-            aTarget.StrokeStyle = aSource.StrokeStyle;
+            aTarget.StrokeSize = aSource.StrokeSize;
+            aTarget.StrokeDashPattern = aSource.StrokeDashPattern;
         }
 
         public static void CopyFilledAttributes(Filled aSource, Filled aTarget) {
             // Only the fill paint reference is assigned; the shared paint object is not copied.
-            aTarget.Filled = aSource.Filled;
+            aTarget.FillVisible = aSource.FillVisible;
 
             aTarget.FillPaint = aSource.FillPaint;
         }

@@ -10,7 +10,16 @@ namespace IxdeRia.Actions.Adjustment {
     /// bounds about their top-left corner, ScaleAttributes their size-dependent attributes.
     /// </summary>
     public class ScaleByAction : UndoAwareSelectionAction {
+        public static readonly ScaleByAction INSTANCE = new ScaleByAction();
+
         public ScaleByAction() {
+        }
+
+        /// <summary>
+        /// Scales one figure by aFactor as one undo step on aView.
+        /// </summary>
+        public void Do(Scalable aTarget, DrawingView aView, float aFactor) {
+            InOneStep(aView, () => aTarget.Scale(aFactor, true));
         }
 
         /// <summary>
