@@ -12,9 +12,15 @@ namespace Meltetix.Menus
     /// </summary>
     public abstract class AbstractValueActionElement<T> : Element
     {
+        protected AbstractValueActionElement (string id, ValueAction<T> action)
+            : base(id)
+        {
+            Action = action;
+        }
+
         virtual public ValueAction<T> Action { private set; get; }
 
-        public object Context
+        public override object Context
         {
             get
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 using MonoTouch.UIKit;
 
@@ -11,5 +12,18 @@ namespace Meltetix.Menus
     {
         readonly Action action;
         readonly MenuAction menuAction;
+
+        public ActionElement (string id, Action action, MenuAction menuAction = MenuAction.ClearSelectionAndDismiss)
+            : base(id)
+        {
+            this.action = action;
+            this.menuAction = menuAction;
+        }
+
+        public override Task<MenuAction> HandleAsync ()
+        {
+            action ();
+            return Task.FromResult (menuAction);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 using MonoTouch.Foundation;
 
@@ -14,6 +15,21 @@ namespace Meltetix.Menus
     {
         T action;
         readonly MenuAction menuAction;
+
+        public AsyncContextualActionElement (string id, MenuAction menuAction = MenuAction.ClearSelectionAndDismiss)
+            : base(id)
+        {
+            this.menuAction = menuAction;
+        }
+
+        /// <summary>
+        /// Runs the action on the menu's context.
+        /// </summary>
+        public override async Task<MenuAction> HandleAsync ()
+        {
+            await Action.InvokeAsync (parent.Context);
+            return menuAction;
+        }
         
         T Action
         {

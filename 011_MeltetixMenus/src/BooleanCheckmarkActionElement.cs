@@ -1,4 +1,7 @@
 using System;
+using System.Threading.Tasks;
+
+using Meltetix.Actions;
 
 using MonoTouch.UIKit;
 
@@ -9,6 +12,20 @@ namespace Meltetix.Menus
     /// </summary>
     public class BooleanCheckmarkActionElement : AbstractValueActionElement<bool>
     {
+        public BooleanCheckmarkActionElement (string id, ValueAction<bool> action)
+            : base(id, action)
+        {
+        }
+
+        /// <summary>
+        /// A tap flips the value; the refresh shows the new checkmark.
+        /// </summary>
+        public override Task<MenuAction> HandleAsync ()
+        {
+            Action.Value = !Action.Value;
+            return Task.FromResult (MenuAction.ClearSelectionAndRefresh);
+        }
+
         public override string CellId { get { return "BooleanCheckmarkActionElement"; } }
 
         protected override void ConfigureCell (UITableViewCell cell)

@@ -1,5 +1,7 @@
 using System;
 
+using Meltetix.Actions;
+
 using MonoTouch.UIKit;
 
 namespace Meltetix.Menus
@@ -12,6 +14,11 @@ namespace Meltetix.Menus
         UITableViewCell cell;
         UISwitch control;
         
+        public BooleanValueActionElement (string id, ValueAction<bool> action)
+            : base(id, action)
+        {
+        }
+
         public override string CellId { get { return "BooleanValueActionElement"; } }
         protected UISwitch Switch { get { return control; } }
         
@@ -24,6 +31,17 @@ namespace Meltetix.Menus
             if (control != null) control.ValueChanged -= handleValueChanged;
         }
         
+        protected override void ConfigureCell (UITableViewCell cell)
+        {
+            this.cell = cell;
+            cell.TextLabel.Text = name;
+            cell.SelectionStyle = UITableViewCellSelectionStyle.None;
+            if (control != null) control.ValueChanged -= handleValueChanged;
+            control = new UISwitch { On = Action.Value };
+            control.ValueChanged += handleValueChanged;
+            cell.ContentView.AddSubview (control);
+        }
+
         void handleValueChanged (object sender, EventArgs e)
         {
             // Read at event time so the action always gets the state the user just set.

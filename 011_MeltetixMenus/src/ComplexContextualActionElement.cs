@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 using MonoTouch.Foundation;
 
@@ -14,6 +15,22 @@ namespace Meltetix.Menus
         readonly Func<ContextualAction> factory;
         ContextualAction action;
         readonly MenuAction menuAction;
+
+        public ComplexContextualActionElement (string id, Func<ContextualAction> factory, MenuAction menuAction = MenuAction.ClearSelectionAndDismiss)
+            : base(id)
+        {
+            this.factory = factory;
+            this.menuAction = menuAction;
+        }
+
+        /// <summary>
+        /// Runs the action on the menu's context.
+        /// </summary>
+        public override Task<MenuAction> HandleAsync ()
+        {
+            Action.PerformAction (parent.Context, new ActionParameterList ());
+            return Task.FromResult (menuAction);
+        }
         
         ContextualAction Action
         {

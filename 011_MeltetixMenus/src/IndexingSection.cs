@@ -1,7 +1,14 @@
+using System.Collections.Generic;
+
 namespace Meltetix.Menus
 {
+    /// <summary>
+    /// Section that indexes its elements by id as they are added.
+    /// </summary>
     public partial class IndexingSection : Section
     {
+        readonly Dictionary<string, Element> index = new Dictionary<string, Element>();
+
         public IndexingSection()
             : base()
         {
@@ -25,6 +32,11 @@ namespace Meltetix.Menus
             indexAnElement(element);
 
             Add(element);
+        }
+
+        void indexAnElement(Element element)
+        {
+            index[element.Id] = element;
         }
 
 

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
@@ -60,6 +61,37 @@ namespace Meltetix.Menus
         virtual public string ImagePath { get { return null; } }
         virtual public UIImage Icon { get { return null; } }
         virtual public bool CanDelete { get { return false; } }
+
+        /// <summary>
+        /// The context the element belongs to; null shows it in every context.
+        /// </summary>
+        virtual public object Context { get { return null; } }
+
+        /// <summary>
+        /// Runs when the element's row is tapped; the result tells the menu what to do next.
+        /// </summary>
+        virtual public Task<MenuAction> HandleAsync ()
+        {
+            return Task.FromResult (MenuAction.Nothing);
+        }
+
+        /// <summary>
+        /// Runs when the element's row is deleted.
+        /// </summary>
+        virtual public Task<MenuAction> HandleEditingAsync ()
+        {
+            return Task.FromResult (MenuAction.Nothing);
+        }
+
+        /// <summary>
+        /// A new cell of the element's cell id, configured for the element.
+        /// </summary>
+        public UITableViewCell GetCell (UITableView tableView)
+        {
+            var cell = new UITableViewCell (UITableViewCellStyle.Value1, CellId);
+            ConfigureCell (cell);
+            return cell;
+        }
         
         #region IDisposable implementation
         public void Dispose ()

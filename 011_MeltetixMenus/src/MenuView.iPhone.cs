@@ -67,9 +67,15 @@ namespace Meltetix.Menus
             searchBar.ResignFirstResponder();
         }
 
+        /// <summary>
+        /// The search bar takes the top 44 points when shown; the table fills the rest.
+        /// </summary>
         public override void LayoutSubviews ()
         {
             base.LayoutSubviews ();
+            float top = searchBar.Hidden ? 0 : 44;
+            searchBar.Frame = new System.Drawing.RectangleF (0, 0, Bounds.Width, 44);
+            tableView.Frame = new System.Drawing.RectangleF (0, top, Bounds.Width, Bounds.Height - top);
         }
     }
 }

@@ -88,6 +88,27 @@ namespace Meltetix.Menus
             source.RefreshTable ();
         }
         
+        /// <summary>
+        /// A table of the section's rows, under a search bar when the section can be searched.
+        /// </summary>
+        public override void LoadView ()
+        {
+            SearchMode searchMode = source.Section == null ? SearchMode.None : source.Section.SearchMode;
+            var menuView = new MenuView (UIScreen.MainScreen.Bounds, style, searchMode != SearchMode.None);
+            menuView.TableView.Source = source;
+            source.TableView = menuView.TableView;
+            if (searchMode != SearchMode.None)
+            {
+                menuView.Searchable = true;
+                menuView.SearchCanceled += HandleSearchCanceled;
+                if (searchMode == SearchMode.Live)
+                    menuView.SearchTextChanged += HandleSearchTextChanged;
+                else
+                    menuView.SearchPressed += HandleSearchPressed;
+            }
+            View = menuView;
+        }
+
         public override void ViewDidLoad ()
         {
             // The timer only exists after the view loads; search handlers called before that would

@@ -126,6 +126,29 @@ namespace Meltetix.Menus
         public Section Section { get { return section; } set { section = value; } }
 
         /// <summary>
+        /// The table the source fills; RefreshTable reloads it.
+        /// </summary>
+        public UITableView TableView { get; set; }
+
+        public override int RowsInSection (UITableView tableView, int sectionIndex)
+        {
+            return section == null ? 0 : section.Count;
+        }
+
+        public override UITableViewCell GetCell (UITableView tableView, NSIndexPath indexPath)
+        {
+            return section [indexPath.Row].GetCell (tableView);
+        }
+
+        public void RefreshTable ()
+        {
+            if (TableView != null)
+                TableView.ReloadData ();
+            if (Refreshed != null)
+                Refreshed ();
+        }
+
+        /// <summary>
         /// Only Delete is handled; the element decides what deleting means and which follow-up to
         /// run.
         /// </summary>

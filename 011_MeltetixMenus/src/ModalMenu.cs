@@ -10,10 +10,14 @@ namespace Meltetix.Menus
         static ModalMenuService service;
 
         /// <summary>
-        /// Falls back to the popover service when it also implements ModalMenuService; otherwise
-        /// null, and Show then throws.
+        /// Falls back to the popover service when it also implements ModalMenuService, and
+        /// otherwise to the standard modal service.
         /// </summary>
-        public static ModalMenuService RegisteredService { get { return service ?? PopoverMenu.RegisteredService as ModalMenuService; } }
+        public static ModalMenuService RegisteredService
+        {
+            get { return service ?? PopoverMenu.RegisteredService as ModalMenuService ?? (service = new StandardModalMenuService ()); }
+            set { service = value; }
+        }
 
         public static void Show(Section section, UIViewController relativeToController,
                                 object context = null,

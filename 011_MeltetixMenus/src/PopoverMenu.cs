@@ -10,9 +10,13 @@ namespace Meltetix.Menus
         static PopoverMenuService service;
 
         /// <summary>
-        /// Null until a service is assigned, so every Show call needs one registered first.
+        /// The service every Show goes to: the standard one until another is registered.
         /// </summary>
-        public static PopoverMenuService RegisteredService { get { return service; } }
+        public static PopoverMenuService RegisteredService
+        {
+            get { return service ?? (service = new StandardPopoverMenuService ()); }
+            set { service = value; }
+        }
                 
         public static void Show(Section section, UIView relativeToView,
                                 object context=null,

@@ -54,12 +54,12 @@ namespace Meltetix.Menus
         
         public virtual float HeaderHeight { set { headerHeight = value; } }
         
-        public SearchMode SearchMode { set { searchMode = value; } }
+        public SearchMode SearchMode { get { return searchMode; } set { searchMode = value; } }
         
         /// <summary>
         /// Setting even null turns on context filtering: null then matches every element.
         /// </summary>
-        public virtual object Context
+        public new virtual object Context
         {
             get
             {
@@ -272,6 +272,11 @@ namespace Meltetix.Menus
         }
         
         static public Section Empty = null;
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator ()
+        {
+            return Elements.GetEnumerator ();
+        }
         
         /// <summary>
         /// The filtered list is sorted separately so the visible order matches.

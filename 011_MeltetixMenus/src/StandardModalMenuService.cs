@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 using MonoTouch.UIKit;
 
@@ -11,6 +12,7 @@ namespace Meltetix.Menus
     {
         MenuViewController menuViewController;
         UINavigationController navigationController;
+        TaskCompletionSource<bool> dismissed;
 
         public StandardModalMenuService()
         {
@@ -20,17 +22,37 @@ namespace Meltetix.Menus
                          object context = null,
                          UITableViewStyle style = UITableViewStyle.Grouped)
         {
-            // Does nothing while a menu is open; the state is only reset through HandleDismissed.
+            // Does nothing while a menu is open; the Done button resets the state through
+            // HandleDismissed.
             if (menuViewController == null)
             {
-                Setup (section, context, style);
+                Setup (section, context, style, true);
                 relativeToController.PresentModalViewController (navigationController, true);
             }
         }
 
+        /// <summary>
+        /// Ends with true once the menu is dismissed, or at once with false while another menu is
+        /// open.
+        /// </summary>
+        public Task<bool> ShowAsync(Section section, UIViewController relativeToController,
+                                    object context = null,
+                                    UITableViewStyle style = UITableViewStyle.Grouped,
+                                    bool showDone = false)
+        {
+            if (menuViewController != null)
+                return Task.FromResult (false);
+
+            dismissed = new TaskCompletionSource<bool> ();
+            Setup (section, context, style, showDone);
+            relativeToController.PresentModalViewController (navigationController, true);
+            return dismissed.Task;
+        }
+
         void Setup(Section section,
-                   object context = null,
-                   UITableViewStyle style = UITableViewStyle.Grouped)
+                   object context,
+                   UITableViewStyle style,
+                   bool showDone)
         {
             menuViewController = new MenuViewController(section, style);
             menuViewController.MenuContext = context;
@@ -42,9 +64,11 @@ namespace Meltetix.Menus
                                                        // Dismisses through the presenter because the
                                                        // navigation controller was presented modally.
                                                        navigationController.PresentingViewController.DismissModalViewControllerAnimated(true);
+                                                       HandleDismissed (null, null);
                                                    });
             menuViewController.NavigationItem.Title = section.Details ?? section.name;
-            menuViewController.NavigationItem.RightBarButtonItem = cancelButton;
+            if (showDone)
+                menuViewController.NavigationItem.RightBarButtonItem = cancelButton;
 
             ApplyStyles(navigationController, menuViewController, cancelButton);
             // Raised before the presentation begins.
@@ -60,6 +84,9 @@ namespace Meltetix.Menus
             if (menuViewController != null) menuViewController.Section = Section.Empty;
             menuViewController = null;
             navigationController = null;
+            if (dismissed != null)
+                dismissed.TrySetResult (true);
+            dismissed = null;
         }
     }
 }

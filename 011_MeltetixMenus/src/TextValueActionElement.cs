@@ -1,5 +1,7 @@
 using System;
 
+using Meltetix.Actions;
+
 using MonoTouch.UIKit;
 
 namespace Meltetix.Menus
@@ -9,6 +11,11 @@ namespace Meltetix.Menus
     /// </summary>
     public class TextValueActionElement : AbstractValueActionElement<string>
     {
+        public TextValueActionElement (string id, ValueAction<string> action)
+            : base(id, action)
+        {
+        }
+
         public override string CellId { get { return "TextValueActionElement"; } }
 
         /// <summary>

@@ -1,6 +1,5 @@
 namespace Meltetix.Menus {
 	using Meltetix.Actions;
-	using Meltetix.Pen;
 
 	/// <summary>
 	/// Base entry for a typed value action; the enabled state comes from the action for the stored
@@ -9,6 +8,12 @@ namespace Meltetix.Menus {
 	public abstract class AbstractValueAction<T> : StandardMenuEntry {
 		private readonly object context;
 		private readonly ValueAction<T> valueAction;
+
+		protected AbstractValueAction(object aContext, string aId, ValueAction<T> aValueAction)
+			: base(aId, null) {
+			context = aContext;
+			valueAction = aValueAction;
+		}
 
 		public object Context {
 			get { return context; }

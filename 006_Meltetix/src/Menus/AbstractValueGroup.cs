@@ -1,6 +1,5 @@
 namespace Meltetix.Menus {
 	using Meltetix.Actions;
-	using Meltetix.Pen;
 
 	/// <summary>
 	/// Base group for a typed value action; like the entry form, Enabled follows ValueAction.
@@ -8,6 +7,12 @@ namespace Meltetix.Menus {
 	public abstract class AbstractValueGroup<T> : StandardMenuGroup {
 		private readonly object context;
 		private readonly ValueAction<T> valueAction;
+
+		protected AbstractValueGroup(object aContext, string aId, ValueAction<T> aValueAction)
+			: base(aId) {
+			context = aContext;
+			valueAction = aValueAction;
+		}
 
 		public virtual ValueAction<T> ValueAction {
 			get { return valueAction; }

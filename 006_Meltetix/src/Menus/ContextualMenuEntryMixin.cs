@@ -1,6 +1,5 @@
 namespace Meltetix.Menus {
 	using Meltetix.Actions;
-	using Meltetix.Threading;
 
 	public static class ContextualMenuEntryMixin {
 		/// <summary>

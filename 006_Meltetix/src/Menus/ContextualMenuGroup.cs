@@ -1,6 +1,7 @@
 namespace Meltetix.Menus {
+	using System;
+	using System.Threading.Tasks;
 	using Meltetix.Actions;
-	using Meltetix.Threading;
 
 	/// <summary>
 	///  Takes a generic ContextualAction and makes a group out of it.
@@ -17,6 +18,58 @@ namespace Meltetix.Menus {
 		private readonly AsyncContextualAction asyncAction;
 		private readonly object context;
 
+		public ContextualMenuGroup(object aContext, string aId, ContextualAction aAction)
+			: base(aId, aAction.Name ?? aId) {
+			context = aContext;
+			action = aAction;
+		}
+
+		public ContextualMenuGroup(object aContext, string aId, AsyncContextualAction aAction)
+			: base(aId, aAction.Name ?? aId) {
+			context = aContext;
+			asyncAction = aAction;
+		}
+
+		public bool IsActionAsync {
+			get { return asyncAction != null; }
+		}
+
+		/// <summary>
+		/// The action run on the group's context, or on the provider when the group has none;
+		/// its result tells whether it ran.
+		/// </summary>
+		public Func<Task<bool>> GetAction(ContextProvider aContextProvider) {
+			return () => {
+				object vContext = context ?? aContextProvider;
+				if (!action.GetEnabled(vContext)) return Task.FromResult(false);
+				action.Invoke(vContext);
+				return Task.FromResult(true);
+			};
+		}
+
+		public Func<Task<bool>> GetAsyncAction(ContextProvider aContextProvider) {
+			return async () => {
+				object vContext = context ?? aContextProvider;
+				if (!asyncAction.GetEnabled(vContext)) return false;
+				await asyncAction.InvokeAsync(vContext);
+				return true;
+			};
+		}
+
+		/// <summary>
+		/// Runs the plain or the async action, whichever the group holds.
+		/// </summary>
+		public new Task<bool> Action(ContextProvider aContextProvider) {
+			return (IsActionAsync ? GetAsyncAction(aContextProvider) : GetAction(aContextProvider))();
+		}
+
+		/// <summary>
+		/// The follow-up once the action has run; groups that have one override it.
+		/// </summary>
+		public virtual Task ContextualHandledAction(ContextProvider aContextProvider) {
+			return Task.CompletedTask;
+		}
+
 		public ContextualAction ContextualAction {
 			get { return action; }
 		}
@@ -28,7 +81,7 @@ namespace Meltetix.Menus {
 
 		public override bool Enabled {
 			// Both the action and the group-level check must allow the group.
-			get { return action.GetEnabled(context) && base.Enabled; }
+			get { return (IsActionAsync ? asyncAction.GetEnabled(context) : action.GetEnabled(context)) && base.Enabled; }
 		}
 	}
 }

@@ -13,6 +13,12 @@ namespace Meltetix.Menus {
 
 		private bool password = false;
 
+		public EditBooleanEntry(object aContext, string aId, ValueAction<bool> aAction)
+			: base(aId, null) {
+			context = aContext;
+			action = aAction;
+		}
+
 		public object Context {
 			get { return context; }
 		}

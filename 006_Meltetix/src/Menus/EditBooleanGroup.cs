@@ -12,6 +12,13 @@ namespace Meltetix.Menus {
 		private readonly object context;
 		private readonly Func<string> detailsProvider;
 
+		public EditBooleanGroup(object aContext, string aId, ValueAction<bool> aAction, Func<string> aDetailsProvider = null)
+			: base(aId) {
+			context = aContext;
+			action = aAction;
+			detailsProvider = aDetailsProvider;
+		}
+
 		public ValueAction<bool> Action {
 			get { return action; }
 		}

@@ -1,7 +1,6 @@
 namespace Meltetix.Menus {
 	using System;
 	using Meltetix.Actions;
-	using Meltetix.Pen;
 
 	/// <summary>
 	/// Menu entry that edits a list of email addresses through a string action.
@@ -13,6 +12,12 @@ namespace Meltetix.Menus {
 		private readonly object context;
 
 		private bool password = false;
+
+		public EditEmailListEntry(object aContext, string aId, ValueAction<string> aAction)
+			: base(aId, null) {
+			context = aContext;
+			action = aAction;
+		}
 
 		public bool Password {
 			set { password = value; }

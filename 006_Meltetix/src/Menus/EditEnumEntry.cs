@@ -12,6 +12,12 @@ namespace Meltetix.Menus {
 		private readonly ValueAction<object> action;
 		private readonly object context;
 
+		public EditEnumEntry(object aContext, string aId, ValueAction<object> aAction)
+			: base(aId, null) {
+			context = aContext;
+			action = aAction;
+		}
+
 		public Type EnumType {
 			get { return action.ValueType; }
 		}

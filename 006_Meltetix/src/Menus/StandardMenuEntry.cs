@@ -2,7 +2,6 @@ namespace Meltetix.Menus {
 	using System;
 	using System.Collections.Generic;
 	using Meltetix.Actions;
-	using Meltetix.Threading;
 
 	/// <summary>
 	/// Basic menu entry: an id, a display name and a callback, plus free-form hints keyed by
@@ -37,6 +36,7 @@ namespace Meltetix.Menus {
 		}
 
 		public Func<bool> Action {
+			get { return action; }
 			set { action = value; }
 		}
 
@@ -45,6 +45,7 @@ namespace Meltetix.Menus {
 		}
 
 		public virtual string Name {
+			get { return name; }
 			set { name = value; }
 		}
 
@@ -69,12 +70,18 @@ namespace Meltetix.Menus {
 		}
 
 		public MenuGroup Parent {
+			get { return parent; }
 			set { parent = value; }
 		}
 
 		public void SetHint(string aKey, object aValue) {
 			// Setting a hint twice replaces the earlier value.
 			hints[aKey] = aValue;
+		}
+
+		public string GetHint(string aKey) {
+			object vValue;
+			return hints.TryGetValue(aKey, out vValue) && vValue != null ? vValue.ToString() : null;
 		}
 	}
 }

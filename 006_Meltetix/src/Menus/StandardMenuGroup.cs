@@ -16,6 +16,11 @@ namespace Meltetix.Menus {
 
 		private object owner;
 
+		public StandardMenuGroup(string aId, string aName = null, Func<bool> aGroupIsEnabledAction = null)
+			: base(aId, aName, null) {
+			groupIsEnabledAction = aGroupIsEnabledAction;
+		}
+
 		public int EntryCount {
 			get { return entries.Count; }
 		}
@@ -25,8 +30,15 @@ namespace Meltetix.Menus {
 		}
 
 		public object Owner {
+			get { return owner; }
 			set { owner = value; }
 		}
+
+		/// <summary>
+		/// True when the view controller showing the group takes a fixed size rather than the
+		/// size of its rows.
+		/// </summary>
+		public bool IsViewControllerSized { get; set; }
 
 		/// <summary>
 		/// Enabled is checked each time the list is enumerated, so filtered results can change
@@ -52,6 +64,7 @@ namespace Meltetix.Menus {
 		}
 
 		public void AddEntry(MenuEntry aEntry) {
+			aEntry.Parent = this;
 			entries.Add(aEntry);
 		}
 

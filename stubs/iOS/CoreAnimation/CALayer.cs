@@ -21,6 +21,8 @@ namespace MonoTouch.CoreAnimation
 
 		private CALayer SuperLayer { get; set; }
 
+		public CALayer[] Sublayers { get { return sublayers.ToArray(); } }
+
 		public void AddSublayer(CALayer aLayer)
 		{
 			aLayer.RemoveFromSuperLayer();
@@ -41,6 +43,11 @@ namespace MonoTouch.CoreAnimation
 		public void SetNeedsDisplay()
 		{
 			DrawInContext(new CGContext());
+		}
+
+		public void SetNeedsDisplayInRect(RectangleF aRect)
+		{
+			SetNeedsDisplay();
 		}
 	}
 

@@ -1,7 +1,7 @@
 // Stand-in for MonoTouch.CoreGraphics: CGContext records what is drawn, one line a call in Calls
 // (for example "MoveTo(1, 2)"), with no rasteriser; CGColor keeps RGBA components, CGImage its
 // size and encoded bytes (PNG or JPEG, size read from the header), CGAffineTransform its six
-// numbers; CGGradient, CGColorSpace and CGPath are types only.
+// numbers, CGGradient its stops; CGColorSpace and CGPath are types only.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -13,6 +13,16 @@ namespace MonoTouch.CoreGraphics
 	public enum CGPathDrawingMode { Fill, EOFill, Stroke, FillStroke, EOFillStroke }
 
 	public enum CGTextEncoding { FontSpecific, MacRoman }
+
+	public enum CGLineCap { Butt, Round, Square }
+
+	public enum CGLineJoin { Miter, Round, Bevel }
+
+	public enum CGBlendMode
+	{
+		Normal, Multiply, Screen, Overlay, Darken, Lighten, ColorDodge, ColorBurn, SoftLight, HardLight,
+		Difference, Exclusion, Hue, Saturation, Color, Luminosity
+	}
 
 	public class CGContext : IDisposable
 	{
@@ -35,13 +45,25 @@ namespace MonoTouch.CoreGraphics
 		public void SetStrokeColor(float aRed, float aGreen, float aBlue, float aAlpha) { Record("SetStrokeColor", aRed, aGreen, aBlue, aAlpha); }
 		public void SetLineWidth(float aWidth) { Record("SetLineWidth", aWidth); }
 		public void SetLineDash(float aPhase, float[] aLengths, int aCount) { Record("SetLineDash", aPhase, aLengths.Take(aCount).ToArray()); }
+		public void SetLineCap(CGLineCap aCap) { Record("SetLineCap", aCap); }
+		public void SetLineJoin(CGLineJoin aJoin) { Record("SetLineJoin", aJoin); }
+		public void SetMiterLimit(float aLimit) { Record("SetMiterLimit", aLimit); }
+		public void SetAlpha(float aAlpha) { Record("SetAlpha", aAlpha); }
+		public void SetBlendMode(CGBlendMode aMode) { Record("SetBlendMode", aMode); }
+		public void SetShouldAntialias(bool aAntialias) { Record("SetShouldAntialias", aAntialias); }
+		public void SetShadowWithColor(SizeF aOffset, float aBlur, CGColor aColor) { Record("SetShadowWithColor", aOffset, aBlur, aColor); }
+		public void SaveState() { Record("SaveState"); }
+		public void RestoreState() { Record("RestoreState"); }
 
 		public void MoveTo(float aX, float aY) { Record("MoveTo", aX, aY); }
 		public void AddLineToPoint(float aX, float aY) { Record("AddLineToPoint", aX, aY); }
 		public void AddCurveToPoint(float aCp1X, float aCp1Y, float aCp2X, float aCp2Y, float aX, float aY) { Record("AddCurveToPoint", aCp1X, aCp1Y, aCp2X, aCp2Y, aX, aY); }
 		public void AddArc(float aX, float aY, float aRadius, float aStartAngle, float aEndAngle, bool aClockwise) { Record("AddArc", aX, aY, aRadius, aStartAngle, aEndAngle, aClockwise); }
 		public void AddEllipseInRect(RectangleF aRect) { Record("AddEllipseInRect", aRect); }
+		public void AddRect(RectangleF aRect) { Record("AddRect", aRect); }
 		public void ClosePath() { Record("ClosePath"); }
+		public void Clip() { Record("Clip"); }
+		public void EOClip() { Record("EOClip"); }
 
 		public void StrokePath() { Record("StrokePath"); }
 		public void DrawPath(CGPathDrawingMode aMode) { Record("DrawPath", aMode); }
@@ -49,6 +71,7 @@ namespace MonoTouch.CoreGraphics
 		public void StrokeRect(RectangleF aRect) { Record("StrokeRect", aRect); }
 		public void FillEllipseInRect(RectangleF aRect) { Record("FillEllipseInRect", aRect); }
 		public void DrawImage(RectangleF aRect, CGImage aImage) { Record("DrawImage", aRect, aImage); }
+		public void DrawLinearGradient(CGGradient aGradient, PointF aStart, PointF aEnd, CGGradientDrawingOptions aOptions) { Record("DrawLinearGradient", aGradient, aStart, aEnd); }
 
 		public void ConcatCTM(CGAffineTransform aTransform) { Record("ConcatCTM", aTransform); }
 		public void TranslateCTM(float aX, float aY) { Record("TranslateCTM", aX, aY); }
@@ -100,9 +123,26 @@ namespace MonoTouch.CoreGraphics
 		public static CGColorSpace CreateDeviceRGB() { return new CGColorSpace(); }
 	}
 
+	[Flags]
+	public enum CGGradientDrawingOptions { DrawsBeforeStartLocation = 1, DrawsAfterEndLocation = 2 }
+
+	/// <summary>Keeps its colour components (RGBA per stop) and their locations.</summary>
 	public class CGGradient
 	{
-		public CGGradient(CGColorSpace aColorSpace, float[] aComponents, float[] aLocations) { }
+		private readonly float[] components;
+		private readonly float[] locations;
+
+		public CGGradient(CGColorSpace aColorSpace, float[] aComponents, float[] aLocations)
+		{
+			components = aComponents;
+			locations = aLocations;
+		}
+
+		public override string ToString()
+		{
+			return "gradient(" + string.Join("; ", locations.Select((vLocation, i) => vLocation.ToString(CultureInfo.InvariantCulture) + " "
+				+ string.Join(" ", components.Skip(4 * i).Take(4).Select(vValue => vValue.ToString(CultureInfo.InvariantCulture))))) + ")";
+		}
 	}
 
 	public class CGPath

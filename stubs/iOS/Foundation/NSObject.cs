@@ -95,6 +95,8 @@ namespace MonoTouch.Foundation
 
 		public static NSData FromArray(byte[] aBytes) { return new NSData((byte[])aBytes.Clone()); }
 
+		internal byte[] Bytes { get { return bytes; } }
+
 		public static NSData FromStream(Stream aStream)
 		{
 			if (aStream.CanSeek)

@@ -31,6 +31,17 @@ namespace MonoTouch.Foundation
 			}
 		}
 
+		public string StringForKey(string aKey)
+		{
+			string vValue;
+			lock (values) return values.TryGetValue(aKey, out vValue) ? vValue : null;
+		}
+
+		public void SetString(string aValue, string aKey)
+		{
+			lock (values) values[aKey] = aValue;
+		}
+
 		public void RemoveObject(string aKey)
 		{
 			lock (values) values.Remove(aKey);

@@ -5,7 +5,8 @@
 // raises TouchUpInside (a switch also flips and raises ValueChanged); a tap on a toolbar hits the
 // item under it, the items sharing the bar's width evenly; a scroll view's content
 // offset is its bounds' origin and raises Scrolled; a text field that becomes first responder
-// tells its delegate and shows the keyboard; text inserted into a search bar is typed text.
+// tells its delegate and shows the keyboard; text inserted into a search bar, text field or text
+// view is typed text, and a field or text view that resigns first responder ends its editing.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -89,6 +90,7 @@ namespace MonoTouch.UIKit
 		public UIControl(RectangleF aFrame) : base(aFrame) { }
 
 		public bool Enabled { get; set; } = true;
+		public bool Selected { get; set; }
 		public UIControlContentHorizontalAlignment ContentHorizontalAlignment { get; set; }
 		public UIControlContentVerticalAlignment VerticalAlignment { get; set; }
 
@@ -224,6 +226,7 @@ namespace MonoTouch.UIKit
 			firstResponder = false;
 			if (Delegate != null)
 				Delegate.EditingEnded(this);
+			SendActionForControlEvents(UIControlEvent.EditingDidEnd);
 			UIKeyboard.Notifications.Post(false);
 			return true;
 		}
@@ -231,6 +234,13 @@ namespace MonoTouch.UIKit
 		internal override void ControlTapped()
 		{
 			BecomeFirstResponder();
+		}
+
+		/// <summary>The user types aText at the end of the text.</summary>
+		public void InsertText(string aText)
+		{
+			Text += aText;
+			SendActionForControlEvents(UIControlEvent.EditingChanged);
 		}
 
 		internal override string ScreenText { get { return SecureTextEntry ? "****" : string.IsNullOrEmpty(Text) ? Placeholder : Text; } }
@@ -246,6 +256,27 @@ namespace MonoTouch.UIKit
 		public UIKeyboardType KeyboardType { get; set; }
 		public UITextAutocorrectionType AutocorrectionType { get; set; }
 		public bool SecureTextEntry { get; set; }
+
+		/// <summary>Raised as the user types; Ended when the view stops being first responder.</summary>
+		public event EventHandler Changed;
+		public event EventHandler Ended;
+
+		/// <summary>The user types aText at the end of the text.</summary>
+		public void InsertText(string aText)
+		{
+			Text += aText;
+			var vHandler = Changed;
+			if (vHandler != null)
+				vHandler(this, EventArgs.Empty);
+		}
+
+		public override bool ResignFirstResponder()
+		{
+			var vHandler = Ended;
+			if (vHandler != null)
+				vHandler(this, EventArgs.Empty);
+			return true;
+		}
 
 		internal override string ScreenText { get { return Text; } }
 	}

@@ -19,7 +19,7 @@ namespace MonoTouch.UIKit
 	public enum UIControlState { Normal = 0, Highlighted = 1, Disabled = 2, Selected = 4 }
 
 	[Flags]
-	public enum UIControlEvent { TouchUpInside = 1 << 6, ValueChanged = 1 << 12, EditingChanged = 1 << 17 }
+	public enum UIControlEvent { TouchUpInside = 1 << 6, ValueChanged = 1 << 12, EditingChanged = 1 << 17, EditingDidEnd = 1 << 18 }
 
 	public enum UIControlContentHorizontalAlignment { Center, Left, Right, Fill }
 

@@ -38,7 +38,7 @@ namespace MonoTouch.UIKit
 	{
 		private UIFont(float aSize) { PointSize = aSize; }
 
-		internal float PointSize { get; private set; }
+		public float PointSize { get; private set; }
 
 		public static UIFont SystemFontOfSize(float aSize) { return new UIFont(aSize); }
 		public static UIFont BoldSystemFontOfSize(float aSize) { return new UIFont(aSize); }
@@ -56,6 +56,12 @@ namespace MonoTouch.UIKit
 		public static UIImage FromFile(string aPath)
 		{
 			return File.Exists(aPath) ? new UIImage(CGImage.FromEncoded(File.ReadAllBytes(aPath))) : null;
+		}
+
+		/// <summary>The image whose PNG or JPEG bytes aData holds.</summary>
+		public static UIImage LoadFromData(NSData aData)
+		{
+			return new UIImage(CGImage.FromEncoded(aData.Bytes));
 		}
 
 		public NSData AsPNG() { return NSData.FromArray(CGImage.Encoded); }

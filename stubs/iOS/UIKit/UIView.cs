@@ -81,6 +81,7 @@ namespace MonoTouch.UIKit
 		public UIColor BackgroundColor { get; set; }
 		public UIViewAutoresizing AutoresizingMask { get; set; }
 		public bool ClipsToBounds { get; set; }
+		public bool AutoresizesSubviews { get; set; } = true;
 		public bool UserInteractionEnabled { get; set; }
 		public bool IsAccessibilityElement { get; set; }
 
@@ -123,7 +124,7 @@ namespace MonoTouch.UIKit
 
 		public virtual void LayoutSubviews() { }
 
-		internal void SetNeedsLayout()
+		public void SetNeedsLayout()
 		{
 			if (needsLayout)
 				return;

@@ -1,10 +1,10 @@
 // Stand-in for MonoTouch.UIKit.UIViewController, UINavigationController, UINavigationItem,
 // UINavigationBar and UITableViewController: a controller loads its view on first use (LoadView
-// then ViewDidLoad) and keeps its navigation controller and the controller it presents. A
-// presented controller's view covers the presenter's window; a navigation controller shows its
-// bar and its top controller's view. A tap on the left or right third of a navigation bar hits the
-// top item's left or right bar button item. The device stays in portrait, so rotation callbacks are
-// only there to be overridden.
+// then ViewDidLoad), at the latest before it appears, and keeps its navigation controller and the
+// controller it presents. A presented controller's view covers the presenter's window; a
+// navigation controller shows its bar and its top controller's view. A tap on the left or right
+// third of a navigation bar hits the top item's left or right bar button item. The device stays in
+// portrait, so rotation callbacks are only there to be overridden.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -72,6 +72,13 @@ namespace MonoTouch.UIKit
 
 		public SizeF PreferredContentSize { get; set; }
 
+		/// <summary>The items for the navigation controller's toolbar (kept; the toolbar is not drawn).</summary>
+		public UIBarButtonItem[] ToolbarItems { get; set; }
+
+		public bool Editing { get; private set; }
+
+		public virtual void SetEditing(bool editing, bool animated) { Editing = editing; }
+
 		public UINavigationItem NavigationItem
 		{
 			get { return navigationItem ?? (navigationItem = new UINavigationItem { Title = Title }); }
@@ -85,18 +92,19 @@ namespace MonoTouch.UIKit
 		}
 
 		internal UIViewController ParentViewController { get; set; }
-		internal UIViewController PresentedViewController { get; private set; }
+		public UIViewController PresentedViewController { get; private set; }
 		public UIViewController PresentingViewController { get; private set; }
 
 		public void PresentViewController(UIViewController aController, bool aAnimated, Action aCompletion)
 		{
 			PresentedViewController = aController;
 			aController.PresentingViewController = this;
+			UIView vView = aController.View;
 			aController.ViewWillAppear(aAnimated);
 			UIWindow vWindow = IsViewLoaded ? view.Window : null;
 			if (vWindow != null) {
-				aController.View.Frame = vWindow.Bounds;
-				vWindow.AddSubview(aController.View);
+				vView.Frame = vWindow.Bounds;
+				vWindow.AddSubview(vView);
 			}
 			aController.ViewDidAppear(aAnimated);
 			if (aCompletion != null)
@@ -250,8 +258,9 @@ namespace MonoTouch.UIKit
 			NavigationBar.TopItem = vTop != null ? vTop.NavigationItem : null;
 			if (vTop == null)
 				return;
+			UIView vTopView = vTop.View;
 			vTop.ViewWillAppear(false);
-			View.AddSubview(vTop.View);
+			View.AddSubview(vTopView);
 			Arrange();
 			vTop.ViewDidAppear(false);
 		}

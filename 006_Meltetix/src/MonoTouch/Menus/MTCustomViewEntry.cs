@@ -9,11 +9,18 @@ namespace Meltetix.MonoTouch.Menus {
 		public static readonly string MT_CUSTOM_VIEW_GROUP = typeof(MTCustomViewEntry).FullName + ".MT_CUSTOM_VIEW_GROUP";
 		public static readonly string MT_CUSTOM_TITLEBAR_VIEW_GROUP = typeof(MTCustomViewEntry).FullName + ".MT_CUSTOM_TITLEBAR_VIEW_GROUP";
 
+		protected MTCustomViewEntry(string aId, string aName)
+			: base(aId, aName) {}
+
+		/// <summary>
+		/// Whether the entry stands for a group of its own: a menu it shows goes back to its parent
+		/// group after an action only when it does not.
+		/// </summary>
+		public bool Group { get; set; }
+
 		public abstract UIViewController GetViewController(MTMenuViewController aParent, object aContext);
 
 		public string ActionName {
-			// Reads the Name property, which has only a setter in the base type shown; so this
-			// depends on a readable Name elsewhere in the class.
 			get { return Name; }
 		}
 	}

@@ -5,7 +5,6 @@ namespace Meltetix.MonoTouch.Menus {
 	using System.Linq;
 	using System.Collections.Generic;
 	using Meltetix.Menus;
-	using Meltetix.MonoTouch.Logging;
 	using Meltetix.MonoTouch.Menus.Elements;
 	using Meltetix.MonoTouch.Views;
 
@@ -31,6 +30,37 @@ namespace Meltetix.MonoTouch.Menus {
 			// Cleared mappings are rebuilt on the next Initialize.
 			sectionMappings = null;
 			sectionRowMappings = null;
+		}
+
+		public override int NumberOfSections(UITableView tableView) {
+			if (sectionMappings == null) Initialize();
+			return sectionMappings.Count;
+		}
+
+		/// <summary>
+		/// A plain entry's section has one row.
+		/// </summary>
+		public override int RowsInSection(UITableView tableView, int section) {
+			if (sectionMappings == null) Initialize();
+			return sectionRowMappings[section] == null ? 1 : sectionRowMappings[section].Count;
+		}
+
+		/// <summary>
+		/// A cell with the entry's name, formatted by the handler of the entry's type.
+		/// </summary>
+		public override UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath) {
+			MenuEntry vEntry = EntryAt(indexPath);
+			UITableViewCell vCell = new UITableViewCell(UITableViewCellStyle.Default, vEntry.GetType().FullName);
+			vCell.TextLabel.Text = vEntry.Name;
+			mvc.FormatCell(tableView, vCell, vEntry);
+			return vCell;
+		}
+
+		public MenuEntry EntryAt(NSIndexPath aIndexPath) {
+			if (sectionMappings == null) Initialize();
+			MenuEntry vEntry = menuGroup.Entries.ElementAt(aIndexPath.Section);
+			List<Int32> vRows = sectionRowMappings[aIndexPath.Section];
+			return vRows == null ? vEntry : ((MenuGroup) vEntry).Entries.ElementAt(vRows[aIndexPath.Row]);
 		}
 
 		private void Initialize() {

@@ -4,7 +4,8 @@ namespace Meltetix.MonoTouch.Menus {
 	using Meltetix.Menus;
 
 	/// <summary>
-	/// Table delegate for menu rows; selection and accessory taps currently do nothing.
+	/// Table delegate for menu rows: a selected row goes to the menu controller; accessory taps do
+	/// nothing.
 	/// </summary>
 	public class MTMenuTableDelegate : UITableViewDelegate {
 		private readonly MTMenuViewController mvc;
@@ -13,7 +14,9 @@ namespace Meltetix.MonoTouch.Menus {
 			mvc = aController;
 		}
 
-		public override void RowSelected(UITableView tableView, NSIndexPath indexPath) {}
+		public override void RowSelected(UITableView tableView, NSIndexPath indexPath) {
+			mvc.HandleRowSelected(tableView, indexPath);
+		}
 
 		public override void AccessoryButtonTapped(UITableView tableView, NSIndexPath indexPath) {}
 	}

@@ -5,13 +5,13 @@ namespace Meltetix.MonoTouch.Menus {
 	using System.Collections.Generic;
 	using System.Drawing;
 	using System.Linq.Expressions;
+	using System.Threading.Tasks;
 	using Meltetix.Menus;
 	using Meltetix.MonoTouch.Graphics;
 	using Meltetix.MonoTouch.Menus.Elements;
 	using Meltetix.MonoTouch.Menus.Handlers;
 	using Meltetix.MonoTouch.Threading;
 	using Meltetix.MonoTouch.Views;
-	using Meltetix.MonoTouch.Watchdog;
 
 	public partial class MTMenuViewController : UIViewController, PopoverAware {
 		/// <summary>
@@ -35,6 +35,13 @@ namespace Meltetix.MonoTouch.Menus {
 		private MTMenuViewController viewController;
 
 		private UIPopoverController popoverController;
+
+		/// <summary>
+		/// Height of a toolbar; popovers are five of them wide.
+		/// </summary>
+		private const float ToolbarHeight = 44;
+
+		private MTMenuView tableView;
 
 		public MTMenuViewController(MenuGroup aGroup, ContextProvider aContextProvider) {
 			// The default popover width is five toolbar heights.
@@ -88,6 +95,7 @@ namespace Meltetix.MonoTouch.Menus {
 		}
 
 		public bool Dynamic {
+			get { return dynamic; }
 			set { dynamic = value; }
 		}
 
@@ -98,12 +106,71 @@ namespace Meltetix.MonoTouch.Menus {
 			get { return parentController; }
 		}
 
+		/// <summary>
+		/// The group shown; the table's data source shows it from the next reload.
+		/// </summary>
 		public MenuGroup MenuGroup {
-			set { menuGroup = value; }
+			set {
+				menuGroup = value;
+				MTMenuDataSource vDataSource = tableView == null ? null : tableView.DataSource as MTMenuDataSource;
+				if (vDataSource != null) {
+					vDataSource.MenuGroup = value;
+					vDataSource.Reset();
+				}
+			}
 		}
 
 		public UIPopoverController PopoverController {
 			set { popoverController = value; }
+		}
+
+		/// <summary>
+		/// The table of entries, once the view is loaded.
+		/// </summary>
+		public UITableView TableView {
+			get { return tableView; }
+		}
+
+		private string NavigationTitle {
+			set { NavigationItem.Title = value; }
+		}
+
+		/// <summary>
+		/// A sized layout shows its rows at a fixed size, so the table does not scroll.
+		/// </summary>
+		private void SetNavigationLayout(bool aSized) {
+			if (tableView != null) tableView.ScrollEnabled = !aSized;
+		}
+
+		public override void LoadView() {
+			tableView = new MTMenuView(UIScreen.MainScreen.Bounds, UITableViewStyle.Grouped);
+			InitializeCommon(tableView);
+			View = tableView;
+		}
+
+		/// <summary>
+		/// A custom view entry shows its own controller, a group its entries; any other entry runs
+		/// its action, after which the menu goes on as AfterAction says.
+		/// </summary>
+		internal async void HandleRowSelected(UITableView aTableView, NSIndexPath aIndexPath) {
+			MenuEntry vEntry = ((MTMenuDataSource) aTableView.DataSource).EntryAt(aIndexPath);
+			aTableView.DeselectRow(aIndexPath, true);
+			if (!vEntry.Enabled) return;
+			MTCustomViewEntry vCustomViewEntry = vEntry as MTCustomViewEntry;
+			ContextualMenuGroup vContextualGroup = vEntry as ContextualMenuGroup;
+			if (vCustomViewEntry != null) {
+				NavigationController.PushViewController(vCustomViewEntry.GetViewController(this, contextProvider), true);
+				return;
+			}
+			if (vContextualGroup != null) {
+				await vContextualGroup.Action(contextProvider);
+			} else if (vEntry is MenuGroup) {
+				NavigationController.PushViewController(new MTMenuViewController(this, (MenuGroup) vEntry) { ContextProvider = contextProvider }, true);
+				return;
+			} else {
+				vEntry.Action();
+			}
+			AfterAction(vEntry);
 		}
 
 		public void RegisterHandler() {
@@ -151,7 +218,7 @@ namespace Meltetix.MonoTouch.Menus {
 				if (NavigationController != null) {
 					NavigationController.PopViewControllerAnimated(true);
 				} else if (popoverController != null) {
-					TDDispatcher.Async(() => {
+					MainThread.Execute(() => {
 						// The entry is checked again on the dispatch; a null entry, as passed from
 						// KeyboardDidHide, throws here.
 						if (aEntry.Enabled) popoverController.Dismiss(true);
@@ -170,7 +237,7 @@ namespace Meltetix.MonoTouch.Menus {
 				if (dynamic && menuGroup.GetType() != typeof(TitlebarActionGroup)) {
 					// Dynamic menus resize the floating window after every formatted cell, except
 					// in titlebar action groups.
-					Dispatch.MainThread.Send(null, (o) => HandleDynamic());
+					MainThread.Execute(HandleDynamic);
 				}
 			}
 		}
@@ -244,7 +311,7 @@ namespace Meltetix.MonoTouch.Menus {
 				}
 
 				// Reached even when TableView is null, which would throw.
-				Thread.Invoke(TableView.ReloadData);
+				MainThread.Execute(TableView.ReloadData);
 			} else {
 				TableView.ReloadData();
 			}

@@ -4,12 +4,11 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 	using System.Drawing;
 	using System.Linq;
 	using System.Collections.Generic;
+	using Meltetix.Actions;
 	using Meltetix.Menus;
 	using Meltetix.MonoTouch.Adapters;
 	using Meltetix.MonoTouch.Graphics;
 	using Meltetix.MonoTouch.Threading;
-	using Meltetix.MonoTouch.Views.Custom.Textfield;
-	using Meltetix.Pen;
 	using GalviZo.Cloud;
 
 	/// <summary>
@@ -34,8 +33,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 
 			// Keyboard and autocorrection types are both read from the entry's enum type.
 			UITextField vField = new UITextField(new RectangleF(0.0f, 0.0f, 200.0f, 32.0f)) {
-				KeyboardType = (UIKeyboardType) ValueActions.GetEnum<Meltetix.Pen.UIKeyboardType>(vEntry.EnumType),
-				AutocorrectionType = (UITextAutocorrectionType) ValueActions.GetEnum<Meltetix.Pen.UITextAutocorrectionType>(vEntry.EnumType),
+				KeyboardType = (UIKeyboardType) ValueActions.GetEnum<UIKeyboardType>(vEntry.EnumType),
+				AutocorrectionType = (UITextAutocorrectionType) ValueActions.GetEnum<UITextAutocorrectionType>(vEntry.EnumType),
 				SecureTextEntry = vEntry.Password,
 				Placeholder = vEntry.Hint,
 				Text = vEntry.GetStringValue(aContextProvider),
@@ -64,7 +63,7 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 													   } else {
 														   // Without a value action, each edit runs the entry's
 														   // plain action instead.
-														   vEntry.Action(aContextProvider);
+														   vEntry.Action();
 													   }
 												   },
 				                                   () => aTextField);

@@ -4,14 +4,12 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 	using System.Collections.Generic;
 	using System.Drawing;
 	using System.Linq;
-	using Meltetix.Debug;
+	using Meltetix.Actions;
 	using Meltetix.Menus;
 	using Meltetix.MonoTouch.Adapters;
 	using Meltetix.MonoTouch.Graphics;
-	using Meltetix.MonoTouch.Logging;
+	using Meltetix.MonoTouch.Threading;
 	using Meltetix.MonoTouch.Views;
-	using Meltetix.MonoTouch.Views.Custom.Textfield;
-	using Meltetix.Pen;
 	using GalviZo.Cloud;
 
 	/// <summary>
@@ -35,8 +33,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 			EditTextEntry vEntry = (EditTextEntry) aEntry;
 
 			UITextView vText = new UITextView(new RectangleF(0.0f, 0.0f, 232.0f, 104.0f)) {
-				KeyboardType = (UIKeyboardType) ValueActions.GetEnum<Meltetix.Pen.UIKeyboardType>(vEntry.EnumType),
-				AutocorrectionType = (UITextAutocorrectionType) ValueActions.GetEnum<Meltetix.Pen.UITextAutocorrectionType>(vEntry.EnumType),
+				KeyboardType = (UIKeyboardType) ValueActions.GetEnum<UIKeyboardType>(vEntry.EnumType),
+				AutocorrectionType = (UITextAutocorrectionType) ValueActions.GetEnum<UITextAutocorrectionType>(vEntry.EnumType),
 				SecureTextEntry = vEntry.Password,
 				Text = vEntry.GetStringValue(aContextProvider),
 				Font = ResourceCache.EditFont,
@@ -61,8 +59,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 				#region Call setvalue on tedit
 				// All setting is moved to the main thread, whichever thread the adapter reports
 				// the change on.
-				TDispatch.runOnMainThread(
-						new Operation(() =>
+				MainThread.Execute(
+						() =>
 						{
 							EditTextEntry vEntry = (EditTextEntry)aEntry;
 
@@ -103,22 +101,22 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 								if (vEntry.ValueAction != null) {
 									vEntry.ValueAction.SetValue(aContextProvider, aValue, aFinal);
 								}
-								else { vEntry.Action(aContextProvider); }
+								else { vEntry.Action(); }
 							}
 							catch (Exception vE)
 							{
 									
-								LogManager.GetLogger(GetType()).Error("Unable to set value", vE);
+								LogManager.EWLogging.warning("Unable to set value: " + vE);
 									
 								// Errors are logged and shown next to the text view, so editing is
 								// not interrupted.
-								TDispatch.invokeOnMainThread(new Operation(() =>
+								MainThread.Execute(() =>
 								{
 									SlideOutMessageView vCenterOnScreenMessageView = new SlideOutMessageView(CommonUtils.Format("Unable to set value on menu entry " + (vEntry).Name + ".\n" + vE));
 									vCenterOnScreenMessageView.Show(aTextView);
-								}));
+								});
 							}
-						})
+						}
 				);
 				#endregion
 			}, () => aTextView);

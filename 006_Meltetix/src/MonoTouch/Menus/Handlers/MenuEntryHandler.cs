@@ -3,10 +3,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 	using global::MonoTouch.UIKit;
 	using System;
 	using Meltetix.Menus;
-	using Meltetix.MonoTouch.Logging;
 	using Meltetix.MonoTouch.Threading;
 	using Meltetix.MonoTouch.Views;
-	using Rumor;
 	using System.Threading.Tasks;
 
 	/// <summary>
@@ -30,8 +28,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 				try {
 					await Task.Run(vEntry.Action);
 				} catch (Exception e) {
-					LogManager.GetLogger(GetType()).Error("Unable to perform background action", e);
-					Dispatch.MainThread.Send(this, (o) => {
+					LogManager.EWLogging.warning("Unable to perform background action: " + e);
+					MainThread.Execute(() => {
 												 new SlideOutMessageView(CommonUtils.Format("An unknown error Occurred.\nError: " + e.Message), 15).Show(MTFloatingWindow.SharedInstance);
 											 });
 				}
@@ -39,6 +37,13 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 		}
 
 		public virtual void FormatNavigationItem(UINavigationItem aItem, MenuGroup aGroup) {}
+
+		/// <summary>
+		/// The group's name becomes the navigation item's title.
+		/// </summary>
+		protected void FormatNavigationItemTitle(UINavigationItem aItem, MenuGroup aGroup) {
+			aItem.Title = aGroup.Name;
+		}
 
 		public virtual void FormatCell(ContextProvider aContextProvider, UITableView aTableView, UITableViewCell aCell, MenuEntry aEntry) {}
 	}

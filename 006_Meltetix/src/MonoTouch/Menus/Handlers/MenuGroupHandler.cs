@@ -3,10 +3,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 	using global::MonoTouch.UIKit;
 	using System;
 	using Meltetix.Menus;
-	using Meltetix.MonoTouch.Logging;
 	using Meltetix.MonoTouch.Threading;
 	using Meltetix.MonoTouch.Views;
-	using Rumor;
 	using System.Threading.Tasks;
 
 	/// <summary>
@@ -37,7 +35,7 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 							await Task.Run(aEntry.Action);
 						}
 
-						Dispatch.MainThread.Send(null, (o) => {
+						MainThread.Execute(() => {
 							MTFloatingWindow vFw = MTFloatingWindow.SharedInstance;
 							vFw.Clear();
 							// Pops through the navigation controller, or through the floating
@@ -45,8 +43,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 							if (aController != null) (aController.NavigationController ?? vFw).PopViewControllerAnimated(true);
 						});
 					} catch (Exception vE) {
-						LogManager.GetLogger(GetType()).Error("Unable to perform background action", vE);
-						Dispatch.MainThread.Send(this, (o) => {
+						LogManager.EWLogging.warning("Unable to perform background action: " + vE);
+						MainThread.Execute(() => {
 							// On failure the error is shown in the menu view for 15 seconds, and
 							// the menu resizes to fit.
 							new SlideOutMessageView(CommonUtils.Format("An unknown error Occurred.\nError: " + vE.Message), 15).Show(aController.View);

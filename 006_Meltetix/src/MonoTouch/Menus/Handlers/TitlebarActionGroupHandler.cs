@@ -6,9 +6,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 	using System.IO;
 	using Meltetix.Menus;
 	using Meltetix.MonoTouch.Views;
-	using Rumor;
 	using System.Threading.Tasks;
-	using Meltetix.Threading;
+	using Meltetix.MonoTouch.Threading;
 
 	public class TitlebarActionGroupHandler : MenuGroupHandler {
 		/// <summary>
@@ -45,7 +44,7 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 						aController.NavigationController.PopViewControllerAnimated(true);
 					}
 				} catch (Exception e) {
-					Rumor.TDRumorQueue.GetInstance().PublishRumor(new TDRumor(Meltetix.Constants.TDConstantsIOS.LOCATION_TITLEBAR, 5), null, Meltetix.CommonUtils.Format("An unknown error Occurred.\nError: " + e.Message));
+					new SlideOutMessageView(Meltetix.CommonUtils.Format("An unknown error Occurred.\nError: " + e.Message), 5).Show(MTFloatingWindow.SharedInstance);
 
 					UIBarButtonItem vView;
 					if (entryToView.TryGetValue(vGroup, out vView)) {
@@ -57,13 +56,13 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 			// Sized groups get a disclosure arrow; otherwise the action is tested on a worker
 			// thread first.
 			if (vGroup.IsViewControllerSized) {
-				TDDispatcher.Main(() => aCell.Accessory = UITableViewCellAccessory.DisclosureIndicator);
+				MainThread.Execute(() => aCell.Accessory = UITableViewCellAccessory.DisclosureIndicator);
 			} else {
 				Task.Run(async () => {
 					var vContextualMenuEntry = vGroup.IsActionAsync ? vGroup.GetAsyncAction(aContextProvider) : vGroup.GetAction(aContextProvider);
 					var vResult = await vContextualMenuEntry();
 					// Returns to the main thread before UIKit views are created.
-					await Dispatch.MainThread;
+					MainThread.Execute(() => {
 					if (vResult) {
 						UIImageView vImageView = new UIImageView(UIImage.FromFile(Path.Combine(Images.DefaultIconImage, vGroup.ImagePath)));
 						aCell.Add(vImageView);
@@ -72,8 +71,9 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 						// bar button made here is not registered.
 						UIBarButtonItem vView = new UIBarButtonItem(vImageView.Image ?? UIImage.FromFile(Path.Combine(Images.MissingIconImage, "Media_Playback_64.png")), UIBarButtonItemStyle.Plain, vOnTouchUpEvent);
 					} else {
-						Rumor.TDRumorQueue.GetInstance().PublishRumor(new TDRumor(Meltetix.Constants.TDConstantsIOS.LOCATION_TITLEBAR, 5), null, Meltetix.CommonUtils.Format("Can't apply behavior because was empty selection or non-text selection."));
+						new SlideOutMessageView(Meltetix.CommonUtils.Format("Can't apply behavior because was empty selection or non-text selection."), 5).Show(MTFloatingWindow.SharedInstance);
 					}
+					});
 				});
 			}
 		}
