@@ -13,6 +13,11 @@ namespace Meltetix.Pen {
 			KeepsContext = false;
 		}
 
+		/// <summary>
+		/// Whether the menu keeps its context once the action has run.
+		/// </summary>
+		public bool KeepsContext { get; set; }
+
 		public void Invoke(object aContext) {
 			penAdapter.Calibrate();
 		}

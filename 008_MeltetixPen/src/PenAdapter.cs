@@ -14,7 +14,7 @@ namespace Meltetix.Pen {
 		/// Protocol names tried in order for each connected accessory; the first one the accessory
 		/// lists is used.
 		/// </summary>
-		private readonly string[] protocolStrings;
+		private readonly string[] protocolStrings = { "com.touchkit.pen" };
 
 		private object lockObject = new object();
 
@@ -156,7 +156,13 @@ namespace Meltetix.Pen {
 							if (accessorySentDataObserver != null) {
 								NSNotificationCenter.DefaultCenter.RemoveObserver(accessorySentDataObserver);
 							}
-							streamDelegate = new PenStreamDelegate(session, handler);
+							// Events go through the hover layer first (and, when polling, on to the
+							// main thread) before the away handler.
+							if (usePolling) {
+								threadHandler = new PenThreadHandler(view, handler);
+							}
+							hoverLayer = new PenHoverLayer(view, usePolling ? threadHandler : handler, false);
+							streamDelegate = new PenStreamDelegate(session, hoverLayer);
 							session.InputStream.Delegate = streamDelegate;
 							accessorySentDataObserver = NSNotificationCenter.DefaultCenter.AddObserver(new NSString(session.InputStream.DataReceivedNotification), AccessorySentData);
 							penConnected = true;
@@ -165,8 +171,6 @@ namespace Meltetix.Pen {
 							session.InputStream.Schedule(NSRunLoop.Current, NSRunLoop.NSDefaultRunLoopMode);
 							session.InputStream.Open();
 							if (usePolling) {
-								hoverLayer = new PenHoverLayer(view, handler, false);
-								threadHandler = new PenThreadHandler(view, handler);
 								JailbreakSupport.SystemVersion = new Version(UIDevice.CurrentDevice.SystemVersion);
 								// ParseBytes returns the next start offset; it must advance past
 								// what it consumed, or this loop never ends.
@@ -217,6 +221,14 @@ namespace Meltetix.Pen {
 		public void Calibrate() {
 			penCalibrator.StartCalibration();
 		}
+
+		/// <summary>
+		/// Puts the hover layer of a new connection on the view.
+		/// </summary>
+		private void Restore() {
+			view.Layer.AddSublayer(hoverLayer);
+		}
+
 		/// <summary>
 		/// Runs under the lock so the session and delegate can't be replaced mid-parse; empty or
 		/// null reads are skipped.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using MonoTouch.CoreAnimation;
@@ -177,6 +178,32 @@ namespace Meltetix.Pen {
 			int i = calibrationPoints.Count / 2;
 			PointF p = cp[i];
 
+		}
+
+		/// <summary>
+		/// Fills and strokes aRect with corners of aRadius.
+		/// </summary>
+		internal static void DrawRoundRect(CGContext ctx, RectangleF aRect, float aRadius, CGColor aFillColor, CGColor aStrokeColor) {
+			ctx.SetFillColor(aFillColor);
+			ctx.SetStrokeColor(aStrokeColor);
+			ctx.MoveTo(aRect.Left + aRadius, aRect.Top);
+			ctx.AddArc(aRect.Right - aRadius, aRect.Top + aRadius, aRadius, (float)(-Math.PI / 2), 0, false);
+			ctx.AddArc(aRect.Right - aRadius, aRect.Bottom - aRadius, aRadius, 0, (float)(Math.PI / 2), false);
+			ctx.AddArc(aRect.Left + aRadius, aRect.Bottom - aRadius, aRadius, (float)(Math.PI / 2), (float)Math.PI, false);
+			ctx.AddArc(aRect.Left + aRadius, aRect.Top + aRadius, aRadius, (float)Math.PI, (float)(Math.PI * 1.5), false);
+			ctx.ClosePath();
+			ctx.DrawPath(CGPathDrawingMode.FillStroke);
+		}
+
+		/// <summary>
+		/// Draws aText on the first line of aRect in aColor over a one-point shadow in aShadowColor.
+		/// </summary>
+		internal static void DrawText(CGContext ctx, RectangleF aRect, UIFont aFont, UIColor aColor, UIColor aShadowColor, string aText) {
+			ctx.SelectFont("Helvetica-Bold", aFont.PointSize, CGTextEncoding.MacRoman);
+			ctx.SetFillColor(aShadowColor.CGColor);
+			ctx.ShowTextAtPoint(aRect.X + 1, aRect.Y + aFont.PointSize + 1, aText);
+			ctx.SetFillColor(aColor.CGColor);
+			ctx.ShowTextAtPoint(aRect.X, aRect.Y + aFont.PointSize, aText);
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace Meltetix.Pen {
 		}
 
 		/// <summary>
-		/// Turning this on loads stored parameters and applies them. If the newer key holds exactly
+		/// Turning this on loads stored parameters and applies them. If the newer key does not hold
 		/// four values, the older key is read instead. Turning it off clears the older key only.
 		/// </summary>
 		public bool RemembersCalibration {
@@ -43,7 +43,7 @@ namespace Meltetix.Pen {
 				remembersCalibration = value;
 				if (value) {
 					float[] coords = Preferences.debug_touchkitCalibrationParams2;
-					if (coords != null && coords.Length == 4) { // TK3 COORDS that may still be in prefs
+					if (coords == null || coords.Length != 4) { // TK3 COORDS that may still be in prefs
 						coords = Preferences.debug_touchkitCalibrationParams;
 					}
 					if (coords != null) {

@@ -6,6 +6,11 @@ using MonoTouch.Foundation;
 using Meltetix.MonoTouch.Threading;
 
 namespace Meltetix.Pen {
+	/// <summary>
+	/// Decodes the pen's 6-byte packets. Byte 0 is the code: 0 pen up with the switch pressed (a
+	/// tap), 2 or 3 hovering, 4 or 5 tip down (the first after an up is the down, the rest drag), 7
+	/// pen up (tap reset); any other code is logged and its packet skipped.
+	/// </summary>
 	public partial class PenStreamDelegate : NSStreamDelegate {
 		// Control variables
 		public const uint EAD_INPUT_BUFFER_SIZE = 512;
@@ -37,6 +42,22 @@ namespace Meltetix.Pen {
 			intbuf = new byte[PEN_DATA_BUFFER_SIZE];
 			head = 0;
 			tail = 0;
+			tapTimer = new MTTimer { Finish = HandleSingleTap };
+		}
+
+		/// <summary>
+		/// Puts the bytes from aStart into the ring, no more than it holds beside a partial packet,
+		/// and parses every whole packet; a partial one waits there for the rest. Returns where the
+		/// bytes not yet taken start.
+		/// </summary>
+		public int ParseBytes(byte[] aData, int aStart) {
+			int vCount = Math.Min(aData.Length - aStart, PEN_DATA_BUFFER_SIZE - packetSize);
+			for (int i = 0; i < vCount; i++) {
+				intbuf[tail] = aData[aStart + i];
+				tail = (tail + 1) & MASK;
+			}
+			ParsePenData();
+			return aStart + vCount;
 		}
 
 		/// <summary>
@@ -110,7 +131,7 @@ namespace Meltetix.Pen {
 		private void ParsePenData() {
 			Debug.WriteLine("16: In ParsePenData, tail = " + tail + " and head = " + head);
 
-			while (tail == head) {
+			while (((tail - head) & MASK) >= packetSize) {
 				if (!onGoingParseData) {
 					PenDataLen = intbuf[head] & 0xff;
 				} else {
@@ -124,13 +145,14 @@ namespace Meltetix.Pen {
 		private void ParsePacket(byte[] _buf) {
 			Debug.WriteLine("18: In ParsePacket");
 			if (_buf != packet) {
-				_buf[head] = packet[head];
+				for (int i = 0; i < packetSize; i++) {
+					packet[i] = _buf[(head + i) & MASK];
+				}
 			}
 
 			if (!NextPacketPenDown) {
-				head = (1 + head) & MASK;
+				head = (packetSize + head) & MASK;
 			}
-			lastWasMoveOrDown = false;
 			broadcastedSwitch = false;
 			NextPacketPenDown = false;
 			// X comes from bytes 1-2 and Y from bytes 4-5, low byte first, divided by 32767. Bytes
@@ -140,8 +162,8 @@ namespace Meltetix.Pen {
 			bool switchPressed = (packet[0] & 1) == 0;
 			switch (packet[0]) {
 				case 0:
-					head = (2 + head) & MASK;
 					Debug.WriteLine("5");
+					lastWasMoveOrDown = false;
 					handler.PenUpEvent(vPoint, switchPressed);
 					if (switchPressed) {
 						broadcastedSwitch = true;
@@ -151,18 +173,31 @@ namespace Meltetix.Pen {
 						tapCount++;
 						// Each pressed up restarts a 100 ms timer and counts a tap; code 7 resets
 						// the count.
-						tapTimer.TimesOut(100, "HandleSingleTap");
+						tapTimer.Start(100);
 					}
 					break;
 				case 7:
 					Debug.WriteLine("6");
-					head = (2 + head) & MASK;
+					lastWasMoveOrDown = false;
 					handler.PenUpEvent(vPoint, switchPressed);
 					tapCount = 0;
 					break;
+				case 2:
+				case 3:
+					handler.PenHoverEvent(vPoint);
+					break;
+				case 4:
+				case 5:
+					if (lastWasMoveOrDown) {
+						handler.PenDragEvent(vPoint, switchPressed);
+					} else {
+						handler.PenDownEvent(vPoint, switchPressed);
+					}
+					lastWasMoveOrDown = true;
+					break;
 				default:
 					Debug.WriteLine("7");
-					Debug.WriteLine(StringHelper.StringWithFormat(" packet[0]: %d packet[1-2]: [%d,%d] packet [4-5]: [%d,%d]", packet[0], packet[1], packet[2], packet[4], packet[5]));
+					Debug.WriteLine(string.Format(" packet[0]: {0} packet[1-2]: [{1},{2}] packet [4-5]: [{3},{4}]", packet[0], packet[1], packet[2], packet[4], packet[5]));
 					break;
 			}
 		}
@@ -174,7 +209,7 @@ namespace Meltetix.Pen {
 			if (tapCount < 2) {
 				handler.PenSwitchEvent(1);
 			} else {
-				tapTimer.AfterDelay(100, "HandleDoubleTap");
+				MainThread.ExecuteAfterDelay(100, HandleDoubleTap);
 			}
 			tapCount = 0;
 		}
