@@ -1,7 +1,3 @@
-using Meltetix.TouchDraw.Standard;
-using Meltetix.TouchDraw.Util;
-using Meltetix.Reflection;
-
 namespace Meltetix.TouchDraw {
 	/// <summary>
 	/// iOS app context; adds nothing to its base.

@@ -8,6 +8,8 @@ using System.Drawing;
 using MonoTouch.ObjCRuntime;
 using MonoTouch.Foundation;
 using System.Linq;
+using System.IO;
+using System.Threading.Tasks;
 
 namespace Meltetix.MonoTouch.VFS
 {
@@ -15,6 +17,16 @@ namespace Meltetix.MonoTouch.VFS
 	public delegate void FileLoad (VFSFile aFile, int aIndex);
 	public delegate void DirectoryContantsChanged ();
 	public delegate void ViewChanged (int aPage, int aPages);
+
+	/// <summary>
+	/// Makes the grid's tile for a file.
+	/// </summary>
+	public delegate VFSFileView CellViewFactory (VFSFile aFile);
+
+	/// <summary>
+	/// Makes the row that shows a file in a list.
+	/// </summary>
+	public delegate UIView ListViewFactory (VFSFile aFile);
 	
 	public partial class VFSBrowserView : UIScrollView
 	{
@@ -41,6 +53,8 @@ namespace Meltetix.MonoTouch.VFS
 		private float viewSpacingY;
 		private bool inResize;
 		private int lastPageVisible;
+		private readonly CellViewFactory cellViewFactory;
+		private readonly ListViewFactory listViewFactory;
 		
 		public event FileSelected FileSelectedListeners;
 		
@@ -58,6 +72,203 @@ namespace Meltetix.MonoTouch.VFS
 		public VFSBrowserView (RectangleF aRect) : base (aRect)
 		{
 			Initialize ();
+		}
+
+		/// <summary>
+		/// A grid showing the folder's contents, a tile each made by the cell factory; the list
+		/// factory makes the rows of a list of them.
+		/// </summary>
+		public VFSBrowserView (RectangleF aRect, VFSDirectory aDirectory, CellViewFactory aCellViewFactory, ListViewFactory aListViewFactory) : base (aRect)
+		{
+			cellViewFactory = aCellViewFactory;
+			listViewFactory = aListViewFactory;
+			Initialize ();
+			SetDirectory (aDirectory);
+		}
+
+		/// <summary>
+		/// Tiles that show the previews kept in the preview folder.
+		/// </summary>
+		public static CellViewFactory CreateDefaultCellViewFactory (DirectoryInfo aPreviewDirectory, DirectoryInfo aTempDirectory)
+		{
+			DefaultPreviewProvider vProvider = new DefaultPreviewProvider (aPreviewDirectory, aTempDirectory);
+			return aFile => new VFSFileView (aFile, vProvider);
+		}
+
+		/// <summary>
+		/// Rows that show the file's name.
+		/// </summary>
+		public static ListViewFactory CreatePlainVFSListViewFactory ()
+		{
+			return aFile => new UILabel { Text = aFile.Name };
+		}
+
+		/// <summary>
+		/// Rows that show the file's preview.
+		/// </summary>
+		public static ListViewFactory CreatePreviewVFSListViewFactory (DirectoryInfo aPreviewDirectory, DirectoryInfo aTempDirectory)
+		{
+			DefaultPreviewProvider vProvider = new DefaultPreviewProvider (aPreviewDirectory, aTempDirectory);
+			return aFile => new UIImageView (vProvider.LoadPreviewImage (aFile, RectangleF.Empty, null));
+		}
+
+		/// <summary>
+		/// Rows that show what both factories make, the first over the second.
+		/// </summary>
+		public static ListViewFactory CreateMergedVFSListViewFactory (ListViewFactory aFirst, ListViewFactory aSecond)
+		{
+			return aFile => {
+				UIView vRow = new UIView ();
+				vRow.AddSubview (aSecond (aFile));
+				vRow.AddSubview (aFirst (aFile));
+				return vRow;
+			};
+		}
+
+		/// <summary>
+		/// Shows the folder's contents, a tile each.
+		/// </summary>
+		public Task SetDirectory (VFSDirectory aDirectory)
+		{
+			foreach (VFSFileView vView in views)
+				vView.RemoveFromSuperview ();
+			views.Clear ();
+
+			directory = aDirectory;
+			if (directory != null) {
+				foreach (VFSFile vFile in directory.Children) {
+					VFSFileView vView = (cellViewFactory != null) ? cellViewFactory (vFile) : new VFSFileView (vFile);
+					views.Add (vView);
+					AddSubview (vView);
+				}
+			}
+
+			LayoutSubviews ();
+			HandleDirectoryRefreshed (directory);
+			return Task.CompletedTask;
+		}
+
+		public bool ContinuousPaging { get; set; }
+
+		public bool UpdatePageCountIfNeeded { get; set; }
+
+		/// <summary>
+		/// Shows that a folder is loading while it loads.
+		/// </summary>
+		public bool IndicateLoading { get; set; }
+
+		/// <summary>
+		/// What the tiles hand their commands to.
+		/// </summary>
+		public object CommandHandler { get; set; }
+
+		/// <summary>
+		/// Told when the folder's contents have changed.
+		/// </summary>
+		public DirectoryContantsChanged DirectoryUpdatedHandler {
+			set { DirectoryContentsChangedListeners += value; }
+		}
+
+		/// <summary>
+		/// Told the page shown and the number of pages when either changes.
+		/// </summary>
+		public ViewChanged PageChangedHandler {
+			set { ViewChangedListeners += value; }
+		}
+
+		/// <summary>
+		/// Told the counters of the first and last pages in continuous paging.
+		/// </summary>
+		public Action<int> FirstPageChangedHandler { get; set; }
+
+		public Action<int> LastPageChangedHandler { get; set; }
+
+		/// <summary>
+		/// Told each time the grid scrolls.
+		/// </summary>
+		public Action<UIScrollView> DidScrollHandler { get; set; }
+
+		/// <summary>
+		/// The page shown; setting it scrolls there.
+		/// </summary>
+		public int Page {
+			get { return pageVisible; }
+			set {
+				pageVisible = value;
+				EnsureCurrentPageVisible ();
+			}
+		}
+
+		public int Pages {
+			get { return PageCount; }
+		}
+
+		public int FirstPage {
+			get { return 0; }
+		}
+
+		public int LastPage {
+			get { return Math.Max (0, PageCount - 1); }
+		}
+
+		/// <summary>
+		/// The number of tiles.
+		/// </summary>
+		public int Count {
+			get { return views.Count; }
+		}
+
+		/// <summary>
+		/// True while the folder's contents are being read; they are read at once here.
+		/// </summary>
+		public bool IsLoading {
+			get { return false; }
+		}
+
+		/// <summary>
+		/// The folder's name.
+		/// </summary>
+		public string Title {
+			get { return (directory == null) ? null : directory.Name; }
+		}
+
+		/// <summary>
+		/// The number of tiles in a row.
+		/// </summary>
+		public int CellsPerRow {
+			set { SetSize (rows, value); }
+		}
+
+		/// <summary>
+		/// The tile of the file, or null when it has none.
+		/// </summary>
+		public UIView ViewWithFile (VFSFile aFile)
+		{
+			return views.FirstOrDefault (vView => vView.File == aFile);
+		}
+
+		public void ScrollToFile (VFSFile aFile, bool aAnimated)
+		{
+			EnsureItemVisible (directory.IndexOf (aFile), aAnimated);
+		}
+
+		public void UpdateLayout ()
+		{
+			InvalidateGrid ();
+		}
+
+		/// <summary>
+		/// Reads the folder again and shows what it holds now.
+		/// </summary>
+		public void ReloadData ()
+		{
+			SetDirectory (directory);
+		}
+
+		public void RefreshContentOfVisibleCells ()
+		{
+			foreach (VFSFileView vView in views)
+				vView.SetNeedsDisplay ();
 		}
 		
 		// Properties
@@ -552,7 +763,7 @@ namespace Meltetix.MonoTouch.VFS
 		{
 			if (tableTimer != null)
 			{
-				tableTimer.Invalidate ();
+				tableTimer.Stop ();
 				tableTimer = null;
 			}
 			tapCount = 0;
@@ -651,6 +862,9 @@ namespace Meltetix.MonoTouch.VFS
 		{
 			// The method may be called multiple times until scrolling is complete.
 			// We only want to call it when we actually have moved to a new page
+			if (DidScrollHandler != null)
+				DidScrollHandler (this);
+
 			int aCurrentPage = (int)ContentOffset.X / (int)Frame.Width;
 			if (pageVisible != aCurrentPage)
 			{

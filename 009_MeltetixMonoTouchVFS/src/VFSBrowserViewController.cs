@@ -1,5 +1,4 @@
 using System;
-using Meltetix.MonoTouch.UI;
 using GalviZo;
 using System.Diagnostics;
 using MonoTouch.UIKit;

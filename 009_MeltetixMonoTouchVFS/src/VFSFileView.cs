@@ -18,6 +18,7 @@ namespace Meltetix.MonoTouch.VFS
 		private bool deleteMode;
 		private VFSFile file;
 		private bool selected;
+		private UIImage image;
 
 		/// <summary>
 		/// Uses a provider whose invalidate and cancel calls do nothing.
@@ -40,6 +41,7 @@ namespace Meltetix.MonoTouch.VFS
 		}
 
         public VFSFile File {
+            get { return file; }
             set
             {
                 file = value;
@@ -61,6 +63,16 @@ namespace Meltetix.MonoTouch.VFS
             }
         }
 		
+		/// <summary>
+		/// The preview shown on the tile.
+		/// </summary>
+		public UIImage Image {
+			set {
+				image = value;
+				SetNeedsDisplay ();
+			}
+		}
+
 		public bool Selected {
 		    set
 		    {

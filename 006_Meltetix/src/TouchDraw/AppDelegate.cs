@@ -1,10 +1,10 @@
 using System;
+using System.Threading.Tasks;
 using MonoTouch.Foundation;
 using Meltetix.MonoTouch.App;
 using Meltetix.Services.Cloud;
 using GalviZo;
 using MonoTouch.UIKit;
-using Meltetix.Services.Cloud.Actions;
 using Meltetix.TouchDraw.Clipboard;
 using Meltetix.MonoTouch.Resources;
 using Meltetix.Actions;
@@ -12,6 +12,8 @@ using Meltetix.TouchDraw.Browser.Actions;
 using Meltetix.Common.Utilities;
 using Meltetix.TouchDraw.Browser;
 using Meltetix.Services.FileSystem;
+using Meltetix.TouchDraw.Actions.Shutdown;
+using Meltetix.TouchDraw.Actions.Startup;
 
 namespace Meltetix.TouchDraw
 {
@@ -27,8 +29,12 @@ namespace Meltetix.TouchDraw
 		{
 			get
 			{
-				// When the browser sits inside a navigation stack, the navigation controller is
-				// the one to present from; otherwise the view controller itself is returned.
+				// Until the browser is made, the start presents from the splash. When the browser
+				// sits inside a navigation stack, the navigation controller is the one to present
+				// from; otherwise the view controller itself is returned.
+				if (drawingsViewController == null)
+					return base.CurrentController;
+
 				if (drawingsViewController.NavigationController == null)
 					return drawingsViewController;
 
@@ -46,6 +52,7 @@ namespace Meltetix.TouchDraw
 
 		public AppDelegate()
 		{
+			app = TDApp.Singleton;
 		}
 
 		/// <summary>
@@ -57,6 +64,12 @@ namespace Meltetix.TouchDraw
 			InvokeActionInThread("CleanTempDirectory", Meltetix.TouchDraw.Actions.Startup.CleanTempDirectory.Action);
 			InvokeActionInThread("CleanExportTemp", Meltetix.TouchDraw.Export.Actions.Startup.CleanExportTemp.Action);
 			InvokeActionInThread("InitializeDrawingEnvironment", Meltetix.TouchDraw.Actions.Startup.InitializeDrawingEnvironment.Action);
+			InvokeActionInThread("InstallInitialDocuments", InstallInitialDocuments.Action);
+			InvokeActionInThread("InstallInitialLibraries", InstallInitialLibraries.Action);
+			InvokeActionInThread("CleanPreviewCache", CleanPreviewCache.Action);
+			InvokeActionInThread("RestoreAutosaves", () => new RestoreAutosaves().InvokeAsync(app.MainWindowController).Wait());
+			InvokeActionInThread("RegisterDocumentHandlers", InvokeAction<RegisterDocumentHandlers>);
+			InvokeActionInThread("InitializeCloudProviders", InvokeAction<InitializeCloudProviders>);
 
 			// Cloud setup runs only when no service exists yet, so a service set up earlier is
 			// kept.
@@ -99,9 +112,6 @@ namespace Meltetix.TouchDraw
 			if (vFileMigrated)
 				PreferredForm.Instance.ParadigmB(vView);
 
-			// app is assigned only after the migration await, so code that reads app must not run
-			// before this point.
-			app = (TDApp)MTApp.Instance;
 			drawingsViewController = new DrawingsViewController();
 
 			// We can't just add drawingsViewController.View because the background
@@ -116,23 +126,34 @@ namespace Meltetix.TouchDraw
 
 		protected override void HandleShutdown(ShutdownType aType)
 		{
-			// Only SAVE and BACKGROUND are handled; every other shutdown type is ignored.
+			// A save, the move to the background and termination (crash recovery) save the
+			// defaults and the open drawing; the end of the background start-up is ignored.
 			switch (aType) {
 			case ShutdownType.SAVE:
 			case ShutdownType.BACKGROUND:
-				Alert(string.Format("Handling shutdown {0}", aType));
+			case ShutdownType.CrashRecovery:
+				SaveDefaults.Action();
+				SaveDrawingOnShutdown.Action(aType);
 				break;
 			}
 		}
 
 		protected override async void HandleActivated()
 		{
+			// The first activation starts the initialization.
+			base.HandleActivated();
+
 			// The exception is kept rather than rethrown so the reconnect fallback below still
 			// runs.
 			Exception vException = null;
 			MTFileSystemLayer vFS = (MTFileSystemLayer)FileSystemLayer.Current;
 
-			vFS.NotifyWhenStandardDirectoryLoaded(TDApp.TheApp.ClipboardTemp);
+			vFS.NotifyWhenStandardDirectoryLoaded(TDApp.Singleton.ClipboardTemp);
+
+			// Until the start's cloud set-up has made a service there is no clipboard to
+			// reconnect.
+			if (app.CloudService == null)
+				return;
 
 			try {
 				if (await app.NeedsReconnect())
@@ -163,8 +184,20 @@ namespace Meltetix.TouchDraw
 				}
 			}
 
-			// Runs on every path, whether or not reconnecting succeeded.
+			// Runs whether or not reconnecting succeeded.
 			vFS.FlushCache(vFS.ApplicationDataDirectory);
+		}
+
+		/// <summary>
+		/// Records the version started; true on the first start of a version after an earlier
+		/// one, whose files this version takes over.
+		/// </summary>
+		private Task<bool> MigrateIfNeededAsync()
+		{
+			string vVersion = typeof(AppDelegate).Assembly.GetName().Version.ToString();
+			string vLastVersion = TDSettings.LastVersionLaunched;
+			TDSettings.LastVersionLaunched = vVersion;
+			return Task.FromResult(vLastVersion != null && vLastVersion != vVersion);
 		}
 
 		/// <summary>

@@ -4,13 +4,7 @@ using Meltetix.MonoTouch.App;
 using GalviZo;
 using IxdeRia.Core;
 using Meltetix.TouchDraw.Export.Actions;
-using Meltetix.TouchDraw.Gallery;
-using Meltetix.UI.Galleries;
-using Meltetix.Export.Formats;
-using Meltetix.MonoTouch.Views.Dialogs;
-using Meltetix.Common.Export;
 using Meltetix.Actions;
-using Meltetix.Services.Cloud.Actions;
 using Meltetix.TouchDraw.Browser;
 using Meltetix.TouchDraw.Browser.Actions;
 using Meltetix.Services.Cloud;
@@ -19,16 +13,10 @@ using Meltetix.MonoTouch.Resources;
 using Meltetix.TouchDraw.Actions;
 using Meltetix.Common.Utilities;
 using Meltetix.Services.FileSystem;
-using Meltetix.Asynchronous;
 using Newtonsoft.Json;
-using Meltetix.Common.SystemLayer;
 using Meltetix.Menus;
 using Newtonsoft.Json.Linq;
 using Meltetix.MonoTouch.Threading;
-using GalviZo.Cache;
-using Meltetix.Services.Network;
-using Meltetix.Actions.Undo;
-using Meltetix.MonoTouch.UI;
 using Meltetix.TouchDraw.Editor;
 
 namespace Meltetix.TouchDraw
@@ -40,6 +28,8 @@ namespace Meltetix.TouchDraw
 		/// </summary>
 		private static void Main(string[] args)
 		{
+			// Launches as iOS does: the delegate registered as "AppDelegate" starts the app.
+			UIApplication.Main(args, null, "AppDelegate");
 		}
 	}
 }

@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Text;
 using System.Threading.Tasks;
 using Meltetix.Common;
+using Meltetix.Services.Cloud;
 using Meltetix.Common.SVG;
 using Meltetix.Common.Templates;
 using IxdeRia.Core;
@@ -38,7 +40,9 @@ namespace Meltetix.TouchDraw
 		private TDDrawingEditorController editorController;
 		
 		private static TDApp instance;
+		private static readonly object instanceLock = new object ();
 		private UIPopoverController popoverForSplit;
+		private readonly MainWindowController mainWindowController = new MainWindowController ();
 
 		public TDApp ()
 		{
@@ -46,6 +50,60 @@ namespace Meltetix.TouchDraw
 
 		public static TDApp INSTANCE {
 			set { instance = value; }
+		}
+
+		/// <summary>
+		/// The one app object, made on first use from whichever thread asks first.
+		/// </summary>
+		public static TDApp Singleton {
+			get {
+				lock (instanceLock) {
+					if (instance == null)
+						instance = new TDApp ();
+					return instance;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Set for a company's build of the app; null in the app sold to everyone.
+		/// </summary>
+		public static Preferences CompanyPreferences {
+			get { return null; }
+		}
+
+		/// <summary>
+		/// The cloud service the clipboard is kept on; null until the cloud set-up made one.
+		/// </summary>
+		public CloudService CloudService { get; set; }
+
+		public JsonCloudServiceDefinitionManager CloudServiceDefinitionManager { get; set; }
+
+		public MainWindowController MainWindowController {
+			get { return mainWindowController; }
+		}
+
+		/// <summary>
+		/// The folder the cloud clipboard's files are kept in while the app runs.
+		/// </summary>
+		public string ClipboardTemp {
+			get { return Path.Combine (TDConstants.TempDirectoryPath, "Clipboard"); }
+		}
+
+		public DirectoryInfo PreviewDirectory {
+			get { return TDConstants.PreviewDirectory; }
+		}
+
+		public DirectoryInfo TempDirectory {
+			get { return TDConstants.TempDirectory; }
+		}
+
+		/// <summary>
+		/// True when there is a cloud service whose clipboard is not connected.
+		/// </summary>
+		public Task<bool> NeedsReconnect ()
+		{
+			return Task.FromResult (CloudService != null && CloudService.ClipboardFile == null);
 		}
 
 		public UIPopoverController PopoverForSplit {

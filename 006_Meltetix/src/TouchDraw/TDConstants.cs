@@ -21,15 +21,16 @@ namespace Meltetix.TouchDraw
 		
 		static TDConstants ()
 		{
+			// The folders are named whether or not they exist yet; they are made when first written.
 			// The legacy and current preview folders are separate, so clearing one leaves the
 			// other intact.
-			legacyPreviewDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "PreviewsSmall");
-			previewDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "Previews");
+			legacyPreviewDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "PreviewsSmall");
+			previewDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Previews");
 			// Unlike the other temp path this sits under ApplicationData, not
 			// LocalApplicationData.
-			issueDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData), "Temp/Issue");
-			tempDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "Temp");
-			documentsDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.Personal), "Drawings");
+			issueDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Temp/Issue");
+			tempDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Temp");
+			documentsDirectoryPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify), "Drawings");
 			
 			documentsDirectory = null;
 			recentDocuments = null;
@@ -174,9 +175,12 @@ namespace Meltetix.TouchDraw
 			}
 		}
 		
+		/// <summary>
+		/// The documents shipped with the program, in its folder.
+		/// </summary>
 		public static string InitialDocumentsDirectoryPath {
 			get {
-				return "/TouchDraw/Resources/DefaultDocuments";
+				return Path.Combine (System.AppContext.BaseDirectory, "TouchDraw/Resources/DefaultDocuments");
 			}
 		}
 	}

@@ -2,12 +2,9 @@ using Meltetix.Actions;
 using IxdeRia.Core;
 using IxdeRia.Undo;
 using IxdeRia.Graphics;
-using Meltetix.TouchDraw.Vector;
-using Meltetix.TouchDraw.Gradients;
 using IxdeRia.Tools;
 using IxdeRia.Figures;
 using IxdeRia.Decorations;
-using IxdeRia.Gradients;
 using Meltetix.TouchDraw.Figures;
 
 namespace Meltetix.TouchDraw.Editor.Actions
@@ -31,8 +28,15 @@ namespace Meltetix.TouchDraw.Editor.Actions
         /// </summary>
         public new System.Type ValueType { get { return typeof(bool); } }
 
+        /// <summary>
+        /// True makes the policy the drawing view's BoundsHandlePolicy; false leaves it.
+        /// </summary>
         public void SetValue(object context, bool value, bool final = true)
         {
+            if (value)
+            {
+                ((TDDrawingViewDelegate) context).BoundsHandlePolicy = policy;
+            }
         }
         #endregion
     }

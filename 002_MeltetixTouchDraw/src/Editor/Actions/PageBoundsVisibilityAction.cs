@@ -12,8 +12,12 @@ namespace Meltetix.TouchDraw.Editor.Actions
 	{
 		public Type ValueType => typeof(bool);
 
+		/// <summary>
+		/// Shows or hides the page bounds of the drawing view.
+		/// </summary>
 		public void SetValue(object aContext, bool aValue, bool aFinal)
 		{
+			((TDDrawingViewDelegate) aContext).PageBoundsVisible = aValue;
 		}
 	}
 }

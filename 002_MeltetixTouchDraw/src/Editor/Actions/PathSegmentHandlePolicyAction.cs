@@ -18,8 +18,16 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 		#region ValueAction<bool>
 		public System.Type ValueType { get { return typeof(bool); } }
 
+		/// <summary>
+		/// True makes the policy the drawing view's PathSegmentHandlePolicy; false leaves it.
+		/// </summary>
 		public void SetValue(object context, bool value, bool final = true)
-		{}
+		{
+			if (value)
+			{
+				((TDDrawingViewDelegate) context).PathSegmentHandlePolicy = policy;
+			}
+		}
 		#endregion
 	}
 }

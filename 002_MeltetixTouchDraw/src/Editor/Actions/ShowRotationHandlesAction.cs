@@ -14,9 +14,9 @@ namespace Meltetix.TouchDraw.Editor.Actions
 		public void SetValue(object aContext, bool aValue, bool aFinal)
 		{
 			// Any context other than a drawing view is ignored.
-			if (!(aContext is DrawingView context)) return;
+			if (!(aContext is TDDrawingViewDelegate context)) return;
 
-			context.Selection.Style.ShowRotation = aValue;
+			context.ShowRotationHandle = aValue;
 
 			// Only the final value marks the drawing modified, so intermediate values during a
 			// drag do not.

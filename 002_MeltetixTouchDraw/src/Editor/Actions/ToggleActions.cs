@@ -2,30 +2,14 @@ using Meltetix.Actions;
 using IxdeRia.Core;
 using IxdeRia.Undo;
 using IxdeRia.Graphics;
-using Meltetix.TouchDraw.Editor.Generic;
 using IxdeRia.Document;
 
 using IxdeRia.Tools;
-using Meltetix.TouchDraw.Editor.Dimensions;
 using Meltetix.TouchDraw.Figures;
-using Meltetix.TouchDraw.Printing;
-using Meltetix.WindowsPhone;
 using IxdeRia.Figures;
-using Meltetix.TouchDraw.Editor.Callouts;
-using Meltetix.TouchDraw.Vector.Handles;
-using Meltetix.TouchDraw.Vector;
-using Meltetix.TouchDraw.Gradients;
-using IxdeRia.Figures.Handles;
-using IxdeRia.Gradients;
-using IxdeRia.Attribute;
-using Meltetix.TouchDraw.Editor.Command;
 using IxdeRia.Decorations;
 using Meltetix.TouchDraw.Library;
-using Meltetix.TouchDraw.Editor.Command;
-using IxdeRia.Rotation;
-using Meltetix.TouchDraw.Editor.CreationTools;
 using IxdeRia.Tools;
-using Meltetix.TouchDraw.Start;
 
 namespace Meltetix.TouchDraw.Editor.Actions
 {

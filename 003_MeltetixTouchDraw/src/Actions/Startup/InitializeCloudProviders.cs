@@ -4,12 +4,11 @@ using GalviZo;
 using MonoTouch.UIKit;
 using MonoTouch.Foundation;
 using MonoTouch.CoreGraphics;
-using Meltetix.Exceptions;
 using Meltetix.Cloud.FS;
 
 namespace Meltetix.TouchDraw.Actions.Startup {
 	/// <summary>
-	/// Startup action that adds the Google Drive root to the context's cloud drives.
+	/// Startup action that adds the Google Drive root to the main window's cloud drives.
 	/// </summary>
 	public class InitializeCloudProviders : ContextualAction, ContextSensitive {
 
@@ -18,7 +17,7 @@ namespace Meltetix.TouchDraw.Actions.Startup {
 		public void Invoke(object context) {
 			VFSDisk googleDrive = new GoogleDriveCloudDisk();
 			VFSDirectory rootDirectory = googleDrive.ReadRootDirectory();
-			TDContext controller = (TDContext) context;
+			MainWindowController controller = (MainWindowController) context;
 			// The display name is the key, so running this twice with the same key may fail on a
 			// duplicate.
 			controller.CloudDrives.Add("Google Drive", rootDirectory);

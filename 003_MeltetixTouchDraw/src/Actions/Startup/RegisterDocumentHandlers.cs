@@ -1,25 +1,44 @@
+using System;
 using Meltetix.Actions;
+using Meltetix.Document;
 using GalviZo;
 using MonoTouch.UIKit;
 using MonoTouch.CoreGraphics;
-using Meltetix.Exceptions;
 using Meltetix.TouchDraw.Editor;
 using IxdeRia.Core;
+using IxdeRia.Document;
+using IxdeRia.Figures;
+using IxdeRia.Loaders;
+using Meltetix.TouchDraw.Document;
 using Meltetix.TouchDraw.Loaders;
 using Meltetix.TouchDraw.Figures;
-using IxdeRia.Svg.Decoration;
 
 namespace Meltetix.TouchDraw.Actions.Startup {
 	/// <summary>
-	/// Startup action that maps the "image" tag to the image figure loader.
+	/// Startup action that registers the loaders of the documents the app opens: drawings kept as
+	/// XML (.tdd) or in the binary form (.tdb), SVG files, and images for the "image" tag.
 	/// </summary>
 	public class RegisterDocumentHandlers : ContextualAction, ContextSensitive {
 
 		#region implemented abstract members of ContextualAction
 
 		public void Invoke(object context) {
-			// Document elements tagged "image" are loaded as ImageFigure.
-			FigureLoader.RegisterByTagName("image", typeof(ImageFigureLoader<ImageFigure>));
+			// Document elements tagged "image" are loaded as an ImageFigure on a drawing.
+			FigureLoader.RegisterByTagName("image", typeof(ImageFigureLoader<StandardDrawing>));
+
+			// Persisted figures are named by their class name.
+			TDAppContext vAppContext = new TDMTAppContext();
+			foreach (Type vType in typeof(Figure).Assembly.GetTypes()) {
+				if (typeof(Figure).IsAssignableFrom(vType) && !vType.IsAbstract && !vType.IsInterface && vType.GetConstructor(Type.EmptyTypes) != null && !vAppContext.NameToTypeMap.ContainsKey(vType.Name))
+					vAppContext.TypeMappings.Add(vType.Name, vType);
+			}
+
+			// New documents made from another file (an SVG) are saved as XML drawings among the
+			// user's drawings.
+			VFSStorageService vStorage = new VFSStorageService(TDConstants.VirtualDocumentsDirectory);
+			DocumentService.RegisterLoader("tdd", new DrawingDocumentLoader(new XmlFigureLoader(vAppContext), new XmlFigureSaver(vAppContext), vStorage, "tdd"));
+			DocumentService.RegisterLoader("tdb", new DrawingDocumentLoader(new BinaryFigureLoader(vAppContext), new BinaryFigureSaver(), vStorage, "tdb"));
+			DocumentService.RegisterLoader("svg", new DrawingDocumentLoader(new SvgFigureLoader<StandardDrawing>(), new XmlFigureSaver(vAppContext), vStorage, "tdd"));
 		}
 		#endregion
 	}

@@ -3,10 +3,8 @@ namespace Meltetix.MonoTouch.App {
 	using global::MonoTouch.UIKit;
 	using System;
 	using System.Reflection;
-	using Meltetix.Debug;
 	using Meltetix.InApp.Services;
 	using Meltetix.MonoTouch.Graphics;
-	using Meltetix.MonoTouch.Rumor;
 	using Meltetix.MonoTouch.Services;
 	using Meltetix.MonoTouch.Threading;
 	using Meltetix.MonoTouch.Util;
@@ -51,18 +49,26 @@ namespace Meltetix.MonoTouch.App {
 			get { return window; }
 		}
 
+		/// <summary>
+		/// How crash reports found at start-up are sent: shown to the user before sending unless
+		/// a subclass chooses otherwise.
+		/// </summary>
+		protected virtual CrashReportPolicyType CrashReportPolicy {
+			get { return CrashReportPolicyType.USER_INITIATED; }
+		}
+
         protected virtual UIViewController CurrentController {
             get {
                 InAppNavigationController currentController = window.RootViewController as InAppNavigationController;
                 return (currentController == null)
-                    ? null
+                    ? window.RootViewController
                     : currentController.CurrentController;
             }
         }
 
 		protected MTApplicationDelegate() {
 			// The thread that constructs the delegate is recorded as the main thread for later
-			// Thread.Invoke calls.
+			// MainThread calls.
 			Thread.RegisterCurrentAsMain();
 		}
 
@@ -93,6 +99,24 @@ namespace Meltetix.MonoTouch.App {
 
 		protected virtual void HandleShutdown(ShutdownType aType) {
 			Debug.WriteLine("Shutting down ...");
+		}
+
+		/// <summary>
+		/// Shows a message to the user over the window, from any thread.
+		/// </summary>
+		protected void Alert(string aTitle, string aMessage = null) {
+			MainThread.Execute(() => new UIAlertView(aTitle, aMessage, null, "OK").Show());
+		}
+
+		/// <summary>
+		/// Makes the window with its background view (what the main NIB held) and shows it; the
+		/// start itself begins with the first activation.
+		/// </summary>
+		public override bool FinishedLaunching(UIApplication application, NSDictionary launchOptions) {
+			window = new UIWindow(UIScreen.MainScreen.Bounds);
+			window.AddSubview(new UIView(window.Bounds) { AutoresizingMask = UIViewAutoresizing.All });
+			window.MakeKeyAndVisible();
+			return true;
 		}
 
 		///<summary>
@@ -162,7 +186,7 @@ namespace Meltetix.MonoTouch.App {
 				} catch (Exception vEx) {
 					Debug.WriteLine("Unable to perform any initialization on the background thread!");
 					#region Display a dialog to the user
-					Thread.Invoke(() => {
+					MainThread.Execute(() => {
 						#region Try to display a designated view controller
 						try {
 							string vC = MTSplashViewController.BackgroundThreadFailureViewController;
@@ -180,7 +204,7 @@ namespace Meltetix.MonoTouch.App {
 						controller.BackgroundThreadFailure = true;
 						controller.OrientationsCallback = () => orientations;
 						controller.Name = "initialSplashAnimation";
-						// This runs through Thread.Invoke because the root view controller is
+						// This runs through MainThread because the root view controller is
 						// changed from the background thread's error path.
 						window.RootViewController = controller;
 					});
@@ -240,17 +264,17 @@ namespace Meltetix.MonoTouch.App {
 								// there is no window. Any other policy discards the crash report.
 								if (CrashReportPolicy == CrashReportPolicyType.VERBOSE ||
 								   CrashReportPolicy == CrashReportPolicyType.USER_INITIATED) {
-									Thread.Invoke(() =>
-												  new CrashSenderTaskView(vWatchdogApplication.Crash, (ServiceType.Network & ServiceType.Wifi)) {
+									MainThread.Execute(() =>
+												  new CrashSenderTaskView(vWatchdogApplication.Crash, (ServiceType.Network | ServiceType.Wifi)) {
 													PostActivationCommand = vWatchdogApplication.CleanupCrash
-												  })
-											.PresentInView(window);
+												  }
+											.PresentInView(window));
 								} else {
 									if (CrashReportPolicy == CrashReportPolicyType.AUTOMATIC) {
-										Thread.Invoke(() => UIApplication.SharedApplication.InvokeOnMainThread(() => {
+										MainThread.Execute(() => UIApplication.SharedApplication.InvokeOnMainThread(() => {
 											UIView vUiView = Window;
 											if (vUiView == null) vUiView = new UIView();
-											new CrashSenderTaskView(vWatchdogApplication.Crash, (ServiceType.Network & ServiceType.Wifi)) { PostActivationCommand = vWatchdogApplication.CleanupCrash }.PresentInView(vUiView);
+											new CrashSenderTaskView(vWatchdogApplication.Crash, (ServiceType.Network | ServiceType.Wifi)) { PostActivationCommand = vWatchdogApplication.CleanupCrash }.PresentInView(vUiView);
 										}));
 									} else {
 										// otherwise we don't care.  simply cleanup
@@ -263,8 +287,8 @@ namespace Meltetix.MonoTouch.App {
 							Debug.WriteLine("Watchdog application did not find any crashes ...");
 						}
 					} catch (Exception vEx) {
-						Logging.Debug.WriteLine("Error occurred while attempting to post crash reports!");
-						Logging.Debug.WriteLine("Received the following exception:\r\n" + vEx);
+						Debug.WriteLine("Error occurred while attempting to post crash reports!");
+						Debug.WriteLine("Received the following exception:\r\n" + vEx);
 					}
 					Debug.WriteLine("");
 				}
@@ -279,10 +303,10 @@ namespace Meltetix.MonoTouch.App {
 					// the error is shown on the splash.
 					vOldController.PresentModalViewController(new MTCleanStartTaskView(() => InitializeOnMainThread()), false);
 				} catch (Exception vEx) {
-					Logging.Debug.WriteLine("Unable to initialize the main thread because of a crash in the foreground thread initialization");
-					Logging.Debug.WriteLine("Received the following exception:\r\n" + vEx);
+					Debug.WriteLine("Unable to initialize the main thread because of a crash in the foreground thread initialization");
+					Debug.WriteLine("Received the following exception:\r\n" + vEx);
 					#region 
-					Thread.Invoke(() => {
+					MainThread.Execute(() => {
 						controller.Exception = vEx;
 						controller.Message = "An Error Occurred";
 						controller.BackgroundThreadFailure = false;
@@ -292,6 +316,10 @@ namespace Meltetix.MonoTouch.App {
 				#endregion
 			};
 			#endregion
+
+			// The splash becomes the window's root; it runs the initialization once it has
+			// appeared.
+			window.RootViewController = controller;
 		}
 	}
 }

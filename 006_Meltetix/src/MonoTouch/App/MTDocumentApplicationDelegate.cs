@@ -3,9 +3,6 @@ namespace Meltetix.MonoTouch.App {
 	using global::MonoTouch.UIKit;
 	using System;
 	using System.Collections.Generic;
-	using Meltetix.Debug;
-	using Meltetix.MonoTouch.Exceptions;
-	using Meltetix.MonoTouch.Logging;
 	using Meltetix.MonoTouch.Util;
 	using GalviZo.Cloud;
 
@@ -81,7 +78,7 @@ namespace Meltetix.MonoTouch.App {
 							} catch (Exception vException) {
 								// Any failure while reading a cloud URI is logged, and the URL is
 								// still checked for a ";file" part below.
-								LogManager.GetLogger(GetType()).Error(string.Format("Cannot handle launch url value {0}", value), vException);
+								LogManager.EWLogging.warning(string.Format("Cannot handle launch url value {0}: {1}", value, vException));
 							}
 						}
 					}
@@ -124,5 +121,31 @@ namespace Meltetix.MonoTouch.App {
 		}
 
 		protected MTDocumentApplicationDelegate() {}
+
+		/// <summary>
+		/// The controller a launch URL's document is opened in; none unless the application has one.
+		/// </summary>
+		protected virtual MTDocumentViewController DocumentViewController {
+			get { return null; }
+		}
+
+		/// <summary>
+		/// The type of the cloud service a cloud URI names after ";#" (";#webdav"), or null for a URI
+		/// that names none.
+		/// </summary>
+		private static object CloudServiceConstants(string aCloudUri) {
+			int vMarker = aCloudUri.LastIndexOf(";#");
+			return (vMarker < 0) ? null : aCloudUri.Substring(vMarker + 2);
+		}
+
+		/// <summary>
+		/// A launch URL with a ";file" part hands over the local file named after it, which is
+		/// opened from the local service.
+		/// </summary>
+		private void OpeningWithFile(string aUrl, List<KeyValuePair<string, string>> aParameters) {
+			string vFile = aUrl.Substring(aUrl.IndexOf(";file") + 5).TrimStart('=', ':');
+			aParameters.Add(new KeyValuePair<string, string>("CloudUri", vFile));
+			aParameters.Add(new KeyValuePair<string, string>("CloudServiceType", LocalServices.LOCAL_SERVICE));
+		}
 	}
 }

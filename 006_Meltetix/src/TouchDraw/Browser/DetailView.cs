@@ -1,13 +1,10 @@
 using System;
 using System.Drawing;
-using IxdeRia.Style;
 using Meltetix.MonoTouch.VFS;
 using GalviZo;
 using Meltetix.MonoTouch.Views;
 using Meltetix.TouchDraw.Actions;
-using Meltetix.TouchDraw.Actions.VFS;
 using Meltetix.TouchDraw.Browser.Commands;
-using Meltetix.TouchDraw.Interaction;
 using Meltetix.TouchDraw.Registration;
 using MonoTouch.CoreGraphics;
 using MonoTouch.UIKit;
@@ -117,7 +114,7 @@ namespace Meltetix.TouchDraw.Browser
 			
 			// The browser fills the height that the bottom toolbar leaves free.
 			int vBrowserHeight = (int)vBounds.Height - (int)BrowserToolbar.DefaultHeight;
-			browserView = new VFSBrowserView (new RectangleF (0, GetTop (), vBounds.Width, vBrowserHeight), TDApp.VirtualDocumentsDirectory, VFSBrowserView.CreateDefaultCellViewFactory (TDApp.Singleton.PreviewDirectory, TDApp.Singleton.TempDirectory), VFSBrowserView.CreateMergedVFSListViewFactory (VFSBrowserView.CreatePlainVFSListViewFactory (), VFSBrowserView.CreatePreviewVFSListViewFactory (TDApp.Singleton.PreviewDirectory, TDApp.Singleton.TempDirectory)));
+			browserView = new VFSBrowserView (new RectangleF (0, GetTop (), vBounds.Width, vBrowserHeight), TDConstants.VirtualDocumentsDirectory, VFSBrowserView.CreateDefaultCellViewFactory (TDApp.Singleton.PreviewDirectory, TDApp.Singleton.TempDirectory), VFSBrowserView.CreateMergedVFSListViewFactory (VFSBrowserView.CreatePlainVFSListViewFactory (), VFSBrowserView.CreatePreviewVFSListViewFactory (TDApp.Singleton.PreviewDirectory, TDApp.Singleton.TempDirectory)));
 			browserView.ContinuousPaging = Preferences.General.ContinuousPaging;
 			browserView.UpdatePageCountIfNeeded = false;
 			browserView.AutoresizingMask = UIViewAutoresizing.FlexibleWidth | UIViewAutoresizing.FlexibleHeight;
@@ -194,10 +191,18 @@ namespace Meltetix.TouchDraw.Browser
 			AddSubview (topToolbar);
 		}
 		
+		/// <summary>
+		/// The browser starts below the top toolbar.
+		/// </summary>
+		private float GetTop ()
+		{
+			return BrowserToolbar.DefaultHeight;
+		}
+
 		private void HandleBrowserViewChanged (int aPage, int aPages)
 		{
 			// No page dots are shown in continuous paging.
-			if (TDApp.Preferences.General.ContinuousPaging)
+			if (Preferences.General.ContinuousPaging)
 				return;
 			
 			// The dot control is created only for more than one page and removed when there is one

@@ -30,6 +30,32 @@ namespace Meltetix.TouchDraw.Browser
 		{
 			this.parentController = aController;
 		}
+
+		/// <summary>
+		/// The view is the grid of the user's drawings with its toolbars.
+		/// </summary>
+		public override void LoadView ()
+		{
+			View = detailView = new DetailView (UIScreen.MainScreen.Bounds, this);
+			directory = detailView.BrowserView.Directory;
+		}
+
+		/// <summary>
+		/// True while a folder that loads on demand is shown; its toolbar then offers to collapse
+		/// and expand the folders pane.
+		/// </summary>
+		public bool Lazy {
+			get { return lazyDirectory != null; }
+		}
+
+		/// <summary>
+		/// Hides the folders pane, or shows it again.
+		/// </summary>
+		public void CollapseExpandSplitPane ()
+		{
+			UIView vFolders = parentController.MasterViewController.View;
+			vFolders.Hidden = !vFolders.Hidden;
+		}
 		
 		// For the iPad, we'll need a popover handler
 		public UIPopoverController Popover {
@@ -172,6 +198,8 @@ namespace Meltetix.TouchDraw.Browser
 		private readonly DrawingsViewController parentController;
 		private DetailView detailView;
 		private VFSDirectory directory;
+		private VFSDirectory lazyDirectory;
+		private UIBarButtonItem filesButton;
 		private int topToolbarItemOrigCount;
 		
 		// For the iPad, we'll need a popover handler

@@ -72,6 +72,20 @@ namespace Meltetix.TouchDraw.Browser
 		{
 		}
 
+		/// <summary>
+		/// The master pane lists the folders of the user's drawings, the detail pane shows the
+		/// drawings of the chosen folder as a grid; the buttons act once both are in place.
+		/// </summary>
+		public override void ViewDidLoad ()
+		{
+			base.ViewDidLoad ();
+
+			mvc = new MasterViewController ();
+			detailViewController = new DetailViewController (this);
+			ViewControllers = new UIViewController [] { mvc, detailViewController };
+			buttonInstalled = true;
+		}
+
 		public UINavigationController MasterNavigationController
 		{
 			get {

@@ -1,16 +1,11 @@
 using IxdeRia.Core;
 using IxdeRia.Persistence;
 using Meltetix.MonoTouch.Views;
-using Meltetix.TouchDraw.StencilLibrary;
-using Meltetix.TouchDraw.Views.TouchDraw;
 using Meltetix.TouchDraw.Editor;
 using Meltetix.TouchDraw;
-using IxdeRia.Graphics.Drawing;
 using Meltetix.MonoTouch.App;
 using Meltetix.TouchDraw.Library;
 using GalviZo;
-using Meltetix.TouchDraw.Prefs;
-using IxdeRia.Serialization.Format;
 
 namespace Meltetix.TouchDraw.Util
 {

@@ -2,15 +2,11 @@ using System;
 
 using IxdeRia.Core;
 using IxdeRia.Document;
-using IxdeRia.Serialization.Format;
 using Meltetix.MonoTouch.App;
 using Meltetix.MonoTouch.Drawing;
 using Meltetix.MonoTouch.Views;
-using Meltetix.TouchDraw.App;
 using Meltetix.TouchDraw.Editor;
-using Meltetix.TouchDraw.StencilLibrary;
 using Meltetix.TouchDraw.Util;
-using Meltetix.TouchDraw.Views.TouchDraw;
 using GalviZo;
 
 namespace Meltetix.TouchDraw.Actions.Shutdown

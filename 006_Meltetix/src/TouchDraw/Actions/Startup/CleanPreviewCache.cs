@@ -6,8 +6,9 @@ namespace Meltetix.TouchDraw.Actions.Startup
 	{
 		public static void Action ()
 		{
-			// Deletes the folder and everything in it; throws if the folder does not exist.
-			TDConstants.LegacyPreviewDirectory.Delete (true);
+			// Deletes the legacy folder and everything in it, once it is there.
+			if (TDConstants.LegacyPreviewDirectory.Exists)
+				TDConstants.LegacyPreviewDirectory.Delete (true);
 		}
 	}
 }

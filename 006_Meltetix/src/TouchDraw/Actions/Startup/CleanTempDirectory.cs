@@ -1,17 +1,25 @@
 using System;
-using Meltetix.Common.SystemLayer;
+using System.IO;
 using Meltetix.TouchDraw;
-using Meltetix.Services.FileSystem;
 
 namespace Meltetix.TouchDraw.Actions.Startup
 {
 	public static class CleanTempDirectory
 	{
 		/// <summary>
-		/// Runs on its own thread at start-up, in no set order with the other start-up steps.
+		/// Runs on its own thread at start-up, in no set order with the other start-up steps. Empties
+		/// the temporary folder the last run left behind.
 		/// </summary>
 		public static void Action()
 		{
+			DirectoryInfo vTemp = TDConstants.TempDirectory;
+			if (!vTemp.Exists)
+				return;
+
+			foreach (FileInfo vFile in vTemp.GetFiles ())
+				vFile.Delete ();
+			foreach (DirectoryInfo vDirectory in vTemp.GetDirectories ())
+				vDirectory.Delete (true);
 		}
 	}
 }

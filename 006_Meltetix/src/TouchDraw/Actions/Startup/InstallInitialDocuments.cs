@@ -8,9 +8,16 @@ namespace Meltetix.TouchDraw.Actions.Startup
 {
 	public static class InstallInitialDocuments
 	{
+		/// <summary>
+		/// Installs the documents shipped with the program on the first start only.
+		/// </summary>
 		public static void Action ()
 		{
+			if (TDSettings.InitialDocumentsInstalled)
+				return;
+
 			InstallDocumentsWithoutCheck ();
+			TDSettings.InitialDocumentsInstalled = true;
 		}
 		
 		public static void InstallDocumentsWithoutCheck ()
@@ -30,6 +37,7 @@ namespace Meltetix.TouchDraw.Actions.Startup
 		private static void CopyFiles (string aSourceDirectory, string aTargetDirectory)
 		{
 			string vResourceDocuments = aSourceDirectory;
+			Directory.CreateDirectory (aTargetDirectory);
 
 			// Only top-level .json files are copied; subfolders are ignored.
 			string[] vTemplates = Directory.GetFiles (vResourceDocuments, "*.json");

@@ -7,9 +7,16 @@ namespace Meltetix.TouchDraw.Actions.Startup
 {
 	public static class InstallInitialLibraries
 	{
+		/// <summary>
+		/// Installs the libraries on the first start only.
+		/// </summary>
 		public static void Action ()
 		{
+			if (TDSettings.InitialLibrariesInstalled)
+				return;
+
 			InstallLibrariesWithoutCheck ();
+			TDSettings.InitialLibrariesInstalled = true;
 		}
 		
 		public static void InstallLibrariesWithoutCheck ()

@@ -1,5 +1,5 @@
+using System.Threading.Tasks;
 using Meltetix.Actions;
-using Meltetix.MonoTouch.Actions;
 using Meltetix.TouchDraw.Library;
 using Meltetix.TouchDraw.Util;
 using Meltetix.MonoTouch.App;
@@ -16,6 +16,14 @@ namespace Meltetix.TouchDraw.Actions.Startup
 	{
 		public RestoreAutosaves()
 		{
+		}
+
+		/// <summary>
+		/// Brings back the drawings whose autosaved copies the last run left.
+		/// </summary>
+		public Task InvokeAsync(object aContext)
+		{
+			return Task.Run(AutosaveUtil.RestoreAnyAutosaves);
 		}
 	}
 }

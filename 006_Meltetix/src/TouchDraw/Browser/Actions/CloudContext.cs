@@ -1,3 +1,5 @@
+using Meltetix.Services.Cloud;
+
 namespace Meltetix.TouchDraw.Browser.Actions
 {
     /// <summary>

@@ -6,7 +6,11 @@ using Meltetix.Actions;
 
 namespace Meltetix.TouchDraw.Browser.Actions
 {
-	public class SetCloudUrlAction: ValueAction<string>, ContextSensitive
+	/// <summary>
+	/// Sets the address of a new cloud connection; run as a contextual action, it starts that
+	/// address at the cloud service's.
+	/// </summary>
+	public class SetCloudUrlAction: ValueAction<string>, ContextualAction
 	{
 		public Type ValueType
 		{
@@ -24,6 +28,12 @@ namespace Meltetix.TouchDraw.Browser.Actions
 
 		public void SetValue(object aContext, string aValue, bool aFinal)
 		{
+			CloudContext.URL = aValue;
+		}
+
+		public void Invoke(object aContext)
+		{
+			SetValue(aContext, CloudService.BaseUri, true);
 		}
 	}
 }
