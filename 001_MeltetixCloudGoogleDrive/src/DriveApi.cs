@@ -47,14 +47,54 @@ namespace Meltetix.Cloud.GoogleDrive
         }
 
         #region File BASIC Methods
-       
+
+        /// <summary>
+        /// The MIME type of a Drive folder.
+        /// </summary>
+        public const string FolderMimeType = "application/vnd.google-apps.folder";
+
+        /// <summary>
+        /// Lists the files and folders in a GoogleDrive folder ("root" for the top one).
+        /// </summary>
+        public static DriveFileList ListFiles(String apiKey, String token, String folderId)
+        {
+            var query = "&q=" + Uri.EscapeDataString(String.Format("'{0}' in parents", folderId));
+            return new DriveFileList(JObject.Parse(Send("GET", _baseUri + "/files", query, apiKey, token, null, null)));
+        }
+
+        /// <summary>
+        /// Makes an empty GoogleDrive File, or a folder with the folder MIME type, in a folder.
+        /// </summary>
+        public static DriveFile InsertFile(String apiKey, String token, String parentId, String title, String mimeType)
+        {
+            var metadata = new JObject { { "title", title }, { "mimeType", mimeType }, { "parents", new JArray(new JObject { { "id", parentId } }) } };
+            return new DriveFile(JObject.Parse(Send("POST", _baseUri + "/files", "", apiKey, token, System.Text.Encoding.UTF8.GetBytes(metadata.ToString(Formatting.None)), "application/json")));
+        }
+
+        /// <summary>
+        /// Replaces the contents of a GoogleDrive File, through the upload address beside the API's.
+        /// </summary>
+        public static DriveFile UpdateFile(String apiKey, String token, String fileId, byte[] content)
+        {
+            var uri = new Uri(_baseUri);
+            var upload = uri.GetLeftPart(UriPartial.Authority) + "/upload" + uri.AbsolutePath;
+            return new DriveFile(JObject.Parse(Send("PUT", String.Format("{0}/files/{1}", upload, Uri.EscapeDataString(fileId)), "&uploadType=media", apiKey, token, content, "application/octet-stream")));
+        }
+
+        /// <summary>
+        /// The contents of a GoogleDrive File, read from its download link (DriveFile.DownloadUrl).
+        /// </summary>
+        public static byte[] DownloadFile(String token, String downloadUrl)
+        {
+            return Send("GET", downloadUrl, token, null, null);
+        }
 
         /// <summary>
         /// Deletes a GoogleDrive File.
         /// </summary>
         public static void DeleteFile(String apiKey, String token, String fileId)
         {
-            Send("DELETE", String.Format("/files/{0}", Uri.EscapeDataString(fileId)), apiKey, token);
+            Send("DELETE", String.Format("{0}/files/{1}", _baseUri, Uri.EscapeDataString(fileId)), "", apiKey, token, null, null);
         }
         
 
@@ -63,24 +103,44 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public static void DeleteParent(String apiKey, String token, String fileId, String parentId)
         {
-            Send("DELETE", String.Format("/files/{0}/parents/{1}", Uri.EscapeDataString(fileId), Uri.EscapeDataString(parentId)), apiKey, token);
+            Send("DELETE", String.Format("{0}/files/{1}/parents/{2}", _baseUri, Uri.EscapeDataString(fileId), Uri.EscapeDataString(parentId)), "", apiKey, token, null, null);
         }
 
         /// <summary>
         /// Sends a request with the key in the query and the token as bearer, through the proxy;
         /// a reply other than 2xx throws a WebException.
         /// </summary>
-        private static void Send(String method, String path, String apiKey, String token)
+        private static string Send(String method, String uri, String query, String apiKey, String token, byte[] body, String contentType)
         {
-            var request = (HttpWebRequest)WebRequest.Create(String.Format("{0}{1}?key={2}", _baseUri, path, Uri.EscapeDataString(apiKey)));
+            return System.Text.Encoding.UTF8.GetString(Send(method, String.Format("{0}?key={1}{2}", uri, Uri.EscapeDataString(apiKey), query), token, body, contentType));
+        }
+
+        /// <summary>
+        /// Sends a request with the token as bearer and the body if any, through the proxy; gives
+        /// the reply's bytes.
+        /// </summary>
+        private static byte[] Send(String method, String uri, String token, byte[] body, String contentType)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(uri);
             request.Method = method;
             request.Headers[HttpRequestHeader.Authorization] = "Bearer " + token;
             if (_proxy != null)
             {
                 request.Proxy = _proxy;
             }
-            using (request.GetResponse())
+            if (body != null)
             {
+                request.ContentType = contentType;
+                using (var stream = request.GetRequestStream())
+                {
+                    stream.Write(body, 0, body.Length);
+                }
+            }
+            using (var response = request.GetResponse())
+            using (var reply = new MemoryStream())
+            {
+                response.GetResponseStream().CopyTo(reply);
+                return reply.ToArray();
             }
         }
 

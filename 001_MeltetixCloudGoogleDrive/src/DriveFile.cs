@@ -33,6 +33,7 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public string Id
         {
+            get { return _id; }
             set { _id = value; }
         }
 
@@ -56,6 +57,7 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public string MimeType
         {
+            get { return _mimeType; }
             set { _mimeType = value; }
         }
         /// <summary>
@@ -63,6 +65,7 @@ namespace Meltetix.Cloud.GoogleDrive
         /// </summary>
         public string DownloadUrl
         {
+            get { return _downloadURL; }
             set { _downloadURL = value; }
         }
         /// <summary>

@@ -8,6 +8,14 @@ namespace Meltetix.TouchDraw
 	public partial class PathStringComparer : IComparer<string>
 	{
 		public PathStringComparer() { }
+
+		/// <summary>
+		/// Paths in the order of their text, ignoring case.
+		/// </summary>
+		public int Compare(string x, string y)
+		{
+			return string.Compare(x, y, System.StringComparison.OrdinalIgnoreCase);
+		}
 	}
 }
 
@@ -44,16 +52,47 @@ namespace Meltetix.TouchDraw.Chooser
 
 		public int Count => documentsList.Count;
 
+		/// <summary>
+		/// The recent drawings that are still among the documents, the latest first.
+		/// </summary>
+		public IList<VFSFile> Files
+		{
+			get
+			{
+				List<VFSFile> vFiles = new List<VFSFile>();
+				foreach (string vPath in documentsList)
+				{
+					VFSFile vFile = Resolve(vPath);
+					if (vFile != null)
+						vFiles.Add(vFile);
+				}
+				return vFiles;
+			}
+		}
+
+		/// <summary>
+		/// Drops the entries whose drawing is gone.
+		/// </summary>
 		public void ValidateEntries()
 		{
+			for (int i = documentsList.Count - 1; i >= 0; i--)
+				if (Resolve(documentsList[i]) == null)
+					documentsList.RemoveAt(i);
 		}
 
 		public void FileEdited(VFSFile file)
 		{
+			FileOpened(file);
 		}
 
+		/// <summary>
+		/// The file goes to the top of the list; past the cap the oldest entry drops off.
+		/// </summary>
 		public void FileOpened(VFSFile aFile)
 		{
+			documentsList.Remove(Entry(aFile));
+			cache[Entry(aFile)] = aFile;
+			documentsList.Insert(0, Entry(aFile));
 		}
 
 		/// <summary>
@@ -61,10 +100,45 @@ namespace Meltetix.TouchDraw.Chooser
 		/// </summary>
 		public void FileMoved(VFSFile aFile, int aIndex)
 		{
+			cache[Entry(aFile)] = aFile;
+			documentsList[aIndex] = Entry(aFile);
 		}
 
 		public void FileDeleted(VFSFile aFile)
 		{
+			cache.Remove(Entry(aFile));
+			documentsList.Remove(Entry(aFile));
+		}
+
+		/// <summary>
+		/// The list names a file by its path among the documents, so it holds wherever the
+		/// documents are kept.
+		/// </summary>
+		private string Entry(VFSFile aFile)
+		{
+			return Entry(aFile.Path);
+		}
+
+		private string Entry(string aPath)
+		{
+			return System.IO.Path.IsPathRooted(aPath) ? System.IO.Path.GetRelativePath(documentsDirectory.Path, aPath) : aPath;
+		}
+
+		/// <summary>
+		/// The file of the entry, known already or looked up among the documents; null when it is
+		/// gone.
+		/// </summary>
+		private VFSFile Resolve(string aPath)
+		{
+			VFSFile vFile;
+			if (cache.TryGetValue(aPath, out vFile) && vFile.Parent != null && Entry(vFile) == aPath)
+				return vFile;
+			vFile = documentsDirectory.FindFile(System.IO.Path.Combine(documentsDirectory.Path, aPath));
+			if (vFile == null)
+				cache.Remove(aPath);
+			else
+				cache[aPath] = vFile;
+			return vFile;
 		}
 	}
 }

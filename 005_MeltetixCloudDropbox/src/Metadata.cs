@@ -69,10 +69,7 @@ namespace Meltetix.Cloud.Dropbox
       public long Bytes { get { return bytes; } }
       public DateTime? Modified { get { return modified; } }
       public DateTime? ClientModified { get { return clientModified; } } 
-      /// <summary>
-      /// Write-only; the parsed path is never exposed through this property.
-      /// </summary>
-      public string Path { set { path = value; } }
+      public string Path { get { return path; } set { path = value; } }
       public bool Directory { get { return directory; } }
       public bool Deleted { get { return deleted; } }
       public string Icon { get { return icon; } }

@@ -18,5 +18,15 @@ namespace Meltetix {
 		public RectangleF ClientArea {
 			get { return UIScreen.MainScreen.Bounds; }
 		}
+
+		/// <summary>
+		/// The point moved onto aClientRect (null: the client area), far enough inside for
+		/// something of aSize (null: none) placed at it to stay there.
+		/// </summary>
+		public PointF SnapOnClientRect(PointF aPoint, SizeF? aSize, RectangleF? aClientRect) {
+			RectangleF vRect = aClientRect ?? ClientArea;
+			SizeF vSize = aSize ?? SizeF.Empty;
+			return new PointF(System.Math.Max(vRect.Left, System.Math.Min(aPoint.X, vRect.Right - vSize.Width)), System.Math.Max(vRect.Top, System.Math.Min(aPoint.Y, vRect.Bottom - vSize.Height)));
+		}
 	}
 }

@@ -87,15 +87,6 @@ namespace Meltetix.MonoTouch.VFS
 		}
 
 		/// <summary>
-		/// Tiles that show the previews kept in the preview folder.
-		/// </summary>
-		public static CellViewFactory CreateDefaultCellViewFactory (DirectoryInfo aPreviewDirectory, DirectoryInfo aTempDirectory)
-		{
-			DefaultPreviewProvider vProvider = new DefaultPreviewProvider (aPreviewDirectory, aTempDirectory);
-			return aFile => new VFSFileView (aFile, vProvider);
-		}
-
-		/// <summary>
 		/// Rows that show the file's name.
 		/// </summary>
 		public static ListViewFactory CreatePlainVFSListViewFactory ()
@@ -521,6 +512,9 @@ namespace Meltetix.MonoTouch.VFS
 			fitsWidth = (aWidth - edgeSize * 2.0f) / aCols;
 			
 			int aRows = (int)Math.Max (1f, Math.Floor ((aHeight - edgeSize) / (viewSize + viewSpacingY)));
+			// Touches are told apart by the grid laid out here.
+			columns = aCols;
+			rows = aRows;
 			float fitsHeight = (aHeight - edgeSize) / aRows;
 			int pages = (int)Math.Ceiling ((float)views.Count / (float)(aCols * aRows));
 

@@ -30,6 +30,22 @@ namespace Meltetix.MonoTouch.VFS
 		public VFSDirectory Directory {
 			get { return directory; }
 		}
+
+		/// <summary>
+		/// The grid the controller shows its folder in.
+		/// </summary>
+		public VFSBrowserView BrowserView {
+			get { return browserView; }
+			protected set { browserView = value; }
+		}
+
+		/// <summary>
+		/// The tile of the file, or null when it has none.
+		/// </summary>
+		public UIView ViewWithFile (VFSFile aFile)
+		{
+			return browserView.ViewWithFile (aFile);
+		}
 		
 		public async Task SetDirectory (VFSDirectory value)
 		{

@@ -138,6 +138,12 @@ namespace Meltetix.MonoTouch.VFS
 				                            file.LocalFile.Name);
 			}
 			
+			// The preview fills the tile above the name.
+			if (image == null && file != null && previewProvider != null)
+				image = previewProvider.LoadPreviewImage (file, Bounds, this);
+			if (image != null)
+				image.Draw (new RectangleF (9.0f, aTextY + aTextHeight, Bounds.Width - 18.0f, Bounds.Height - aTextY - aTextHeight - 9.0f));
+
 			// Undoes the vertical flip; the translation made earlier stays in place.
 			gContext.ScaleCTM (1.0f, -1.0f);
 		}

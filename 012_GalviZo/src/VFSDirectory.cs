@@ -80,6 +80,58 @@ namespace GalviZo
         {
         }
 
+        /// <summary>
+        /// The directories that stand for no folder on the disk, by name.
+        /// </summary>
+        public static readonly Dictionary<string, VFSDirectory> VirtualDirectories = new Dictionary<string, VFSDirectory>();
+
+        /// <summary>
+        /// Whether the entries are read, and where from.
+        /// </summary>
+        public virtual DataLoadedState Loaded
+        {
+            get { return IsLoaded ? (Cached ? DataLoadedState.LoadedFromCache : DataLoadedState.Loaded) : DataLoadedState.NotLoaded; }
+        }
+
+        /// <summary>
+        /// Whether the entries were read from a copy kept on the device rather than from where they are.
+        /// </summary>
+        public virtual bool Cached { get { return false; } }
+
+        /// <summary>
+        /// When the entries were last brought up to date.
+        /// </summary>
+        public DateTime CacheTimestamp { get; private set; }
+
+        public void UpdateCacheTimestamp()
+        {
+            CacheTimestamp = DateTime.Now;
+        }
+
+        /// <summary>
+        /// Reads the entries again (from the kept copy when aFromCache); true when they could be read.
+        /// </summary>
+        public virtual async Task<bool> ReloadContents(bool aFromCache)
+        {
+            try
+            {
+                await GetDirectoriesAsync();
+                await GetFilesAsync();
+                return IsLoaded;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Lets go of the entries read.
+        /// </summary>
+        public virtual void Dispose()
+        {
+        }
+
         public event FileDeleted FileDeleted;
         public event FileRenamed FileRenamed;
         public event FileUpdated FileUpdated;

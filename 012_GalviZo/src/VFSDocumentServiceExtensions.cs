@@ -24,7 +24,8 @@ namespace GalviZo
         /// </summary>
         public static void SetFile(this EWDocument aDocument, VFSFile aFile)
         {
-            aDocument.Storage = new VFSDocumentStorage(aFile);
+            IxdeRia.Document.FigureDocumentStorage vFigureStorage = aDocument.Storage as IxdeRia.Document.FigureDocumentStorage;
+            aDocument.Storage = vFigureStorage == null ? (DocumentStorage)new VFSDocumentStorage(aFile) : vFigureStorage.WithStorage(new VFSDocumentStorage(aFile));
         }
     }
 }

@@ -45,6 +45,11 @@ namespace GalviZo
         /// </summary>
         public int Id { get; }
 
+        /// <summary>
+        /// What the file holds.
+        /// </summary>
+        public object Content { get { return content; } }
+
         public override long Length { get { return Bytes.Length; } }
 
         public override string DirectoryName { get { return Parent == null ? null : Parent.Path; } }

@@ -23,8 +23,32 @@ namespace Meltetix.TouchDraw.Chooser
 
 		public int Count => favoritesList.Count;
 
+		/// <summary>
+		/// The starred drawings that are still among the documents, in the order starred.
+		/// </summary>
+		public IList<VFSFile> Files
+		{
+			get
+			{
+				List<VFSFile> vFiles = new List<VFSFile>();
+				foreach (string vPath in favoritesList)
+				{
+					VFSFile vFile = Resolve(vPath);
+					if (vFile != null)
+						vFiles.Add(vFile);
+				}
+				return vFiles;
+			}
+		}
+
+		/// <summary>
+		/// Drops the entries whose drawing is gone.
+		/// </summary>
 		public void ValidateEntries()
 		{
+			for (int i = favoritesList.Count - 1; i >= 0; i--)
+				if (Resolve(favoritesList[i]) == null)
+					favoritesList.RemoveAt(i);
 		}
 
 		/// <summary>
@@ -32,30 +56,74 @@ namespace Meltetix.TouchDraw.Chooser
 		/// </summary>
 		public void ToggleFile(VFSFile vItem)
 		{
+			ToggleFile(vItem.Path);
 		}
 
 		public void ToggleFile(string aPath)
 		{
+			if (favoritesList.Contains(Entry(aPath)))
+				RemoveFile(aPath);
+			else
+				AddFile(aPath);
 		}
 
 		public void AddFile(VFSFile aFile)
 		{
+			cache[Entry(aFile)] = aFile;
+			AddFile(aFile.Path);
 		}
 
 		public void AddFile(string aPath)
 		{
+			if (!favoritesList.Contains(Entry(aPath)))
+				favoritesList.Add(Entry(aPath));
 		}
 
 		public void RemoveFile(VFSFile aFile)
 		{
+			RemoveFile(aFile.Path);
 		}
 
 		public void RemoveFile(string aPath)
 		{
+			cache.Remove(Entry(aPath));
+			favoritesList.Remove(Entry(aPath));
 		}
 
 		public void RemoveFile(int aIndex)
 		{
+			RemoveFile(favoritesList[aIndex]);
+		}
+
+		/// <summary>
+		/// The list names a file by its path among the documents, so it holds wherever the
+		/// documents are kept.
+		/// </summary>
+		private string Entry(VFSFile aFile)
+		{
+			return Entry(aFile.Path);
+		}
+
+		private string Entry(string aPath)
+		{
+			return System.IO.Path.IsPathRooted(aPath) ? System.IO.Path.GetRelativePath(documentsDirectory.Path, aPath) : aPath;
+		}
+
+		/// <summary>
+		/// The file of the entry, known already or looked up among the documents; null when it is
+		/// gone.
+		/// </summary>
+		private VFSFile Resolve(string aPath)
+		{
+			VFSFile vFile;
+			if (cache.TryGetValue(aPath, out vFile) && vFile.Parent != null && Entry(vFile) == aPath)
+				return vFile;
+			vFile = documentsDirectory.FindFile(System.IO.Path.Combine(documentsDirectory.Path, aPath));
+			if (vFile == null)
+				cache.Remove(aPath);
+			else
+				cache[aPath] = vFile;
+			return vFile;
 		}
 	}
 }

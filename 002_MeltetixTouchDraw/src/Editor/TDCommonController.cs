@@ -83,6 +83,13 @@ namespace Meltetix.TouchDraw.Editor
 			// Each constrainer takes the point the one before it gave.
 			compoundConstrainer = new CompoundConstrainer(new PointConstrainer[] { pixelConstrainer, gridConstrainer, lineConstrainer, shapeConstrainer });
 
+			// The view keeps them too, so that the settings can switch each on and off.
+			drawingViewDelegate.PixelConstrainer = pixelConstrainer;
+			drawingViewDelegate.GridConstrainer = gridConstrainer;
+			drawingViewDelegate.LineConstrainer = lineConstrainer;
+			drawingViewDelegate.ShapeConstrainer = shapeConstrainer;
+			drawingViewDelegate.CompoundConstrainer = compoundConstrainer;
+
 			defaultTool = new SelectionTool(vView, compoundConstrainer);
 			freePathTool = new CreateFreePathTool(vView, compoundConstrainer);
 
@@ -106,6 +113,13 @@ namespace Meltetix.TouchDraw.Editor
 			AddCreateFigureTool("lcurve", new CreatePathTool(vView, typeof(PathLineFigure), compoundConstrainer));
 			AddCreateFigureTool("bcurve", new CreatePathTool(vView, typeof(PathLineFigure), compoundConstrainer));
 			AddCreateFigureTool("auto", new CreateConnectionTool(vView, ConnectionType.ELBOW, compoundConstrainer));
+			// The shapes and view tools of the tablet's toolbar.
+			AddCreateFigureTool("rectangle", new CreateFigureFromBoundsTool(vView, typeof(RectangleFigure), compoundConstrainer));
+			AddCreateFigureTool("roundedrectangle", new CreateFigureFromBoundsTool(vView, typeof(RoundedRectangleFigure), compoundConstrainer));
+			AddCreateFigureTool("circle", new CreateFigureFromCenterTool(vView, typeof(CircleFigure), compoundConstrainer));
+			AddCreateFigureTool("star", new CreatePolygonTool(vView, typeof(StarFigure), compoundConstrainer));
+			AddCreateFigureTool("zoomrectangle", new ZoomRectTool(vView, compoundConstrainer));
+			AddCreateFigureTool("moveandzoom", new MoveAndZoomTool(vView));
 
 			// All controllers needs an info provider for graphic rulers
 			infoProvider = new StandardInfoProvider();
@@ -156,7 +170,7 @@ namespace Meltetix.TouchDraw.Editor
 				if (tools.TryGetValue(name, out var tool))
 				{
 					// A sticky button keeps its tool after each figure.
-					if (button.ButtonState == ToolbarButtonState.Sticky)
+					if (button.State == ToolbarButtonState.Sticky)
 						sustainedTools.Add(tool);
 					else
 						sustainedTools.Remove(tool);

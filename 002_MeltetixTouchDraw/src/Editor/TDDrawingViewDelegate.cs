@@ -1,40 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using IxdeRia.Clipboard;
 using Meltetix.Actions;
 using IxdeRia.Core;
 using IxdeRia.Figures;
-using IxdeRia.Gradients;
 using IxdeRia.Graphics;
 using IxdeRia.Services;
 using IxdeRia.Tools;
 using IxdeRia.Undo;
-using Meltetix.TouchDraw.Core;
-using Meltetix.TouchDraw.Editor.Tools;
-using Meltetix.TouchDraw.Editor.command;
-using Meltetix.TouchDraw.Editor.Commands;
-using Meltetix.TouchDraw.Editor.Dimensions;
-using Meltetix.TouchDraw.Editor.Generic;
-using Meltetix.TouchDraw.Editor.Handle;
-using Meltetix.TouchDraw.Editor.Transactions;
 using Meltetix.TouchDraw.Figures;
-using Meltetix.TouchDraw.Locale;
-using Meltetix.TouchDraw.Printing;
 
 using IxdeRia.Document;
+using IxdeRia.Decorations;
 using Meltetix.TouchDraw.Decorations;
-using Meltetix.TouchDraw.Propagation;
-using Meltetix.TouchDraw.Editor.Callouts;
-using Meltetix.TouchDraw.Editor.Coloring;
-using Meltetix.TouchDraw.Vector;
-using Meltetix.WindowsPhone;
-using Microsoft.Phone.Shell;
-using Meltetix.WindowsPhone.Touch;
 using Meltetix.TouchDraw.Library;
-using Meltetix.TouchDraw.Start;
-using Meltetix.TouchDraw.Gradients;
-using IxdeRia.Rotation;
-using Meltetix.TouchDraw.Vector.Handles;
-using IxdeRia.Handle;
 
 namespace Meltetix.TouchDraw.Editor {
 	/// <summary>
@@ -43,44 +23,89 @@ namespace Meltetix.TouchDraw.Editor {
 	/// </summary>
 	public abstract class TDDrawingViewDelegate : StandardDrawingViewDelegate, Constrainable
 	{
+		private readonly DrawingViewDecoration selectionHandles = new SelectionHandlesDecoration();
+		private readonly DrawingViewDecoration grid = new GridDecoration();
+		private readonly DrawingViewDecoration pageBounds = new PageDecoration();
+		private readonly DrawingViewDecoration crossHair = new CrossHairDecoration();
+		private bool curveSmoothing;
+		private SelectionTool selectionTool;
+		private MoveAndZoomTool moveAndZoomTool;
+		private bool editCenterOfRotation;
+		private bool showRotationHandle;
+		private bool editGradientLocations;
+		private HandlePolicy boundsHandlePolicy;
+		private HandlePolicy pathSegmentHandlePolicy;
+		private HandlePolicy pathControlPointHandlePolicy;
+		private GridConstrainer gridConstrainer;
+		private PixelConstrainer pixelConstrainer;
+		private CompoundConstrainer compoundConstrainer;
+		private LinePointsConstrainer lineConstrainer;
+		private SnappableShapeConstrainer shapeConstrainer;
+		private bool gridVisible;
+		private bool pageBoundsVisible = true;
+		private bool crossHairVisible;
+		private bool hideHandleShadows;
+
+		protected TDDrawingViewDelegate(NativeDrawingView aNativeView) : base(aNativeView)
+		{
+		}
+
+		/// <summary>
+		/// Set when the drawing changed in a way its undo steps do not tell.
+		/// </summary>
+		public bool Modified { get; set; }
+
+		/// <summary>
+		/// A new drawing drops the view's decorations, so they are put back.
+		/// </summary>
 		public override DrawingFigure Drawing {
 			set {
+				base.Drawing = value;
+				InitializeDecorators();
 			}
 		}
 
 		public bool CurveSmoothing {
 			set {
+				curveSmoothing = value;
 			}
 		}
 
 		public virtual SelectionTool SelectionTool {
 			set {
+				selectionTool = value;
 			}
 		}
 
 		public virtual MoveAndZoomTool MoveAndZoomTool {
 			set {
+				moveAndZoomTool = value;
 			}
 		}
 
 		public override Tool ActiveTool {
 			set {
+				base.ActiveTool = value;
 			}
 		}
 
 		public bool EditCenterOfRotation {
 			set {
+				editCenterOfRotation = value;
 			}
 		}
 
 
 		public bool ShowRotationHandle {
 			set {
+				showRotationHandle = value;
+				InvalidateForeground();
 			}
 		}
 
 		public bool EditGradientLocations {
 			set {
+				editGradientLocations = value;
 			}
 		}
 
@@ -89,16 +114,19 @@ namespace Meltetix.TouchDraw.Editor {
 		/// </summary>
 		public HandlePolicy BoundsHandlePolicy {
 			set {
+				boundsHandlePolicy = value;
 			}
 		}
 
 		public HandlePolicy PathSegmentHandlePolicy {
 			set {
+				pathSegmentHandlePolicy = value;
 			}
 		}
 
 		public HandlePolicy PathControlPointHandlePolicy {
 			set {
+				pathControlPointHandlePolicy = value;
 			}
 		}
 
@@ -108,44 +136,74 @@ namespace Meltetix.TouchDraw.Editor {
 		/// </summary>
 		public GridConstrainer GridConstrainer {
 			set {
+				gridConstrainer = value;
 			}
 		}
 
 		public PixelConstrainer PixelConstrainer {
+			get {
+				return pixelConstrainer;
+			}
 			set {
+				pixelConstrainer = value;
 			}
 		}
 
 		public CompoundConstrainer CompoundConstrainer {
 			set {
+				compoundConstrainer = value;
 			}
 		}
 
 		public LinePointsConstrainer LineConstrainer {
+			get {
+				return lineConstrainer;
+			}
 			set {
+				lineConstrainer = value;
 			}
 		}
 
 		public SnappableShapeConstrainer ShapeConstrainer {
+			get {
+				return shapeConstrainer;
+			}
 			set {
+				shapeConstrainer = value;
 			}
 		}
 
 		public bool GridVisible {
+			get {
+				return gridVisible;
+			}
 			set {
+				gridVisible = value;
+				ShowDecoration(grid, value);
 			}
 		}
 
 		public bool PageBoundsVisible {
+			get {
+				return pageBoundsVisible;
+			}
 			set {
+				pageBoundsVisible = value;
+				ShowDecoration(pageBounds, value);
 			}
 		}
 		public bool CrossHairVisible {
+			get {
+				return crossHairVisible;
+			}
 			set {
+				crossHairVisible = value;
+				ShowDecoration(crossHair, value);
 			}
 		}
 		public bool HideHandleShadows {
 			set {
+				hideHandleShadows = value;
 			}
 		}
 
@@ -177,7 +235,21 @@ namespace Meltetix.TouchDraw.Editor {
 		{
 		}
 
+		/// <summary>
+		/// The page bounds and grid behind the drawing, the selection's handles and the cross-hair
+		/// over it, as far as they are shown.
+		/// </summary>
 		protected virtual void InitializeDecorators() {
+			ShowDecoration(pageBounds, pageBoundsVisible);
+			ShowDecoration(grid, gridVisible);
+			ShowDecoration(selectionHandles, true);
+			ShowDecoration(crossHair, crossHairVisible);
+		}
+
+		private void ShowDecoration(DrawingViewDecoration aDecoration, bool aShown) {
+			RemoveDecoration(aDecoration);
+			if (aShown)
+				AddDecoration(aDecoration);
 		}
 
 		protected virtual void InitializeHandles()
@@ -186,14 +258,17 @@ namespace Meltetix.TouchDraw.Editor {
 
 		public void ToggleGridVisibility()
 		{
+			GridVisible = !gridVisible;
 		}
 
 		public void TogglePageBoundsVisibility()
 		{
+			PageBoundsVisible = !pageBoundsVisible;
 		}
 
 		public void ToggleCrossHairVisibility()
 		{
+			CrossHairVisible = !crossHairVisible;
 		}
 
 
@@ -201,27 +276,51 @@ namespace Meltetix.TouchDraw.Editor {
 		{
 		}
 
+		/// <summary>
+		/// Copies of the selected figures, as a drawing of their own.
+		/// </summary>
+		public TDDrawing ToDrawing()
+		{
+			TDDrawing vDrawing = new TDDrawing();
+			foreach (Figure vFigure in SelectedFigures)
+				vDrawing.AddFigure(TDDrawing.Copy(vFigure));
+			return vDrawing;
+		}
+
+		/// <summary>
+		/// Copies of the drawing's figures join this view's drawing, moved by (aX, aY) as the
+		/// snapping allows, and become the selection.
+		/// </summary>
+		public void AppendSelectionAtOffset(TDDrawing aDrawing, float aX, float aY)
+		{
+			ClearSelection();
+			EWPoint vOffset = null;
+			EWRectangle vBounds = aDrawing.BoundingRectForList(aDrawing.AllFigures);
+			foreach (Figure vFigure in aDrawing.AllFigures.ToList())
+				TDClipboardUtils.InsertPastedFigure(TDDrawing.Copy(vFigure), this, aX, aY, ref vOffset, vBounds, compoundConstrainer);
+		}
+
 		#region Part Of: A Proper Delegate
 		/// <summary>
 		/// Multi-touch interaction receives every active view point at once.
 		/// </summary>
 		public override void StartInteraction(EWPoint[] aViewPoints) {
-
+			base.StartInteraction(aViewPoints);
 		}
 
 		public override void DragInteraction(EWPoint[] aViewPoints) {
-						
+			base.DragInteraction(aViewPoints);
 		}
 
 		/// <summary>
 		/// aCount gives the number of points, and aFinal marks the last call of an interaction.
 		/// </summary>
 		public override void EndInteraction(EWPoint[] aViewPoints, int aCount, bool aFinal) {
-
+			base.EndInteraction(aViewPoints, aCount, aFinal);
 		}
 
 		public override void CancelInteraction() {
-
+			base.CancelInteraction();
 		}
 
 		#endregion

@@ -1,6 +1,7 @@
 using IxdeRia.Core;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
+using Meltetix.TouchDraw.Editor;
 
 namespace Meltetix.TouchDraw.Figures
 {
@@ -14,7 +15,7 @@ namespace Meltetix.TouchDraw.Figures
 		/// Shared static styling for every handle figure.
 		/// </summary>
 		private static readonly EWColor DOT_COLOR;
-		private static readonly DrawingStyle ITEM_STYLE;
+		private static readonly FigureStyle ITEM_STYLE;
 
 		static VectorHandleFigure()
 		{

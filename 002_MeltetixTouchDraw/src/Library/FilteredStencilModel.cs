@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using IxdeRia.Core;
 using IxdeRia.Figures;
 
 namespace Meltetix.TouchDraw.Library
@@ -78,7 +79,12 @@ namespace Meltetix.TouchDraw.Library
 
 		public LibraryFigure Library
 		{
-			set => wrapped.Library = value;
+			get => wrapped.Library;
+			set
+			{
+				wrapped.Library = value;
+				ApplyFilter();
+			}
 		}
 
 		public int StencilCount
@@ -103,6 +109,17 @@ namespace Meltetix.TouchDraw.Library
 			wrapped.StencilMoved -= HandleStencilMoved;
 			wrapped.StencilRenamed -= HandleStencilRenamed;
 		}
+
+		public StencilFigure this[int aIndex] => wrapped[WrappedIndex(aIndex)];
+
+		public Figure GetStencil(int aIndex) => wrapped.GetStencil(WrappedIndex(aIndex));
+
+		public string GetStencilName(int aIndex, out StencilNameType nameType) => wrapped.GetStencilName(WrappedIndex(aIndex), out nameType);
+
+		/// <summary>
+		/// The index in the wrapped model of the stencil at aIndex.
+		/// </summary>
+		int WrappedIndex(int aIndex) => filtered ? matchIndexes![aIndex] : aIndex;
 
 		public void AddStencil(StencilFigure stencil)
 		{
@@ -131,23 +148,27 @@ namespace Meltetix.TouchDraw.Library
 
 		void HandleStencilRenamed(int index, string newName)
 		{
-			// Wrapped events are forwarded with the wrapped model's indexes and do not rebuild the
-			// match list.
+			// Wrapped events are forwarded with the wrapped model's indexes, after the match list
+			// is rebuilt.
+			ApplyFilter();
 			br?.Invoke(index, newName);
 		}
 
 		void HandleStencilMoved(int oldIndex, int newIndex)
 		{
+			ApplyFilter();
 			bq?.Invoke(oldIndex, newIndex);
 		}
 
 		void HandleStencilDeleted(int index)
 		{
+			ApplyFilter();
 			bp?.Invoke(index);
 		}
 
 		void HandleStencilAdded(int index, StencilFigure figure)
 		{
+			ApplyFilter();
 			bo?.Invoke(index, figure);
 		}
 
@@ -161,9 +182,9 @@ namespace Meltetix.TouchDraw.Library
 				else
 					matchIndexes.Clear();
 
-				// Every stencil is expected to have a value and a name here.
+				// Every stencil is expected to have a name here.
 				for (var i = 0; i < wrapped.StencilCount; i++)
-					if (wrapped[i]!.Value.Name!.ToLower().Contains(filter))
+					if (wrapped[i].Name.ToLower().Contains(filter))
 						matchIndexes.Add(i);
 			}
 

@@ -1,4 +1,5 @@
 using System;
+using IxdeRia.Core;
 using IxdeRia.Figures;
 
 namespace Meltetix.TouchDraw.Library
@@ -47,6 +48,7 @@ namespace Meltetix.TouchDraw.Library
 
 		public LibraryFigure Library
 		{
+			get => libraryFigure;
 			set
 			{
 				// The change event fires only when the new library differs by Equals; assigning an
@@ -63,27 +65,49 @@ namespace Meltetix.TouchDraw.Library
 		/// </summary>
 		public int StencilCount => libraryFigure is null ? 0 : libraryFigure.StencilFigure.Count;
 
+		public StencilFigure this[int aIndex] => (StencilFigure)libraryFigure.StencilFigure[aIndex];
+
 		public StandardStencilModel()
 		{
 			libraryFigure = LibraryFigure.Empty;
 		}
 
+		public Figure GetStencil(int aIndex) => this[aIndex];
+
+		/// <summary>
+		/// A stencil's name is the one it was given; a stencil without one has an empty name.
+		/// </summary>
+		public string GetStencilName(int aIndex, out StencilNameType nameType)
+		{
+			string vName = this[aIndex].Name;
+			nameType = string.IsNullOrEmpty(vName) ? StencilNameType.Empty : StencilNameType.Actual;
+			return vName ?? "";
+		}
+
+		/// <summary>
+		/// The stencil is added after the last one.
+		/// </summary>
 		public void AddStencil(StencilFigure stencil)
 		{
+			libraryFigure.AddFigure(stencil);
+			bu?.Invoke(StencilCount - 1, stencil);
 		}
 
 		public void DeleteStencil(int index)
 		{
+			libraryFigure.Remove(this[index]);
+			bv?.Invoke(index);
 		}
 
 		public void MoveStencil(int fromIndex, int toIndex)
 		{
-			// Only raises the event; the library itself is left unchanged.
+			libraryFigure.SetIndex(this[fromIndex], toIndex);
 			bw?.Invoke(fromIndex, toIndex);
 		}
 
 		public void RenameStencil(int index, string name)
 		{
+			this[index].Name = name;
 			bx?.Invoke(index, name);
 		}
 	}

@@ -69,6 +69,11 @@ namespace Meltetix.TouchDraw.Library
         LibraryFigure Library { get; set; }
         int StencilCount { get; }
 
+        /// <summary>
+        /// The stencil at the index.
+        /// </summary>
+        StencilFigure this[int aIndex] { get; }
+
         event Action<int, StencilFigure> StencilAdded;
         event Action<int> StencilDeleted;
         /// <summary>

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using IxdeRia.Actions;
 using IxdeRia.Core;
-using IxdeRia.Extensions.Dialog;
 using IxdeRia.Figures;
 using Meltetix.Extensions;
 using Meltetix.TouchDraw.Editor;
@@ -14,21 +14,28 @@ namespace Meltetix.TouchDraw.Library
 	{
 		/// <summary>
 		/// Collects the selected figures into a list and writes them as a figure collection to an
-		/// in-memory stream.
+		/// in-memory stream; the copies read back from it become one stencil of the target, named
+		/// after the first figure's text or, without one, its kind.
 		/// </summary>
 		public static void AddStencilFromSelection(this StencilModel aTarget, DrawingView aDrawingView,
 			Dictionary<string, Type> aFigureDictionary)
 		{
 			// Acquire the current selection
-			var drawingFigures = aDrawingView.Selection.SelectedFigures;
+			var drawingFigures = aDrawingView.SelectedFigures;
 
-			var figuresWithLabels = new List<DrawingFigure>();
+			var figuresWithLabels = new List<Figure>();
 			figuresWithLabels.AddRange(drawingFigures);
 
 			// We need a stream to save a figure to
 			var writeStream = new MemoryStream();
-			// The stream is written but not rewound or kept.
 			writeStream.WriteFigureCollection(figuresWithLabels);
+			writeStream.Position = 0;
+
+			var label = (figuresWithLabels.FirstOrDefault() as Textual)?.TextContent;
+			var stencil = new StencilFigure { Name = !string.IsNullOrEmpty(label) ? label : figuresWithLabels.FirstOrDefault()?.PersistenceName ?? "" };
+			foreach (var figure in writeStream.ReadFigureCollection(aFigureDictionary))
+				stencil.AddFigure(figure);
+			aTarget.AddStencil(stencil);
 		}
 	}
 }

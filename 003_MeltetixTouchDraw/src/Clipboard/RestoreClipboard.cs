@@ -5,7 +5,6 @@ using Meltetix.TouchDraw.Editor;
 using Meltetix.TouchDraw.Figures;
 using Meltetix.Util;
 using MonoTouch.UIKit;
-using MonoTouch.ImageIO;
 using MonoTouch.CoreGraphics;
 using MonoTouch.ObjCRuntime;
 using MonoTouch.Foundation;
@@ -24,9 +23,9 @@ namespace Meltetix.TouchDraw.Clipboard {
 				while (i < clipboard.ContentCount) {
 					object content = clipboard.GetContentAt (i);
 					if (content is TDDrawing) {
-						TDSketchView sketchView = (TDSketchView)((TDContext) context).EditorView;
+						TDDrawingView sketchView = (TDDrawingView)((TDDrawingViewDelegate) context).NativeView;
 						((TDDrawing) content).AssignNewIds();
-						sketchView.Drawing.AppendDrawing((TDDrawing) content);
+						sketchView.DrawingView.AppendSelectionAtOffset((TDDrawing) content, 0, 0);
 					} else if (content is String) {
 						Console.WriteLine("String content not supported during restore.");
 					}

@@ -5,10 +5,10 @@ using IxdeRia.Clipboard;
 using Meltetix.TouchDraw.Figures;
 using Meltetix.TouchDraw.Editor;
 using Meltetix.TouchDraw.Loaders;
-using Meltetix.Reflection;
-using IxdeRia.Core.TextEncoding;
 using IxdeRia.Core;
-using Meltetix.Exceptions;
+using System.Collections.Generic;
+using System.Linq;
+using Meltetix.MonoTouch.Util;
 
 namespace Meltetix.TouchDraw.Clipboard {
 	/// <summary>
@@ -23,18 +23,22 @@ namespace Meltetix.TouchDraw.Clipboard {
 				// Assumes content zero is a TDDrawing; any other type fails this cast.
 				TDDrawing drawing = (TDDrawing) this.GetContentAt (0);
 				// An offscreen view the size of the drawing, used only to render the picture.
-				TDSketchView sketchView = new TDSketchView(new RectangleF(0, 0, drawing.Width, drawing.Height));
-				sketchView.DecoratedDrawing = drawing;
+				TDDrawingView sketchView = new TDDrawingView(new RectangleF(0, 0, drawing.Width, drawing.Height));
+				sketchView.DrawingView.Drawing = drawing;
 				byte[] drawingData = drawing.ToDataExcluding(RemovableResourcesList());
 				clipboard.SetData (NSData.FromArray (drawingData), TDClipboard.DRAWING_TYPE);
 				// Include an image data
-				NSUrl fileURL = NSBundle.MainBundle.ResourceUrl.Append("WriteOnline",true);
-				// Sets a resource home for the offscreen view before it is rendered to an image.
-				sketchView.DrawingHome = fileURL;
 				UIImage image = MTUtil.ImageFromView(sketchView);
 				// The picture lets apps that do not read the drawing type still paste something.
 				clipboard.Image = image;
 			}
+		}
+
+		/// <summary>
+		/// The layers of the drawing copied that hold nothing: a paste gains nothing from them.
+		/// </summary>
+		private IList<Figure> RemovableResourcesList() {
+			return ((TDDrawing) this.GetContentAt (0)).Layers.Where (vLayer => vLayer.Count == 0).Cast<Figure> ().ToList ();
 		}
 	}
 }

@@ -1,20 +1,4 @@
-using Meltetix.Exceptions;
-using Meltetix.CommonMonoTouch.IO;
 using GalviZo;
-using GalviZo.Std;
-using MonoTouch.Foundation;
-using MonoTouch.UIKit;
-using Meltetix.TouchDraw.Services;
-using Meltetix.TouchDraw.Figures;
-using Meltetix.Diagnostics;
-using Meltetix.Net.Spi;
-using Meltetix.TouchDraw.Editor;
-using Meltetix.Exceptions.General;
-using Meltetix.Reflection;
-using MonoTouch.ObjCRuntime;
-using Meltetix.IO;
-using System.Runtime.Serialization.Formatters.Binary;
-using Meltetix.TouchDraw.Standard.FS;
 
 namespace Meltetix.TouchDraw.Services {
 	/// <summary>

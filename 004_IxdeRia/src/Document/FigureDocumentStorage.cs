@@ -20,6 +20,19 @@ namespace IxdeRia.Document
             this.figureSaver = figureSaver;
         }
 
+        /// <summary>
+        /// The storage the document is kept in.
+        /// </summary>
+        public DocumentStorage Storage => storage;
+
+        /// <summary>
+        /// The same document kept in aStorage instead, written by the same saver.
+        /// </summary>
+        public FigureDocumentStorage WithStorage(DocumentStorage aStorage)
+        {
+            return new FigureDocumentStorage(aStorage, figureSaver);
+        }
+
         public override string Name => storage.Name;
 
         public override string ShortName => storage.ShortName;

@@ -11,6 +11,18 @@ namespace Meltetix.Common
 		/// Opens the named file in the folder for writing, replacing what it held; the folder is
 		/// made when it is missing.
 		/// </summary>
+		/// <summary>
+		/// Writes the image as PNG; readers see the old file or the new one, never part of it.
+		/// </summary>
+		public static void SaveImageFile(string aPath, global::MonoTouch.UIKit.UIImage aImage)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(aPath));
+			string vNew = aPath + "." + System.Guid.NewGuid().ToString("N");
+			using (Stream vStream = File.Create(vNew))
+				aImage.AsPNG().AsStream().CopyTo(vStream);
+			File.Move(vNew, aPath, true);
+		}
+
 		public static Stream OpenWriteFileStream(string aDirectory, string aName)
 		{
 			Directory.CreateDirectory(aDirectory);

@@ -24,6 +24,7 @@ namespace Meltetix.TouchDraw
 	{
 		private TDApp app;
 		private DrawingsViewController drawingsViewController;
+		private LaunchDocumentController launchDocumentController;
 
 		protected override UIViewController CurrentController
 		{
@@ -47,6 +48,30 @@ namespace Meltetix.TouchDraw
 			get
 			{
 				return app;
+			}
+		}
+
+		/// <summary>
+		/// The drawings browser, once the start has made it.
+		/// </summary>
+		public DrawingsViewController DrawingsViewController
+		{
+			get
+			{
+				return drawingsViewController;
+			}
+		}
+
+		/// <summary>
+		/// A launch URL's document is opened in the drawings browser.
+		/// </summary>
+		protected override MTDocumentViewController DocumentViewController
+		{
+			get
+			{
+				if (launchDocumentController == null && drawingsViewController != null)
+					launchDocumentController = new LaunchDocumentController(drawingsViewController);
+				return launchDocumentController;
 			}
 		}
 
@@ -113,6 +138,7 @@ namespace Meltetix.TouchDraw
 				PreferredForm.Instance.ParadigmB(vView);
 
 			drawingsViewController = new DrawingsViewController();
+			Meltetix.MonoTouch.AppContext.Instance.RootController = drawingsViewController;
 
 			// We can't just add drawingsViewController.View because the background
 			// is set to clear in the NIB, so it's actually done backwards from what
@@ -224,6 +250,25 @@ namespace Meltetix.TouchDraw
 				aAction();
 
 			vTest.Check(0);
+		}
+
+		/// <summary>
+		/// Hands the parameters read from a launch URL to the drawings browser, which opens the
+		/// document they name.
+		/// </summary>
+		private class LaunchDocumentController : MTDocumentViewController
+		{
+			private readonly DrawingsViewController browser;
+
+			public LaunchDocumentController(DrawingsViewController aBrowser)
+			{
+				browser = aBrowser;
+			}
+
+			public override void OpenFromCloud()
+			{
+				browser.OpenFromLaunch(Parameters);
+			}
 		}
 
 		private void InvokeAction<T>() where T: ContextualAction, new()

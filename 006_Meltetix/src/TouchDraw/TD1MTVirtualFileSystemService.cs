@@ -1,14 +1,11 @@
 namespace Meltetix.TouchDraw
 {
-    using Meltetix.TouchDraw.Common.VFS.Recent;
-    using Meltetix.TouchDraw.Managers;
+    using System;
+    using System.IO;
+    using Meltetix.TouchDraw.Chooser;
+    using GalviZo.Local;
     using Meltetix.TouchDraw.Services;
     using GalviZo;
-    using GalviZo.Cloud;
-    using GalviZo.Dropbox;
-    using global::MonoTouch.Foundation;
-    using global::MonoTouch.UIKit;
-    using Xamarin.Auth;
 
     /// <summary>
     /// Builds and exposes the app's virtual folders: documents, recent, favourites, cloud services,
@@ -38,6 +35,7 @@ namespace Meltetix.TouchDraw
             get { return this.applicationSupportPath; }
             private set
             {
+                this.applicationSupportPath = value;
             }
         }
 
@@ -46,6 +44,7 @@ namespace Meltetix.TouchDraw
             get { return this.cachesPath; }
             private set
             {
+                this.cachesPath = value;
             }
         }
 
@@ -54,6 +53,7 @@ namespace Meltetix.TouchDraw
             get { return this.documentsPath; }
             private set
             {
+                this.documentsPath = value;
             }
         }
 
@@ -62,6 +62,7 @@ namespace Meltetix.TouchDraw
             get { return this.librariesPath; }
             private set
             {
+                this.librariesPath = value;
             }
         }
 
@@ -70,6 +71,7 @@ namespace Meltetix.TouchDraw
             get { return this.templatesPath; }
             private set
             {
+                this.templatesPath = value;
             }
         }
 
@@ -78,12 +80,46 @@ namespace Meltetix.TouchDraw
             get { return this.fontsPath; }
             private set
             {
+                this.fontsPath = value;
             }
         }
 
+        private readonly RecentDrawingsManager recentDrawings;
+        private readonly StarredDrawingsManager starredDrawings;
+
+        /// <summary>
+        /// Documents are the user's drawings; the lists of recent and starred drawings and the
+        /// libraries are kept with the application's support files, the recent list capped at 20.
+        /// </summary>
         public TD1MTVirtualFileSystemService()
             : base()
         {
+            string vLocal = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify);
+            ApplicationSupportPath = Path.Combine(vLocal, "Application Support");
+            CachesPath = Path.Combine(vLocal, "Caches");
+            DocumentsPath = TDConstants.DocumentsDirectoryPath;
+            LibrariesPath = Path.Combine(ApplicationSupportPath, "Libraries");
+            TemplatesPath = Path.Combine(DocumentsPath, "Templates");
+            FontsPath = Path.Combine(ApplicationSupportPath, "Fonts");
+
+            this.documentsDirectory = TDConstants.VirtualDocumentsDirectory;
+            this.applicationSupportDirectory = new LocalDirectory(Directory.CreateDirectory(ApplicationSupportPath));
+            this.librariesDirectory = new LocalDirectory(new DirectoryInfo(LibrariesPath));
+            this.cloudServicesDirectory = new VirtualDirectory("Cloud Services");
+            this.recentDrawings = new RecentDrawingsManager(this.documentsDirectory, Path.Combine(ApplicationSupportPath, "RecentDrawings.txt")) { MaxEntries = 20 };
+            this.starredDrawings = new StarredDrawingsManager(this.documentsDirectory, Path.Combine(ApplicationSupportPath, "StarredDrawings.txt"));
+            this.recentDocumentsDirectory = new RecentDrawingsDirectory(this.recentDrawings);
+            this.favoriteDocumentsDirectory = new StarredDrawingsDirectory(this.starredDrawings);
+        }
+
+        public RecentDrawingsManager RecentDrawings
+        {
+            get { return this.recentDrawings; }
+        }
+
+        public StarredDrawingsManager StarredDrawings
+        {
+            get { return this.starredDrawings; }
         }
 
         public VFSDirectory DocumentsDirectory

@@ -4,14 +4,9 @@ using System.Text;
 using System.Threading.Tasks;
 using Meltetix.Common;
 using Meltetix.Services.Cloud;
-using Meltetix.Common.SVG;
-using Meltetix.Common.Templates;
 using IxdeRia.Core;
-using IxdeRia.Hittesting;
-using IxdeRia.MonoTouch;
-using IxdeRia.Renderer;
-using IxdeRia.Style;
-using IxdeRia.Svg;
+using IxdeRia.Document;
+using Meltetix.Document;
 using Meltetix.MonoTouch.VFS;
 using GalviZo;
 using Meltetix.TouchDraw.Actions;
@@ -20,9 +15,6 @@ using Meltetix.TouchDraw.Browser;
 using Meltetix.TouchDraw.Editor;
 using Meltetix.TouchDraw.Registration;
 using MonoTouch.UIKit;
-using IxdeRia.Control.Shapes;
-using Meltetix.TouchDraw.Interaction.Loupe;
-using Meltetix.TouchDraw.UndoActions;
 
 namespace Meltetix.TouchDraw
 {
@@ -39,6 +31,11 @@ namespace Meltetix.TouchDraw
 		private DrawingsViewController drawingsViewController;
 		private TDDrawingEditorController editorController;
 		
+		/// <summary>
+		/// The unit system drawings made from a template without paper start in.
+		/// </summary>
+		public const UnitSystem DEFAULT_UNITSYSTEM = UnitSystem.Metric;
+
 		private static TDApp instance;
 		private static readonly object instanceLock = new object ();
 		private UIPopoverController popoverForSplit;
@@ -78,6 +75,11 @@ namespace Meltetix.TouchDraw
 		public CloudService CloudService { get; set; }
 
 		public JsonCloudServiceDefinitionManager CloudServiceDefinitionManager { get; set; }
+
+		/// <summary>
+		/// The names drawings' figures are stored under, shared by the app's loaders and savers.
+		/// </summary>
+		public TDAppContext AppContext { get; } = new TDMTAppContext ();
 
 		public MainWindowController MainWindowController {
 			get { return mainWindowController; }
@@ -139,6 +141,9 @@ namespace Meltetix.TouchDraw
 		}
 
 		public TDDrawingEditorController EditorController {
+			get {
+				return editorController;
+			}
 			set {
 				editorController = value;
 			}
@@ -197,25 +202,44 @@ namespace Meltetix.TouchDraw
 		/// <summary>
 		/// Starts an empty drawing of the given paper size and puts the object on its first layer.
 		/// </summary>
-		public VFSFile CreateFile (Element aObject, PaperSize paperSize, InsertMethod insertMethod)
+		public VFSFile CreateFile (Figure aObject, PaperSize paperSize, InsertMethod insertMethod)
 		{
 			var vDrawing = new Drawing (GetEmptyTemplateDataFileName (paperSize), Product.TD.GetString () + ".json") {
 				PageTitle = Product.TD.GetString () + ".json",
 				Settings = new DrawingSettings { PaperSize = paperSize }
 			};
 
-			DrawingUtils.GetFirstLayer (vDrawing).AddContent (aObject);
+			vDrawing.AddFigure (aObject);
 
 			// Resize - this is currently duplicate code, but could just be called instead
 			if (insertMethod == InsertMethod.Fit)
 				TransformUtilities.ResizeObjectToFit (aObject, vDrawing.Settings.PaperSize.Width, vDrawing.Settings.PaperSize.Height);
 
-			// Cleared so the new drawing does not open with the object selected.
-			aObject.ClearState (StateType.Selected);
-			
 			return CreateFile (vDrawing);
 		}
 		
+		/// <summary>
+		/// A drawing made from the template data, under the title.
+		/// </summary>
+		public VFSFile CreateFile (string aTemplateData, string aTitle)
+		{
+			return CreateFile (new Drawing (aTemplateData, aTitle));
+		}
+
+		/// <summary>
+		/// The drawing the file holds, read with the loader of its type; null when it holds none
+		/// that can be read.
+		/// </summary>
+		public async Task<Figure> GetFigureAsync (VFSFile aFile)
+		{
+			try {
+				FigureDocument vDocument = await new DocumentService ().Open (aFile) as FigureDocument;
+				return (vDocument == null) ? null : vDocument.Figure;
+			} catch (Exception) {
+				return null;
+			}
+		}
+
 		/// <summary>
 		/// Overwrites any style already on the drawing with the default style.
 		/// </summary>

@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 using IxdeRia.Core;
-using IxdeRia.Scaling;
-using IxdeRia.Style;
 using GalviZo;
 using Meltetix.TouchDraw.Registration;
+using Meltetix.TouchDraw.Browser;
+using Meltetix.TouchDraw.Chooser;
 
 namespace Meltetix.TouchDraw
 {

@@ -1,6 +1,6 @@
 // Stand-in for MonoTouch.CoreAnimation.CALayer and CAShapeLayer: a layer keeps its frame,
 // sublayers, corner radius and shadow settings; SetNeedsDisplay has it draw into a fresh
-// recording CGContext at once.
+// recording CGContext at once; RenderInContext draws it and its sublayers into a given one.
 using System.Collections.Generic;
 using System.Drawing;
 using MonoTouch.CoreGraphics;
@@ -39,6 +39,14 @@ namespace MonoTouch.CoreAnimation
 		}
 
 		public virtual void DrawInContext(CGContext ctx) { }
+
+		/// <summary>Draws the layer and its sublayers into ctx.</summary>
+		public void RenderInContext(CGContext ctx)
+		{
+			DrawInContext(ctx);
+			foreach (CALayer vLayer in Sublayers)
+				vLayer.RenderInContext(ctx);
+		}
 
 		public void SetNeedsDisplay()
 		{

@@ -1,6 +1,8 @@
 // Stand-in for MonoTouch.CoreGraphics: CGContext records what is drawn, one line a call in Calls
 // (for example "MoveTo(1, 2)"), with no rasteriser; CGColor keeps RGBA components, CGImage its
-// size and encoded bytes (PNG or JPEG, size read from the header), CGAffineTransform its six
+// size and encoded bytes (PNG or JPEG, size read from the header; an image rendered from a
+// context keeps what was drawn and is a blank PNG of its size), CGBitmapContext a pixel buffer
+// that drawing leaves blank, CGAffineTransform its six
 // numbers, CGGradient its stops; CGColorSpace and CGPath are types only.
 using System;
 using System.Collections.Generic;
@@ -83,6 +85,16 @@ namespace MonoTouch.CoreGraphics
 		public void Dispose() { }
 	}
 
+	public enum CGImageAlphaInfo { None, PremultipliedLast, PremultipliedFirst, Last, First, NoneSkipLast, NoneSkipFirst }
+
+	/// <summary>A context over a pixel buffer; with no rasteriser, drawing leaves the buffer as it is and is only recorded.</summary>
+	public class CGBitmapContext : CGContext
+	{
+		public CGBitmapContext(byte[] aData, int aWidth, int aHeight, int aBitsPerComponent, int aBytesPerRow, CGColorSpace aColorSpace, CGImageAlphaInfo aAlphaInfo)
+		{
+		}
+	}
+
 	public class CGColor
 	{
 		private readonly float[] components;
@@ -158,6 +170,26 @@ namespace MonoTouch.CoreGraphics
 
 		/// <summary>The image file's bytes.</summary>
 		internal byte[] Encoded { get; private set; }
+
+		/// <summary>What was drawn into the context the image was rendered from; empty for a loaded image.</summary>
+		internal IReadOnlyList<string> Drawn { get; private set; } = new string[0];
+
+		/// <summary>The image of a context drawn aWidth x aHeight: a blank PNG that carries the drawn calls.</summary>
+		internal static CGImage FromDrawing(int aWidth, int aHeight, IReadOnlyList<string> aDrawn)
+		{
+			return new CGImage(aWidth, aHeight, ImageFiles.Png(aWidth, aHeight, string.Join("\n", aDrawn))) { Drawn = aDrawn };
+		}
+
+		/// <summary>The image as PNG or JPEG bytes: its own when they are of that kind, else a blank file of its size.</summary>
+		internal byte[] Encode(bool aJpeg)
+		{
+			bool vIsJpeg = Encoded.Length > 1 && Encoded[0] == 0xFF && Encoded[1] == 0xD8;
+			bool vIsPng = Encoded.Length > 1 && Encoded[0] == 0x89 && Encoded[1] == (byte)'P';
+			if (aJpeg ? vIsJpeg : vIsPng)
+				return Encoded;
+			string vText = string.Join("\n", Drawn);
+			return aJpeg ? ImageFiles.Jpeg(Width, Height, vText) : ImageFiles.Png(Width, Height, vText);
+		}
 
 		/// <summary>Reads the size from a PNG or JPEG header (0 x 0 for other data).</summary>
 		internal static CGImage FromEncoded(byte[] aBytes)

@@ -1,5 +1,5 @@
 // Stand-in for MonoTouch.Foundation.NSObject and the small Foundation value types the app uses
-// (NSString, NSData, NSError, NSUrl, NSIndexPath, NSSet, NSDictionary, NSBundle) and the
+// (NSString, NSData and NSMutableData, NSError, NSUrl, NSIndexPath, NSSet, NSDictionary, NSBundle) and the
 // [Register]/[Export] attributes: plain .NET objects, no Objective-C runtime (PerformSelector
 // finds the method by its [Export] name through reflection).
 using System;
@@ -89,13 +89,16 @@ namespace MonoTouch.Foundation
 
 	public class NSData : NSObject
 	{
-		private readonly byte[] bytes;
+		private byte[] bytes;
 
-		private NSData(byte[] aBytes) { bytes = aBytes; }
+		internal NSData(byte[] aBytes) { bytes = aBytes; }
 
 		public static NSData FromArray(byte[] aBytes) { return new NSData((byte[])aBytes.Clone()); }
 
-		internal byte[] Bytes { get { return bytes; } }
+		internal byte[] Bytes { get { return bytes; } set { bytes = value; } }
+
+		/// <summary>A read-only stream over the bytes.</summary>
+		public Stream AsStream() { return new MemoryStream(bytes, false); }
 
 		public static NSData FromStream(Stream aStream)
 		{
@@ -117,6 +120,12 @@ namespace MonoTouch.Foundation
 				return false;
 			}
 		}
+	}
+
+	/// <summary>Bytes that a writer, such as a PDF context, fills later.</summary>
+	public class NSMutableData : NSData
+	{
+		public NSMutableData() : base(new byte[0]) { }
 	}
 
 	public class NSError : NSObject

@@ -146,6 +146,8 @@ namespace MonoTouch.UIKit
 		public void SetTitleColor(UIColor aColor, UIControlState aState) { titleColors[aState] = aColor; }
 		public void SetImage(UIImage aImage, UIControlState aState) { images[aState] = aImage; }
 
+		public string Title(UIControlState aState) { return TitleFor(aState); }
+
 		private string TitleFor(UIControlState aState)
 		{
 			string vTitle;
@@ -319,6 +321,9 @@ namespace MonoTouch.UIKit
 
 	public class UISwitch : UIControl
 	{
+		/// <summary>A switch has the size iOS 6 gives it.</summary>
+		public UISwitch() : base(new RectangleF(0, 0, 79, 27)) { }
+
 		public bool On { get; set; }
 
 		internal override void ControlTapped()

@@ -31,7 +31,7 @@ namespace MonoTouch.UIKit
 
 	public enum UIBarButtonItemStyle { Plain, Bordered, Done }
 
-	public enum UIBarButtonSystemItem { Done = 0, Edit = 2 }
+	public enum UIBarButtonSystemItem { Done = 0, Cancel = 1, Edit = 2 }
 
 	public enum UIButtonType { Custom, RoundedRect }
 

@@ -1,14 +1,17 @@
 // Stand-in for MonoTouch.UIKit's drawing and device types: UIColor (RGBA components), UIFont
-// (a point size, no font files), UIImage (keeps its encoded bytes and its size, read from
-// a PNG or JPEG header; no decoding), UIGraphics (the current recording CGContext), UIScreen and
+// (a point size, no font files; the family names iOS ships), UIImage (keeps its encoded bytes and its size, read from
+// a PNG or JPEG header; no decoding), UIGraphics (the current recording CGContext; image and PDF
+// contexts record too and give a blank image or PDF of their size, see ImageFiles), UIScreen and
 // UIDevice (an iPad in portrait: 768 x 1024 points, scale 1), UIPasteboard (kept in memory),
 // the keyboard notifications, UITouch and UIEvent (made with a location so that a test can touch
-// a view), UIDocumentInteractionController (open-in: no other app, shows nothing), and types
-// the app only names (print, image picker, picker view, gesture recognizers, tab bar).
+// a view), UIDocumentInteractionController (open-in: no other app, shows nothing), the print
+// controller (one printer, a folder: ~/Printer), and the tab bar, a type the app only names.
+// The pickers, gesture recognizers and the slider are in UIPickers.cs.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using MonoTouch.CoreGraphics;
 using MonoTouch.Foundation;
 
@@ -42,6 +45,12 @@ namespace MonoTouch.UIKit
 
 		public static UIFont SystemFontOfSize(float aSize) { return new UIFont(aSize); }
 		public static UIFont BoldSystemFontOfSize(float aSize) { return new UIFont(aSize); }
+
+		/// <summary>The font families the device has: those iOS ships.</summary>
+		public static string[] FamilyNames
+		{
+			get { return new[] { "American Typewriter", "Arial", "Courier", "Courier New", "Georgia", "Helvetica", "Helvetica Neue", "Marker Felt", "Times New Roman", "Trebuchet MS", "Verdana", "Zapfino" }; }
+		}
 	}
 
 	public class UIImage : NSObject
@@ -64,8 +73,8 @@ namespace MonoTouch.UIKit
 			return new UIImage(CGImage.FromEncoded(aData.Bytes));
 		}
 
-		public NSData AsPNG() { return NSData.FromArray(CGImage.Encoded); }
-		public NSData AsJPEG() { return NSData.FromArray(CGImage.Encoded); }
+		public NSData AsPNG() { return NSData.FromArray(CGImage.Encode(false)); }
+		public NSData AsJPEG() { return NSData.FromArray(CGImage.Encode(true)); }
 
 		/// <summary>Records the image drawn into the current context.</summary>
 		public void Draw(RectangleF aRect)
@@ -109,6 +118,57 @@ namespace MonoTouch.UIKit
 		{
 			contexts.Pop();
 		}
+
+		/// <summary>A context drawn off screen: an image of Size, or the pages of a PDF document written into Pdf.</summary>
+		private class OffscreenContext : CGContext
+		{
+			public SizeF Size;
+			public NSMutableData Pdf;
+			public readonly List<int> PageStarts = new List<int>();
+		}
+
+		public static void BeginImageContext(SizeF aSize)
+		{
+			PushContext(new OffscreenContext { Size = aSize });
+		}
+
+		/// <summary>The image of what was drawn so far, of the context's size in whole pixels.</summary>
+		public static UIImage GetImageFromCurrentImageContext()
+		{
+			var vContext = GetCurrentContext() as OffscreenContext;
+			if (vContext == null || vContext.Pdf != null)
+				return null;
+			return new UIImage(CGImage.FromDrawing((int)Math.Ceiling(vContext.Size.Width), (int)Math.Ceiling(vContext.Size.Height), vContext.Calls.ToArray()));
+		}
+
+		public static void EndImageContext()
+		{
+			PopContext();
+		}
+
+		/// <summary>Starts a PDF document of pages aBounds in size; EndPDFContent writes it into aData.</summary>
+		public static void BeginPDFContext(NSMutableData aData, RectangleF aBounds, NSDictionary aDocumentInfo)
+		{
+			PushContext(new OffscreenContext { Size = aBounds.Size, Pdf = aData });
+		}
+
+		public static void BeginPDFPage()
+		{
+			var vContext = (OffscreenContext)GetCurrentContext();
+			vContext.PageStarts.Add(vContext.Calls.Count);
+		}
+
+		public static void EndPDFContent()
+		{
+			var vContext = (OffscreenContext)GetCurrentContext();
+			PopContext();
+			var vPages = new List<string[]>();
+			for (int i = 0; i < vContext.PageStarts.Count; i++) {
+				int vEnd = i + 1 < vContext.PageStarts.Count ? vContext.PageStarts[i + 1] : vContext.Calls.Count;
+				vPages.Add(vContext.Calls.Skip(vContext.PageStarts[i]).Take(vEnd - vContext.PageStarts[i]).ToArray());
+			}
+			vContext.Pdf.Bytes = ImageFiles.Pdf(vContext.Size.Width, vContext.Size.Height, vPages);
+		}
 	}
 
 	public class UIScreen : NSObject
@@ -145,11 +205,33 @@ namespace MonoTouch.UIKit
 
 		public static UIPasteboard General { get { return general; } }
 
-		public UIImage Image { get; set; }
+		/// <summary>An image is kept as PNG data, a string as UTF-8 text, as on iOS.</summary>
+		public UIImage Image
+		{
+			get { NSData vData = DataForPasteboardType("public.png"); return vData == null ? null : UIImage.LoadFromData(vData); }
+			set { SetData(value.AsPNG(), "public.png"); }
+		}
+
+		public string String
+		{
+			get { NSData vData = DataForPasteboardType("public.utf8-plain-text"); return vData == null ? null : System.Text.Encoding.UTF8.GetString(vData.Bytes); }
+			set { SetData(NSData.FromArray(System.Text.Encoding.UTF8.GetBytes(value)), "public.utf8-plain-text"); }
+		}
 
 		public void SetData(NSData aData, string aType)
 		{
 			lock (items) items[aType] = aData;
+		}
+
+		public NSData DataForPasteboardType(string aType)
+		{
+			NSData vData;
+			lock (items) return items.TryGetValue(aType, out vData) ? vData : null;
+		}
+
+		public bool Contains(string[] aTypes)
+		{
+			lock (items) return Array.Exists(aTypes, items.ContainsKey);
 		}
 	}
 
@@ -216,9 +298,53 @@ namespace MonoTouch.UIKit
 		public bool PresentOpenInMenu(UIBarButtonItem aItem, bool aAnimated) { return false; }
 	}
 
-	public class UIPrintInfo : NSObject { }
+	public enum UIPrintInfoOutputType { General, Photo, Grayscale }
 
-	public class UIPrintInteractionController : NSObject { }
+	public class UIPrintInfo : NSObject
+	{
+		public static UIPrintInfo PrintInfo { get { return new UIPrintInfo(); } }
+
+		public string JobName { get; set; }
+		public UIPrintInfoOutputType OutputType { get; set; }
+	}
+
+	public delegate void UIPrintInteractionCompletionHandler(UIPrintInteractionController printInteractionController, bool completed, NSError error);
+
+	/// <summary>
+	/// The device has one printer, a folder: presenting the controller is as the user tapping Print
+	/// at once; the item's bytes are written to ~/Printer under the job's name.
+	/// </summary>
+	public class UIPrintInteractionController : NSObject
+	{
+		private static readonly UIPrintInteractionController shared = new UIPrintInteractionController();
+
+		public static UIPrintInteractionController SharedPrintController { get { return shared; } }
+
+		public UIPrintInfo PrintInfo { get; set; }
+		public UIPrintInteractionControllerDelegate Delegate { get; set; }
+		public NSObject PrintingItem { get; set; }
+
+		public bool Present(bool aAnimated, UIPrintInteractionCompletionHandler aCompletion)
+		{
+			NSError vError = null;
+			if (Delegate != null)
+				Delegate.WillDismissPrinterOptions(this);
+			if (Delegate != null)
+				Delegate.WillStartJob(this);
+			try {
+				string vFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Printer");
+				Directory.CreateDirectory(vFolder);
+				File.WriteAllBytes(Path.Combine(vFolder, PrintInfo != null && PrintInfo.JobName != null ? PrintInfo.JobName : "Untitled"), ((NSData)PrintingItem).Bytes);
+			} catch (Exception vException) {
+				vError = new NSError(vException.Message);
+			}
+			if (Delegate != null)
+				Delegate.DidFinishJob(this);
+			if (aCompletion != null)
+				aCompletion(this, vError == null, vError);
+			return true;
+		}
+	}
 
 	public class UIPrintInteractionControllerDelegate : NSObject
 	{
@@ -226,25 +352,6 @@ namespace MonoTouch.UIKit
 		public virtual void DidFinishJob(UIPrintInteractionController printInteractionController) { }
 		public virtual void WillDismissPrinterOptions(UIPrintInteractionController printInteractionController) { }
 	}
-
-	public class UIImagePickerController : UINavigationController { }
-
-	public class UIImagePickerControllerDelegate : NSObject
-	{
-		public virtual void FinishedPickingImage(UIImagePickerController picker, UIImage image, NSDictionary editingInfo) { }
-	}
-
-	public class UIPickerView : UIView { }
-
-	public class UIPickerViewModel : NSObject
-	{
-		public virtual void Selected(UIPickerView picker, int row, int component) { }
-	}
-
-	public class UIGestureRecognizer : NSObject { }
-	public class UITapGestureRecognizer : UIGestureRecognizer { }
-	public class UILongPressGestureRecognizer : UIGestureRecognizer { }
-	public class UISwipeGestureRecognizer : UIGestureRecognizer { }
 
 	public class UITabBar : UIView { }
 }

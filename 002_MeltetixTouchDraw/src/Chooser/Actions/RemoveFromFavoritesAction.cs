@@ -1,13 +1,6 @@
 using Meltetix.Actions;
-using IxdeRia.Graphics;
-using Meltetix.TouchDraw.Core;
-using Meltetix.TouchDraw.Document;
-using Meltetix.TouchDraw.Editor;
-using Meltetix.TouchDraw.Editor.Actions;
-using Meltetix.TouchDraw.Library;
-using Meltetix.WindowsPhone;
-using Meltetix.WindowsPhone.Touch;
 using GalviZo;
+using Meltetix.TouchDraw.Browser;
 
 namespace Meltetix.TouchDraw.Chooser.Actions
 {
@@ -15,14 +8,23 @@ namespace Meltetix.TouchDraw.Chooser.Actions
     {
         private readonly StarredDrawingsManager manager;
         
+        /// <summary>
+        /// Unstars from the app's starred list.
+        /// </summary>
         public RemoveFromFavoritesAction() 
             : base()
-        {}
+        {
+            manager = VFSManager.S.Service.StarredDrawings;
+        }
 
         #region ContextualAction
 
+        /// <summary>
+        /// The context is the file.
+        /// </summary>
         public void Invoke(object context)
         {
+            manager.RemoveFile((VFSFile) context);
         }
 
         #endregion

@@ -1,10 +1,11 @@
 using System;
 using Meltetix.Actions;
+using IxdeRia.Core;
 
 namespace Meltetix.TouchDraw.Editor.Actions
 {
 	/// <summary>
-	/// Boolean value action for snapping to points.
+	/// Boolean value action for snapping to points: the drawing view's line point constrainer.
 	/// </summary>
 	public class SnapToPointsAction : ValueAction<bool>, ContextSensitive
 	{
@@ -12,11 +13,12 @@ namespace Meltetix.TouchDraw.Editor.Actions
 
 		public void SetValue(object aContext, bool aValue, bool aFinal)
 		{
+			((Constrainable) aContext).LineConstrainer.Enabled = aValue;
 		}
 	}
 
 	/// <summary>
-	/// Boolean value action for snapping to pixels or points.
+	/// Boolean value action for snapping to pixels or points: the drawing view's pixel constrainer.
 	/// </summary>
 	public class SnapToPixelsOrPointsAction : ValueAction<bool>, ContextSensitive
 	{
@@ -24,6 +26,7 @@ namespace Meltetix.TouchDraw.Editor.Actions
 
 		public void SetValue(object aContext, bool aValue, bool aFinal)
 		{
+			((Constrainable) aContext).PixelConstrainer.Enabled = aValue;
 		}
 	}
 }

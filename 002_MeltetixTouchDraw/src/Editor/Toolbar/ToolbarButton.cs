@@ -1,6 +1,5 @@
 using System;
-using System.Windows.Controls;
-using Microsoft.Phone.Controls;
+using IxdeRia.Graphics;
 
 namespace Meltetix.TouchDraw.Editor.Toolbar
 {
@@ -11,16 +10,29 @@ namespace Meltetix.TouchDraw.Editor.Toolbar
 	{
 		event Action<ToolbarButton> StateChanged;
 
+		/// <summary>
+		/// Raised when the button is chosen, which makes it the active button of its group.
+		/// </summary>
+		event Action<ToolbarButton> BecameActive;
+
 		string ButtonId { get; }
 
 		/// <summary>
 		/// Selection state, which is separate from IsPressed, the pressed state.
 		/// </summary>
-		ToolbarButtonState ButtonState { get; set; }
+		ToolbarButtonState State { get; set; }
 		ToolbarButtonGroup ButtonGroup { get; set; }
 
 		bool IsDefault { get; }
 		bool IsPressed { get; }
 		bool IsNested { get; set; }
+
+		/// <summary>
+		/// The colours the button gives its tool's figures; null keeps the figure's own.
+		/// </summary>
+		EWColor StrokeColor { get; }
+		EWColor FillColor { get; }
+
+		ToolbarButtonImage ButtonImage { get; }
 	}
 }

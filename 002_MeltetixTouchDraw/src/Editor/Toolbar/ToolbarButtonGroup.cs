@@ -23,10 +23,16 @@ namespace Meltetix.TouchDraw.Editor.Toolbar
 		{
 			set
 			{
-				// Setting the same button again raises no event.
+				// Setting the same button again raises no event. The button that was active goes
+				// back to normal, and the new one shows as chosen.
 				if (activeButton != value)
 				{
+					ToolbarButton? vOld = activeButton;
 					activeButton = value;
+					if (vOld != null)
+						vOld.State = ToolbarButtonState.Normal;
+					if (value != null && value.State == ToolbarButtonState.Normal)
+						value.State = ToolbarButtonState.Selected;
 					bz?.Invoke(this, activeButton);
 				}
 			}

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Microsoft.Phone.Controls;
 
 namespace Meltetix.TouchDraw.Editor.Toolbar
 {

@@ -12,11 +12,13 @@ using IxdeRia.Loaders;
 using Meltetix.TouchDraw.Document;
 using Meltetix.TouchDraw.Loaders;
 using Meltetix.TouchDraw.Figures;
+using Meltetix.TouchDraw.Library;
 
 namespace Meltetix.TouchDraw.Actions.Startup {
 	/// <summary>
 	/// Startup action that registers the loaders of the documents the app opens: drawings kept as
-	/// XML (.tdd) or in the binary form (.tdb), SVG files, and images for the "image" tag.
+	/// XML (.tdd) or in the binary form (.tdb), SVG files, images (PNG, JPEG), and images for the
+	/// "image" tag.
 	/// </summary>
 	public class RegisterDocumentHandlers : ContextualAction, ContextSensitive {
 
@@ -27,7 +29,7 @@ namespace Meltetix.TouchDraw.Actions.Startup {
 			FigureLoader.RegisterByTagName("image", typeof(ImageFigureLoader<StandardDrawing>));
 
 			// Persisted figures are named by their class name.
-			TDAppContext vAppContext = new TDMTAppContext();
+			TDAppContext vAppContext = TDApp.Singleton.AppContext;
 			foreach (Type vType in typeof(Figure).Assembly.GetTypes()) {
 				if (typeof(Figure).IsAssignableFrom(vType) && !vType.IsAbstract && !vType.IsInterface && vType.GetConstructor(Type.EmptyTypes) != null && !vAppContext.NameToTypeMap.ContainsKey(vType.Name))
 					vAppContext.TypeMappings.Add(vType.Name, vType);
@@ -39,6 +41,9 @@ namespace Meltetix.TouchDraw.Actions.Startup {
 			DocumentService.RegisterLoader("tdd", new DrawingDocumentLoader(new XmlFigureLoader(vAppContext), new XmlFigureSaver(vAppContext), vStorage, "tdd"));
 			DocumentService.RegisterLoader("tdb", new DrawingDocumentLoader(new BinaryFigureLoader(vAppContext), new BinaryFigureSaver(), vStorage, "tdb"));
 			DocumentService.RegisterLoader("svg", new DrawingDocumentLoader(new SvgFigureLoader<StandardDrawing>(), new XmlFigureSaver(vAppContext), vStorage, "tdd"));
+			// Images open as a drawing holding the image.
+			foreach (string vImageType in new[] { "png", "jpg", "jpeg" })
+				DocumentService.RegisterLoader(vImageType, new ImageDocumentLoader(new XmlFigureSaver(vAppContext), vStorage));
 		}
 		#endregion
 	}

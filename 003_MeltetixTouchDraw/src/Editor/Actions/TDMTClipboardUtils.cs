@@ -2,31 +2,14 @@ using System;
 using System.Drawing;
 using IxdeRia.Clipboard;
 using MonoTouch.UIKit;
-using MonoTouch.ImageIO;
 using MonoTouch.CoreGraphics;
-using Meltetix.Exceptions;
 using IxdeRia.Core;
-using IxdeRia.Text.Org;
-using IxdeRia.Text.Org.Spi;
+using IxdeRia.Figures;
+using IxdeRia.Graphics;
 using Meltetix.TouchDraw.Figures;
-using Meltetix.TouchDraw.Editor.Editors.Figures;
 using Meltetix.TouchDraw.Clipboard;
 using Meltetix.TouchDraw.Loaders;
-using IxdeRia.Core.TextEncoding;
-using IxdeRia.Text;
-using Meltetix.Reflection;
-using IxdeRia.Core.Decoration;
-using IxdeRia.Core.Creators;
-using Meltetix.TouchDraw.Groupables.Decorations;
-using IxdeRia.Core.Geometry;
-using Meltetix.TouchDraw.Util;
-using Meltetix.TouchDraw.Figures.Defaults;
-using IxdeRia.Core.Styles;
-using IxdeRia.Core.Styles.Spi;
 using Meltetix.TouchDraw.Editor.Actions;
-using Meltetix.TouchDraw.Loaders.Helpers;
-using IxdeRia.Svg.Decoration.Url;
-using Meltetix.CommonMonoTouch.Util;
 
 namespace Meltetix.TouchDraw.Editor.Actions {
 	/// <summary>
@@ -51,8 +34,8 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 				if (content is TDDrawing) {
 					TDDrawing pasteDrawing = (TDDrawing) content;
 					pasteDrawing.AssignNewIds();
-					TDSketchView editorView = (TDSketchView) ((TDContext) aContext).EditorView;
-					editorView.Selection.AppendSelectionAtOffset(pasteDrawing, (ox*aCount), (oy*aCount));
+					TDDrawingView editorView = (TDDrawingView) ((TDDrawingViewDelegate) aContext).NativeView;
+					editorView.DrawingView.AppendSelectionAtOffset(pasteDrawing, (ox*aCount), (oy*aCount));
 				} else if (content is string) {
 					PasteText(aContext, TDClipboard.STRING_TYPE);
 				}
@@ -80,7 +63,7 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 		}
 
 		private static void PasteImageIOImage(object aContext, string aType) {
-			object image = MonoTouchUtil.ToUIImage(TDClipboard.GetImageIOImageData(aType));
+			object image = UIImage.LoadFromData(TDClipboard.GetImageIOImageData(aType));
 			if (image != null) {
 				PasteImage(aContext, (UIImage) image);
 			}
@@ -94,26 +77,23 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 		}
 
 		/// <summary>
-		/// Places a bitmap near the visible top-left and opens it in the image editor.
+		/// Places a bitmap near the visible top-left and selects it.
 		/// </summary>
 		private static void PasteImage(object aContext, UIImage vImage) {
 			CGImage cgImage = vImage.CGImage;
 			// Images without a CGImage are ignored.
 			if (cgImage != null) { // bitmap image
 				UIImage image = new UIImage(cgImage);
-				TDSketchView editorView = (TDSketchView) ((TDContext) aContext).EditorView;
+				TDDrawingView editorView = (TDDrawingView) ((TDDrawingViewDelegate) aContext).NativeView;
 				PointF pos = editorView.TranslatePointFromSurfareToDrawing(new PointF(0, 0));
 				if (image != null) {
-					ImageFigure aImageFigure = new ImageFigure();
-					aImageFigure.Rotation = 0;
-					aImageFigure.Scale = 1.0f;
+					System.IO.MemoryStream vData = new System.IO.MemoryStream();
+					image.AsPNG().AsStream().CopyTo(vData);
+					ImageFigure aImageFigure = new ImageFigure(vData.ToArray());
 
 					// A 20 point inset keeps the picture off the visible edge.
 					pos.X = (pos.X + 20);
 					pos.Y = (pos.Y + 20);
-
-					aImageFigure.LTPoint = new PointF(pos.X, pos.Y);
-					aImageFigure.Image = image;
 
 					float maxWidth = editorView.Bounds.Size.Width * 0.8f;
 					float maxHeight = editorView.Bounds.Size.Height * 0.8f;
@@ -136,57 +116,32 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 						}
 					}
 					SizeF size = new SizeF (width, height);
-					aImageFigure.Size = size;
-					TDImageEditor figureEditor = new TDImageEditor();
-					figureEditor.Figure = aImageFigure;
-					figureEditor.View = editorView;
-					editorView.PickEditor (aImageFigure, figureEditor);
+					aImageFigure.SetBounds(new EWRectangle(pos.X, pos.Y, size.Width, size.Height));
+					Insert(editorView, aImageFigure);
 				}
 			}
 		}
 
 		/// <summary>
-		/// Builds a text figure from pasteboard text in the default font and opens it for editing.
+		/// Builds a text figure from pasteboard text, near the visible top-left, and selects it.
 		/// </summary>
 		private static void PasteText(object aContext, string aType) {
-			TDSketchView editorView = (TDSketchView) ((TDContext) aContext).EditorView;
-			TDStyleSheetFactory factory = TDStyleSheetFactory.CreateInstance();
-			StyleSheet textStyle = factory.CreateStyleSheet();
-			// The first document line height is written as a percent; 1.2 becomes 120%.
-			textStyle.SetStyle(StyleConstants.LINE_HEIGHT, editorView.DecoratedDrawing.Document.Settings.TextLineHeights[0]* 100 + "%");
-			FontRegistry registry = FontRegistry.CreateInstance();
-			Font font = registry.DefaultFont;
-			int size = font.FontSize;
-			// A font with no fixed size falls back to the ideal text size.
-			if (size == FontConstants.FONT_SIZE_ANY) {
-				size = TDSettings.TEXT_IDEAL_SIZE;
-			}
-			textStyle.SetStyle(StyleConstants.FONT_FAMILY, font.FontFamily);
-			textStyle.SetStyle(StyleConstants.FONT_SIZE, size + "pt");
-			textStyle.SetStyle(StyleConstants.FONT_WEIGHT, font.FontWeight.ToLower());
+			TDDrawingView editorView = (TDDrawingView) ((TDDrawingViewDelegate) aContext).NativeView;
+			PointF pos = editorView.TranslatePointFromSurfareToDrawing(new PointF(0, 0));
+			// Plain strings are taken as they are; other formats are read as text.
+			string text = aType.Equals(TDClipboard.STRING_TYPE) ? TDClipboard.GetStringData(TDClipboard.STRING_TYPE) : TDClipboard.GetTextData(aType);
+			RectangleFigure figure = new RectangleFigure(pos.X + 20, pos.Y + 20, 200, 50);
+			figure.TextContent = text;
+			Insert(editorView, figure);
+		}
 
-			TDStandardFiguresFactory standardFiguresFactory = TDStandardFiguresFactory.CreateInstance();
-			TextFigure figure = (TextFigure) standardFiguresFactory.CreateTextFigure();
-			TextBox textBox = new TextBox();
-			// Moves the box down one font size so the first line sits inside the figure.
-			textBox.Translate(0, size);
-			Org text;
-			// Plain strings are encoded directly; other formats go through the generic text
-			// decoder.
-			if (aType.Equals(TDClipboard.STRING_TYPE)) {
-				text = OrgEncoding.Encode(TDClipboard.GetStringData(TDClipboard.STRING_TYPE), textStyle);
-			} else {
-				text = TextEncoding.CreateInstance().Encode(TDClipboard.GetTextData(aType), textStyle);
-			}
-			textBox.Text = text;
-			TextModel textModel = new TextModel();
-			textModel.Add(textBox);
-			figure.Model = textModel;
-			TDTextEditor textEditor = new TDTextEditor ();
-			textEditor.TextFigure = figure;
-			editorView.SelectText ((TextFigure) figure);
-			textEditor.Edit(figure);
-			editorView.ActivateTextEditor (textEditor);
+		/// <summary>
+		/// The figure joins the drawing as the selection.
+		/// </summary>
+		private static void Insert(TDDrawingView aEditorView, Figure aFigure) {
+			aEditorView.DrawingView.ClearSelection();
+			aEditorView.DrawingView.Drawing.AddFigure(aFigure);
+			aEditorView.DrawingView.AddSelection(aFigure);
 		}
 	}
 }

@@ -4,6 +4,8 @@ namespace Meltetix.MonoTouch.Views
     using System.Collections.Generic;
 
     using IxdeRia.Graphics;
+    using Meltetix.MonoTouch.Converters;
+    using global::MonoTouch.Foundation;
 
     /// <summary>
     /// Event data for a favourite colour and its position in the list.
@@ -16,6 +18,8 @@ namespace Meltetix.MonoTouch.Views
         public FavoriteColorEvent(EWColor aColor, int aIndex)
             : base()
         {
+            color = aColor;
+            index = aIndex;
         }
 
         public EWColor Color
@@ -45,13 +49,26 @@ namespace Meltetix.MonoTouch.Views
         private static EventHandler colorAddedListeners;
         private static EventHandler colorRemovedListeners;
 
+        /// <summary>
+        /// The key the list is stored under in the user defaults.
+        /// </summary>
+        private const string KEY = "FavoriteColors";
+
+        static FavoriteColors()
+        {
+            DEFAULT_COLOR_LIST = "000000,FFFFFF,FF0000,00FF00,0000FF";
+            ParseColors(NSUserDefaults.StandardUserDefaults.StringForKey(KEY) ?? DEFAULT_COLOR_LIST);
+        }
+
         public static event EventHandler ColorAdded
         {
             add
             {
+                colorAddedListeners += value;
             }
             remove
             {
+                colorAddedListeners -= value;
             }
         }
 
@@ -59,9 +76,35 @@ namespace Meltetix.MonoTouch.Views
         {
             add
             {
+                colorRemovedListeners += value;
             }
             remove
             {
+                colorRemovedListeners -= value;
+            }
+        }
+
+        /// <summary>
+        /// Adds the colour at the end of the list and stores the list.
+        /// </summary>
+        public static void AddColor(EWColor aColor)
+        {
+            favoriteColors.Add(aColor);
+            SaveColors();
+            if (colorAddedListeners != null)
+            {
+                colorAddedListeners(null, new FavoriteColorEvent(aColor, favoriteColors.Count - 1));
+            }
+        }
+
+        public static void RemoveColor(int aIndex)
+        {
+            EWColor vColor = favoriteColors[aIndex];
+            favoriteColors.RemoveAt(aIndex);
+            SaveColors();
+            if (colorRemovedListeners != null)
+            {
+                colorRemovedListeners(null, new FavoriteColorEvent(vColor, aIndex));
             }
         }
 
@@ -81,10 +124,21 @@ namespace Meltetix.MonoTouch.Views
         /// </summary>
         private static void ParseColors(string aColorList)
         {
+            favoriteColors = new List<EWColor>();
+            foreach (string vHex in aColorList.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                EWColor vColor = EWColorConverter.FromHex(vHex);
+                if (vColor != null)
+                {
+                    favoriteColors.Add(vColor);
+                }
+            }
         }
 
         private static void SaveColors()
         {
+            NSUserDefaults.StandardUserDefaults.SetString(string.Join(",", favoriteColors.ConvertAll(EWColorConverter.ToHex)), KEY);
+            NSUserDefaults.StandardUserDefaults.Synchronize();
         }
     }
 }

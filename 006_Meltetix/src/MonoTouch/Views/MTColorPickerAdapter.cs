@@ -1,12 +1,14 @@
 namespace Meltetix.MonoTouch.Views
 {
     using System;
+    using System.Linq;
 
     using IxdeRia;
     using IxdeRia.Actions;
+    using IxdeRia.Core;
     using IxdeRia.Figures;
     using IxdeRia.Graphics;
-    using Meltetix.MonoTouch.Converters;
+    using Meltetix.Actions;
     using global::MonoTouch.UIKit;
 
     /// <summary>
@@ -40,10 +42,12 @@ namespace Meltetix.MonoTouch.Views
 
         public MTColorPickerAdapter(MTColorPickerController aColorPickerController)
         {
+            controller = aColorPickerController;
         }
 
         public void ShowPicker(UIViewController aParent, ValueActionWithDefault<EWPaint> aAction, UIView aDrawingView, StandardDrawingViewDelegate aDelegate, MTColorPickerAdapterType aType)
         {
+            ShowPicker(aParent, aAction, aDrawingView, aDelegate, aType, 0);
         }
 
         /// <summary>
@@ -51,18 +55,41 @@ namespace Meltetix.MonoTouch.Views
         /// </summary>
         public void ShowPicker(UIViewController aParent, ValueActionWithDefault<EWPaint> aAction, UIView aDrawingView, StandardDrawingViewDelegate aDelegate, MTColorPickerAdapterType aType, int aGradientIndex)
         {
+            parent = aParent;
+            action = aAction;
+            statefulAction = aAction;
+            drawingView = aDrawingView;
+            dvd = aDelegate;
+            type = aType;
+            gradientIndex = aGradientIndex;
+            if (!registeredListeners)
+            {
+                controller.PickerWillAppearListeners += HandlePickerWillAppear;
+                controller.PickerWillDisappearListeners += HandlePickerWillDisappear;
+                registeredListeners = true;
+            }
+            Update();
         }
 
         public void HandleLoupe(object aSender, EventArgs aEventArgs)
         {
+            usingMagnifierWithClosedPopover = controller.View.Window == null;
+            MTLoupeViewUtil.Start(drawingView, MagnifierSelectedColor, MagnifierDone);
         }
 
         public void MagnifierDone()
         {
+            if (lastMagnifierColor != null)
+            {
+                SetValueImpl(lastMagnifierColor, true);
+            }
+            usingMagnifierWithClosedPopover = false;
+            Update();
         }
 
         private void SetDefaultValue(EWColor aColor)
         {
+            action.SetDefaultValue(dvd, PaintOf(aColor));
         }
 
         /// <summary>
@@ -70,6 +97,8 @@ namespace Meltetix.MonoTouch.Views
         /// </summary>
         public void MagnifierSelectedColor(int r, int g, int b)
         {
+            lastMagnifierColor = EWColor.FromArgb(r, g, b);
+            SetValueImpl(lastMagnifierColor, false);
         }
 
         /// <summary>
@@ -77,25 +106,79 @@ namespace Meltetix.MonoTouch.Views
         /// </summary>
         public void HandleColorSelected(float r, float g, float b, float a)
         {
+            SetValueImpl(new EWColor(r, g, b, a), false);
         }
 
+        /// <summary>
+        /// Shows the colour of the first selected figure the picker edits.
+        /// </summary>
         public void Update()
         {
+            Figure vFigure = dvd == null ? null : dvd.SelectedFigures.FirstOrDefault();
+            EWColor vColor = null;
+            if (type == MTColorPickerAdapterType.STROKE && vFigure is Stroked)
+            {
+                vColor = ((Stroked) vFigure).StrokeColor;
+            }
+            else if (vFigure is Filled && ((Filled) vFigure).FillPaint != null)
+            {
+                EWPaint vPaint = ((Filled) vFigure).FillPaint;
+                vColor = type == MTColorPickerAdapterType.GRADIENT ? MTGradientStopEditor.StopsOf(vPaint)[gradientIndex].Color : vPaint.Color;
+            }
+            if (vColor != null)
+            {
+                controller.Picker.Color = vColor;
+            }
         }
 
         private void HandlePickerWillAppear(MTColorPicker aPicker)
         {
-        }
-
-        public void HandlePickerWillDisappear(MTColorPicker aPicker)
-        {
+            aPicker.ColorSelectedListeners += HandleColorSelected;
+            aPicker.LoupeSelected += HandleLoupe;
+            Update();
         }
 
         /// <summary>
-        /// The final flag separates in-progress drags from committed values.
+        /// The colours chosen while the picker was shown are one edit, ended here.
+        /// </summary>
+        public void HandlePickerWillDisappear(MTColorPicker aPicker)
+        {
+            aPicker.ColorSelectedListeners -= HandleColorSelected;
+            aPicker.LoupeSelected -= HandleLoupe;
+            if (!usingMagnifierWithClosedPopover && statefulAction != null)
+            {
+                statefulAction.ResetState();
+            }
+        }
+
+        /// <summary>
+        /// A stroke or fill takes the colour as its paint; a gradient stop gets it in a copy of the
+        /// first selected figure's gradient.
+        /// </summary>
+        private EWPaint PaintOf(EWColor aColor)
+        {
+            Filled vFilled = dvd.SelectedFigures.OfType<Filled>().FirstOrDefault(_ => _.FillPaint != null);
+            if (type != MTColorPickerAdapterType.GRADIENT || vFilled == null)
+            {
+                return new EWPaint(aColor);
+            }
+            EWPaintStop[] vStops = MTGradientStopEditor.StopsOf(vFilled.FillPaint);
+            vStops[gradientIndex] = new EWPaintStop(vStops[gradientIndex].Offset, aColor);
+            return MTGradientStopEditor.WithStops(vFilled.FillPaint, vStops);
+        }
+
+        /// <summary>
+        /// The final flag separates in-progress drags from committed values. With nothing
+        /// selected the colour becomes the default for new figures.
         /// </summary>
         private void SetValueImpl(EWColor aColor, bool aFinal)
         {
+            if (dvd.SelectionCount == 0)
+            {
+                SetDefaultValue(aColor);
+                return;
+            }
+            action.SetValue(dvd, PaintOf(aColor), aFinal);
         }
     }
 }

@@ -1,7 +1,8 @@
 namespace Meltetix.MonoTouch.Views
 {
+    using System.Drawing;
+
     using Meltetix.MonoTouch.Threading;
-    using Meltetix.MonoTouch.Utility;
     using global::MonoTouch.Foundation;
     using global::MonoTouch.UIKit;
 
@@ -28,13 +29,30 @@ namespace Meltetix.MonoTouch.Views
         {
         }
 
+        private PickerWillAppear pickerWillAppearListeners;
+        private PickerWillAppear pickerWillDisappearListeners;
+        private MTColorPicker picker;
+
+        /// <summary>
+        /// The picker view, made with the controller's view.
+        /// </summary>
+        public MTColorPicker Picker
+        {
+            get
+            {
+                return View != null ? picker : null;
+            }
+        }
+
         public event PickerWillAppear PickerWillAppearListeners
         {
             add
             {
+                pickerWillAppearListeners += value;
             }
             remove
             {
+                pickerWillAppearListeners -= value;
             }
         }
 
@@ -42,34 +60,89 @@ namespace Meltetix.MonoTouch.Views
         {
             add
             {
+                pickerWillDisappearListeners += value;
             }
             remove
             {
+                pickerWillDisappearListeners -= value;
             }
+        }
+
+        /// <summary>
+        /// The picker sits in a scroll view, so it can be scrolled clear of the keyboard.
+        /// </summary>
+        public override void LoadView()
+        {
+            picker = new MTColorPicker(new RectangleF(0, 0, 320, 390));
+            scrollView = new UIScrollView(new RectangleF(0, 0, 320, 390)) { ContentSize = picker.Frame.Size };
+            scrollView.AddSubview(picker);
+            View = scrollView;
         }
 
         public override void ViewWillAppear(bool animated)
         {
+            if (pickerWillAppearListeners != null)
+            {
+                pickerWillAppearListeners(Picker);
+            }
         }
 
         public override void ViewWillDisappear(bool animated)
         {
+            if (obs1 != null)
+            {
+                NSNotificationCenter.DefaultCenter.RemoveObserver(obs1);
+                NSNotificationCenter.DefaultCenter.RemoveObserver(obs2);
+                obs1 = obs2 = null;
+            }
+            if (pickerWillDisappearListeners != null)
+            {
+                pickerWillDisappearListeners(Picker);
+            }
         }
 
         public override void ViewDidAppear(bool animated)
         {
+            if (obs1 == null)
+            {
+                obs1 = UIKeyboard.Notifications.ObserveDidShow(KeyboardDidShow);
+                obs2 = UIKeyboard.Notifications.ObserveDidHide(KeyboardDidHide);
+            }
         }
 
         private void KeyboardDidShow(object aSource, UIKeyboardEventArgs aEvent)
         {
+            keyboardShown = true;
+            StartResize();
         }
 
         private void KeyboardDidHide(object aSource, UIKeyboardEventArgs aEvent)
         {
+            keyboardShown = false;
+            StartResize();
         }
 
+        private bool keyboardShown;
+
+        private void StartResize()
+        {
+            if (resizeTimer == null)
+            {
+                resizeTimer = new MTTimer { Finish = () => MainThread.Execute(ResizeCallback) };
+            }
+            resizeTimer.Start(300);
+        }
+
+        /// <summary>
+        /// With the keyboard shown, the content grows by the keyboard's height so the hex field can
+        /// be scrolled above it.
+        /// </summary>
         public void ResizeCallback()
         {
+            SizeF vSize = picker.Frame.Size;
+            scrollView.ContentSize = keyboardShown ? new SizeF(vSize.Width, vSize.Height + KEYBOARD_HEIGHT) : vSize;
         }
+
+        private const float KEYBOARD_HEIGHT = 264;
     }
 }

@@ -19,10 +19,13 @@ namespace Meltetix.MonoTouch.Views
         public MTColorSquare(RectangleF aRect)
             : base(aRect)
         {
+            divX = 12;
+            divY = 8;
+            saturation = 1;
         }
 
         public MTColorSquare()
-            : base()
+            : this(RectangleF.Empty)
         {
         }
 
@@ -34,6 +37,8 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                divX = value;
+                SetNeedsDisplay();
             }
         }
 
@@ -41,6 +46,8 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                divY = value;
+                SetNeedsDisplay();
             }
         }
 
@@ -48,6 +55,8 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                saturation = value;
+                SetNeedsDisplay();
             }
         }
 
@@ -57,26 +66,56 @@ namespace Meltetix.MonoTouch.Views
         {
             add
             {
+                colorSelectionListeners += value;
             }
             remove
             {
+                colorSelectionListeners -= value;
             }
+        }
+
+        /// <summary>
+        /// The hue runs across the columns and the value down the rows.
+        /// </summary>
+        private float[] ColorOfCell(int aColumn, int aRow)
+        {
+            return MTColorWheel.ToRgb(aColumn / divX, saturation, 1 - aRow / divY);
         }
 
         public override void Draw(RectangleF rect)
         {
+            CGContext vContext = UIGraphics.GetCurrentContext();
+            float vWidth = Bounds.Width / divX, vHeight = Bounds.Height / divY;
+            for (int x = 0; x < divX; x++)
+            {
+                for (int y = 0; y < divY; y++)
+                {
+                    vContext.SetFillColor(ColorOfCell(x, y));
+                    vContext.FillRect(new RectangleF(x * vWidth, y * vHeight, vWidth, vHeight));
+                }
+            }
         }
 
         public override void TouchesBegan(NSSet touches, UIEvent aEvent)
         {
+            HandleTouch(touches);
         }
 
         public override void TouchesMoved(NSSet touches, UIEvent aEvent)
         {
+            HandleTouch(touches);
         }
 
-        private void HandleTouch(UIEvent aEvent)
+        private void HandleTouch(NSSet aTouches)
         {
+            PointF vPoint = ((UITouch) aTouches.AnyObject).LocationInView(this);
+            int vColumn = (int) System.Math.Min(divX - 1, System.Math.Max(0, vPoint.X / (Bounds.Width / divX)));
+            int vRow = (int) System.Math.Min(divY - 1, System.Math.Max(0, vPoint.Y / (Bounds.Height / divY)));
+            float[] vColor = ColorOfCell(vColumn, vRow);
+            if (colorSelectionListeners != null)
+            {
+                colorSelectionListeners(vColor[0], vColor[1], vColor[2], 1);
+            }
         }
     }
 }

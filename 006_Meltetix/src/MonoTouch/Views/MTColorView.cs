@@ -19,10 +19,12 @@ namespace Meltetix.MonoTouch.Views
         public MTColorView(RectangleF aRect)
             : base(aRect)
         {
+            components = new float[] { 0, 0, 0, 1 };
+            borderColor = new EWColor(0.5f, 0.5f, 0.5f);
         }
 
         public MTColorView()
-            : base()
+            : this(RectangleF.Empty)
         {
         }
 
@@ -30,13 +32,21 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                borderVisible = value;
+                SetNeedsDisplay();
             }
         }
 
         public float[] Components
         {
+            get
+            {
+                return components;
+            }
             set
             {
+                System.Array.Copy(value, components, 4);
+                SetNeedsDisplay();
             }
         }
 
@@ -47,6 +57,8 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                components[0] = value;
+                SetNeedsDisplay();
             }
         }
 
@@ -54,6 +66,8 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                components[1] = value;
+                SetNeedsDisplay();
             }
         }
 
@@ -61,6 +75,8 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                components[2] = value;
+                SetNeedsDisplay();
             }
         }
 
@@ -68,11 +84,21 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                components[3] = value;
+                SetNeedsDisplay();
             }
         }
 
         public override void Draw(RectangleF rect)
         {
+            CGContext vContext = UIGraphics.GetCurrentContext();
+            vContext.SetFillColor(components);
+            vContext.FillRect(Bounds);
+            if (borderVisible)
+            {
+                vContext.SetStrokeColor(borderColor.R / 255f, borderColor.G / 255f, borderColor.B / 255f, 1);
+                vContext.StrokeRect(Bounds);
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ namespace Meltetix.MonoTouch.Views
     using System.Drawing;
 
     using global::MonoTouch.Foundation;
+    using global::MonoTouch.ObjCRuntime;
     using global::MonoTouch.UIKit;
 
     /// <summary>
@@ -24,9 +25,11 @@ namespace Meltetix.MonoTouch.Views
         {
             add
             {
+                pressedListeners += value;
             }
             remove
             {
+                pressedListeners -= value;
             }
         }
 
@@ -34,19 +37,23 @@ namespace Meltetix.MonoTouch.Views
         {
             add
             {
+                deleteListeners += value;
             }
             remove
             {
+                deleteListeners -= value;
             }
         }
 
         public MTColorViewButton(RectangleF aRect)
             : base(aRect)
         {
+            recognizer = new UILongPressGestureRecognizer(this, new Selector("HandleGesture"));
+            AddGestureRecognizer(recognizer);
         }
 
         public MTColorViewButton()
-            : base()
+            : this(RectangleF.Empty)
         {
         }
 
@@ -54,28 +61,56 @@ namespace Meltetix.MonoTouch.Views
         /// Exported so the long-press recogniser can reach it by selector.
         /// </summary>
         [Export("HandleGesture")]
-        public void HandleGesture()
+        public async void HandleGesture()
         {
+            if (recognizer.State == UIGestureRecognizerState.Began && !handledGesture)
+            {
+                handledGesture = true;
+                DeleteFavoriteCallback(await UIAlertViewEx.Show(this, "Delete Favorite", "Remove this colour from the favourites?", "Cancel", "Delete"));
+            }
         }
 
+        /// <summary>
+        /// Receives the button of the delete question: 1 is Delete.
+        /// </summary>
         public void DeleteFavoriteCallback(int aIndex)
         {
+            if (aIndex == 1 && deleteListeners != null)
+            {
+                deleteListeners(this, EventArgs.Empty);
+            }
         }
 
         public override void TouchesBegan(NSSet touches, UIEvent evt)
         {
+            inTouch = true;
+            handledGesture = false;
+            BorderVisible = inTouch;
         }
 
         public override void TouchesEnded(NSSet touches, UIEvent evt)
         {
+            if (!handledGesture && pressedListeners != null)
+            {
+                pressedListeners(this, EventArgs.Empty);
+            }
+            inTouch = false;
+            handledGesture = false;
+            BorderVisible = inTouch;
         }
 
         public override void TouchesCancelled(NSSet touches, UIEvent evt)
         {
+            inTouch = false;
+            BorderVisible = inTouch;
         }
 
+        /// <summary>
+        /// A pressed button is drawn with its border.
+        /// </summary>
         public override void Draw(RectangleF rect)
         {
+            base.Draw(rect);
         }
     }
 }

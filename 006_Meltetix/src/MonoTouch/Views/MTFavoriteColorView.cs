@@ -5,6 +5,7 @@ namespace Meltetix.MonoTouch.Views
     using System.Drawing;
 
     using IxdeRia.Graphics;
+    using Meltetix.MonoTouch.Converters;
     using global::MonoTouch.UIKit;
 
     /// <summary>
@@ -13,6 +14,9 @@ namespace Meltetix.MonoTouch.Views
     /// </summary>
     public class MTFavoriteColorView : UIView
     {
+        private const float SIZE = 30;
+        private const float GAP = 6;
+
         private List<MTColorViewButton> colorViews;
 
         private EWColorSelected colorSelectedListeners;
@@ -20,8 +24,10 @@ namespace Meltetix.MonoTouch.Views
 
         public event EWColorSelected ColorSelected {
             add {
+                colorSelectedListeners += value;
             }
             remove {
+                colorSelectedListeners -= value;
             }
         }
 
@@ -29,6 +35,7 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                scrollView = value;
             }
         }
 
@@ -37,26 +44,78 @@ namespace Meltetix.MonoTouch.Views
         {
             // The list starts empty; buttons are added as favourites are added.
             this.colorViews = new List<MTColorViewButton>();
+            foreach (EWColor vColor in FavoriteColors.Colors)
+            {
+                AddButton(vColor);
+            }
+            FavoriteColors.ColorAdded += HandleFavoriteColorsColorAdded;
+            FavoriteColors.ColorRemoved += HandleFavoriteColorsColorRemoved;
+        }
+
+        /// <summary>
+        /// The favourites' buttons, in the order of the list.
+        /// </summary>
+        public MTColorViewButton[] Buttons
+        {
+            get
+            {
+                return colorViews.ToArray();
+            }
+        }
+
+        private void AddButton(EWColor aColor)
+        {
+            MTColorViewButton vButton = new MTColorViewButton(new RectangleF(0, 0, SIZE, SIZE));
+            vButton.Components = EWColorConverter.ToComponents(aColor);
+            vButton.PressedEvent += HandleColorSelected;
+            vButton.DeleteEvent += HandleColorDeleted;
+            colorViews.Add(vButton);
+            AddSubview(vButton);
+            SetNeedsLayout();
         }
 
         private void HandleColorDeleted(object sender, EventArgs e)
         {
+            FavoriteColors.RemoveColor(colorViews.IndexOf((MTColorViewButton) sender));
         }
 
         private void HandleColorSelected(object sender, EventArgs e)
         {
+            if (colorSelectedListeners != null)
+            {
+                float[] vComponents = ((MTColorViewButton) sender).Components;
+                colorSelectedListeners(new EWColor(vComponents[0], vComponents[1], vComponents[2], vComponents[3]));
+            }
         }
 
         private void HandleFavoriteColorsColorRemoved(object sender, EventArgs e)
         {
+            int vIndex = ((FavoriteColorEvent) e).Index;
+            colorViews[vIndex].RemoveFromSuperview();
+            colorViews.RemoveAt(vIndex);
+            SetNeedsLayout();
         }
 
         private void HandleFavoriteColorsColorAdded(object sender, EventArgs e)
         {
+            AddButton(((FavoriteColorEvent) e).Color);
         }
         
+        /// <summary>
+        /// The buttons stand in one row; the scroll view, when given, scrolls over all of them.
+        /// </summary>
         public override void LayoutSubviews()
         {
+            for (int i = 0; i < colorViews.Count; i++)
+            {
+                colorViews[i].Frame = new RectangleF(i * (SIZE + GAP), 0, SIZE, SIZE);
+            }
+            SizeF vSize = new SizeF(colorViews.Count * (SIZE + GAP), SIZE);
+            Frame = new RectangleF(Frame.Location, vSize);
+            if (scrollView != null)
+            {
+                scrollView.ContentSize = vSize;
+            }
         }
 
         /// <summary>
@@ -65,6 +124,9 @@ namespace Meltetix.MonoTouch.Views
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            FavoriteColors.ColorAdded -= HandleFavoriteColorsColorAdded;
+            FavoriteColors.ColorRemoved -= HandleFavoriteColorsColorRemoved;
+            base.Dispose(disposing);
         }
     }
 }

@@ -28,12 +28,34 @@ namespace Meltetix.MonoTouch.Views
         public MTGradientStopHandle(int aIndex)
             : base(new RectangleF(0, 0, 20, 27))
         {
+            index = aIndex;
+            BackgroundColor = UIColor.Clear;
+        }
+
+        static MTGradientStopHandle()
+        {
+            selectedColor = new float[] { 0.2f, 0.5f, 1, 1 };
+            unselectedColor = new float[] { 1, 1, 1, 1 };
+        }
+
+        public int Index
+        {
+            get
+            {
+                return index;
+            }
         }
 
         public bool Selected
         {
+            get
+            {
+                return selected;
+            }
             set
             {
+                selected = value;
+                SetNeedsDisplay();
             }
         }
 
@@ -41,11 +63,30 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                paint = value;
+                SetNeedsDisplay();
             }
         }
 
+        /// <summary>
+        /// A marker pointing up at the bar, filled to show whether it is selected, with the stop's
+        /// colour in a square below.
+        /// </summary>
         public override void Draw(RectangleF rect)
         {
+            CGContext vContext = UIGraphics.GetCurrentContext();
+            vContext.SetFillColor(selected ? selectedColor : unselectedColor);
+            vContext.MoveTo(10, 0);
+            vContext.AddLineToPoint(20, 7);
+            vContext.AddLineToPoint(0, 7);
+            vContext.ClosePath();
+            vContext.DrawPath(CGPathDrawingMode.FillStroke);
+            vContext.FillRect(new RectangleF(0, 7, 20, 20));
+            if (paint != null)
+            {
+                vContext.SetFillColor(Converters.EWColorConverter.ToComponents(MTGradientStopEditor.StopsOf(paint)[index].Color));
+                vContext.FillRect(new RectangleF(3, 10, 14, 14));
+            }
         }
     }
 }

@@ -17,21 +17,35 @@ namespace Meltetix.MonoTouch.Views
         public MTHexColorField(string currentValue)
             : base(new System.Drawing.Rectangle(7, 7, 132, 20))
         {
+            Text = currentValue;
+            Initialize();
         }
 
         public event StringValueUpdated ValueUpdatedListeners {
             add {
+                valueUpdatedListeners += value;
             }
             remove {
+                valueUpdatedListeners -= value;
             }
         }
 
+        /// <summary>
+        /// The value is reported when editing ends.
+        /// </summary>
         protected void Initialize()
         {
+            Delegate = new HexColorFieldDelegate(this);
+            AutocorrectionType = UITextAutocorrectionType.No;
+            AddTarget((aSender, aArgs) => BroadcastValueUpdatedEvent(Text), UIControlEvent.EditingDidEnd);
         }
 
         public void BroadcastValueUpdatedEvent(string aValue)
         {
+            if (valueUpdatedListeners != null)
+            {
+                valueUpdatedListeners(aValue);
+            }
         }
 
         /// <summary>
@@ -43,10 +57,15 @@ namespace Meltetix.MonoTouch.Views
 
             public HexColorFieldDelegate(MTHexColorField aField)
             {
+                field = aField;
             }
 
+            /// <summary>
+            /// The whole value is replaced by what is typed.
+            /// </summary>
             public override void EditingStarted(UITextField textField)
             {
+                field.Text = "";
             }
         }
     }

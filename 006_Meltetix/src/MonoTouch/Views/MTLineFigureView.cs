@@ -19,6 +19,8 @@ namespace Meltetix.MonoTouch.Views
         public MTLineFigureView()
             : base(new RectangleF(0, 0, 75, 75))
         {
+            canvas = new MTCanvas();
+            lineFigure = new LineFigure(10, 37, 65, 37);
         }
 
         /// <summary>
@@ -34,6 +36,8 @@ namespace Meltetix.MonoTouch.Views
 
         public override void Draw(RectangleF rect)
         {
+            canvas.Context = UIGraphics.GetCurrentContext();
+            lineFigure.Draw(canvas, new EWRectangle(0, 0, Bounds.Width, Bounds.Height));
         }
     }
 }

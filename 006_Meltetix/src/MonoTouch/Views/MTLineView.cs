@@ -28,12 +28,21 @@ namespace Meltetix.MonoTouch.Views
         public MTLineView()
             : base(new RectangleF(0, 0, 75, 75))
         {
+            strokeColor = new EWColor();
+            lineStyle = EMPTY_FLOAT_ARRAY;
+            strokeSize = 2;
         }
 
         public float[] LineStyle
         {
+            get
+            {
+                return lineStyle;
+            }
             set
             {
+                lineStyle = value ?? EMPTY_FLOAT_ARRAY;
+                SetNeedsDisplay();
             }
         }
 
@@ -41,11 +50,24 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                strokeSize = value;
+                SetNeedsDisplay();
             }
         }
 
+        /// <summary>
+        /// A line across the middle, dashed by the style in stroke widths.
+        /// </summary>
         public override void Draw(RectangleF rect)
         {
+            CGContext vContext = UIGraphics.GetCurrentContext();
+            float[] vDashes = System.Array.ConvertAll(lineStyle, _ => _ * strokeSize);
+            vContext.SetStrokeColor(strokeColor.R / 255f, strokeColor.G / 255f, strokeColor.B / 255f, strokeColor.A / 255f);
+            vContext.SetLineWidth(strokeSize);
+            vContext.SetLineDash(0, vDashes, vDashes.Length);
+            vContext.MoveTo(5, Bounds.Height / 2);
+            vContext.AddLineToPoint(Bounds.Width - 5, Bounds.Height / 2);
+            vContext.StrokePath();
         }
     }
 }

@@ -29,30 +29,62 @@ namespace Meltetix.MonoTouch.Views
         public MTLoupeViewUtil(RectangleF aRect, UIView aView, SelectedColorWithLoupe aListener, LoupeDone aDoneListener)
             : base(aRect)
         {
+            viewToMagnify = aView;
+            listener = aListener;
+            doneListener = aDoneListener;
+            BackgroundColor = UIColor.Clear;
         }
 
         /// <summary>
         /// Entry point: the colour listener receives picked colours and the done listener runs when
-        /// the session ends.
+        /// the session ends. A layer over the whole window takes the touches that follow.
         /// </summary>
         public static void Start(UIView aView, SelectedColorWithLoupe aListener, LoupeDone aDoneListener)
         {
+            if (INSTANCE != null)
+            {
+                INSTANCE.Finished();
+            }
+            UIWindow vWindow = aView.Window ?? UIApplication.SharedApplication.KeyWindow;
+            INSTANCE = new MTLoupeViewUtil(vWindow.Bounds, aView, aListener, aDoneListener);
+            vWindow.AddSubview(INSTANCE);
         }
 
         public override void TouchesBegan(NSSet touches, UIEvent evt)
         {
+            magnifierView = new MTLoupeView { ViewToMagnify = viewToMagnify };
+            magnifierView.magnifierSelectedColorListeners += listener;
+            AddSubview(magnifierView);
+            TouchesMoved(touches, evt);
         }
 
         public override void TouchesMoved(NSSet touches, UIEvent evt)
         {
+            UITouch vTouch = (UITouch) touches.AnyObject;
+            magnifierView.TouchPoint = vTouch.LocationInView(this);
+            magnifierView.ViewPoint = vTouch.LocationInView(viewToMagnify);
         }
 
         public override void TouchesEnded(NSSet touches, UIEvent evt)
         {
+            Finished();
         }
         
+        /// <summary>
+        /// Takes the loupe away and tells the done listener.
+        /// </summary>
         public void Finished()
         {
+            RemoveFromSuperview();
+            if (INSTANCE == this)
+            {
+                INSTANCE = null;
+            }
+            if (doneListener != null)
+            {
+                doneListener();
+                doneListener = null;
+            }
         }
     }
 }

@@ -3,8 +3,6 @@ namespace Meltetix.MonoTouch.Views
     using System.Drawing;
 
     using IxdeRia.Graphics;
-    using IxdeRia.Paths;
-    using IxdeRia.Shapes;
     using Meltetix.MonoTouch.Drawing;
     using global::MonoTouch.CoreGraphics;
     using global::MonoTouch.UIKit;
@@ -22,13 +20,15 @@ namespace Meltetix.MonoTouch.Views
         public MTPaintView(RectangleF aRect)
             : base(aRect)
         {
+            canvas = new MTCanvas();
+            borderColor = new EWColor(0.5f, 0.5f, 0.5f);
         }
 
         /// <summary>
         /// The parameterless form uses a fixed 75 by 75 frame.
         /// </summary>
         public MTPaintView()
-            : base(new RectangleF(0, 0, 75, 75))
+            : this(new RectangleF(0, 0, 75, 75))
         {
         }
 
@@ -36,6 +36,8 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                borderColor = value;
+                SetNeedsDisplay();
             }
         }
 
@@ -43,18 +45,42 @@ namespace Meltetix.MonoTouch.Views
         {
             set
             {
+                borderVisible = value;
+                SetNeedsDisplay();
             }
         }
 
         public EWPaint Paint
         {
+            get
+            {
+                return paint;
+            }
             set
             {
+                paint = value;
+                SetNeedsDisplay();
             }
         }
 
+        /// <summary>
+        /// The paint fills the bounds, a gradient running along its angle across them.
+        /// </summary>
         public override void Draw(RectangleF rect)
         {
+            canvas.Context = UIGraphics.GetCurrentContext();
+            if (paint != null && paint.PaintType != EWPaintType.PAINT_TYPE_NULL)
+            {
+                float vWidth = Bounds.Width, vHeight = Bounds.Height;
+                canvas.SetFillPaint(paint, paint.X1 * vWidth, paint.Y1 * vHeight, paint.X2 * vWidth, paint.Y2 * vHeight, paint.FocusX * vWidth, paint.FocusY * vHeight);
+                canvas.FillRectangle(0, 0, vWidth, vHeight);
+            }
+            if (borderVisible)
+            {
+                canvas.StrokeColor = borderColor;
+                canvas.StrokeSize = 1;
+                canvas.DrawRectangle(0, 0, Bounds.Width, Bounds.Height);
+            }
         }
     }
 }

@@ -21,8 +21,20 @@ namespace Meltetix.MonoTouch.Views
         {
         }
 
+        /// <summary>
+        /// A light square with the rulers' edge along its right and bottom sides.
+        /// </summary>
         public override void Draw(RectangleF rect)
         {
+            CGContext vContext = UIGraphics.GetCurrentContext();
+            vContext.SetFillColor(0.9f, 0.9f, 0.9f, 1);
+            vContext.FillRect(Bounds);
+            vContext.SetStrokeColor(0.5f, 0.5f, 0.5f, 1);
+            vContext.SetLineWidth(1);
+            vContext.MoveTo(Bounds.Right - 0.5f, 0);
+            vContext.AddLineToPoint(Bounds.Right - 0.5f, Bounds.Bottom - 0.5f);
+            vContext.AddLineToPoint(0, Bounds.Bottom - 0.5f);
+            vContext.StrokePath();
         }
 
     }

@@ -1,12 +1,16 @@
 using System;
+using System.Net.Http;
 using System.Threading.Tasks;
+using GalviZo.Cloud;
+using Meltetix.Cloud.WebDav;
 using MonoTouch.Foundation;
 
 namespace Meltetix.Services.Cloud
 {
 	/// <summary>
-	/// The cloud service the app's clipboard is kept on, as its definitions describe it. Its
-	/// address is a setting: with none set, no service is available.
+	/// The cloud service the app's clipboard is kept on, as its definitions describe it: a WebDAV
+	/// server, the clipboard a file on it. Its address is a setting: with none set, no service is
+	/// available.
 	/// </summary>
 	public class CloudService
 	{
@@ -34,37 +38,53 @@ namespace Meltetix.Services.Cloud
 		public Uri ClipboardFile { get; private set; }
 
 		/// <summary>
-		/// True when the definitions name a service with the protocol and a service address is
-		/// configured.
+		/// True when the definitions name a service with the protocol, a service address is
+		/// configured and the service answers there.
 		/// </summary>
 		public static bool ServiceAvailable(JsonCloudServiceDefinitionManager aManager, CloudProtocol aProtocol)
 		{
-			return BaseUri != null && aManager.GetDefinition(aProtocol) != null;
+			if (BaseUri == null || aManager.GetDefinition(aProtocol) == null)
+				return false;
+			try {
+				service.FindAsync(BaseUri).GetAwaiter().GetResult();
+				return true;
+			} catch (HttpRequestException) {
+				return false;
+			}
 		}
 
 		/// <summary>
-		/// Connects the clipboard kept on the Dropbox service the definitions name and remembers it
-		/// for reconnecting; throws when no such service is available.
+		/// The service's files, reached as no particular user.
 		/// </summary>
-		public Task InitializeClipboard(JsonCloudServiceDefinitionManager aManager)
+		private static readonly WebDavDrive service = new WebDavDrive(null, null, null);
+
+		/// <summary>
+		/// Connects the clipboard kept on the Dropbox service the definitions name, making it when
+		/// the service has none yet, and remembers it for reconnecting; throws when no such service
+		/// is configured or it cannot be reached.
+		/// </summary>
+		public async Task InitializeClipboard(JsonCloudServiceDefinitionManager aManager)
 		{
-			if (!ServiceAvailable(aManager, CloudProtocol.Dropbox))
+			CloudServiceDefinition vDefinition = aManager.GetDefinition(CloudProtocol.Dropbox);
+			if (BaseUri == null || vDefinition == null)
 				throw new InvalidOperationException("No cloud clipboard service is available.");
 
-			ClipboardFile = new Uri(new Uri(BaseUri), aManager.GetDefinition(CloudProtocol.Dropbox).Clipboard);
+			Uri vClipboard = new Uri(new Uri(BaseUri), vDefinition.Clipboard);
+			if (await service.FindAsync(vClipboard.AbsoluteUri) == null)
+				await service.WriteAsync(new CloudEntry { Id = BaseUri }, vDefinition.Clipboard, null, new byte[0]);
+			ClipboardFile = vClipboard;
 			NSUserDefaults.StandardUserDefaults.SetString(ClipboardFile.ToString(), CLIPBOARD_KEY);
-			return Task.CompletedTask;
 		}
 
 		/// <summary>
-		/// Connects the clipboard remembered from an earlier connection; without one the clipboard
-		/// stays unconnected.
+		/// Connects the clipboard remembered from an earlier connection when the service still has
+		/// it; else the clipboard stays unconnected. Throws when the service cannot be reached.
 		/// </summary>
-		public Task ReconnectClipboardFromSavedData()
+		public async Task ReconnectClipboardFromSavedData()
 		{
 			string vSaved = NSUserDefaults.StandardUserDefaults.StringForKey(CLIPBOARD_KEY);
-			ClipboardFile = (vSaved == null) ? null : new Uri(vSaved);
-			return Task.CompletedTask;
+			if (vSaved != null && await service.FindAsync(vSaved) != null)
+				ClipboardFile = new Uri(vSaved);
 		}
 	}
 }

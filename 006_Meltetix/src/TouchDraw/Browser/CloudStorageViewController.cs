@@ -3,10 +3,8 @@ using Meltetix.TouchDraw.Browser.Popovers;
 using Meltetix.TouchDraw.Browser.Actions;
 using Meltetix.MonoTouch.Menus;
 using GalviZo;
-using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.Menus;
 using Meltetix.MonoTouch;
-using Meltetix.MonoTouch.Controls;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
 
@@ -24,7 +22,38 @@ namespace Meltetix.TouchDraw.Browser
         private readonly SetCloudUserAction userAction;
         private readonly SetCloudPasswordAction passwordAction;
         private readonly SetCloudUrlAction urlAction;
-        private readonly CreateWebdavV2ConnectionAction createWebdavV2Connection;
+        private readonly CreateCloudConnectionAction createWebdavV2Connection;
+
+        /// <summary>
+        /// The form for the drawings browser: the title, address, user name and password, then
+        /// the entry that makes the connection.
+        /// </summary>
+        public CloudStorageViewController(DrawingsViewController aContext) : this(aContext, new StandardMenuGroup("cloudStorage", "Cloud storage"))
+        {
+        }
+
+        private CloudStorageViewController(DrawingsViewController aContext, StandardMenuGroup aForm) : base(aForm, null)
+        {
+            context = aContext;
+            titleAction = new SetCloudTitleAction();
+            urlAction = new SetCloudUrlAction();
+            userAction = new SetCloudUserAction();
+            passwordAction = new SetCloudPasswordAction();
+            createWebdavV2Connection = new CreateCloudConnectionAction();
+            aForm.AddEntry(new EditStringEntry("title", "Title", titleAction) { Hint = "Title" });
+            aForm.AddEntry(new EditStringEntry("url", "URL", urlAction) { Hint = "URL" });
+            aForm.AddEntry(new EditStringEntry("user", "User Name", userAction) { Hint = "User Name" });
+            aForm.AddEntry(new EditStringEntry("password", "Password", passwordAction) { Hint = "Password", Password = true });
+            aForm.AddContextualEntry(context, "Connect", createWebdavV2Connection);
+
+            cancel = new UIBarButtonItem("Cancel", UIBarButtonItemStyle.Bordered, HandleCancel);
+            NavigationItem.LeftBarButtonItem = cancel;
+        }
+
+        /// <summary>
+        /// Which cloud view the browser shows; decided on the first use of its Cloud button.
+        /// </summary>
+        public CloudStorageState State { get; set; }
 
         /// <summary>
         /// Dismissing the form does not clear what has already been written to CloudContext.

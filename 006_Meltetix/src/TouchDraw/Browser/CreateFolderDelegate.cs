@@ -2,7 +2,6 @@ using System;
 
 using MonoTouch.UIKit;
 
-using Meltetix.TouchDraw.Resources;
 
 namespace Meltetix.TouchDraw.Browser
 {
@@ -23,10 +22,10 @@ namespace Meltetix.TouchDraw.Browser
 		{
 			if (buttonIndex == 1)
 			{
-				// The text field is found by its fixed position in the alert's view tree, matching
-				// where HandleNewFolder adds it.
-				UITextField lTextField= alertView.Subviews[0].Subviews[1] as UITextField;
-				await (controller.MasterViewController.CurrentDirectory as GalviZo.VirtualDirectory).CreateDirectoryAsync(lTextField.Text);
+				// The text field is the one HandleNewFolder adds to the alert. A folder with an empty
+				// name would be the folder itself, so none is made.
+				UITextField lTextField= alertView.Subviews[0] as UITextField;
+				await controller.MasterViewController.CurrentDirectory.CreateDirectoryAsync(lTextField.Text);
 				controller.CancelCreateDirectory ();
 			}
 		}

@@ -20,6 +20,11 @@ namespace Meltetix.TouchDraw.Browser
 
 		public VFSBrowserView BrowserView { get { return this.browserView; } }
 
+		/// <summary>
+		/// The toolbar under the grid, with the browser's buttons.
+		/// </summary>
+		public MTToolbar BottomToolbar { get { return this.bottomToolbar; } }
+
 		public UIBarButtonItem[] TopToolbarItems 
 		{ 
 			set 
@@ -114,7 +119,7 @@ namespace Meltetix.TouchDraw.Browser
 			
 			// The browser fills the height that the bottom toolbar leaves free.
 			int vBrowserHeight = (int)vBounds.Height - (int)BrowserToolbar.DefaultHeight;
-			browserView = new VFSBrowserView (new RectangleF (0, GetTop (), vBounds.Width, vBrowserHeight), TDConstants.VirtualDocumentsDirectory, VFSBrowserView.CreateDefaultCellViewFactory (TDApp.Singleton.PreviewDirectory, TDApp.Singleton.TempDirectory), VFSBrowserView.CreateMergedVFSListViewFactory (VFSBrowserView.CreatePlainVFSListViewFactory (), VFSBrowserView.CreatePreviewVFSListViewFactory (TDApp.Singleton.PreviewDirectory, TDApp.Singleton.TempDirectory)));
+			browserView = new VFSBrowserView (new RectangleF (0, GetTop (), vBounds.Width, vBrowserHeight), TDConstants.VirtualDocumentsDirectory, aFile => new VFSFileView (aFile, TDFilePreviewProvider.INSTANCE), VFSBrowserView.CreateMergedVFSListViewFactory (VFSBrowserView.CreatePlainVFSListViewFactory (), VFSBrowserView.CreatePreviewVFSListViewFactory (TDApp.Singleton.PreviewDirectory, TDApp.Singleton.TempDirectory)));
 			browserView.ContinuousPaging = Preferences.General.ContinuousPaging;
 			browserView.UpdatePageCountIfNeeded = false;
 			browserView.AutoresizingMask = UIViewAutoresizing.FlexibleWidth | UIViewAutoresizing.FlexibleHeight;

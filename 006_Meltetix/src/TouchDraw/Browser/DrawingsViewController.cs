@@ -13,15 +13,15 @@ using Meltetix.MonoTouch.Views;
 using Meltetix.TouchDraw.Browser.Popovers;
 using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.TouchDraw.CloudStorage;
-using Meltetix.TouchDraw.Resources;
 using GalviZo;
 using IxdeRia.Core;
-using IxdeRia.Layer;
 using Meltetix.TouchDraw.Editor;
 using System;
 using Meltetix.TouchDraw.Library;
-using IxdeRia.Content;
 using System.Threading;
+using Meltetix.TouchDraw.Chooser.Actions;
+using Meltetix.TouchDraw.Browser.Actions;
+using Meltetix.TouchDraw.Misc;
 
 namespace Meltetix.TouchDraw.Browser
 {
@@ -36,6 +36,8 @@ namespace Meltetix.TouchDraw.Browser
 		private const string DUPLICATE = "duplicate";
 		private const string FEEDBACK = "feedback";
 		private const string SETTINGS = "settings";
+		private const string STAR = "star";
+		private const string UNSTAR = "unstar";
 
 		/// <summary>
 		/// Registration replaces any earlier entry under the same key, so the last action
@@ -67,6 +69,7 @@ namespace Meltetix.TouchDraw.Browser
 		private bool wasFromInbox = false;
 		private DrawingViewControllerDelegate dvcd;
 		private bool inReceive;
+		private DocumentHandle documentHandle;
 
 		public DrawingsViewController ()
 		{
@@ -74,16 +77,133 @@ namespace Meltetix.TouchDraw.Browser
 
 		/// <summary>
 		/// The master pane lists the folders of the user's drawings, the detail pane shows the
-		/// drawings of the chosen folder as a grid; the buttons act once both are in place.
+		/// drawings of the chosen folder as a grid; the buttons act once both are in place, with
+		/// the actions they run registered.
 		/// </summary>
 		public override void ViewDidLoad ()
 		{
 			base.ViewDidLoad ();
 
-			mvc = new MasterViewController ();
+			Delegate = dvcd = new DrawingViewControllerDelegate (this);
 			detailViewController = new DetailViewController (this);
+			mvc = new MasterViewController (this);
+			csvc = new CloudStorageViewController (this);
+			csnc = new MTNavigationController (csvc);
+			importFolderWatcher = new ImportFolderWatcher (this) { TargetDirectory = mvc.CurrentDirectory };
+			RegisterContextualAction ("create", new CreateDrawingAction ());
+			RegisterContextualAction (STAR, new AddToFavoritesAction ());
+			RegisterContextualAction (UNSTAR, new RemoveFromFavoritesAction ());
 			ViewControllers = new UIViewController [] { mvc, detailViewController };
 			buttonInstalled = true;
+		}
+
+		/// <summary>
+		/// The drawing editor while a drawing is open, else null.
+		/// </summary>
+		public TDDrawingEditorController EditorController {
+			get { return drawingEditorController; }
+		}
+
+		/// <summary>
+		/// The open drawing's view, else null.
+		/// </summary>
+		public TDDrawingView TouchDrawView {
+			get { return drawingEditorController == null ? null : drawingEditorController.DrawingEditor.TouchDrawView; }
+		}
+
+		/// <summary>
+		/// The entry chosen in the browser: the selected one of the folder shown.
+		/// </summary>
+		public VFSFile TreeSelectedNode {
+			get { return mvc.SelectedFile; }
+		}
+
+		/// <summary>
+		/// The folder view a folder is being chosen in: the one shown in the share menu's popover.
+		/// </summary>
+		public StandardFolderViewController FileViewController { get; set; }
+
+		/// <summary>
+		/// Shows the folder in the detail pane's grid; the import folder watcher brings files into
+		/// it.
+		/// </summary>
+		public void ShowDirectory (VFSDirectory aDirectory, int aIndex, bool aReload)
+		{
+			importFolderWatcher.TargetDirectory = aDirectory;
+			DetailViewController vDetail = ViewControllers.Length > 1 ? ViewControllers [1] as DetailViewController : null;
+			if (vDetail != null && vDetail.IsViewLoaded)
+				vDetail.ShowDirectory (aDirectory, aIndex, aReload);
+		}
+
+		/// <summary>
+		/// The cloud connections changed: the folder shown is read again.
+		/// </summary>
+		public void HandleCloudSyncRefresh (object aSender)
+		{
+			mvc.SelectDirectory (mvc.CurrentDirectory, mvc.CurrentIndex, aUpdateAll: true);
+		}
+
+		/// <summary>
+		/// True (and nothing changes) while the browser cannot switch what it shows: while the
+		/// editor is open.
+		/// </summary>
+		private bool CheckIfRootSelected ()
+		{
+			return editorOpen;
+		}
+
+		/// <summary>
+		/// Reads the drawing from the file, off the main thread, and opens it in the editor, kept
+		/// in the document cache while it is open; the file goes to the top of the recent drawings.
+		/// </summary>
+		private async void OpenFileForEditing (VFSFile aFile)
+		{
+			DrawingDocument vDocument;
+			try {
+				vDocument = await new DocumentService ().Open (aFile) as DrawingDocument;
+			} catch (Exception vException) {
+				InvokeOnMainThread (() => new UIAlertView ("Cannot Open Drawing", aFile.Name + ": " + vException.Message, null, "OK").Show ());
+				return;
+			}
+			if (vDocument == null)
+				return;
+			VFSManager.S.Service.RecentDrawings.FileOpened (aFile);
+			DrawingHistory.Add (aFile);
+			InvokeOnMainThread (() => {
+				documentHandle = DocumentCache.Open (aFile, vDocument);
+				mvc.CurrentFile = aFile;
+				OpenDocumentInEditor (vDocument);
+			});
+		}
+
+		/// <summary>
+		/// Shows the editor a received file was opened in.
+		/// </summary>
+		private void FinishOpenFileForEditing (TDDrawingEditorController aController)
+		{
+			UINavigationController vNavigation = new UINavigationController (aController);
+			vNavigation.SetNavigationBarHidden (true, false);
+			PresentModalViewController (vNavigation, true);
+		}
+
+		/// <summary>
+		/// The parameters a launch URL handed over: the local file they name is opened, after a
+		/// file from the inbox has been brought into the folder shown.
+		/// </summary>
+		public void OpenFromLaunch (List<KeyValuePair<string, string>> aParameters)
+		{
+			foreach (KeyValuePair<string, string> vParameter in aParameters)
+				if (vParameter.Key == "CloudUri")
+					openOnLaunch = vParameter.Value;
+			if (openOnLaunch != null && Meltetix.Common.Network.ServerManager.WasItemReceivedFromInbox (openOnLaunch)) {
+				VFSFile vReceived = VFSManager.S.LocalFileStore.Find (openOnLaunch) ?? new GalviZo.Local.LocalFile (new FileInfo (openOnLaunch), null);
+				importFolderWatcher.FileSelected (vReceived);
+				return;
+			}
+			string vName = Path.GetFileName (openOnLaunch);
+			OnActivate ();
+			if (SelectedFile != null && SelectedFile.Name == vName)
+				Open (SelectedFile);
 		}
 
 		public UINavigationController MasterNavigationController
@@ -196,6 +316,7 @@ namespace Meltetix.TouchDraw.Browser
 			// The flag is set only after presenting; HandleEditorReadyForClose clears it, which
 			// lets the next document open.
 			editorOpen = true;
+			TDApp.Singleton.EditorController = drawingEditorController;
 		}
 
 		/// <summary>
@@ -210,6 +331,8 @@ namespace Meltetix.TouchDraw.Browser
 			editorOpen = false;
 			drawingEditorController.Dispose ();
 			drawingEditorController = null;
+			TDApp.Singleton.EditorController = null;
+			DocumentCache.Close (documentHandle);
 		}
 
 		/// <summary>
@@ -227,7 +350,7 @@ namespace Meltetix.TouchDraw.Browser
 			}
 			// The dock is shown afterwards only when the current detail is the drawing settings
 			// screen.
-			mvc.SelectDirectory (VFSManager.S.LocalFileStore.Root, aShowDockAfter: detailViewController is DrawingSettingsViewController);
+			mvc.SelectDirectory (VFSManager.S.LocalFileStore.Root, aShowDockAfter: detailViewController is DrawingDetailViewController);
 			mvc.PopViewController (false);
 			// If something is still stacked over the master, it is dismissed and the short delay
 			// lets that animation start before docking.
@@ -270,8 +393,8 @@ namespace Meltetix.TouchDraw.Browser
 			}
 			if (csvc.State == CloudStorageState.Dropbox) {
 				var lDropboxVC = new Meltetix.TouchDraw.CloudStorage.DropboxWebViewController ();
-				var lTDVC = UIApplication.SharedApplication.KeyWindow.RootViewController as TDViewController;
-				lTDVC.OpenDropbox (lDropboxVC);
+				var lTDVC = UIApplication.SharedApplication.KeyWindow.RootViewController;
+				lTDVC.PresentViewController (lDropboxVC, true, null);
 
 			} else {
 				mvc.ShowSubViewController (csnc, "Cloud storage", new UIBarButtonItem [] {
@@ -396,7 +519,7 @@ namespace Meltetix.TouchDraw.Browser
 			// A new drawing may be created in any real directory, and in a virtual one only if it
 			// allows adding children.
 			if (!(mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).Editable)) {
-				actions ["create"].Target.PerformSelector (actions ["create"].Action);
+				actions ["create"].PerformAction (mvc.CurrentDirectory, new ActionParameterList ());
 			}
 		}
 
@@ -409,6 +532,7 @@ namespace Meltetix.TouchDraw.Browser
 				if (feedbackController == null) {
 					feedbackController = new Popovers.FeedbackViewController ();
 				}
+				mvc.PresentModalViewController (new UINavigationController (feedbackController), true);
 			}
         }
 
@@ -440,7 +564,7 @@ namespace Meltetix.TouchDraw.Browser
             // The selected file is copied into the chosen folder; a name clash gets a suffix
             // instead of overwriting.
             if (! (mvc.CurrentDirectory is VirtualDirectory)) {
-                VirtualDirectory vDirectory = await VFSManager.S.GetFolderDialogAsync (false);
+                VFSDirectory vDirectory = await VFSManager.S.GetFolderDialogAsync (false);
                 if (vDirectory != null) {
                     var vFile = vDirectory.CreateChildFileFromFile (mvc.SelectedFile, ConflictOption.CreateNewWithSuffix);
 
@@ -461,9 +585,65 @@ namespace Meltetix.TouchDraw.Browser
             if ((!Popovers.ImportShareButtonGroup.HideShare)) {
                 if (mvc.CurrentDirectory is VirtualDirectory)
                     return;
-                shareMoveMenu = new Popovers.ShareMoveMenu ();
+                shareMoveMenu = new Popovers.ShareMoveMenu (this);
                 mvc.PresentPopoverControllerAsync (aSender, shareMoveMenu);
             }
+        }
+
+        /// <summary>
+        /// The detail pane's + button starts a new drawing as the new-drawing button does.
+        /// </summary>
+        public void InsertDrawingButtonPush ()
+        {
+            HandleNewDrawingButtonPressed (this, EventArgs.Empty);
+        }
+
+        public void ShareOrMoveButtonPush ()
+        {
+            HandleSendButtonPressed (this, EventArgs.Empty);
+        }
+
+        public void GlobalSettingsButtonPush ()
+        {
+            HandleGlobalSettingsButtonPressed (this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Feedback and help are written as a mail.
+        /// </summary>
+        public void ShowFeedbackViewController ()
+        {
+            HandleFeedbackButtonPressed (this, EventArgs.Empty);
+        }
+
+        public void ShowHelpViewController ()
+        {
+            HandleFeedbackButtonPressed (this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Shows the starred drawings, docked as the local ones are.
+        /// </summary>
+        public void HandleStarred (object sender, EventArgs e)
+        {
+            if (CheckIfRootSelected ()) {
+                return;
+            }
+            mvc.SelectDirectory (VFSManager.S.StarredFileStore.Root, aUpdateAll: true);
+            mvc.PopViewController (false);
+            mvc.SetDocked (true);
+        }
+
+        /// <summary>
+        /// Stars the selected drawing, or unstars it when it is starred.
+        /// </summary>
+        public void HandleStarButtonPressed (object aSender, EventArgs aEventArgs)
+        {
+            if (buttonInstalled == false || mvc.SelectedFile == null) {
+                return;
+            }
+            string vKey = VFSManager.S.Service.StarredDrawings.Files.Contains (mvc.SelectedFile) ? UNSTAR : STAR;
+            actions [vKey].PerformAction (mvc.SelectedFile, new ActionParameterList ());
         }
 
         public void HandleDuplicateButtonPressed (object aSender, EventArgs aEventArgs)
@@ -489,7 +669,6 @@ namespace Meltetix.TouchDraw.Browser
                 if (vFile != null) {
                     document.SetFile (vFile);
                     await document.Save ();
-                    ((VirtualDirectory)mvc.CurrentDirectory).AddFile (vFile);
                     mvc.SelectDirectory (vFile.Parent, aUpdateAll: true);
                 }
 
@@ -531,7 +710,7 @@ namespace Meltetix.TouchDraw.Browser
                     switch (mvc.CurrentDirectory.Children [lIndex].Type) {
                         case VFSDirectory.TYPE: {
                                 VFSManager.S.LocalFileStore.NotifyDirectoryChange (lFile as VFSDirectory);
-                                detailViewController = new DirectoryDetailViewController (lFile, VFSManager.S.LocalFileStore, VFSManager.S.LocalFileStore);
+                                detailViewController = new DirectoryDetailViewController (this, lFile, VFSManager.S.LocalFileStore, VFSManager.S.LocalFileStore);
                                 break;
                             }
                         case VFSFile.TYPE: {
@@ -541,7 +720,7 @@ namespace Meltetix.TouchDraw.Browser
                                 break;
                             }
                     }
-                    detailViewController.NavigationItem.LeftBarButtonItem = ((UISplitViewController)(mvc.TopViewController)).DisplayModeButtonItem;
+                    detailViewController.NavigationItem.LeftBarButtonItem = DisplayModeButtonItem;
                     // Items received from the inbox are shown with file actions turned off; all
                     // others have them turned on.
                     if (wasFromInbox) {
@@ -561,7 +740,7 @@ namespace Meltetix.TouchDraw.Browser
                     ShowDetailViewController (detailViewController, null);
                 } else {
                     var vDummyViewController = new DummyViewController ();
-                    vDummyViewController.NavigationItem.LeftBarButtonItem = ((UISplitViewController)(mvc.TopViewController)).DisplayModeButtonItem;
+                    vDummyViewController.NavigationItem.LeftBarButtonItem = DisplayModeButtonItem;
                     ShowDetailViewController (vDummyViewController, null);
                     detailViewController = null;
                 }
@@ -588,9 +767,9 @@ namespace Meltetix.TouchDraw.Browser
             int lIndex = 0;
             string lFileName = Path.GetFileName (aPath);
 
-            VirtualDirectory vDirectory = null;
+            VFSDirectory vDirectory = null;
             foreach (string vLibraryPath in Common.FileUtils.LibraryStandardDirectories.Values) {
-                vDirectory = VFSManager.S.LocalFileStore.Find (vLibraryPath) as VirtualDirectory;
+                vDirectory = VFSManager.S.LocalFileStore.Find (vLibraryPath) as VFSDirectory;
                 if (vDirectory != null) {
                     // The index counts every entry before the match; with no match it ends at
                     // Children.Count, which the clamp below keeps.
@@ -618,7 +797,7 @@ namespace Meltetix.TouchDraw.Browser
         {
             // Directories open a detail view instead of the editor.
             if (aFile is VFSDirectory) {
-                ShowDetailViewController (new DirectoryDetailViewController (aFile, VFSManager.S.LocalFileStore, VFSManager.S.LocalFileStore), null);
+                ShowDetailViewController (new DirectoryDetailViewController (this, aFile, VFSManager.S.LocalFileStore, VFSManager.S.LocalFileStore), null);
                 return;
             }
 

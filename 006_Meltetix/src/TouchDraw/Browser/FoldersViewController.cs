@@ -131,11 +131,12 @@ namespace Meltetix.TouchDraw.Browser
         }
 
         /// <summary>
-        /// Reacts only when the updated directory is the one shown; aNew is not used.
+        /// Reacts only when the updated directory is the one shown or one of its folders; aNew is
+        /// not used.
         /// </summary>
         private void HandleDirectoryUpdated(VFSDirectory aDirectory, bool aNew)
         {
-            if (directory != aDirectory)
+            if (directory != aDirectory && directory != aDirectory.Parent)
                 return;
 
             this.foldersView.ReloadDirectories();
@@ -304,6 +305,14 @@ namespace Meltetix.TouchDraw.Browser
             controller.PerformWithViewHide(() => HandleFileSelected(aFile, aIndex));
 		}
 
+		/// <summary>
+		/// A folder chosen in the list becomes the one shown, here and in the grid.
+		/// </summary>
+		private void HandleFileSelected(VFSFile aFile, int aIndex)
+		{
+			controller.ParentController.MasterViewController.SelectDirectory((VFSDirectory) aFile);
+		}
+
         /// <summary>
         /// The table must be in the view hierarchy before LoadContents fills it.
         /// </summary>
@@ -313,7 +322,7 @@ namespace Meltetix.TouchDraw.Browser
 
             Autorotate = false;
 
-            View.AutosizesSubviews = true;
+            View.AutoresizesSubviews = true;
             View.AutoresizingMask = ResizeFlags.JustFlexibleSize;
 			View.BackgroundColor = UIColor.White;
 

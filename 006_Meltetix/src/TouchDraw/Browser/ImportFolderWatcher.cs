@@ -13,6 +13,7 @@ namespace Meltetix.TouchDraw.Browser
 	{
 		private readonly DrawingsViewController parent;
 		private VFSDirectory targetDirectory;
+		private StandardFolderViewController subscriber;
 
 		public ImportFolderWatcher(DrawingsViewController aController) : base()
 		{
@@ -38,11 +39,11 @@ namespace Meltetix.TouchDraw.Browser
 		}
 
 		/// <summary>
-		/// Imports are ignored until a virtual target directory is set.
+		/// Imports are ignored until a target directory is set.
 		/// </summary>
 		private async void HandleImport(VFSFile aFile)
 		{
-			VirtualDirectory vDirectory = targetDirectory as VirtualDirectory;
+			VFSDirectory vDirectory = targetDirectory;
 			if (vDirectory == null) {
 				return;
 			}
@@ -52,7 +53,7 @@ namespace Meltetix.TouchDraw.Browser
 			// saved.
 			if (vDocument is Meltetix.TouchDraw.Library.ImageDocument) {
 				Library.EditorLibraryManager vManager = new Meltetix.TouchDraw.Library.EditorLibraryManager ();
-				vManager.ForceMoveToLibrary ();
+				await vManager.ForceMoveToLibrary (vDocument);
 			}
 			// A name clash gets a suffix, so an existing drawing is never overwritten by an
 			// import.

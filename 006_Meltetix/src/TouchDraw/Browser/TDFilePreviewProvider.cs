@@ -2,13 +2,13 @@ using System;
 using System.IO;
 using System.Threading;
 using System.Collections.Generic;
-using IxdeRia.Control.Shapes;
+using System.Drawing;
+using System.Threading.Tasks;
 using IxdeRia.Core;
 using IxdeRia.MonoTouch;
 using Meltetix.MonoTouch.VFS;
 using GalviZo;
 using Meltetix.TouchDraw.Actions;
-using Meltetix.TouchDraw.Core.Services;
 using Meltetix.TouchDraw.Registration;
 using Meltetix.Common;
 using MonoTouch.UIKit;
@@ -17,7 +17,13 @@ namespace Meltetix.TouchDraw.Browser
 {
 	public class TDFilePreviewProvider : DefaultPreviewProvider
 	{
+		/// <summary>
+		/// The provider of the drawings' previews, kept in the app's preview folder.
+		/// </summary>
+		public static readonly TDFilePreviewProvider INSTANCE = new TDFilePreviewProvider ();
+
         private readonly List<VFSFileView> viewsBeingLoaded;
+		private readonly Queue<VFSFileView> viewsToLoad = new Queue<VFSFileView> ();
 		public bool cancelling;
 
 		private static float screenScale;
@@ -53,10 +59,53 @@ namespace Meltetix.TouchDraw.Browser
 			}
 		}
         
+		/// <summary>
+		/// The preview kept for the file; when there is none, or the file changed after it was
+		/// made, a new one is made in the background and then shown on the requesting tile.
+		/// </summary>
+		public override UIImage LoadPreviewImage (VFSFile aFile, RectangleF aRectangle, VFSFileView aRequestingView)
+		{
+			UIImage vImage = base.LoadPreviewImage (aFile, aRectangle, aRequestingView);
+			FileInfo vPreviewFile = CreatePreviewFileName (aFile);
+			// An empty file (a drawing still being written) has nothing to show yet.
+			if (aRequestingView != null && aFile.IsFile && aFile.Length > 0 && (!vPreviewFile.Exists || vPreviewFile.LastWriteTimeUtc <= DateUtils.GetLatestTimestamp (aFile))) {
+				lock (viewsBeingLoaded) {
+					if (viewsBeingLoaded.Contains (aRequestingView))
+						return vImage;
+					viewsBeingLoaded.Add (aRequestingView);
+					viewsToLoad.Enqueue (aRequestingView);
+				}
+				new Thread (LoadPreviewInThread) { IsBackground = true }.Start ();
+			}
+			return vImage;
+		}
+
         private void LoadPreviewInThread ()
 		{
 			if (cancelling)
 				return;
+
+			VFSFileView vView;
+			lock (viewsBeingLoaded) {
+				if (viewsToLoad.Count == 0)
+					return;
+				vView = viewsToLoad.Dequeue ();
+			}
+			try {
+				VFSFile vFile = vView.File;
+				CreatePreviewForFile (vFile).Wait ();
+				vView.InvokeOnMainThread (() => {
+					RemoveCachedObject (vView);
+					UIImage vImage = base.LoadPreviewImage (vFile, vView.Bounds, vView);
+					if (vImage != null)
+						vView.Image = vImage;
+				});
+			} catch (Exception) {
+				// A drawing that cannot be read keeps the tile without a preview.
+			} finally {
+				lock (viewsBeingLoaded)
+					viewsBeingLoaded.Remove (vView);
+			}
 		}
 
 		public override void CancelCreatingPreviews ()
@@ -72,7 +121,7 @@ namespace Meltetix.TouchDraw.Browser
 			this.cancelling = false;
 		}
 
-		private async void CreatePreviewForFile (VFSFile aFile)
+		private async Task CreatePreviewForFile (VFSFile aFile)
 		{
 			Figure vFigure = await TDApp.Singleton.GetFigureAsync (aFile);
 			if (vFigure == null)

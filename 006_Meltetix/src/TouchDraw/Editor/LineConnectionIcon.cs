@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using MonoTouch.CoreGraphics;
 using Meltetix.TouchDraw.Editor.Views;
+using Meltetix.TouchDraw.Editor.Toolbar;
 
 
 namespace Meltetix.TouchDraw.Editor

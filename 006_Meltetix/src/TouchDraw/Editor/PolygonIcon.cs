@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using MonoTouch.CoreGraphics;
 using Meltetix.TouchDraw.Editor.Views;
+using Meltetix.TouchDraw.Editor.Toolbar;
 
 
 namespace Meltetix.TouchDraw.Editor
@@ -24,9 +26,16 @@ namespace Meltetix.TouchDraw.Editor
 		}
 		
 		/// <summary>
-		/// The body is empty, so no path is added and the following DrawPath has nothing to render.
+		/// Adds a closed path through sides points on the circle of radius r around the centre,
+		/// the first directly left of it, as the star icon starts.
 		/// </summary>
 		private void CreatePolygonPath(CGContext aContext, int sides, float r, float cx, float cy) {
+			var step = Math.PI * 2 / sides;
+			aContext.MoveTo(cx + r * (float)Math.Cos(Math.PI), cy - r * (float)Math.Sin(Math.PI));
+			for (var i = 1; i < sides; i++) {
+				aContext.AddLineToPoint(cx + r * (float)Math.Cos(Math.PI - step * i), cy - r * (float)Math.Sin(Math.PI - step * i));
+			}
+			aContext.ClosePath();
 		}
 	}
 }

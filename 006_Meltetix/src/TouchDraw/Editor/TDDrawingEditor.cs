@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Drawing;
 
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
@@ -7,34 +9,20 @@ using IxdeRia;
 using IxdeRia.Core;
 using IxdeRia.Document;
 using IxdeRia.Persistence;
-using IxdeRia.Serialization.Format;
 using IxdeRia.Tools;
 using Meltetix.MonoTouch;
-using Meltetix.MonoTouch.Actions;
 using Meltetix.MonoTouch.Menus;
-using Meltetix.MonoTouch.Menus.MTActions;
-using Meltetix.MonoTouch.Menus.Popup;
 using Meltetix.MonoTouch.Overlays;
-using Meltetix.MonoTouch.Templates;
 using Meltetix.MonoTouch.Views;
-using Meltetix.MonoTouch.Views.Alerts;
 using Meltetix.Pen;
-using Meltetix.Pen.Connectivity;
-using Meltetix.TouchDraw.App.Browser;
-using Meltetix.TouchDraw.App.Browser.Startup;
 using Meltetix.TouchDraw.Editor.Layers;
 using Meltetix.TouchDraw.Editor.Overlays;
 using Meltetix.TouchDraw.Editor.Popovers;
-using Meltetix.TouchDraw.Editor.Prefs;
-using Meltetix.TouchDraw.Editor.Tools;
 using Meltetix.TouchDraw.Editor.Views;
 using Meltetix.TouchDraw.Figures;
 using Meltetix.TouchDraw.Library;
-using Meltetix.TouchDraw.Menus.Popup;
-using Meltetix.TouchDraw.TouchCrumbs;
-using Meltetix.TouchDraw.Toolbar;
+using Meltetix.TouchDraw.Editor.Toolbar;
 using Meltetix.TouchDraw.Util;
-using Meltetix.TouchDraw.Views.TouchDraw;
 using GalviZo;
 
 namespace Meltetix.TouchDraw.Editor
@@ -76,6 +64,30 @@ namespace Meltetix.TouchDraw.Editor
 
 		private readonly PenAdapter penAdapter;
 
+		private readonly TDDrawingView drawingView;
+
+		private readonly UIBarButtonItem drawingsButton;
+
+		private readonly UIBarButtonItem undoButton;
+
+		private readonly UIBarButtonItem redoButton;
+
+		private readonly UIBarButtonItem strokeButton;
+
+		private readonly UIBarButtonItem fillButton;
+
+		private readonly UIBarButtonItem textButton;
+
+		private readonly UIBarButtonItem fontButton;
+
+		private readonly UIBarButtonItem imageButton;
+
+		private TDDrawing drawing;
+
+		private bool showOverlays = true;
+
+		private bool changePending;
+
 		/// <summary>
 		/// Number of children recorded when the drawing opened, kept for comparison later.
 		/// </summary>
@@ -107,13 +119,66 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		private bool dirty;
 
+		/// <summary>
+		/// The top toolbar carries the drawings (back), layers, info, arrangement, tools, export,
+		/// adjustment, undo, redo and delete buttons; the side toolbar the tools; the pen draws on
+		/// the drawing view as a finger does.
+		/// </summary>
+		public TDDrawingEditor(RectangleF aFrame, TDDrawingEditorController aController) : base(aFrame)
+		{
+			controller = aController;
+			drawingView = new TDDrawingView(new RectangleF(0, 0, aFrame.Width, aFrame.Height)) { Controller = aController };
+			drawingView.DrawingView.RegisterInputProvider(this);
+			drawingView.DrawingView.DrawingViewEventHandlers += HandleDrawingViewEvent;
+			AddSubview(drawingView);
+
+			drawingsButton = new UIBarButtonItem("Drawings", UIBarButtonItemStyle.Plain, aController.HandleBack);
+			layersButton = new UIBarButtonItem("Layers", UIBarButtonItemStyle.Plain, aController.HandleLayers);
+			infoButton = new UIBarButtonItem("Info", UIBarButtonItemStyle.Plain, HandleInfo);
+			arrangementButton = new UIBarButtonItem("Arrange", UIBarButtonItemStyle.Plain, aController.HandleArrangement);
+			toolsButton = new UIBarButtonItem("Tools", UIBarButtonItemStyle.Plain, aController.HandleTools);
+			exportButton = new UIBarButtonItem("Export", UIBarButtonItemStyle.Plain, aController.HandleExport);
+			adjustmentButton = new UIBarButtonItem("Adjust", UIBarButtonItemStyle.Plain, aController.HandleAdjustment);
+			undoButton = new UIBarButtonItem("Undo", UIBarButtonItemStyle.Plain, aController.HandleUndo) { Enabled = false };
+			redoButton = new UIBarButtonItem("Redo", UIBarButtonItemStyle.Plain, aController.HandleRedo) { Enabled = false };
+			deleteShapeButton = new UIBarButtonItem("Delete", UIBarButtonItemStyle.Plain, aController.HandleDeleteSelection) { Enabled = false };
+			strokeButton = new UIBarButtonItem("Stroke", UIBarButtonItemStyle.Plain, aController.HandleStrokeTouched);
+			fillButton = new UIBarButtonItem("Fill", UIBarButtonItemStyle.Plain, aController.HandleFillTouched);
+			textButton = new UIBarButtonItem("Text", UIBarButtonItemStyle.Plain, (aSender, aArgs) => aController.HandleEditButtonPressed(null));
+			fontButton = new UIBarButtonItem("Font", UIBarButtonItemStyle.Plain, (aSender, aArgs) => aController.HandleFontButtonPressed(null));
+			imageButton = new UIBarButtonItem("Image", UIBarButtonItemStyle.Plain, (aSender, aArgs) => aController.InsertImageButtonPressed(null));
+			toolbarItems = new[] { drawingsButton, layersButton, infoButton, arrangementButton, toolsButton, exportButton, adjustmentButton, undoButton, redoButton, deleteShapeButton, strokeButton, fillButton, textButton, fontButton, imageButton };
+			toolbar = new MTTitledToolbar(new RectangleF(0, 0, aFrame.Width, 44));
+			toolbar.Items = toolbarItems;
+			AddSubview(toolbar);
+
+			sideToolbar = new TDMTToolbarView(RectangleF.Empty);
+			AddSubview(sideToolbar);
+			rulerCornerView = new MTRulerCornerView(new RectangleF(0, 0, RULER_SIZE, RULER_SIZE));
+			AddSubview(rulerCornerView);
+
+			overlayManager = new OverlayManager(this);
+			penAdapter = new PenAdapter(drawingView, new TDPenEventHandler(drawingView, drawingView.DrawingView));
+		}
+
+		public TDDrawingView TouchDrawView {
+			get { return this.drawingView; }
+		}
+
+		/// <summary>
+		/// Whether the adjustment overlays show for the selection.
+		/// </summary>
+		public bool ShowOverlays {
+			set { this.showOverlays = value; }
+		}
+
 		public OverlayManager OverlayManager {
 			get { return this.overlayManager; }
 			private set { this.overlayManager = value; }
 		}
 
 		public PenAdapter PenAdapter {
-			get;
+			get { return this.penAdapter; }
 		}
 
 		/// <summary>
@@ -136,20 +201,28 @@ namespace Meltetix.TouchDraw.Editor
 			protected set { this.dirty = value; }
 		}
 
+		/// <summary>
+		/// The drawing as shown was saved: nothing is left to save.
+		/// </summary>
+		public void DrawingSaved()
+		{
+			this.Dirty = false;
+		}
+
 		public string Title {
-			get;
+			get { return this.drawingView.DrawingView.Drawing == null ? null : ((Figure)this.drawingView.DrawingView.Drawing).Name; }
 		}
 
 		public TDDrawingEditorController Controller {
-			get;
+			get { return this.controller; }
 		}
 
 		public MTTitledToolbar TopToolbar {
-			get;
+			get { return this.toolbar; }
 		}
 
 		public TDMTToolbarView SideToolbar {
-			get;
+			get { return this.sideToolbar; }
 		}
 
 		/// <summary>
@@ -157,49 +230,116 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		public TDDrawing Drawing {
 			set {
+				Show(value);
 			}
 		}
 
+		/// <summary>
+		/// The document's drawing is the one shown.
+		/// </summary>
 		public DrawingDocument Document {
-			set { this.document = value; }
+			set {
+				this.document = value;
+				Show(value.DrawingRoot);
+			}
+		}
+
+		/// <summary>
+		/// Listens to the drawing shown, which starts with nothing to save.
+		/// </summary>
+		private void Show(DrawingFigure aDrawing)
+		{
+			Figure vOld = (Figure)this.drawingView.DrawingView.Drawing;
+			if (vOld != null) {
+				vOld.FigureEventHandlers -= this.HandleDrawingFigureEvent;
+			}
+			if (this.drawing != null) {
+				this.drawing.DrawingEventHandlers -= this.HandleDrawingEvent;
+			}
+			this.drawing = aDrawing as TDDrawing;
+			this.drawingView.DrawingView.Drawing = aDrawing;
+			this.childrenAtStart = aDrawing.AllFigures.Count();
+			this.Dirty = false;
+			((Figure)aDrawing).FigureEventHandlers += this.HandleDrawingFigureEvent;
+			if (this.drawing != null) {
+				this.drawing.DrawingEventHandlers += this.HandleDrawingEvent;
+			}
+			this.toolbar.Title = ((Figure)aDrawing).Name;
+			UpdateUndoStatus();
 		}
 
 		public int ChildrenAtStart {
-			get;
+			get { return this.childrenAtStart; }
 		}
 
 		public UIBarButtonItem LayersButton {
-			get;
+			get { return this.layersButton; }
 		}
 
 		public UIBarButtonItem InfoButton {
-			get;
+			get { return this.infoButton; }
 		}
 
 		public UIBarButtonItem ArrangementButton {
-			get;
+			get { return this.arrangementButton; }
 		}
 
 		public UIBarButtonItem ToolsButton {
-			get;
+			get { return this.toolsButton; }
 		}
 
 		public UIBarButtonItem ExportButton {
-			get;
+			get { return this.exportButton; }
 		}
 
 		public UIBarButtonItem AdjustmentButton {
-			get;
+			get { return this.adjustmentButton; }
 		}
 
 		public UIBarButtonItem DrawingsButton {
-			get;
+			get { return this.drawingsButton; }
+		}
+
+		public UIBarButtonItem DeleteShapeButton {
+			get { return this.deleteShapeButton; }
+		}
+
+		public UIBarButtonItem TextButton {
+			get { return this.textButton; }
+		}
+
+		public UIBarButtonItem FontButton {
+			get { return this.fontButton; }
+		}
+
+		public UIBarButtonItem ImageButton {
+			get { return this.imageButton; }
+		}
+
+		public UIBarButtonItem UndoButton {
+			get { return this.undoButton; }
+		}
+
+		public UIBarButtonItem RedoButton {
+			get { return this.redoButton; }
 		}
 
 		/// <summary>
 		/// Write-only; changes which side the tools are laid out on.
 		/// </summary>
 		public bool IsRightHanded {
+			set {
+				this.isRightHanded = value;
+				SetNeedsLayout();
+			}
+		}
+
+		public int MetaInputStart(int aIndex)
+		{
+			return -1;
+		}
+
+		public bool BypassDrawing {
 			set {
 			}
 		}
@@ -213,18 +353,40 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		public void AddOverlay(Overlay aOverlay)
 		{
+			this.overlayManager.AddOverlay(aOverlay);
 		}
 
 		public void RemoveOverlay(Overlay aOverlay)
 		{
+			this.overlayManager.RemoveOverlay(aOverlay);
 		}
 
+		/// <summary>
+		/// A change of the drawing leaves it to be saved; once the changes of a step are done, the
+		/// drawing is autosaved and the undo buttons updated.
+		/// </summary>
 		private void HandleDrawingFigureEvent(Figure aFigure, FigureEvent aEventArgs)
 		{
+			// Asking for a redraw or a highlight changes nothing.
+			if (aEventArgs.EventType == FigureEventType.AREA_INVALIDATED || aEventArgs.EventType == FigureEventType.HIGHLIGHT_CHANGED)
+				return;
+			this.Dirty = true;
+			if (this.changePending)
+				return;
+			this.changePending = true;
+			InvokeOnMainThread(() => {
+				this.changePending = false;
+				UpdateUndoStatus();
+				this.controller.DrawingEventHandler(this.drawing, null);
+			});
 		}
 
 		private void HandleDrawingEvent(TDDrawing aDrawing, TDDrawingEvent aEventArgs)
 		{
+			if (aEventArgs.EventType == TDDrawingEventType.NAME_CHANGED) {
+				this.toolbar.Title = aDrawing.Name;
+			}
+			this.controller.DrawingEventHandler(aDrawing, aEventArgs);
 		}
 
 		private void HandleToolDeactivated(Tool tool)
@@ -235,8 +397,22 @@ namespace Meltetix.TouchDraw.Editor
 		{
 		}
 
+		/// <summary>
+		/// The undo step of a change is registered after the change is told, so the buttons are
+		/// updated once the change is done.
+		/// </summary>
 		private void HandleDrawingViewEvent(DrawingView aFigure, DrawingViewEvent aEventArgs)
 		{
+			InvokeOnMainThread(UpdateUndoStatus);
+		}
+
+		/// <summary>
+		/// Shows whether there is a step to undo and one to redo.
+		/// </summary>
+		public void UpdateUndoStatus()
+		{
+			Meltetix.Undo.UndoManager vUndoManager = this.drawingView.DrawingView.UndoManager;
+			UndoStatusChanged(vUndoManager.CanUndo, vUndoManager.CanRedo);
 		}
 
 		/// <summary>
@@ -245,10 +421,13 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		private void UndoStatusChanged(bool aUndoAvail, bool aRedoAvail)
 		{
+			this.undoButton.Enabled = aUndoAvail;
+			this.redoButton.Enabled = aRedoAvail;
 		}
 
 		public void HandleInfo(object sender, EventArgs args)
 		{
+			this.controller.HandleInfo(sender, args);
 		}
 
 		/// <summary>
@@ -256,6 +435,15 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		public override void LayoutSubviews()
 		{
+			RectangleF vBounds = Bounds;
+			float vToolbarHeight = this.toolbar.Frame.Height;
+			float vSideWidth = AbstractToolbarButton.ButtonWidth;
+			float vSideX = this.isRightHanded ? vBounds.Width - vSideWidth : 0;
+			float vDrawingX = this.isRightHanded ? 0 : vSideWidth;
+			this.toolbar.Frame = new RectangleF(0, 0, vBounds.Width, vToolbarHeight);
+			this.sideToolbar.Frame = new RectangleF(vSideX, vToolbarHeight, vSideWidth, vBounds.Height - vToolbarHeight);
+			this.rulerCornerView.Frame = new RectangleF(vDrawingX, vToolbarHeight, RULER_SIZE, RULER_SIZE);
+			this.drawingView.Frame = new RectangleF(vDrawingX + RULER_SIZE, vToolbarHeight + RULER_SIZE, vBounds.Width - vSideWidth - RULER_SIZE, vBounds.Height - vToolbarHeight - RULER_SIZE);
 		}
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
@@ -14,30 +16,27 @@ using IxdeRia.Actions.Stroke;
 using IxdeRia.Core;
 using IxdeRia.Document;
 using IxdeRia.Graphics;
-using IxdeRia.Graphics.Drawing;
-using IxdeRia.Serialization.Format;
-using Meltetix.MonoTouch.Actions;
+using IxdeRia.Persistence;
+using IxdeRia.Actions;
+using Meltetix.Actions;
+using Meltetix.Document;
+using Meltetix.TouchDraw.Browser.Actions;
+using Meltetix.TouchDraw.Clipboard;
+using Meltetix.TouchDraw.Editor.Actions;
+using Meltetix.TouchDraw.Export;
+using Meltetix.MonoTouch.Views;
+using Meltetix.Menus;
 using Meltetix.MonoTouch.Drawing;
 using Meltetix.MonoTouch.Menus;
-using Meltetix.MonoTouch.Menus.MTActions;
-using Meltetix.MonoTouch.SaveAs;
 using Meltetix.MonoTouch.Views;
 using Meltetix.TouchDraw;
-using Meltetix.TouchDraw.App;
-using Meltetix.TouchDraw.App.Browser.Actions;
-using Meltetix.TouchDraw.App.Browser.Shutdown;
-using Meltetix.TouchDraw.App.Browser.Startup;
 using Meltetix.TouchDraw.Editor.Layers;
 using Meltetix.TouchDraw.Editor.Popovers;
-using Meltetix.TouchDraw.Editor.Prefs;
 using Meltetix.TouchDraw.Editor.Toolbar;
 using Meltetix.TouchDraw.Editor.Views;
 using Meltetix.TouchDraw.Figures;
 using Meltetix.TouchDraw.Library;
-using Meltetix.TouchDraw.StencilLibrary;
-using Meltetix.TouchDraw.Storage;
 using Meltetix.TouchDraw.Util;
-using Meltetix.TouchDraw.Views.TouchDraw;
 
 namespace Meltetix.TouchDraw.Editor
 {
@@ -50,7 +49,36 @@ namespace Meltetix.TouchDraw.Editor
 		/// <summary>
 		/// Callback used to report that the editor is ready to close.
 		/// </summary>
-		private readonly NotifyReadyForClose ReadyToCloseHandler;
+		public event NotifyReadyForClose ReadyForClose;
+
+		/// <summary>
+		/// The editor's own TouchDraw controller: the side toolbar's buttons choose its tools.
+		/// </summary>
+		private class CommonController : TDCommonController
+		{
+			public CommonController(TDDrawingViewDelegate aDelegate) : base(aDelegate, new Dictionary<string, Type>())
+			{
+			}
+		}
+
+		/// <summary>
+		/// The side toolbar: the button ids are the tools' ids, the selection button first.
+		/// </summary>
+		private static readonly string[] TOOL_IDS = { "select", "rectangle", "roundedrectangle", "ellipse", "circle", "polygon", "star", "line", "auto", "point", "freehand", "text", "zoomrectangle", "moveandzoom" };
+
+		private readonly DrawingDocument document;
+
+		/// <summary>
+		/// Writes the drawing in its file's format: binary for .tdb, else XML.
+		/// </summary>
+		private readonly PersistenceManager<Figure> rootPM;
+
+		/// <summary>
+		/// Where the drawing is saved: its file, or the new one it was saved as.
+		/// </summary>
+		private VFSDocumentStorage storage;
+
+		private ActionState state;
 
 		private readonly AutosaveUtil autosave;
 
@@ -136,22 +164,78 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		private bool saveAsNew;
 
-		public TDDrawingEditorController(NotifyReadyForClose aNotify) {
+		/// <summary>
+		/// An editor for the document's drawing, saved back to the document's file.
+		/// </summary>
+		public TDDrawingEditorController(DrawingDocument aDocument) {
+			popoverControllers = new Dictionary<string, UIPopoverController>();
+			document = aDocument;
+			storage = (VFSDocumentStorage)((FigureDocumentStorage)aDocument.Storage).Storage;
+			rootPM = storage.File.Extension == ".tdb" ? (PersistenceManager<Figure>)new StreamingBinaryPersistenceManager(null) : new StreamingXmlPersistenceManager(null);
+			autosave = new AutosaveUtil(rootPM);
 		}
 
+		/// <summary>
+		/// The editor's view; asking for it makes it.
+		/// </summary>
 		public TDDrawingEditor DrawingEditor {
-			get;
+			get { return (TDDrawingEditor)View; }
 		}
 
 		public CreateFigureFromLibraryTool LibraryTool {
 			get;
+			private set;
 		}
 
 		/// <summary>
 		/// Read-only: tells callers whether unsaved changes exist.
 		/// </summary>
 		public bool NeedsToSave {
-			get;
+			get { return editor.Dirty; }
+		}
+
+		/// <summary>
+		/// The values the editor's value actions were last given on its drawing view.
+		/// </summary>
+		public ActionState State {
+			get { return state; }
+		}
+
+		/// <summary>
+		/// The editor's view with its toolbars; the side toolbar's buttons choose the tools of the
+		/// TouchDraw controller, and the drawing is shown.
+		/// </summary>
+		public override void LoadView()
+		{
+			editor = new TDDrawingEditor(UIScreen.MainScreen.Bounds, this);
+			View = editor;
+			TDDrawingViewDelegate vDrawingView = editor.TouchDrawView.DrawingView;
+			state = new ActionState(vDrawingView);
+			vDrawingView.SelectionChanged += HandleSelectionChanged;
+			commonController = new CommonController(vDrawingView);
+			LibraryTool = new CreateFigureFromLibraryTool(vDrawingView);
+			ToolbarButtonImage[] vIcons = { new SelectIcon(), new RectangleIcon(), new RoundedRectangleIcon(), new OvalIcon(), new CircleIcon(), new PolygonIcon(), new StarIcon(),
+				new LineIcon(), new LineConnectionIcon(), new PenIcon(), new DrawingIcon(), new TextIcon(), new ZoomRectangleIcon(), new MoveAndZoomIcon() };
+			for (int i = 0; i < TOOL_IDS.Length; i++) {
+				MTToolbarButton vButton = new MTToolbarButton(TOOL_IDS[i], vIcons[i], i == 0);
+				editor.SideToolbar.AddButton(vButton);
+				commonController.RegisterButton(vButton);
+			}
+			selectionButton = (MTToolbarButton)editor.SideToolbar.Buttons.First();
+			vLibraryButton = new MTToolbarButton("library", new PushpinIcon());
+			vLibraryButton.TouchUpInside += (aSender, aArgs) => HandleLibraryButtonPressed(vLibraryButton);
+			editor.SideToolbar.AddButton(vLibraryButton);
+			OpenDrawing(document);
+			commonController.SelectDefaultButton();
+		}
+
+		/// <summary>
+		/// Copies the selection to the app's clipboard and the system pasteboard.
+		/// </summary>
+		private object HandleCreateClip(DrawingView aDrawingView)
+		{
+			new SaveClipboard().Invoke(aDrawingView);
+			return TDClipboard.PasteFromClipboard();
 		}
 
 		public bool StartInLandscape {
@@ -160,52 +244,106 @@ namespace Meltetix.TouchDraw.Editor
 
 		public override void DidReceiveMemoryWarning()
 		{
+			base.DidReceiveMemoryWarning();
 		}
 
+		/// <summary>
+		/// Delete works on a selection only.
+		/// </summary>
 		private void HandleSelectionChanged(DrawingView obj)
 		{
+			editor.DeleteShapeButton.Enabled = obj.SelectionCount > 0;
 		}
 
-		private void HandleStrokeTouched(object sender, EventArgs e)
+		public void HandleStrokeTouched(object sender, EventArgs e)
 		{
+			InitializeStrokeChooser();
+			ShowPopover("stroke", svc, (UIBarButtonItem)sender);
 		}
 
-		private void HandleFillTouched(object sender, EventArgs e)
+		public void HandleFillTouched(object sender, EventArgs e)
 		{
+			InitializeFillChooser();
+			ShowPopover("fill", fvc, (UIBarButtonItem)sender);
 		}
 
-		private void HandleFontButtonPressed(ToolbarButton aButton)
+		internal void HandleFontButtonPressed(ToolbarButton aButton)
 		{
+			ShowFontChooser();
 		}
 
 		private void ShowFontChooser()
 		{
+			InitializeFontChooser();
+			ShowPopover("font", tvc, editor.FontButton);
 		}
 
 		private void InitializeStrokeChooser()
 		{
+			if (svc == null)
+				svc = new MTStrokeViewController(editor.TouchDrawView.DrawingView);
 		}
 
 		private void InitializeFillChooser()
 		{
+			if (fvc == null)
+				fvc = new MTFillViewController(editor.TouchDrawView.DrawingView);
 		}
 
 		private void InitializeFontChooser()
 		{
+			if (tvc == null)
+				tvc = new MTTextViewController(editor.TouchDrawView.DrawingView);
 		}
 
-		private void HandleEditButtonPressed(ToolbarButton aButton)
+		internal void HandleEditButtonPressed(ToolbarButton aButton)
 		{
+			textEditorController = new TextEditorViewController(editor.TouchDrawView.DrawingView);
+			ShowPopover("text", textEditorController, editor.TextButton);
 		}
 
+		/// <summary>
+		/// The next touch on the drawing drops the library tool's prototype there.
+		/// </summary>
 		public void ActivateLibraryTool() {
+			DismissAllPopovers(true);
+			editor.TouchDrawView.DrawingView.ActiveTool = LibraryTool;
 		}
 
 		private void HandleLibraryButtonPressed(ToolbarButton aButton) {
+			if (libraryController == null)
+				libraryController = new LibraryViewController(this);
+			UIPopoverController vPopover = PopoverFor("library", libraryController);
+			vPopover.PresentFromRect(vLibraryButton.Frame, editor.SideToolbar, true);
 		}
 
-		private void InsertImageButtonPressed(ToolbarButton aButton)
+		internal void InsertImageButtonPressed(ToolbarButton aButton)
 		{
+			imagePickerController = new UIImagePickerController();
+			UIPopoverController vPopover = PopoverFor("image", imagePickerController);
+			imagePickerController.Delegate = new ImagePickerDelegate(vPopover, editor.TouchDrawView.DrawingView);
+			vPopover.PresentFromBarButtonItem(editor.ImageButton, true);
+		}
+
+		/// <summary>
+		/// The popover kept under aName for the controller, made once.
+		/// </summary>
+		private UIPopoverController PopoverFor(string aName, UIViewController aController)
+		{
+			DismissAllPopoversExcluding(aName, true);
+			UIPopoverController vPopover;
+			if (!popoverControllers.TryGetValue(aName, out vPopover)) {
+				vPopover = new UIPopoverController(aController);
+				popoverControllers[aName] = vPopover;
+				if (aController is PopoverAware)
+					((PopoverAware)aController).PopoverController = vPopover;
+			}
+			return vPopover;
+		}
+
+		private void ShowPopover(string aName, UIViewController aController, UIBarButtonItem aButton)
+		{
+			PopoverFor(aName, aController).PresentFromBarButtonItem(aButton, true);
 		}
 
 		/// <summary>
@@ -213,6 +351,8 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		private void DismissAllPopovers(bool aAnimated)
 		{
+			foreach (UIPopoverController vPopover in popoverControllers.Values)
+				vPopover.Dismiss(aAnimated);
 		}
 
 		/// <summary>
@@ -220,6 +360,9 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		private void DismissAllPopoversExcluding(string aName, bool aAnimated)
 		{
+			foreach (string vName in popoverControllers.Keys)
+				if (vName != aName)
+					popoverControllers[vName].Dismiss(aAnimated);
 		}
 
 		/// <summary>
@@ -227,10 +370,36 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		public async void HandleDeleteDrawing()
 		{
+			StopAndClearAutosave();
+			await storage.File.DeleteAsync();
+			DoBack();
 		}
 
+		/// <summary>
+		/// With changes not saved, asks first whether to save them, give them up or stay.
+		/// </summary>
 		public void HandleBack(object sender, EventArgs args)
 		{
+			if (NeedsToSave) {
+				new UIAlertView("Unsaved Changes", "Save the changes to this drawing?", new ConfirmBackDelegate(this), "Cancel", "Save", "Save as New Drawing", "Discard Changes").Show();
+			} else {
+				DoBack();
+			}
+		}
+
+		private class ConfirmBackDelegate : UIAlertViewDelegate
+		{
+			private readonly TDDrawingEditorController controller;
+
+			public ConfirmBackDelegate(TDDrawingEditorController aController)
+			{
+				controller = aController;
+			}
+
+			public override void Dismissed(UIAlertView alertView, int buttonIndex)
+			{
+				controller.ConfirmBackAlertCallback(buttonIndex);
+			}
 		}
 
 		/// <summary>
@@ -238,10 +407,28 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		public void ConfirmBackAlertCallback(int buttonIndex)
 		{
+			switch (buttonIndex) {
+			case 1:
+				SaveInNewThread();
+				break;
+			case 2:
+				saveAsNew = true;
+				SaveInNewThread();
+				break;
+			case 3:
+				HandleDiscardChanges(this, EventArgs.Empty);
+				break;
+			}
 		}
 
+		/// <summary>
+		/// Leaves the editor: whoever opened it closes it.
+		/// </summary>
 		public void DoBack()
 		{
+			PrepForBack();
+			if (ReadyForClose != null)
+				ReadyForClose();
 		}
 
 		/// <summary>
@@ -249,18 +436,63 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		private async void SaveInNewThread()
 		{
+			await SaveAsync();
+			DoBack();
 		}
 
 		private async void SaveOnlyInNewThread()
 		{
+			await SaveAsync();
+		}
+
+		/// <summary>
+		/// Writes the drawing, as it is now, over its file or into a new file beside it, which it
+		/// is saved to from then on; its autosave copy goes.
+		/// </summary>
+		public async Task SaveAsync()
+		{
+			InMemoryRepresentation vCopy = new InMemoryPersistenceManager().Write((Figure)editor.TouchDrawView.DrawingView.Drawing);
+			editor.DrawingSaved();
+			writingInBackground = true;
+			try {
+				if (saveAsNew) {
+					saveAsNew = false;
+					StopAndClearAutosave();
+					storage = new VFSDocumentStorage(storage.File.Parent.CreateChildFileFromFileName(storage.File.Name, ConflictOption.CreateNewWithSuffix));
+						}
+				using (System.IO.Stream vStream = await storage.OpenOutStreamAsync())
+					await Task.Run(() => rootPM.Write(vCopy, vStream));
+				autosave.DeleteAutosaveCopy(storage.Path);
+				RenameDrawing(storage.ShortName);
+			} finally {
+				writingInBackground = false;
+			}
+		}
+
+		/// <summary>
+		/// A drawing takes the name of the file it is saved in.
+		/// </summary>
+		private void RenameDrawing(string aName)
+		{
+			TDDrawing vDrawing = editor.TouchDrawView.DrawingView.Drawing as TDDrawing;
+			if (vDrawing != null)
+				vDrawing.Name = aName;
+			else
+				((Figure)editor.TouchDrawView.DrawingView.Drawing).Name = aName;
 		}
 
 		public void HandleLayers(object sender, EventArgs args)
 		{
+			if (layersViewController == null)
+				layersViewController = new LayersViewController(editor.TouchDrawView.DrawingView);
+			ShowPopover("layers", layersViewController, editor.LayersButton);
 		}
 
 		public void HandleInfo(object sender, EventArgs args)
 		{
+			if (infoMenu == null)
+				infoMenu = new InfoMenu(editor, editor.TouchDrawView.DrawingView);
+			ShowPopover("info", infoMenu, editor.InfoButton);
 		}
 
 		public void HandleAdjustment(object sender, EventArgs args)
@@ -273,30 +505,70 @@ namespace Meltetix.TouchDraw.Editor
 
 		public void HandleUndo(object sender, EventArgs args)
 		{
+			new UndoAction().Invoke(editor.TouchDrawView.DrawingView);
+			editor.UpdateUndoStatus();
 		}
 
 		public void HandleRedo(object sender, EventArgs args)
 		{
+			new RedoAction().Invoke(editor.TouchDrawView.DrawingView);
+			editor.UpdateUndoStatus();
 		}
 
+		/// <summary>
+		/// The selected figures leave the drawing in one undo step.
+		/// </summary>
 		public void HandleDeleteSelection(object sender, EventArgs args)
 		{
+			DrawingView vView = editor.TouchDrawView.DrawingView;
+			List<Figure> vFigures = vView.SelectedFigures.ToList();
+			vView.ClearSelection();
+			UndoAwareSelectionAction.InOneStep(vView, () => vView.Drawing.RemoveAll(vFigures));
 		}
 
+		/// <summary>
+		/// The clipboard commands on the selection, through the app's clipboard and the system
+		/// pasteboard, and the drawing's file commands.
+		/// </summary>
 		public void HandleTools(object sender, EventArgs args)
 		{
+			CreateClip vCreateClip = HandleCreateClip;
+			PasteDelegate vPaste = TDMTClipboardUtils.PasteImpl;
+			PasteEnabled vPasteEnabled = aView => TDClipboard.PasteFromClipboard().ContentCount > 0 || TDClipboard.HasImageType() || TDClipboard.HasStringType();
+			Section vMenu = new Section("tools") { Name = "Tools" };
+			vMenu.Add(new ComplexContextualActionElement("cut", () => new CutAction(vCreateClip)) { Name = "Cut" });
+			vMenu.Add(new ComplexContextualActionElement("copy", () => new CopyAction(vCreateClip)) { Name = "Copy" });
+			vMenu.Add(new ComplexContextualActionElement("paste", () => new PasteAction(vPaste, vPasteEnabled)) { Name = "Paste" });
+			vMenu.Add(new ComplexContextualActionElement("duplicate", () => new DuplicateAction(vCreateClip, vPaste)) { Name = "Duplicate" });
+			vMenu.Add(new ComplexContextualActionElement("duplicateinplace", () => new DuplicateInPlaceAction(vCreateClip, vPaste)) { Name = "Duplicate in Place" });
+			vMenu.Add(new ActionElement("save", () => HandleSave(this, EventArgs.Empty)) { Name = "Save" });
+			vMenu.Add(new ActionElement("saveasnew", () => HandleSaveAsNewDrawing(this, EventArgs.Empty)) { Name = "Save as New Drawing" });
+			vMenu.Add(new ActionElement("discard", () => HandleDiscardChanges(this, EventArgs.Empty)) { Name = "Discard Changes" });
+			vMenu.Add(new ActionElement("delete", HandleDeleteDrawing) { Name = "Delete Drawing" });
+			PopoverMenu.Show(vMenu, editor.ToolsButton, editor.TouchDrawView.DrawingView);
 		}
 
+		/// <summary>
+		/// The export options; a target exports the drawing as it is now.
+		/// </summary>
 		public void HandleExport(object sender, EventArgs args)
 		{
+			ExportMenu.Show(editor.ExportButton, () => new ExportAction(editor.ExportButton).InvokeAsync(null, storage.File, (Figure)editor.TouchDrawView.DrawingView.Drawing));
 		}
 
+		/// <summary>
+		/// Each change of the drawing is autosaved.
+		/// </summary>
 		public void DrawingEventHandler(TDDrawing aDrawing, TDDrawingEvent aEvent)
 		{
+			if (NeedsToSave)
+				AutosaveInBackground();
 		}
 
 		public void OpenDrawing(DrawingDocument aDocument)
 		{
+			editor.Document = aDocument;
+			drawingOpen = true;
 		}
 
 		/// <summary>
@@ -304,10 +576,12 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		private void AutosaveInBackground()
 		{
+			autosave.CreateFinal(storage.Path, editor.TouchDrawView.DrawingView.Drawing);
 		}
 
 		public void StopAndClearAutosave()
 		{
+			autosave.DeleteAutosaveCopy(storage.Path);
 		}
 
 		public async void HandleTitleDoubleClick(RectangleF aBounds)
@@ -316,10 +590,12 @@ namespace Meltetix.TouchDraw.Editor
 
 		public override void ViewDidAppear(bool animated)
 		{
+			base.ViewDidAppear(animated);
 		}
 
 		public override void ViewDidDisappear(bool animated)
 		{
+			base.ViewDidDisappear(animated);
 		}
 
 		/// <summary>
@@ -331,20 +607,34 @@ namespace Meltetix.TouchDraw.Editor
 		{
 		}
 
+		/// <summary>
+		/// Before the editor closes: its popovers go and the pen lets go of the view.
+		/// </summary>
 		public void PrepForBack()
 		{
+			DismissAllPopovers(false);
+			editor.PenAdapter.Dispose();
+			drawingOpen = false;
 		}
 
+		/// <summary>
+		/// Leaves the editor without saving; the drawing's file stays as it was last saved.
+		/// </summary>
 		public void HandleDiscardChanges(object aSender, EventArgs aEventArgs)
 		{
+			StopAndClearAutosave();
+			DoBack();
 		}
 
 		public async void HandleSaveAsNewDrawing(object aSender, EventArgs aEventArgs)
 		{
+			saveAsNew = true;
+			await SaveAsync();
 		}
 
 		public void HandleSave(object aSender, EventArgs aEventArgs)
 		{
+			SaveOnlyInNewThread();
 		}
 
 		/// <summary>
@@ -359,10 +649,12 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		public async override void ViewWillAppear(bool animated)
 		{
+			base.ViewWillAppear(animated);
 		}
 
 		public override void DidRotate(UIInterfaceOrientation fromInterfaceOrientation)
 		{
+			base.DidRotate(fromInterfaceOrientation);
 		}
 	}
 }

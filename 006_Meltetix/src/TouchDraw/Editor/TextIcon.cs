@@ -2,6 +2,7 @@ using System.Drawing;
 using MonoTouch.CoreGraphics;
 using MonoTouch.Foundation;
 using Meltetix.TouchDraw.Editor.Views;
+using Meltetix.TouchDraw.Editor.Toolbar;
 
 
 namespace Meltetix.TouchDraw.Editor

@@ -1,6 +1,7 @@
 using System.Drawing;
 using MonoTouch.CoreGraphics;
 using Meltetix.TouchDraw.Editor.Views;
+using Meltetix.TouchDraw.Editor.Toolbar;
 
 
 namespace Meltetix.TouchDraw.Editor

@@ -1,5 +1,4 @@
 using GalviZo;
-using Meltetix.Core;
 using IxdeRia.Graphics;
 using IxdeRia.Core;
 using MonoTouch.Foundation;
@@ -9,9 +8,6 @@ namespace Meltetix.TouchDraw.Export
 {
     public static class ExportContext
     {
-        /// <summary>
-        /// Only settable; none of the members shown read it back.
-        /// </summary>
         private static ExportContent content;
         private static ExportFormat format;
         private static ExportImageSize size;
@@ -45,6 +41,7 @@ namespace Meltetix.TouchDraw.Export
 
         public static bool ShiftPixels
         {
+            get { return shiftPixels; }
             set { shiftPixels = value; }
         }
 
@@ -55,11 +52,13 @@ namespace Meltetix.TouchDraw.Export
 
         public static bool ZoomUpToFit
         {
+            get { return zoomUpToFit; }
             set { zoomUpToFit = value; }
         }
 
         public static bool AlwaysIncludeImages
         {
+            get { return alwaysIncludeImages; }
             set { alwaysIncludeImages = value; }
         }
 
@@ -74,6 +73,7 @@ namespace Meltetix.TouchDraw.Export
 
         public static ExportContent Content
         {
+            get { return content; }
             set { content = value; }
         }
 

@@ -1,18 +1,15 @@
 using IxdeRia.Core;
-using IxdeRia.Utils;
-using IxdeRia.Views;
+using IxdeRia.Util;
 using Meltetix.Undo;
 using Meltetix.Undo.Edit;
 using GalviZo;
 using Meltetix.Data;
 
-using Meltetix.MonoTouch.Dialogs;
-
 using System;
 using System.Drawing;
 
 using MonoTouch.UIKit;
-using Meltetix.MonoTouch.Utils;
+using Meltetix.MonoTouch.Util;
 using MonoTouch.Foundation;
 using MonoTouch.MessageUI;
 using MonoTouch.CoreAnimation;
@@ -118,20 +115,18 @@ namespace Meltetix.TouchDraw.Library
 		}
 
 		/// <summary>
-		/// Ending an edit commits a Delete for the edited row; LibraryDataSource ignores row 0.
+		/// Ends the edit EditingStarted began; the name was kept as it was typed.
 		/// </summary>
 		public override void EditingEnded (UITextField textField)
 		{
-			NSIndexPath indexPath = NSIndexPath.FromRowSection (index, 0);
-
-            ((LibraryDataSource) tableView.DataSource).CommitEditingStyle(tableView, UITableViewCellEditingStyle.Delete, indexPath);
+			Poco.Instance.Animating = false;
 		}
 
 		public void HandleTextFieldValueChanged (object sender, EventArgs e)
 		{
-			// The row is found from the field's superview position when it has been reparented,
-			// otherwise from the cell's own center.
-			NSIndexPath indexPath = NSIndexPath.FromRowSection (owner.TextField.Superview != tableView ? 
+			// The row is found from the field's superview position when it has been reparented off
+			// its cell, otherwise from the cell's own center.
+			NSIndexPath indexPath = NSIndexPath.FromRowSection (owner.TextField.Superview != owner.ContentView ? 
 				tableView.IndexPathForRowAtPoint (owner.TextField.Superview.Center).Row :
 				tableView.IndexPathForRowAtPoint (owner.Center).Row, 0);
 
@@ -149,12 +144,15 @@ namespace Meltetix.TouchDraw.Library
 				tableView.MoveRow (tableView.IndexPathForRowAtPoint (owner.Center), indexPath);
 			}
 
-			// Row 0 is never renamed. An empty field falls back to the name saved at edit start.
+			// Row 0 is never renamed: its text filters the stencils. An empty field falls back to the
+			// name saved at edit start.
 			if (indexPath.Row != 0)
 			{
-				if (libraryManager.Library.RenameLibrary(index, owner.TextField.Text == "" ? orig : owner.TextField.Text))
+				if (libraryManager.RenameLibrary(index, owner.TextField.Text == "" ? orig : owner.TextField.Text))
 					valid = true;
 			}
+			else
+				libraryManager.Filter = owner.TextField.Text;
 		}
 	}
 

@@ -1,9 +1,7 @@
 using IxdeRia.Core;
-using IxdeRia.Utils;
-using IxdeRia.Views;
+using IxdeRia.Util;
 using Meltetix.Undo;
 using Meltetix.Undo.Edit;
-using Meltetix.Data.Etc;
 using GalviZo;
 
 
@@ -24,7 +22,31 @@ namespace Meltetix.TouchDraw.Library
 
 		public LibraryDataSource(LibraryViewController aController)
 		{
-			libraryManager = aController.LibraryView.Controller.Editor.LibraryManager;
+			libraryManager = aController.LibraryManager;
+		}
+
+
+		/// <summary>
+		/// The search row, then a row for each library.
+		/// </summary>
+		public override int RowsInSection (UITableView tableView, int section)
+		{
+			return libraryManager.LibraryModel.LibraryCount + 1;
+		}
+
+		/// <summary>
+		/// The search row shows the filter, each other row its library's name.
+		/// </summary>
+		public override UITableViewCell GetCell (UITableView tableView, NSIndexPath indexPath)
+		{
+			var cell = new LibraryCell (libraryManager, tableView);
+			if (indexPath.Row == 0) {
+				cell.TextField.Placeholder = Strings.SearchPatternDefault;
+				cell.TextField.Text = libraryManager.Filter;
+			}
+			else
+				cell.TextField.Text = libraryManager.LibraryModel.GetLibraryName (indexPath.Row - 1);
+			return cell;
 		}
 
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using MonoTouch.UIKit;
 using IxdeRia.Core;
+using Meltetix.MonoTouch.Util;
 
 namespace Meltetix.TouchDraw.Library
 {
@@ -42,6 +43,7 @@ namespace Meltetix.TouchDraw.Library
 		}
 
 		public Figure Figure{
+            get { return figure; }
             set 
             {
                 figure = value;
@@ -74,6 +76,19 @@ namespace Meltetix.TouchDraw.Library
 		{
 			owner = aOwner;
 			libraryManager = aLibraryManager;
+		}
+
+		public override void EditingStarted (UITextField textField)
+		{
+			orig = textField.Text;
+		}
+
+		/// <summary>
+		/// The stencil takes the name as it is typed; an empty field falls back to the name it had.
+		/// </summary>
+		public void HandleTextFieldValueChanged (object sender, EventArgs e)
+		{
+			valid = libraryManager.RenameFigure (owner.Figure, owner.TextField.Text == "" ? orig : owner.TextField.Text);
 		}
 	}
 }

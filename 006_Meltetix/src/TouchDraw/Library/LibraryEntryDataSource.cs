@@ -1,6 +1,5 @@
 using IxdeRia.Core;
-using IxdeRia.Utils;
-using IxdeRia.Views;
+using IxdeRia.Util;
 using Meltetix.Undo;
 using Meltetix.Undo.Edit;
 using Meltetix.Menus;
@@ -30,7 +29,7 @@ namespace Meltetix.TouchDraw.Library
 			index = aController.EntryIndex;
 			libraryManager = aController.LibraryManager;
 
-            libraryFigure = libraryManager.Library.GetFigure(index);
+            libraryFigure = libraryManager.Library;
 		}
 
         public LibraryFigure LibraryFigure
@@ -46,6 +45,23 @@ namespace Meltetix.TouchDraw.Library
 
 		public void Done ()
 		{
+		}
+
+
+		public override int RowsInSection (UITableView tableView, int section)
+		{
+			return libraryManager.Count;
+		}
+
+		/// <summary>
+		/// Each row shows its stencil's name.
+		/// </summary>
+		public override UITableViewCell GetCell (UITableView tableView, NSIndexPath indexPath)
+		{
+			StencilNameType nameType;
+			var cell = new LibraryEntryCell (libraryManager) { Figure = libraryManager.StencilModel.GetStencil (indexPath.Row) };
+			cell.TextField.Text = libraryManager.StencilModel.GetStencilName (indexPath.Row, out nameType);
+			return cell;
 		}
 
 

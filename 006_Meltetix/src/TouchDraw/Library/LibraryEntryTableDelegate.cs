@@ -4,7 +4,8 @@ using MonoTouch.Foundation;
 namespace Meltetix.TouchDraw.Library
 {
 	/// <summary>
-	/// Table delegate for the entry list; selecting a row does nothing.
+	/// Table delegate for the entry list; selecting a row picks its stencil for the editor's
+	/// library tool, which the next touch on the drawing drops.
 	/// </summary>
 	public class LibraryEntryTableDelegate : UITableViewDelegate
 	{
@@ -17,6 +18,8 @@ namespace Meltetix.TouchDraw.Library
 
 		public override void RowSelected (UITableView tableView, NSIndexPath indexPath)
 		{
+			libraryViewController.LibraryManager.SelectFigure (indexPath.Row);
+			libraryViewController.LibraryManager.Editor.ActivateLibraryTool ();
 		}
 	}
 }

@@ -1,9 +1,9 @@
 using IxdeRia.Core;
-using IxdeRia.Utils;
-using IxdeRia.Views;
+using IxdeRia.Util;
 using Meltetix.Undo;
 using Meltetix.Undo.Edit;
 using Meltetix.Menus;
+using Meltetix.MonoTouch.Util;
 
 using System;
 using System.Drawing;
@@ -29,6 +29,7 @@ namespace Meltetix.TouchDraw.Library
 		{
 			controller = aController;
 			BackgroundColor = UIColor.White;
+			Initialize ();
 		}
 
 
@@ -51,8 +52,8 @@ namespace Meltetix.TouchDraw.Library
 		protected virtual async void Initialize () {
 
 			tableController = new UITableViewController ();
-			tableController.Table.BackgroundColor = UIColor.White;
-			tableController.Table.Delegate = new LibraryEntryTableDelegate (controller);
+			tableController.TableView.BackgroundColor = UIColor.White;
+			tableController.TableView.Delegate = new LibraryEntryTableDelegate (controller);
 
 			dataSource = new LibraryEntryDataSource (controller);
 			tableController.TableView.DataSource = dataSource;
@@ -73,7 +74,7 @@ namespace Meltetix.TouchDraw.Library
 
 			shareLibraryButton = new UIButton(new RectangleF(5, 5, 24, 34));
 			shareLibraryButton.BackgroundColor = null;
-			shareLibraryButton.HorizontalAlignment = UIControlContentHorizontalAlignment.Center;
+			shareLibraryButton.ContentHorizontalAlignment = UIControlContentHorizontalAlignment.Center;
 			shareLibraryButton.VerticalAlignment = UIControlContentVerticalAlignment.Center;
 			shareLibraryButton.SetImage(shareLibraryImage, UIControlState.Normal);
 			shareLibraryButton.Font = UIFont.BoldSystemFontOfSize (14);
@@ -97,11 +98,16 @@ namespace Meltetix.TouchDraw.Library
 				item.Style = UIBarButtonItemStyle.Plain;
 			toolbar.Translucent = false;
 			toolbar.ClipsToBounds = true;
+
+			// The table lies under the toolbar.
+			AddSubview (toolbar);
+			AddSubview (tableController.TableView);
 		}
 
 		public override void LayoutSubviews ()
 		{
 			base.LayoutSubviews ();
+			tableController.TableView.Frame = new RectangleF (0, 44, Bounds.Width, Bounds.Height - 44);
 		}
 	}
 }

@@ -1,18 +1,13 @@
-using Meltetix.MonoTouch.Catalog;
 using MonoTouch.UIKit;
-using Meltetix.MonoTouch.Dialogs;
-using Meltetix.MonoTouch.Reachability;
-using Meltetix.MonoTouch.Utils;
+using Meltetix.MonoTouch.Util;
 using MonoTouch.Foundation;
 using MonoTouch.MessageUI;
-using Meltetix.CoreGraphics;
 
 using Meltetix.Undo;
 using Meltetix.Undo.Edit;
 using Meltetix.Menus;
 using IxdeRia.Core;
-using IxdeRia.Utils;
-using IxdeRia.Views;
+using IxdeRia.Util;
 
 using Meltetix.MonoTouch.Views;
 
@@ -45,7 +40,7 @@ namespace Meltetix.TouchDraw.Library
 		{
 			parent = aParent;
 
-			libraryManager = aParent.LibraryView.Controller.Editor.LibraryManager;
+			libraryManager = aParent.LibraryManager;
 			entryIndex = 0;
 
 			editButton = new UIBarButtonItem (UIBarButtonSystemItem.Edit);
@@ -73,18 +68,33 @@ namespace Meltetix.TouchDraw.Library
 		}
 
 
+		public override void LoadView ()
+		{
+			View = libraryEntryView = new LibraryEntryView (UIScreen.MainScreen.Bounds, this);
+			ReplaceToolBarItems (toolbarItems);
+		}
+
 		public void HandleEditButton (object aSender, EventArgs aEventArgs)
 		{
-			libraryEntryView.TableController.Table.SetEditing (true, true);
-			libraryEntryView.TableController.Table.AllowsSelectionDuringEditing = false;
+			libraryEntryView.TableController.TableView.SetEditing (true, true);
+			libraryEntryView.TableController.TableView.AllowsSelectionDuringEditing = false;
 			ReplaceToolBarItems (new UIBarButtonItem[] { doneButton });
 		}
 
 		public void HandleDoneButton (object aSender, EventArgs aEventArgs)
 		{
-			libraryEntryView.TableController.Table.SetEditing (false, true);
-			libraryEntryView.TableController.Table.AllowsSelectionDuringEditing = false;
+			libraryEntryView.TableController.TableView.SetEditing (false, true);
+			libraryEntryView.TableController.TableView.AllowsSelectionDuringEditing = false;
 			ReplaceToolBarItems (new UIBarButtonItem[] { editButton });
+		}
+
+		/// <summary>
+		/// The editor's selection becomes a stencil of the library shown.
+		/// </summary>
+		public async void HandleAddEntry (object aSender, EventArgs aEventArgs)
+		{
+			await libraryManager.AddFigureFromSelection ();
+			libraryEntryView.TableController.TableView.ReloadData ();
 		}
 
 		/// <summary>

@@ -4,7 +4,8 @@ using MonoTouch.Foundation;
 namespace Meltetix.TouchDraw.Library
 {
 	/// <summary>
-	/// Table delegate for the library list; selecting a row does nothing.
+	/// Table delegate for the library list; selecting a library's row opens its stencils, the
+	/// search row is edited in place.
 	/// </summary>
 	public class LibraryTableDelegate : UITableViewDelegate
 	{
@@ -17,6 +18,15 @@ namespace Meltetix.TouchDraw.Library
 
 		public override async void RowSelected (UITableView tableView, NSIndexPath indexPath)
 		{
+			if (indexPath.Row == 0)
+				return;
+			await libraryViewController.LibraryManager.SelectLibrary (indexPath.Row);
+			// Pushed where the list is in a navigation controller, else shown over the list.
+			var entries = new LibraryEntryViewController (libraryViewController);
+			if (libraryViewController.NavigationController != null)
+				libraryViewController.NavigationController.PushViewController (entries, true);
+			else
+				libraryViewController.PresentViewController (entries, true, null);
 		}
 	}
 }

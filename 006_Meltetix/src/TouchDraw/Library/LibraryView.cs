@@ -1,9 +1,8 @@
 using IxdeRia.Core;
-using IxdeRia.Utils;
-using IxdeRia.Views;
+using IxdeRia.Util;
 using Meltetix.Undo;
 using Meltetix.Undo.Edit;
-using Meltetix.Data.Etc;
+using Meltetix.MonoTouch.Util;
 
 using System;
 using System.Drawing;
@@ -28,6 +27,7 @@ namespace Meltetix.TouchDraw.Library
 		{
 			controller = aController;
 			BackgroundColor = null;
+			Initialize ();
 		}
 
 
@@ -50,11 +50,11 @@ namespace Meltetix.TouchDraw.Library
 		protected virtual void Initialize () {
 
 			tableController = new UITableViewController () {
-				Table = {
+				TableView = {
 					BackgroundColor = null
 				}
 			};
-			tableController.Table.Delegate = new LibraryTableDelegate (controller);
+			tableController.TableView.Delegate = new LibraryTableDelegate (controller);
 
 			dataSource = new LibraryDataSource (controller);
 			tableController.TableView.DataSource = dataSource;
@@ -68,7 +68,7 @@ namespace Meltetix.TouchDraw.Library
 			addLibraryButton.SetTitle (Strings.AddLibraryRow, UIControlState.Normal);
 			addLibraryButton.SetTitleColor (UIColor.FromRGB (49, 78, 121), UIControlState.Normal);
 			addLibraryButton.SetTitleColor (UIColor.FromRGB (169, 198, 240), UIControlState.Highlighted);
-			addLibraryButton.TouchUpInside += controller.HandleAddLibrary;
+			addLibraryButton.TouchUpInside += controller.HandleNewLibrary;
 
 			addLibraryButton.SizeToFit ();
 
@@ -82,11 +82,16 @@ namespace Meltetix.TouchDraw.Library
 				item.Style = UIBarButtonItemStyle.Plain;
 			toolbar.Translucent = false;
 			toolbar.ClipsToBounds = true;
+
+			// The table lies under the toolbar.
+			AddSubview (toolbar);
+			AddSubview (tableController.TableView);
 		}
 
 		public override void LayoutSubviews ()
 		{
 			base.LayoutSubviews ();
+			tableController.TableView.Frame = new RectangleF (0, 44, Bounds.Width, Bounds.Height - 44);
 		}
 	}
 }

@@ -7,22 +7,16 @@ namespace Meltetix.TouchDraw.Library
 	using IxdeRia.Core;
 	using IxdeRia.Graphics;
 	using IxdeRia.Persistence;
-	using IxdeRia.Serialization.Format;
 	using IxdeRia.Tools;
 	using Meltetix.Menus;
-	using Meltetix.MonoTouch.Actions;
 	using Meltetix.MonoTouch.Drawing;
 	using Meltetix.MonoTouch.Menus;
-	using Meltetix.MonoTouch.Menus.MTActions;
 	using Meltetix.MonoTouch.Views;
 	using Meltetix.Pen;
 	using Meltetix.TouchDraw;
 	using Meltetix.TouchDraw.Actions.Startup;
 	using Meltetix.TouchDraw.Editor;
 	using Meltetix.TouchDraw.Library;
-	using Meltetix.TouchDraw.StencilLibrary;
-	using Meltetix.TouchDraw.Toolbar;
-	using Meltetix.TouchDraw.Views.TouchDraw;
 
 	using global::MonoTouch.Foundation;
 	using global::MonoTouch.UIKit;
@@ -79,16 +73,37 @@ namespace Meltetix.TouchDraw.Library
 
 		public LibraryViewController(TDDrawingEditorController aParentController)
 		{
+			this.parentController = aParentController;
+			this.libraryManager = new EditorLibraryManager(aParentController);
+			this.libraryModel = this.libraryManager.LibraryModel;
+			this.stencilModel = this.libraryManager.StencilModel;
+
+			this.editButton = new UIBarButtonItem(UIBarButtonSystemItem.Edit);
+			this.editButton.Clicked += this.HandleEditButton;
+
+			this.doneButton = new UIBarButtonItem(UIBarButtonSystemItem.Done);
+			this.doneButton.Clicked += this.HandleDoneButton;
+
+			this.toolbarItems = new UIBarButtonItem[] { this.editButton };
 		}
 
 		public TDDrawingEditorController ParentController
 		{
-			get;
+			get { return this.parentController; }
 		}
 
 		public EditorLibraryManager LibraryManager
 		{
+			get { return this.libraryManager; }
+		}
+
+		/// <summary>
+		/// The library the stencil screen showed last.
+		/// </summary>
+		public LibraryFigure CurrentLibrary2
+		{
 			get;
+			set;
 		}
 
 		public UIPopoverController PopoverController
@@ -102,22 +117,37 @@ namespace Meltetix.TouchDraw.Library
 		/// </summary>
 		private void HandleLibraryRenamed(int aOldIndex, int aNewIndex, string aName)
 		{
+			// Rows count from the search row, so a library's row is its index plus one.
+			if (aOldIndex != aNewIndex)
+				this.libraryView.TableController.TableView.MoveRow(NSIndexPath.FromRowSection(aOldIndex + 1, 0), NSIndexPath.FromRowSection(aNewIndex + 1, 0));
 		}
 
 		private void HandleLibraryDeleted(int aIndex)
 		{
+			this.libraryView.TableController.TableView.ReloadData();
 		}
 
 		private void HandleLibraryAdded(int aIndex, LibraryFigure aLibrary)
 		{
+			this.libraryView.TableController.TableView.ReloadData();
+		}
+
+		public override void LoadView()
+		{
+			this.View = this.libraryView = new LibraryView(UIScreen.MainScreen.Bounds, this);
+			this.ReplaceToolBarItems(this.toolbarItems);
 		}
 
 		public void HandleEditButton(object aSender, EventArgs aEventArgs)
 		{
+			this.libraryView.TableController.TableView.SetEditing(true, true);
+			this.ReplaceToolBarItems(new UIBarButtonItem[] { this.doneButton });
 		}
 
 		public void HandleDoneButton(object aSender, EventArgs aEventArgs)
 		{
+			this.libraryView.TableController.TableView.SetEditing(false, true);
+			this.ReplaceToolBarItems(this.toolbarItems);
 		}
 
 		/// <summary>
@@ -126,10 +156,21 @@ namespace Meltetix.TouchDraw.Library
 		/// </summary>
 		public async void HandleNewLibrary(object aSender, EventArgs aEventArgs)
 		{
+			await this.libraryModel.AddNewLibrary();
 		}
 
+		/// <summary>
+		/// The list stops following the libraries while it is away, and the stencils shown over it
+		/// go with it.
+		/// </summary>
 		public override void ViewWillDisappear(bool animated)
 		{
+			if (this.PresentedViewController != null)
+				this.DismissViewController(false, null);
+			this.libraryModel.LibraryAdded -= this.HandleLibraryAdded;
+			this.libraryModel.LibraryDeleted -= this.HandleLibraryDeleted;
+			this.libraryModel.LibraryRenamed -= this.HandleLibraryRenamed;
+			base.ViewWillDisappear(animated);
 		}
 
 		/// <summary>
@@ -137,6 +178,14 @@ namespace Meltetix.TouchDraw.Library
 		/// </summary>
 		public async override void ViewDidAppear(bool animated)
 		{
+			base.ViewDidAppear(animated);
+			this.libraryModel.LibraryAdded += this.HandleLibraryAdded;
+			this.libraryModel.LibraryDeleted += this.HandleLibraryDeleted;
+			this.libraryModel.LibraryRenamed += this.HandleLibraryRenamed;
+
+			// Libraries added while the list was away, such as imported ones, show too.
+			await this.libraryModel.RefreshAsync();
+			this.libraryView.TableController.TableView.ReloadData();
 		}
 	}
 }

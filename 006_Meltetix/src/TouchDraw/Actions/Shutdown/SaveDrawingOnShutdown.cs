@@ -19,6 +19,10 @@ namespace Meltetix.TouchDraw.Actions.Shutdown
 		/// </summary>
 		public static async void Action(ShutdownType aType)
 		{
+			// The drawing open in the editor is saved when it has changes.
+			TDDrawingEditorController vEditor = TDApp.Singleton.EditorController;
+			if (vEditor != null && vEditor.NeedsToSave)
+				await vEditor.SaveAsync();
 		}
 	}
 }

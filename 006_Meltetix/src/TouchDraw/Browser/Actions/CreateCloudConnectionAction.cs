@@ -1,9 +1,7 @@
 using Meltetix.Actions;
 using Meltetix.Cloud.WebDav;
 using Meltetix.Common.Cloud;
-using Meltetix.Core.Commands;
 using Meltetix.MonoTouch;
-using Meltetix.TouchDraw.Browser.Views;
 using GalviZo;
 
 namespace Meltetix.TouchDraw.Browser.Actions

@@ -1,13 +1,11 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using Meltetix.Core;
 using IxdeRia.Core;
 using Meltetix.MonoTouch;
 using Meltetix.TouchDraw.Export;
 using Meltetix.TouchDraw.Export.Actions;
 using GalviZo;
-using Meltetix.TouchDraw.Browser.Views;
 using MonoTouch.UIKit;
 
 namespace Meltetix.TouchDraw.Browser.Actions
@@ -25,7 +23,7 @@ namespace Meltetix.TouchDraw.Browser.Actions
         /// Entry point from the drawings browser: loads the selected file and hands it to the
         /// format and target dispatch below.
         /// </summary>
-        public async Task InvokeAsync(object aContext)
+        public override async Task InvokeAsync(object aContext)
         {
             var vController = (DrawingsViewController)aContext;
             var vFile = vController.TreeSelectedNode;
@@ -42,14 +40,18 @@ namespace Meltetix.TouchDraw.Browser.Actions
 
                 // The drawing has to be loaded even for a native export, because e-mail serialises
                 // the Figure again instead of attaching the file.
-                var vDrawing = await this.PersistenceManager().RetrieveAsync(vFile, null);
+                Figure vDrawing;
+                using (var vStream = await vFile.GetInputStreamAsync())
+                    vDrawing = await this.PersistenceManager().RetrieveAsync(vStream, null);
                 if (vDrawing == null)
                 {
                     HUD.FailureHUDForView(vController.View, "Error opening drawing", 0.5);
                     Console.WriteLine("Fail to open file " + vFile.Path);
                     return;
                 }
-                await InvokeAsync(vController, vFile, (Figure)vDrawing);
+                // Named after its file, as the drawings opened from a file are.
+                vDrawing.Name = vFile.NameWithoutExtension;
+                await InvokeAsync(vController, vFile, vDrawing);
 
             }
         }

@@ -1,7 +1,6 @@
 using System;
 using Meltetix.Actions;
 using Meltetix.TouchDraw.Browser.Popovers;
-using Meltetix.TouchDraw.Browser.Views;
 
 namespace Meltetix.TouchDraw.Browser.Actions
 {

@@ -1,6 +1,7 @@
 using System.IO;
-using Meltetix.Core;
-using Meltetix.MonoTouch.Controls;
+using System.Threading.Tasks;
+using Meltetix.Common.Cloud;
+using Meltetix.Document;
 using Meltetix.MonoTouch.Menus;
 using MonoTouch.UIKit;
 using IxdeRia.Core;
@@ -21,6 +22,35 @@ namespace Meltetix.TouchDraw.Browser.Popovers
         private VFSDirectory targetDirectory;
         private UIBarButtonItem[] toolbarItems;
 
+        /// <summary>
+        /// The cell that names a new folder.
+        /// </summary>
+        private readonly UITableViewCell mCell = new UITableViewCell(UITableViewCellStyle.Default, null);
+
+        public SendToCloudEntry(DrawingsViewController aController, ShareMoveMenu aParent) : base("sendToCloud", "Send to Cloud")
+        {
+            controller = aController;
+            parent = aParent;
+            // The target is first the cloud store the folders are chosen from.
+            targetDirectory = VFSAgent.Instance.CloudStorage.ReadRootDirectory();
+            mCell.TextLabel.Text = "New Folder";
+            toolbarItems = new[] {
+                new UIBarButtonItem("New Folder", UIBarButtonItemStyle.Bordered, HandleNewFolder),
+                new UIBarButtonItem("Send", UIBarButtonItemStyle.Bordered, HandleSend)
+            };
+        }
+
+        /// <summary>
+        /// The folders of the cloud store to choose the target from, with the buttons that make a
+        /// folder and send the drawing.
+        /// </summary>
+        public override UIViewController GetViewController(MTMenuViewController aParent, object aContext)
+        {
+            var vController = new StandardFolderViewController(VFSAgent.Instance.CloudStorage.ReadRootDirectory(), this);
+            vController.SetButtons(toolbarItems[0], toolbarItems[1]);
+            return vController;
+        }
+
         public VFSDirectory TargetDirectory
         {
             set {targetDirectory = value;}
@@ -37,6 +67,7 @@ namespace Meltetix.TouchDraw.Browser.Popovers
                 if (bOk) bOk = (value.CurrentDirectory != null);
                 if (bOk) bOk = (value.CurrentDirectory.Path != CloudContext.URL);
                 targetDirectory = bOk ? value.CurrentDirectory : null;
+                controller.FileViewController = value;
                 RefreshValues();
             }
         }
@@ -57,7 +88,7 @@ namespace Meltetix.TouchDraw.Browser.Popovers
             if (aFile is VFSDirectory)
             {
                 TargetDirectory = (VFSDirectory) aFile;
-                RefreshMenu();
+                RefreshValues();
             } else
             {
                 TargetDirectory = null;
@@ -72,12 +103,23 @@ namespace Meltetix.TouchDraw.Browser.Popovers
         }
 
         /// <summary>
-        /// async void: an exception thrown by the export is not passed back to the event source.
+        /// Sends the drawing chosen in the browser to the target folder as it is stored; a name
+        /// there already gets a number. async void: an exception thrown by the upload is not passed
+        /// back to the event source.
         /// </summary>
         public async void HandleSend(object aSender, System.EventArgs aEventArgs)
         {
-            var action = new ExportAction(parent.mParentEntry.mCell);
-            await action.InvokeAsync(controller);
+            var vFile = controller.TreeSelectedNode;
+            var vTarget = targetDirectory;
+            await Task.Run(() => vTarget.CreateChildFileFromFile(vFile, ConflictOption.CreateNewWithSuffix));
+        }
+
+        /// <summary>
+        /// The Send button is enabled as the entry is.
+        /// </summary>
+        private void RefreshValues()
+        {
+            toolbarItems[1].Enabled = Enabled;
         }
     }
 }

@@ -11,6 +11,8 @@ namespace Meltetix.TouchDraw.Chooser.Cloud
 
         static WebResponseExtensions()
         {
+            AmpersandChars = new[] { '&' };
+            EqualsChars = new[] { '=' };
         }
     }
 }

@@ -2,27 +2,32 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 	using System;
 	using Meltetix.Actions;
 	using IxdeRia;
+	using IxdeRia.Core;
 	using Meltetix.Pen;
 	using Meltetix.TouchDraw.Editor;
 	using Meltetix.TouchDraw.Editor.Overlays;
 
 
 	/// <summary>
-	/// Toggle action for palm rejection; the drawing view passed in is not stored, only the pen
-	/// adapter is kept.
+	/// Toggle action for palm rejection: with a pen connected, the drawing view takes no touches
+	/// of the hand, only the pen's input.
 	/// </summary>
 	public class PalmRejectionAction : ValueAction<bool>, ContextSensitive {
 		private PenAdapter penAdapter;
+		private readonly TDDrawingView drawingView;
 		public PalmRejectionAction(PenAdapter aPenAdapter, TDDrawingView aDrawingView) {
 			penAdapter = aPenAdapter;
+			drawingView = aDrawingView;
 		}
 		public Type ValueType {
 			get { return typeof(bool); }
 		}
 		/// <summary>
-		/// Setting the value has no effect here; aContext and aFinal are ignored.
+		/// aContext and aFinal are ignored.
 		/// </summary>
-		public void SetValue(object aContext, bool aValue, bool aFinal) {}
+		public void SetValue(object aContext, bool aValue, bool aFinal) {
+			drawingView.UserInteractionEnabled = !(aValue && penAdapter != null && penAdapter.PenConnected);
+		}
 	}
 
 	/// <summary>
@@ -40,14 +45,15 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 		}
 
 		/// <summary>
-		/// Setting the value has no effect; the editor field is stored but not read here.
+		/// The editor lays its tools out for the hand chosen.
 		/// </summary>
-		public void SetValue(object aContext, bool aValue, bool aFinal) {}
+		public void SetValue(object aContext, bool aValue, bool aFinal) {
+			editor.IsRightHanded = aValue;
+		}
 	}
 
 	/// <summary>
-	/// Toggle action for showing the adjustment overlays; the overlay fields are declared but never
-	/// assigned in this class.
+	/// Toggle action for showing the adjustment overlays when a figure they adjust is selected.
 	/// </summary>
 	public class ShowOverlayAction : ValueAction<bool>, ContextSensitive {
         private readonly TDDrawingEditor editor;
@@ -66,25 +72,35 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 			get { return typeof(bool); }
 		}
 
-		public void SetValue(object aContext, bool aValue, bool aFinal) {}
+		public void SetValue(object aContext, bool aValue, bool aFinal) {
+			editor.ShowOverlays = aValue;
+		}
 	}
 
 	/// <summary>
-	/// Toggle action for showing text while panning and zooming; the drawing view argument is not
-	/// kept.
+	/// Toggle action for showing text while panning and zooming: the drawing view's canvas leaves
+	/// text out during a pan or zoom when it is off.
 	/// </summary>
 	public class ShowTextInPanAndZoomAction : ValueAction<bool>, ContextSensitive {
-		public ShowTextInPanAndZoomAction(TDDrawingView aDrawingView) {}
+		private readonly TDDrawingView drawingView;
+
+		public ShowTextInPanAndZoomAction(TDDrawingView aDrawingView) {
+			drawingView = aDrawingView;
+		}
 
 		public Type ValueType {
 			get { return typeof(bool); }
 		}
 
-		public void SetValue(object aContext, bool aValue, bool aFinal) {}
+		public void SetValue(object aContext, bool aValue, bool aFinal) {
+			((NativeDrawingView) drawingView).Canvas.ShowTextInPanAndZoom = aValue;
+			drawingView.SetNeedsDisplay();
+		}
 	}
 
     /// <summary>
-    /// Toggle action for layer use, bound to the drawing editor.
+    /// Toggle action for layer use, bound to the drawing editor: the editor's layers button works
+    /// only while layers are used.
     /// </summary>
     public class UseLayersAction : ValueAction<bool>, ContextSensitive {
         private readonly TDDrawingEditor editor;
@@ -97,6 +113,8 @@ namespace Meltetix.TouchDraw.Editor.Actions {
             get { return typeof(bool); }
         }
 
-        public void SetValue(object aContext, bool aValue, bool aFinal) {}
+        public void SetValue(object aContext, bool aValue, bool aFinal) {
+            editor.LayersButton.Enabled = aValue;
+        }
     }
 }

@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
-using Meltetix.Asynchronous;
 using IxdeRia.Core;
-using Meltetix.MonoTouch.Fonts;
-using Meltetix.MonoTouch.Touch;
-using Meltetix.Parameter.Core;
+using Meltetix.MonoTouch.Overlays;
+using Meltetix.TouchDraw.Browser;
 using MonoTouch.UIKit;
 using Meltetix.Menus;
 
@@ -23,12 +21,22 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 		                          IncrementType aType1)
 			: base(aRectangle)
 		{
+			NativeView = this;
+			label = new UILabel(new RectangleF(0, 0, aRectangle.Width, 20)) { Text = aTitle + " " + aAction1Title };
+			AddIfNotPresent(label);
+			Initialize(aAction1, aIncrement1, aType1);
 		}
 
+		/// <summary>
+		/// Hiding the overlay ends an edit of its field first.
+		/// </summary>
 		public override bool Hidden
 		{
 			set
 			{
+				if (value)
+					EnsureResigned();
+				base.Hidden = value;
 			}
 		}
 
@@ -40,15 +48,19 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 
 		public override void LayoutSubviews()
 		{
+			xAdjuster.Frame = new RectangleF(0, label.Frame.Bottom, xAdjuster.Frame.Width, xAdjuster.Frame.Height);
 		}
 
 		protected void Initialize(Meltetix.Actions.ValueAction<float> aAction1, Func<float> aIncrement1,
 		                          IncrementType aType1)
 		{
+			xAdjuster = new IncrementAndEditFloatOverlay(aAction1, aIncrement1, aType1);
+			AddIfNotPresent(xAdjuster);
 		}
 
 		public void Update(object context)
 		{
+			xAdjuster.Update(((DrawingsViewController) MonoTouch.AppContext.Instance.RootController).TouchDrawView);
 		}
 
 		/// <summary>
@@ -56,6 +68,8 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 		/// </summary>
 		public void EnsureResigned()
 		{
+			if (xAdjuster != null)
+				xAdjuster.EnsureResigned();
 		}
 	}
 }

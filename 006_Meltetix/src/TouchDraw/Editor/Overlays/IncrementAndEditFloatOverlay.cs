@@ -7,9 +7,8 @@ namespace Meltetix.TouchDraw.Editor.Overlays
     using Meltetix.Menus;
     using Meltetix.MonoTouch.Adapters;
     using Meltetix.MonoTouch.Overlays;
-    using Meltetix.MonoTouch.Utility;
     using Meltetix.MonoTouch.Views;
-    using Meltetix.TouchDraw.Managers;
+    using Meltetix.TouchDraw.Browser;
     using global::MonoTouch.UIKit;
 
     /// <summary>
@@ -30,6 +29,10 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         public IncrementAndEditFloatOverlay(ValueAction<float> aAction, System.Func<float> aIncrementProvider, IncrementType aIncrementType)
             : base()
         {
+            this.incrementProvider = aIncrementProvider;
+            this.incrementType = aIncrementType;
+            this.action = aAction;
+            Initialize();
         }
 
         public FloatAdapter Adapter
@@ -44,6 +47,7 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         {
             set
             {
+                this.action = value;
             }
         }
 
@@ -51,7 +55,13 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         {
             set
             {
+                this.incrementType = value;
             }
+        }
+
+        protected override UITextField CreateValueField()
+        {
+            return new MTFloatField();
         }
 
         /// <summary>
@@ -59,13 +69,22 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         /// </summary>
         protected override void RegisterAdapter(OverlayButton aPlus, OverlayButton aMinus, UITextField aValueField)
         {
+            this.adapter = new FloatAdapter(aPlus, aMinus, aValueField);
+            this.adapter.Initialize(this.incrementProvider, this.HandleValueUpdated, this.incrementType);
+            this.adapter.Value = this.incrementProvider();
+            this.floatField = (MTFloatField) aValueField;
         }
 
         /// <summary>
-        /// The final flag tells in-progress changes apart from committed ones.
+        /// The final flag tells in-progress changes apart from committed ones; the value goes to
+        /// the editor's state, which sets it, and is read back from there.
         /// </summary>
         private void HandleValueUpdated(float aValue, bool aFinal)
         {
+            DrawingsViewController vContext = (DrawingsViewController) MonoTouch.AppContext.Instance.RootController;
+
+            vContext.EditorController.State.Main.AddValue(action, aValue);
+            Update(vContext.TouchDrawView);
         }
 
         /// <summary>
@@ -73,6 +92,14 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         /// </summary>
         public override void Update(TDDrawingView aDrawingView)
         {
+            if (this.floatField != null)
+            {
+                var vValue = action.GetValue(aDrawingView.Controller.State);
+                if (this.floatField.Value != vValue.Value)
+                    this.floatField.Value = vValue.Value;
+                this.floatField.Selected = !vValue.IsDefaultValue;
+                this.adapter.Value = vValue.Value;
+            }
         }
     }
 }

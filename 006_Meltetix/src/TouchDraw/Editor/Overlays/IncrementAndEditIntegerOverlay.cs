@@ -1,19 +1,14 @@
 using System;
-using Meltetix.Actions.Core;
 using Meltetix.MonoTouch;
-using Meltetix.MonoTouch.Actions;
 using Meltetix.MonoTouch.Adapters;
-using Meltetix.MonoTouch.Architecture;
-using Meltetix.MonoTouch.Controls;
 using Meltetix.MonoTouch.Menus;
 using Meltetix.MonoTouch.Views;
+using Meltetix.TouchDraw.Browser;
 using Meltetix.TouchDraw.Editor.Actions;
-using Meltetix.TouchDraw.Editor.Tools;
 using Meltetix.TouchDraw.Editor.Views;
 using GalviZo;
 using MonoTouch.UIKit;
 using Meltetix.Actions;
-using Meltetix.Actions.File;
 
 namespace Meltetix.TouchDraw.Editor.Overlays
 {
@@ -34,6 +29,7 @@ namespace Meltetix.TouchDraw.Editor.Overlays
             this.incrementType = aIncrementType;
 
             this.Action = aAction;
+            Initialize();
         }
 
 
@@ -45,6 +41,11 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         public Meltetix.Menus.IncrementType IncrementType {set {incrementType = value;}}
 
 
+
+        protected override UITextField CreateValueField()
+        {
+            return new MTIntegerField();
+        }
 
         /// <summary>
         /// Called by the base class once the controls exist; the field is expected to be an
@@ -64,7 +65,7 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 
         private void HandleValueUpdated(int aValue, bool aFinal)
         {
-            DrawingsViewController vContext = (DrawingsViewController) AppContext.Instance.RootController;
+            DrawingsViewController vContext = (DrawingsViewController) MonoTouch.AppContext.Instance.RootController;
 
             // Records the value in the editor's main state and then reads it back through Update,
             // so the field shows the stored result.

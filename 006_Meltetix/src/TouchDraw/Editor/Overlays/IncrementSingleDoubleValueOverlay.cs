@@ -4,10 +4,9 @@ using System.Runtime.ExceptionServices;
 using Meltetix.Actions;
 using Meltetix.MonoTouch;
 using Meltetix.MonoTouch.Overlays;
+using Meltetix.TouchDraw.Browser;
 using Meltetix.TouchDraw.Browser.Popovers;
-using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.TouchDraw.Editor.Views;
-using Meltetix.TouchDraw.Editor.Tools;
 using MonoTouch.UIKit;
 
 namespace Meltetix.TouchDraw.Editor.Overlays
@@ -40,9 +39,9 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         /// </summary>
         public void Update(object context)
         {
-            var vContext = (DrawingsViewController) AppContext.Instance.RootController;
+            var vContext = (DrawingsViewController) MonoTouch.AppContext.Instance.RootController;
 
-            adjuster.Adjuster.Field.BecomeFirstResponder();
+            adjuster.Adapter.Field.BecomeFirstResponder();
             adjuster.Update(vContext.TouchDrawView);
         }
 

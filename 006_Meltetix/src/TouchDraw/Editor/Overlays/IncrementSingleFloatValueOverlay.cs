@@ -5,13 +5,11 @@ namespace Meltetix.TouchDraw.Editor.Overlays
     using Meltetix.Actions;
     using IxdeRia.Actions;
     using IxdeRia.Figures;
-    using IxdeRia.Shapes;
-    using Meltetix.Exceptions;
     using Meltetix.Menus;
     using Meltetix.MonoTouch.Overlays;
     using Meltetix.MonoTouch.Threading;
     using Meltetix.MonoTouch.Views;
-    using Meltetix.TouchDraw.Managers;
+    using Meltetix.TouchDraw.Browser;
     using global::MonoTouch.Foundation;
     using global::MonoTouch.UIKit;
 
@@ -34,8 +32,11 @@ namespace Meltetix.TouchDraw.Editor.Overlays
             ValueAction<float> aAction1,
             Func<float> aIncrement1,
             IncrementType aType1)
-            : base(aRect, aTitle)
+            : base(aRect)
         {
+            this.label = new UILabel(new System.Drawing.RectangleF(0, 0, aRect.Width, 20)) { Text = aTitle };
+            this.AddIfNotPresent(this.label);
+            Initialize(aAction1, aIncrement1, aType1);
         }
 
         public IncrementAndEditFloatOverlay Adjuster
@@ -57,16 +58,30 @@ namespace Meltetix.TouchDraw.Editor.Overlays
             }
         }
 
+        /// <summary>
+        /// The field takes focus and shows the value of the root controller's drawing view.
+        /// </summary>
         public void Update(object context)
         {
+            var vContext = (DrawingsViewController) MonoTouch.AppContext.Instance.RootController;
+
+            adjuster.Adapter.Field.BecomeFirstResponder();
+            adjuster.Update(vContext.TouchDrawView);
         }
 
+        /// <summary>
+        /// The adjuster stands under the title.
+        /// </summary>
         public override void LayoutSubviews()
         {
+            base.LayoutSubviews();
+            this.adjuster.Frame = new System.Drawing.RectangleF(0, this.label.Frame.Bottom, this.adjuster.Frame.Width, this.adjuster.Frame.Height);
         }
 
         protected void Initialize(ValueAction<float> aAction1, Func<float> aIncrement1, IncrementType aType1)
         {
+            this.adjuster = new IncrementAndEditFloatOverlay(aAction1, aIncrement1, aType1);
+            this.AddIfNotPresent(this.adjuster);
         }
 
         /// <summary>
@@ -74,6 +89,7 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         /// </summary>
         public void EnsureResigned()
         {
+            this.adjuster.EnsureResigned();
         }
     }
 }

@@ -4,10 +4,9 @@ using Meltetix.Actions;
 using Meltetix.Collections;
 using Meltetix.MonoTouch;
 using Meltetix.MonoTouch.Overlays;
+using Meltetix.TouchDraw.Browser;
 using Meltetix.TouchDraw.Browser.Popovers;
-using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.TouchDraw.Editor.Views;
-using Meltetix.TouchDraw.Editor.Tools;
 using Meltetix.Menus;
 using MonoTouch.CoreAnimation;
 using MonoTouch.CoreGraphics;
@@ -15,7 +14,6 @@ using MonoTouch.Foundation;
 using MonoTouch.ObjCRuntime;
 using MonoTouch.UIKit;
 using System.Runtime.ExceptionServices;
-using Meltetix.Actions.Core;
 
 namespace Meltetix.TouchDraw.Editor.Overlays
 {
@@ -47,9 +45,9 @@ namespace Meltetix.TouchDraw.Editor.Overlays
         /// </summary>
         public void Update(object context)
         {
-            var vContext = (DrawingsViewController) AppContext.Instance.RootController;
+            var vContext = (DrawingsViewController) MonoTouch.AppContext.Instance.RootController;
 
-            adjuster.Adjuster.Field.BecomeFirstResponder();
+            adjuster.Adapter.Field.BecomeFirstResponder();
             adjuster.Update(vContext.TouchDrawView);
         }
 

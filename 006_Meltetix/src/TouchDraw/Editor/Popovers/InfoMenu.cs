@@ -2,25 +2,31 @@ using IxdeRia.Actions.Canvas;
 using IxdeRia.Actions.Misc;
 using IxdeRia.Graphics;
 using IxdeRia.Core;
-using IxdeRia.Painters;
 using IxdeRia.Actions.Stroke;
-using IxdeRia.Actions.Drawing;
-using IxdeRia.Targets;
-using Meltetix.MonoTouch.Actions;
 using Meltetix.MonoTouch.Drawing;
 using IxdeRia.Actions;
 using Meltetix.MonoTouch.Menus;
 using Meltetix.Menus;
-using Meltetix.Pen.Actions;
-using Meltetix.TouchDraw.Actions.Drawing;
+using Meltetix.Pen;
 using IxdeRia.Actions.Fill;
 using Meltetix.MonoTouch.Views;
-using Meltetix.Actions.Undo;
+using System;
+using System.Globalization;
+using System.Linq;
+using IxdeRia.Actions.Adjustment;
+using IxdeRia.Actions.Shadow;
+using IxdeRia.Figures;
+using Meltetix.Actions;
+using Meltetix.MonoTouch.Menus.Handlers;
+using Meltetix.TouchDraw.Editor.Actions;
+using MonoTouch.UIKit;
 
 namespace Meltetix.TouchDraw.Editor.Popovers
 {
 	/// <summary>
-	/// Attributes menu for the editor; each Add method fills one menu group.
+	/// Attributes menu for the editor; each Add method fills one menu group. A group shows only
+	/// when the selection has figures it applies to. Values are typed as text and set on the
+	/// selection; fill and stroke open their panels.
 	/// </summary>
 	public class InfoMenu: MTMenuViewController
 	{
@@ -29,65 +35,286 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 		private readonly SetUnitsSubdivisionsAction unitsSubdivisionsAction;
 		private readonly SetUnitsPPUAction unitsPPUAction;
 		private readonly SetBlendModeAction blendModesAction;
+		private readonly DrawingView drawingView;
+		private readonly StandardMenuGroup info = new StandardMenuGroup("info", "Info") { ShowOnlyEnabled = true };
+
+		public InfoMenu(TDDrawingEditor aEditor, DrawingView aDrawingView)
+			: base(null, null, null)
+		{
+			editor = aEditor;
+			drawingView = aDrawingView;
+			unitsMajorAction = new SetUnitsMajorAction();
+			unitsSubdivisionsAction = new SetUnitsSubdivisionsAction();
+			unitsPPUAction = new SetUnitsPPUAction();
+			blendModesAction = new SetBlendModeAction();
+			RegisterHandler(new EditBooleanHandler());
+
+			AddGroup("common", "Attributes", () => drawingView.SelectionCount > 0, AddCommonAttributes);
+			AddGroup("roundedRectangles", "Rounded Rectangles", Selected<RoundedCorner>, AddRoundedRectangles);
+			AddGroup("polygons", "Polygons", Selected<PolygonFigure>, AddPolygons);
+			AddGroup("stars", "Stars", Selected<StarFigure>, AddStars);
+			AddGroup("shadow", "Shadow", Selected<Shadowed>, AddShadow);
+			AddGroup("blendModes", "Blend Mode", Selected<Blendable>, AddBlendModes);
+			AddGroup("canvas", "Canvas", null, AddCanvas);
+			AddGroup("units", "Units", null, AddUnits);
+			AddGroup("pen", "Pen", null, AddExtraGroup1);
+			AddGroup("layout", "Layout", null, AddExtraGroup2);
+			AddGroup("display", "Display", null, AddExtraGroup3);
+			AddGroup("snapping", "Snapping", null, AddExtraGroup4);
+			AddGroup("handles", "Handles", null, AddExtraGroup5);
+			MenuGroup = info;
+		}
+
+		private void AddGroup(string aId, string aName, Func<bool> aEnabled, Action<StandardMenuGroup> aFill)
+		{
+			StandardMenuGroup vGroup = new StandardMenuGroup(aId, aName, aEnabled);
+			aFill(vGroup);
+			info.AddEntry(vGroup);
+		}
+
+		/// <summary>
+		/// The groups that apply are chosen anew each time the menu shows.
+		/// </summary>
+		public override void ViewWillAppear(bool animated)
+		{
+			MenuGroup = info;
+			if (TableView != null)
+				TableView.ReloadData();
+			base.ViewWillAppear(animated);
+		}
+
+		private bool Selected<T>()
+		{
+			return drawingView.SelectedFigures.OfType<T>().Any();
+		}
+
+		/// <summary>
+		/// The first selected figure's value as text, or nothing when none has it.
+		/// </summary>
+		private Func<string> Current<T>(Func<T, object> aValue)
+		{
+			return () => {
+				T vFigure = drawingView.SelectedFigures.OfType<T>().FirstOrDefault();
+				return vFigure == null ? null : Convert.ToString(aValue(vFigure), CultureInfo.InvariantCulture);
+			};
+		}
+
+		private static void AddNumber<T>(StandardMenuGroup aGroup, string aName, ValueAction<T> aAction, object aContext, Func<string> aCurrent)
+		{
+			aGroup.AddEntry(new EditStringEntry(aName, aName, new TextValueAction<T>(aAction, aContext, aCurrent)));
+		}
+
+		private void AddToggle(StandardMenuGroup aGroup, string aName, ValueAction<bool> aAction, object aContext)
+		{
+			aGroup.AddEntry(new EditBooleanEntry(aContext, aName, aAction) { Name = aName });
+		}
+
+		/// <summary>
+		/// An editor setting that starts on: the action is set so, and its switch shows it.
+		/// </summary>
+		private static ValueAction<bool> On(ValueAction<bool> aAction)
+		{
+			aAction.Value = true;
+			return aAction;
+		}
 
 		private void HandleFillPaintPicked(EWPaint aPaint)
 		{
+			drawingView.InvalidateForeground();
 		}
 
 		private void HandleStrokeColorPicked(EWPaint aPaint)
 		{
+			drawingView.InvalidateForeground();
 		}
 
 		private void AddCommonAttributes(StandardMenuGroup vCommonAttributes)
 		{
+			AddNumber(vCommonAttributes, "X", new SetXAction(), drawingView, Current<Figure>(_ => _.X));
+			AddNumber(vCommonAttributes, "Y", new SetYAction(), drawingView, Current<Figure>(_ => _.Y));
+			AddNumber(vCommonAttributes, "Width", new SetWidthAction(), drawingView, Current<Figure>(_ => _.Width));
+			AddNumber(vCommonAttributes, "Height", new SetHeightAction(), drawingView, Current<Figure>(_ => _.Height));
+			AddNumber(vCommonAttributes, "Rotation", new SetRotationAction(), drawingView, Current<Rotatable>(_ => _.Rotation));
+			AddNumber(vCommonAttributes, "Opacity", new SetOpacityAction(), drawingView, Current<Opaque>(_ => _.Opacity));
+			vCommonAttributes.AddEntry(new PanelEntry("fill", "Fill", () => {
+				MTFillViewController vPanel = new MTFillViewController(drawingView);
+				vPanel.ValueUpdated += HandleFillPaintPicked;
+				return vPanel;
+			}));
+			vCommonAttributes.AddEntry(new PanelEntry("stroke", "Stroke", () => {
+				MTStrokeViewController vPanel = new MTStrokeViewController(drawingView);
+				vPanel.StrokeColorNotifier.ValueUpdated += HandleStrokeColorPicked;
+				return vPanel;
+			}));
 		}
 
 		private void AddRoundedRectangles(StandardMenuGroup vRoundedRectangles)
 		{
+			AddNumber(vRoundedRectangles, "Corner Radius", new SetRoundedCornerAction(), drawingView, Current<RoundedCorner>(_ => _.CornerRadius));
 		}
 
 		private void AddPolygons(StandardMenuGroup vPolygons)
 		{
+			AddNumber(vPolygons, "Sides", new SetPolygonSidesAction(), drawingView, Current<PolygonFigure>(_ => _.Sides));
 		}
 
 		private void AddStars(StandardMenuGroup vStars)
 		{
+			AddNumber(vStars, "Points", new SetStarPointsAction(), drawingView, Current<StarFigure>(_ => _.Points));
 		}
 
+		/// <summary>
+		/// The page: its print size and margins, its grid and bounds, and a see-through
+		/// background.
+		/// </summary>
 		private void AddCanvas(StandardMenuGroup vCanvas)
 		{
+			AddNumber(vCanvas, "Print Width", new PrintSizeAction(PrintSizeType.Width), drawingView, () => Convert.ToString(drawingView.Drawing.PageSize == null ? 0 : drawingView.Drawing.PageSize.Width, CultureInfo.InvariantCulture));
+			AddNumber(vCanvas, "Print Height", new PrintSizeAction(PrintSizeType.Height), drawingView, () => Convert.ToString(drawingView.Drawing.PageSize == null ? 0 : drawingView.Drawing.PageSize.Height, CultureInfo.InvariantCulture));
+			foreach (MarginType vMargin in Enum.GetValues(typeof(MarginType)))
+			{
+				AddNumber(vCanvas, vMargin + " Margin", new MarginAction(vMargin), drawingView, null);
+			}
+			vCanvas.AddEntry(new StandardMenuEntry("grid", "Grid", () => {
+				((TDDrawingViewDelegate) drawingView).ToggleGridVisibility();
+				return true;
+			}));
+			AddToggle(vCanvas, "Page Bounds", new PageBoundsVisibilityAction(), drawingView);
+			AddToggle(vCanvas, "Transparent Background", new SetBackgroundColorTransparentAction(), drawingView);
 		}
 
 		private void AddShadow(StandardMenuGroup vShadow)
 		{
+			AddToggle(vShadow, "Shadow", new SetShadowVisibleAction(), drawingView);
+			AddNumber(vShadow, "Blur", new SetShadowBlurAction(), drawingView, Current<Shadowed>(_ => _.ShadowBlur));
+			AddNumber(vShadow, "X Offset", new SetShadowXOffsetAction(), drawingView, null);
+			AddNumber(vShadow, "Y Offset", new SetShadowYOffsetAction(), drawingView, null);
 		}
 
+		/// <summary>
+		/// One entry a blend mode; choosing it sets it on the selection.
+		/// </summary>
 		private void AddBlendModes(StandardMenuGroup vBlendModes)
 		{
+			foreach (EWBlendMode vMode in Enum.GetValues(typeof(EWBlendMode)))
+			{
+				vBlendModes.AddEntry(new StandardMenuEntry(vMode.ToString(), vMode.ToString(), () => {
+					blendModesAction.SetValue(drawingView, vMode, true);
+					return true;
+				}));
+			}
 		}
 
 		private void AddUnits(StandardMenuGroup vUnits)
 		{
+			AddNumber(vUnits, "Major", unitsMajorAction, drawingView, () => Convert.ToString(drawingView.Drawing.Units.Major, CultureInfo.InvariantCulture));
+			AddNumber(vUnits, "Subdivisions", unitsSubdivisionsAction, drawingView, () => Convert.ToString(drawingView.Drawing.Units.Subdivisions, CultureInfo.InvariantCulture));
+			AddNumber(vUnits, "Pixels per Unit", unitsPPUAction, drawingView, () => Convert.ToString(drawingView.Drawing.Units.PixelsPerUnit, CultureInfo.InvariantCulture));
 		}
 
+		/// <summary>
+		/// The pen: palm rejection, calibration, and whether the calibration is kept.
+		/// </summary>
 		private void AddExtraGroup1(StandardMenuGroup vGroup)
 		{
+			AddToggle(vGroup, "Palm Rejection", new PalmRejectionAction(editor.PenAdapter, TouchDrawView), drawingView);
+			vGroup.AddContextualEntry(drawingView, "Calibrate Pen", new CalibratePenAction(editor.PenAdapter));
+			AddToggle(vGroup, "Remember Calibration", new RemembersCalibrationAction(editor.PenAdapter), drawingView);
 		}
 
 		private void AddExtraGroup2(StandardMenuGroup vGroup)
 		{
+			AddToggle(vGroup, "Right Handed", new RightHandedAction(editor), drawingView);
+			AddToggle(vGroup, "Use Layers", On(new UseLayersAction(editor)), drawingView);
 		}
 
 		private void AddExtraGroup3(StandardMenuGroup vGroup)
 		{
+			AddToggle(vGroup, "Show Adjustment Overlays", On(new ShowOverlayAction(editor)), drawingView);
+			AddToggle(vGroup, "Text While Panning", On(new ShowTextInPanAndZoomAction(TouchDrawView)), drawingView);
 		}
 
 		private void AddExtraGroup4(StandardMenuGroup vGroup)
 		{
+			AddToggle(vGroup, "Snap to Points", new SnapToPointsAction(), drawingView);
+			AddToggle(vGroup, "Snap to Pixels", new SnapToPixelsOrPointsAction(), drawingView);
+			AddToggle(vGroup, "Snap to Shapes", new SnapToShapesAction(), drawingView);
 		}
 
 		private void AddExtraGroup5(StandardMenuGroup vGroup)
 		{
+			AddToggle(vGroup, "Rotation Handles", new ShowRotationHandlesAction(), drawingView);
+			AddToggle(vGroup, "Handles Only on Active Figure", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
+			AddToggle(vGroup, "Handles Always", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ALWAYS), drawingView);
+			AddToggle(vGroup, "Path Points Only on Active Figure", new PathSegmentHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
+			AddToggle(vGroup, "Control Points Only on Active Figure", new PathControlPointsPolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
+		}
+
+		private TDDrawingView TouchDrawView
+		{
+			get { return (TDDrawingView) ((StandardDrawingViewDelegate) drawingView).NativeView; }
+		}
+
+		/// <summary>
+		/// A number action edited as text: text that reads as a number sets the number on the
+		/// action's context; the text shown is the value the selection has.
+		/// </summary>
+		private class TextValueAction<T> : ValueAction<string>
+		{
+			private readonly ValueAction<T> action;
+			private readonly object context;
+			private readonly Func<string> current;
+
+			public TextValueAction(ValueAction<T> aAction, object aContext, Func<string> aCurrent)
+			{
+				action = aAction;
+				context = aContext;
+				current = aCurrent;
+			}
+
+			public Type ValueType
+			{
+				get { return typeof(string); }
+			}
+
+			public string Value
+			{
+				get { return current == null ? null : current(); }
+				set { SetValue(context, value, true); }
+			}
+
+			public void SetValue(object aContext, string aValue, bool aFinal)
+			{
+				T vValue;
+				try
+				{
+					vValue = (T) Convert.ChangeType(aValue, typeof(T), CultureInfo.InvariantCulture);
+				}
+				catch (Exception vException) when (vException is FormatException || vException is OverflowException || vException is InvalidCastException)
+				{
+					return;
+				}
+				action.SetValue(context, vValue, aFinal);
+			}
+		}
+
+		/// <summary>
+		/// An entry that opens a panel.
+		/// </summary>
+		private class PanelEntry : MTCustomViewEntry
+		{
+			private readonly Func<UIViewController> panel;
+
+			public PanelEntry(string aId, string aName, Func<UIViewController> aPanel)
+				: base(aId, aName)
+			{
+				panel = aPanel;
+			}
+
+			public override UIViewController GetViewController(MTMenuViewController aParent, object aContext)
+			{
+				return panel();
+			}
 		}
 	}
 }

@@ -3,12 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
-using IxdeRia.Styles;
 using Meltetix.TouchDraw.Editor.Views;
 using MonoTouch.UIKit;
 using Meltetix.TouchDraw.Editor.Toolbar;
 using MonoTouch.CoreGraphics;
-using Meltetix.MonoTouch.Controls;
+using MapRect = System.Drawing.RectangleF;
 
 
 namespace Meltetix.TouchDraw.Editor.Views
@@ -40,9 +39,27 @@ namespace Meltetix.TouchDraw.Editor.Views
         private ToolbarButtonGroup group;
         private TDMTToolbarView toolbar;
         private Action<ToolbarButton> stateChanged;
+        private Action<ToolbarButton> becameActive;
         private UIImage buttonPressedBackground;
 
         public abstract string ButtonId {get;}
+
+        /// <summary>
+        /// The size a toolbar gives each button.
+        /// </summary>
+        public const float ButtonWidth = 44;
+        public const float ButtonHeight = 44;
+
+        /// <summary>
+        /// The colour laid over a chosen group button.
+        /// </summary>
+        protected readonly float[] Overlay = { 0.31f, 0.32f, 0.38f, 0.5f };
+
+        /// <summary>
+        /// Raised when a finger comes down on the button and when it lifts.
+        /// </summary>
+        public event EventHandler Tapped;
+        public event EventHandler Untapped;
 
         protected AbstractToolbarButton()
         {
@@ -63,13 +80,40 @@ namespace Meltetix.TouchDraw.Editor.Views
 
         public TDMTToolbarView Toolbar {set {toolbar = value;}}
 
-        public ToolbarButtonGroup ButtonGroup {set {group = value;}}
+        public ToolbarButtonGroup ButtonGroup {get {return group;} set {group = value;}}
 
-        public bool IsNested {set {nested = value;}}
+        public bool IsNested {get {return nested;} set {nested = value;}}
 
-        public bool IsPressed {set {pressed = value;}}
+        public bool IsPressed {get {return pressed;} set {pressed = value;}}
 
-        public virtual ToolbarButtonState ButtonState {set {state = value;}}
+        /// <summary>
+        /// A change redraws the button and is broadcast; becoming Selected or Sticky makes the
+        /// button the active one of its group.
+        /// </summary>
+        public virtual ToolbarButtonState State {
+            get {return state;}
+            set {
+                if (state == value)
+                    return;
+                state = value;
+                SetNeedsDisplay ();
+                BroadcastChange (this);
+                if ((value == ToolbarButtonState.Selected || value == ToolbarButtonState.Sticky) && becameActive != null)
+                    becameActive (this);
+            }
+        }
+
+        public EWColor StrokeColor {get; set;}
+
+        public EWColor FillColor {get; set;}
+
+        public ToolbarButtonImage ButtonImage {get {return buttonImage;}}
+
+        public event Action<ToolbarButton> BecameActive
+        {
+            add {becameActive += value;}
+            remove {becameActive -= value;}
+        }
 
 
 
@@ -138,7 +182,7 @@ namespace Meltetix.TouchDraw.Editor.Views
             // With a fixed image, the pressed look follows the UIKit Selected state and overrides
             // the touch-tracked value.
             if (image != null)
-                pressed = this.State.HasFlag(UIControlState.Selected);
+                pressed = this.Selected;
 
             if (vImage != null)
             {
@@ -169,6 +213,23 @@ namespace Meltetix.TouchDraw.Editor.Views
         }
 
         /// <summary>
+        /// Shows the button anew after what it shows changed.
+        /// </summary>
+        protected void UpdateFromDescriptor (object aDescriptor)
+        {
+            SetNeedsDisplay ();
+        }
+
+        /// <summary>
+        /// Lays a colour (red, green, blue, alpha) over the whole button.
+        /// </summary>
+        protected void MaskButton (CGContext aContext, RectangleF aRect, float[] aColor)
+        {
+            aContext.SetFillColor (aColor);
+            aContext.FillRect (aRect);
+        }
+
+        /// <summary>
         /// Touch handlers only toggle the pressed look and redraw; the base class still handles the
         /// control events.
         /// </summary>
@@ -178,6 +239,8 @@ namespace Meltetix.TouchDraw.Editor.Views
 
             pressed = true;
             SetNeedsDisplay ();
+            if (Tapped != null)
+                Tapped (this, EventArgs.Empty);
         }
 
 
@@ -187,6 +250,8 @@ namespace Meltetix.TouchDraw.Editor.Views
 
             pressed = false;
             SetNeedsDisplay ();
+            if (Untapped != null)
+                Untapped (this, EventArgs.Empty);
         }
 
 

@@ -3,7 +3,6 @@ using IxdeRia.Actions.Fill;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
 using Meltetix.MonoTouch.Drawing;
-using Meltetix.MonoTouch.Touch;
 using Meltetix.MonoTouch.Views;
 using MonoTouch.UIKit;
 using IxdeRia.Actions.Canvas;

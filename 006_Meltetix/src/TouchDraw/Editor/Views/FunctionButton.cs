@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using IxdeRia.Graphics;
-using Meltetix.MonoTouch.ColorData;
-using Meltetix.MonoTouch.Touch;
 using MonoTouch.CoreGraphics;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using Meltetix.MonoTouch.Drawing;
-using Meltetix.TouchDraw.Resources;
 using MonoTouch.CoreGraphics;
 using MonoTouch.UIKit;
 

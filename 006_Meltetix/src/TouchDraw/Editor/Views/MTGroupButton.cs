@@ -4,9 +4,12 @@ namespace Meltetix.TouchDraw.Editor.Views {
 	using System;
 	using System.Collections.Generic;
 	using System.Drawing;
-	using Meltetix.Debug;
-	using IxdeRia.Coordinates;
 	using Meltetix.TouchDraw.Editor.Toolbar;
+
+	/// <summary>
+	/// Tells which child of a group button came to show.
+	/// </summary>
+	public delegate void GroupItemSelected(MTGroupButton aGroup, MTToolbarButton aButton);
 
 	/// <summary>
 	/// Toolbar button that shows one child at a time and moves to the next child on each release,
@@ -37,6 +40,14 @@ namespace Meltetix.TouchDraw.Editor.Views {
 			get { return buttons.Count; }
 		}
 
+		public IEnumerator<ToolbarButton> GetEnumerator() {
+			return genericButtons.GetEnumerator();
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() {
+			return GetEnumerator();
+		}
+
 		public override bool IsDefault {
 			get { return true; }
 		}
@@ -58,7 +69,7 @@ namespace Meltetix.TouchDraw.Editor.Views {
 		/// generic button.
 		/// </summary>
 		public void AddButton(ToolbarButton button) {
-			var mtButton = new MTToolbarButton(button.Id, button.ButtonImage);
+			var mtButton = new MTToolbarButton(button.ButtonId, button.ButtonImage);
 
 			mtButton.Tapped += (s, e) => {
 				using (NSObject.CreateAutoreleasePool()) {
@@ -144,7 +155,7 @@ namespace Meltetix.TouchDraw.Editor.Views {
 		private void HandleChildStateChanged(ToolbarButton aButton) {
 			using (NSObject.CreateAutoreleasePool()) {
 				foreach(var button in buttons) {
-					if (button.ButtonId == aButton.Id) {
+					if (button.ButtonId == aButton.ButtonId) {
 						button.State = aButton.State;
 						break;
 					}

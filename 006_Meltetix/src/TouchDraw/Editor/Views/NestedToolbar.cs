@@ -1,12 +1,16 @@
 using System.Collections.Generic;
 using System.Drawing;
 using IxdeRia.Graphics;
-using Meltetix.MonoTouch.Events;
 using Meltetix.TouchDraw.Editor.Toolbar;
 using MonoTouch.UIKit;
 
 namespace Meltetix.TouchDraw.Editor.Views
 {
+	/// <summary>
+	/// Tells of a button of a toolbar whose state changed.
+	/// </summary>
+	public delegate void ToolbarEventHandler(ToolbarButton aButton);
+
 	/// <summary>
 	/// Hosts a NestedToolbar inside the popover it is given.
 	/// </summary>

@@ -3,7 +3,6 @@ using IxdeRia.Actions.Stroke;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
 using Meltetix.MonoTouch.Drawing;
-using Meltetix.MonoTouch.Touch;
 using MonoTouch.CoreGraphics;
 using MonoTouch.UIKit;
 using IxdeRia.Actions.Canvas;

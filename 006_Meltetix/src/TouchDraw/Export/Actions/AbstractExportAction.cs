@@ -1,10 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Meltetix.Actions;
-using Meltetix.Core;
 using IxdeRia.Core;
-using IxdeRia.Renderer;
+using IxdeRia.Figures;
+using IxdeRia.Persistence;
 using IxdeRia.IO.SVG;
 using IxdeRia.IO.Visio;
 using IxdeRia.PDF;
@@ -13,7 +14,6 @@ using GalviZo;
 using MonoTouch.Foundation;
 using MonoTouch.MessageUI;
 using MonoTouch.UIKit;
-using MonoTouch.ImageIO;
 
 
 namespace Meltetix.TouchDraw.Export.Actions
@@ -31,15 +31,29 @@ namespace Meltetix.TouchDraw.Export.Actions
         {
         }
 
+        public abstract Task InvokeAsync(object aContext);
+
+        /// <summary>
+        /// Reads and writes drawings as XML, the native format, with the app's figure types.
+        /// </summary>
+        protected PersistenceManager<Figure> PersistenceManager()
+        {
+            return new StreamingXmlPersistenceManager(TDApp.Singleton.AppContext.TypeMappings);
+        }
+
 
         protected void SendNativeViaEmail(Figure aDrawing)
         {
             var stream = new MemoryStream();
-            var pm = new PersistenceManager<Figure>();
+            var pm = PersistenceManager();
 
             // Runs the InkscapeTranslator on the drawing before it is stored, as the SVG paths do
             // only when the option is on.
             new InkscapeTranslator().Initialize(aDrawing);
+
+            // Images are written into the drawing rather than referenced from a cache.
+            if (ExportContext.AlwaysIncludeImages)
+                ImageFigure.DeferredLoading = false;
 
             var t = pm.StoreAsync(aDrawing, stream, null);
 
@@ -57,9 +71,12 @@ namespace Meltetix.TouchDraw.Export.Actions
         protected void SendNativeToApp(Figure aDrawing, UIBarButtonItem aButton)
         {
             var stream = new MemoryStream();
-            var pm = new PersistenceManager<Figure>();
+            var pm = PersistenceManager();
 
             new InkscapeTranslator().Initialize(aDrawing);
+
+            if (ExportContext.AlwaysIncludeImages)
+                ImageFigure.DeferredLoading = false;
 
             var t = pm.StoreAsync (aDrawing, stream, null);
 
@@ -74,7 +91,7 @@ namespace Meltetix.TouchDraw.Export.Actions
         protected void SendSvgViaEmail(Figure aDrawing)
         {
             var stream = new MemoryStream();
-            var pm = new PersistenceManager<Figure>();
+            var pm = PersistenceManager();
 
             var svgRenderer = new SVGCanvas();
 
@@ -205,7 +222,7 @@ namespace Meltetix.TouchDraw.Export.Actions
         protected void SendVisioViaEmail(Figure aDrawing)
         {
             var stream = new MemoryStream();
-            var pm = new PersistenceManager<Figure>();
+            var pm = PersistenceManager();
 
             var vioRenderer = new VisioCanvas();
 
@@ -224,7 +241,7 @@ namespace Meltetix.TouchDraw.Export.Actions
         protected void SendSvgToApp(Figure aDrawing, UIBarButtonItem aController)
         {
             var stream = new MemoryStream();
-            var pm = new PersistenceManager<Figure>();
+            var pm = PersistenceManager();
 
             var svgRenderer = new SVGCanvas();
 
@@ -249,7 +266,7 @@ namespace Meltetix.TouchDraw.Export.Actions
         protected void SendVisioToApp(Figure aDrawing, UIBarButtonItem aController)
         {
             var stream = new MemoryStream();
-            var pm = new PersistenceManager<Figure>();
+            var pm = PersistenceManager();
 
             var vioRenderer = new VisioCanvas();
 
@@ -268,15 +285,13 @@ namespace Meltetix.TouchDraw.Export.Actions
         protected void SendPdfViaEmail(Figure aDrawing)
         {
             var stream = new MemoryStream();
-            var pm = new PersistenceManager<Figure>();
             var pdfRenderer = new PdfRenderer();
 
             aDrawing.Accept(pdfRenderer);
-            // The destination stream is assigned after Accept and before StoreAsync, and it is the
-            // same stream StoreAsync writes.
+            // The destination stream is assigned after Accept, and the document is written into it.
             pdfRenderer.DestinationStream = stream;
 
-            var t = pm.StoreAsync(pdfRenderer.Document, stream, null);
+            var t = Task.Run(() => { pdfRenderer.Document.AsStream().CopyTo(pdfRenderer.DestinationStream); return true; });
 
             t.ContinueWith(aTask => {
                 if (aTask.Result)
@@ -289,13 +304,12 @@ namespace Meltetix.TouchDraw.Export.Actions
         protected void SendPdfToApp(Figure aDrawing, UIBarButtonItem aController)
         {
             var stream = new MemoryStream();
-            var pm = new PersistenceManager<Figure>();
             var pdfRenderer = new PdfRenderer();
 
             aDrawing.Accept(pdfRenderer);
             pdfRenderer.DestinationStream = stream;
 
-            var t = pm.StoreAsync (pdfRenderer.Document, stream, null);
+            var t = Task.Run(() => { pdfRenderer.Document.AsStream().CopyTo(pdfRenderer.DestinationStream); return true; });
 
             t.ContinueWith(aTask => {
                 if (aTask.Result)

@@ -21,6 +21,7 @@ namespace Meltetix.TouchDraw.Export.Actions
 
 		public void SetValue(object aContext, bool aValue, bool aFinal)
 		{
+			ExportContext.AlwaysIncludeImages = aValue;
 		}
 	}
 
@@ -39,6 +40,7 @@ namespace Meltetix.TouchDraw.Export.Actions
 
 		public void SetValue(object aContext, bool aValue, bool aFinal)
 		{
+			ExportContext.ShiftPixels = aValue;
 		}
 	}
 }

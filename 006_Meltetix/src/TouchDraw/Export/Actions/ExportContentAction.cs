@@ -1,6 +1,5 @@
 using System;
 using Meltetix.Actions;
-using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.TouchDraw.Editor.Views;
 
 namespace Meltetix.TouchDraw.Export.Actions
@@ -35,6 +34,15 @@ namespace Meltetix.TouchDraw.Export.Actions
                         break;
                     }
             }
+        }
+
+        /// <summary>
+        /// True while its content is the chosen one.
+        /// </summary>
+        bool ValueAction<bool>.Value
+        {
+            get { return ExportContext.Content == this.contentType; }
+            set { SetValue(null, value, true); }
         }
     }
 }

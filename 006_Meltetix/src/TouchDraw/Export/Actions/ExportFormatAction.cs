@@ -1,6 +1,5 @@
 using System;
 using Meltetix.Actions;
-using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.TouchDraw.Editor.Views;
 
 namespace Meltetix.TouchDraw.Export.Actions
@@ -22,6 +21,15 @@ namespace Meltetix.TouchDraw.Export.Actions
         public void SetValue(object aContext, bool aValue, bool aFinal)
         {
             ExportContext.Format = this.formatType;
+        }
+
+        /// <summary>
+        /// True while its format is the chosen one, so a menu shows one format checked.
+        /// </summary>
+        bool ValueAction<bool>.Value
+        {
+            get { return ExportContext.Format == this.formatType; }
+            set { SetValue(null, value, true); }
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Meltetix.Actions;
-using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.TouchDraw.Editor.Views;
 
 namespace Meltetix.TouchDraw.Export.Actions
@@ -26,6 +25,15 @@ namespace Meltetix.TouchDraw.Export.Actions
             {
                 ExportContext.ImageSize = this.size;
             }
+        }
+
+        /// <summary>
+        /// True while its size is the chosen one.
+        /// </summary>
+        bool ValueAction<bool>.Value
+        {
+            get { return ExportContext.ImageSize == this.size; }
+            set { SetValue(null, value, true); }
         }
     }
 }

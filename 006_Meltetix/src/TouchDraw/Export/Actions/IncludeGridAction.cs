@@ -1,8 +1,6 @@
 using System;
 using Meltetix.Actions;
-using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.TouchDraw.Editor.Views;
-using Meltetix.TouchDraw.Editor.Tools;
 using IxdeRia.Core;
 
 namespace Meltetix.TouchDraw.Export.Actions

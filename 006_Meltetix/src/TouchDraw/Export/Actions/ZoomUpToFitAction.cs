@@ -1,6 +1,5 @@
 using System;
 using Meltetix.Actions;
-using Meltetix.TouchDraw.Browser.Views;
 using Meltetix.TouchDraw.Editor.Views;
 
 namespace Meltetix.TouchDraw.Export.Actions

@@ -1,0 +1,49 @@
+using System.Threading.Tasks;
+using GalviZo;
+using Meltetix.MonoTouch.VFS;
+
+namespace Meltetix.TouchDraw.CloudStorage
+{
+	/// <summary>
+	/// The user's Dropbox in the drawings browser: its folders and drawings, read through the
+	/// Dropbox client.
+	/// </summary>
+	public class DropboxWebViewController : VFSBrowserViewController
+	{
+		private static DropboxWebViewController instance;
+
+		public DropboxWebViewController()
+		{
+			instance = this;
+		}
+
+		/// <summary>
+		/// The Dropbox view made last; a new one before any was made.
+		/// </summary>
+		public static DropboxWebViewController Instance {
+			get { return instance ?? new DropboxWebViewController(); }
+		}
+
+		/// <summary>
+		/// True when the user has signed in to Dropbox and it answers.
+		/// </summary>
+		public static async Task<bool> IsDropboxPresentAsync()
+		{
+			return DropboxStorage.Instance.Root != null && await DropboxStorage.Instance.Root.ReloadAsync();
+		}
+
+		/// <summary>
+		/// True while the Dropbox view is on screen: it keeps the screen until it is closed.
+		/// </summary>
+		public bool HandleFileOpen()
+		{
+			return IsViewLoaded && View.Window != null;
+		}
+
+		public override async void ViewDidLoad()
+		{
+			base.ViewDidLoad();
+			await SetDirectory(DropboxStorage.Instance.Root);
+		}
+	}
+}

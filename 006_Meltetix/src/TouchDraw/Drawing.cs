@@ -1,0 +1,57 @@
+using IxdeRia.Figures;
+using Meltetix.TouchDraw.Editor;
+using Newtonsoft.Json;
+
+namespace Meltetix.TouchDraw
+{
+	/// <summary>
+	/// A drawing started from template data: the template (JSON, as the shipped documents) gives
+	/// its page title and settings, the paper size its page.
+	/// </summary>
+	[JsonObject (MemberSerialization.OptIn)]
+	public class Drawing : StandardDrawing
+	{
+		private DrawingSettings settings;
+
+		public Drawing ()
+		{
+		}
+
+		public Drawing (string aTemplateData) : this (aTemplateData, null)
+		{
+		}
+
+		public Drawing (string aTemplateData, string aTitle)
+		{
+			JsonConvert.PopulateObject (aTemplateData, this);
+			if (aTitle != null)
+				PageTitle = aTitle;
+		}
+
+		[JsonProperty]
+		public string PageTitle { get; set; }
+
+		/// <summary>
+		/// Setting it sizes the page to the settings' paper.
+		/// </summary>
+		[JsonProperty]
+		public DrawingSettings Settings {
+			get { return settings; }
+			set {
+				settings = value;
+				if (value != null && value.PaperSize != null)
+					PageSize = value.PaperSize.SizeInPixels;
+			}
+		}
+
+		/// <summary>
+		/// The colours the drawing's new figures get.
+		/// </summary>
+		public FigureStyle DrawingStyle { get; set; }
+	}
+
+	public class DrawingSettings
+	{
+		public PaperSize PaperSize { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Meltetix.TouchDraw.Editor
+{
+	/// <summary>
+	/// Tells that the editor is done and may be closed.
+	/// </summary>
+	public delegate void NotifyReadyForClose();
+}

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using GalviZo;
+using GalviZo.Cloud;
+using GalviZo.Local;
+using Meltetix.Cloud.Dropbox;
+using Meltetix.Cloud.GoogleDrive;
+using Meltetix.Common.Cloud;
+using MonoTouch.UIKit;
+using Stubs.Servers;
+using Xunit;
+
+namespace Program.Tests.App
+{
+    /// <summary>B11: WebDAV connections, Dropbox and Google Drive from the started program, on the stand-in server.</summary>
+    [Collection("App")]
+    public class CloudStorageTests : IDisposable
+    {
+        private readonly AppFixture app;
+        private readonly TempFolder folder = new TempFolder();
+        private readonly ServiceServer server;
+
+        public CloudStorageTests(AppFixture aApp)
+        {
+            app = aApp;
+            server = new ServiceServer(folder.Path);
+            Directory.CreateDirectory(folder.Combine("Drawings"));
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            folder.Dispose();
+        }
+
+        private void Type(string aPlaceholder, string aText)
+        {
+            UITextField vField = app.Views().OfType<UITextField>().Last(_ => _.Placeholder == aPlaceholder);
+            app.OnMain(() => vField.InsertText(aText));
+        }
+
+        private void TapRow(string aText)
+        {
+            UITableViewCell vCell = app.Views().OfType<UITableViewCell>().Last(_ => _.TextLabel.Text == aText);
+            app.Tap((UITableView)vCell.Superview, 10, vCell.Frame.Y + vCell.Frame.Height / 2);
+        }
+
+        private static async Task<string> Read(VFSFile aFile)
+        {
+            using (var vReader = new StreamReader(await aFile.GetInputStreamAsync()))
+                return vReader.ReadToEnd();
+        }
+
+        [Fact]
+        public async Task AConnectionIsRefusedWhileAFieldIsEmptyAndADrawingSentToItIsListedBack()
+        {
+            VFSDirectory vStore = VFSAgent.Instance.CloudStorage.ReadRootDirectory();
+            app.Tap(app.Views().OfType<UIToolbar>().SelectMany(_ => _.Items).First(_ => _.Title == "Cloud"));
+            Type("Title", "Office");
+            Type("URL", server.Url + "dav/");
+            Type("User Name", "ann");
+            TapRow("Connect");
+            Assert.Contains(app.Views(app.Browser.View).OfType<UILabel>(), _ => _.Text == "Please enter valid Password");
+            Assert.DoesNotContain(vStore.Children, _ => _.Name == "Office");
+
+            Type("Password", "secret");
+            TapRow("Connect");
+            VFSDirectory vOffice = (VFSDirectory)vStore.Children.Single(_ => _.Name == "Office");
+            Assert.Equal(new[] { "Drawings" }, vOffice.Children.Select(_ => _.Name));
+
+            // The drawing selected in the browser goes to the folder chosen in the share menu's cloud folders.
+            string vDrawings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "Drawings");
+            File.WriteAllText(Path.Combine(vDrawings, "Sent.tdd"), "<drawing/>");
+            VFSFile vSent = new LocalDirectory(new DirectoryInfo(vDrawings)).Children.Single(_ => _.Name == "Sent.tdd");
+            app.OnMain(() => app.Browser.MasterViewController.SelectDirectory(vSent.Parent, vSent));
+            app.Tap(app.Views().OfType<UIToolbar>().SelectMany(_ => _.Items).First(_ => _.Title == "Move"));
+            TapRow("Send to Cloud");
+            TapRow("Office");
+            UINavigationBar vBar = app.Views().OfType<UINavigationBar>().Last();
+            Assert.False(app.Browser.FileViewController.NavigationItem.RightBarButtonItem.Enabled);    // not to the connection's own folder
+            TapRow("Drawings");
+            app.Tap(vBar, 5, 22);
+            app.WaitFor(() => Directory.Exists(folder.Combine("Drawings", "New Folder")));
+            app.Tap(vBar, vBar.Bounds.Width - 5, 22);
+            app.WaitFor(() => File.Exists(folder.Combine("Drawings", "Sent.tdd")));
+            app.OnMain(() => app.Browser.MasterViewController.DismissPopover());
+
+            var vBack = (CloudDirectory)vOffice.Children.Single(_ => _.Name == "Drawings");
+            Assert.True(await vBack.ReloadAsync());
+            Assert.Equal("<drawing/>", await Read(vBack.Children.Single(_ => _.Name == "Sent.tdd")));
+        }
+
+        [Fact]
+        public async Task DropboxAndGoogleDriveFoldersAreListedAndTheirFilesDownloaded()
+        {
+            File.WriteAllText(folder.Combine("Drawings", "Plan.tdd"), "a plan");
+            DropboxApi.BaseUri = server.Url + "dropbox/1";
+            DriveApi.BaseUri = server.Url + "drive/v2";
+
+            // Signed in as the browser's sign-in row does, on a storage of its own so that the browser's stays signed out.
+            var vStorage = new DropboxStorage();
+            await vStorage.Login(null, null, null, null);
+            VFSDirectory vDropbox = (VFSDirectory)vStorage.Root.Children.Single(_ => _.Name == "Drawings");
+            Assert.Equal("a plan", await Read(vDropbox.Children.Single()));
+
+            VFSDirectory vDrive = app.Delegate.App.MainWindowController.CloudDrives["Google Drive"];
+            VFSDirectory vDriveDrawings = (VFSDirectory)vDrive.Children.Single(_ => _.Name == "Drawings");
+            Assert.Equal("a plan", await Read(vDriveDrawings.Children.Single()));
+        }
+    }
+}

@@ -1,0 +1,202 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using GalviZo;
+using GalviZo.Local;
+using IxdeRia.Core;
+using IxdeRia.Document;
+using IxdeRia.Figures;
+using IxdeRia.Graphics;
+using IxdeRia.Persistence;
+using Meltetix.Collections;
+using Meltetix.Document;
+using Meltetix.TouchDraw.Actions.Startup;
+using Meltetix.TouchDraw.Clipboard;
+using Meltetix.TouchDraw.Editor;
+using MonoTouch.ExternalAccessory;
+using MonoTouch.Foundation;
+using MonoTouch.UIKit;
+using Xunit;
+
+namespace Program.Tests.App
+{
+    /// <summary>E1, E2, E8, E9 and the pen: the editor opened from the started program's browser, used through its toolbars, menu and view.</summary>
+    [Collection("App")]
+    public class EditorTests : IDisposable
+    {
+        private static readonly string drawings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "Drawings");
+        private static readonly string autosaves = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Autosave");
+        private readonly AppFixture app;
+        private readonly string path = Path.Combine(drawings, "Sketch.tdd");
+
+        /// <summary>Sketch.tdd among the user's drawings holds one 20 x 20 square at (10, 10); it is opened in the editor.</summary>
+        public EditorTests(AppFixture aApp)
+        {
+            app = aApp;
+            var vDrawing = new StandardDrawing();
+            vDrawing.AddFigure(new RectangleFigure(10, 10, 20, 20));
+            Directory.CreateDirectory(drawings);
+            using (FileStream vStream = File.Create(path))
+                new StreamingXmlPersistenceManager(new BiDirectionalOneToOneDictionary<string, Type>()).Write(vDrawing, vStream);
+            Open();
+        }
+
+        /// <summary>The editor goes without saving.</summary>
+        public void Dispose()
+        {
+            if (app.Editor != null)
+                app.OnMain(() => app.Editor.HandleDiscardChanges(null, EventArgs.Empty));
+        }
+
+        private void Open()
+        {
+            VFSFile vFile = new LocalDirectory(new DirectoryInfo(drawings)).Children.Single(_ => _.Name == "Sketch.tdd");
+            app.OnMain(() => app.Browser.Open(vFile));
+            app.WaitFor(() => app.Editor != null && app.Editor.DrawingEditor.TouchDrawView.Window != null);
+        }
+
+        private TDDrawingEditor Editor { get { return app.Editor.DrawingEditor; } }
+
+        private DrawingView View { get { return Editor.TouchDrawView.DrawingView; } }
+
+        private string Figures(DrawingFigure aDrawing)
+        {
+            return string.Join(" ", aDrawing.AllFigures.Select(_ => _.GetType().Name + _.Bounds));
+        }
+
+        private string Saved()
+        {
+            return Figures(((DrawingDocument)new DocumentService().Open(new VFSDocumentStorage(new LocalDirectory(new DirectoryInfo(drawings)).Children.Single(_ => _.Name == "Sketch.tdd"))).Result).DrawingRoot);
+        }
+
+        private void Choose(string aButtonId)
+        {
+            app.Tap(Editor.SideToolbar.Buttons.Single(_ => _.ButtonId == aButtonId), 5, 5);
+        }
+
+        /// <summary>A finger on the drawing view, down at the first point, moved through the others, up at the last.</summary>
+        private void Drag(params float[] aXY)
+        {
+            UIView vView = Editor.TouchDrawView;
+            Func<int, NSSet> vAt = i => new NSSet(new UITouch(vView, new PointF(aXY[2 * i], aXY[2 * i + 1])));
+            app.OnMain(() =>
+            {
+                vView.TouchesBegan(vAt(0), new UIEvent());
+                for (int i = 1; i < aXY.Length / 2; i++)
+                    vView.TouchesMoved(vAt(i), new UIEvent());
+                vView.TouchesEnded(vAt(aXY.Length / 2 - 1), new UIEvent());
+            });
+        }
+
+        private void Tools(string aRow)
+        {
+            app.Tap(Editor.ToolsButton);
+            UITableView vMenu = app.Views().OfType<UITableView>().Last(_ => !_.Hidden);
+            UITableViewCell vCell = vMenu.Subviews.OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == aRow);
+            app.Tap(vMenu, 10, vCell.Frame.Y + 22);
+        }
+
+        [Fact]
+        public void ARectangleDrawnWithTheToolbarIsUndoneRedoneSavedAndReopened()
+        {
+            Choose("rectangle");
+            Drag(100, 100, 150, 130);
+
+            const string vSquare = "RectangleFigureEWRectangle(10, 10, 20, 20)";
+            const string vBoth = vSquare + " RectangleFigureEWRectangle(100, 100, 50, 30)";
+            Assert.Equal(vBoth, Figures(View.Drawing));
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(vSquare, Figures(View.Drawing));
+            Assert.True(Editor.RedoButton.Enabled);
+            app.Tap(Editor.RedoButton);
+            Assert.Equal(vBoth, Figures(View.Drawing));
+
+            Tools("Save");
+            app.WaitFor(() => !app.Editor.NeedsToSave && Saved() == vBoth);
+            app.Tap(Editor.DrawingsButton);
+            Assert.Null(app.Editor);
+            Open();
+            Assert.Equal(vBoth, Figures(View.Drawing));
+        }
+
+        [Fact]
+        public void BackWithUnsavedChangesAsksFirstAndDiscardingLeavesTheFile()
+        {
+            Choose("ellipse");
+            Drag(100, 100, 150, 130);
+
+            app.Tap(Editor.DrawingsButton);
+            UIAlertView vAlert = app.Shown<UIAlertView>();
+            Assert.NotNull(app.Editor);
+            app.OnMain(() => vAlert.DismissWithClickedButtonIndex(0, false));
+            Assert.NotNull(app.Editor);
+
+            app.Tap(Editor.DrawingsButton);
+            app.OnMain(() => app.Shown<UIAlertView>().DismissWithClickedButtonIndex(3, false));
+            Assert.Null(app.Editor);
+            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20)", Saved());
+        }
+
+        [Fact]
+        public void ACopyGoesOnThePasteboardAndPastesBackOffsetAndAPastedImageFitsTheView()
+        {
+            Drag(20, 20);
+            Assert.Single(View.SelectedFigures);
+            Tools("Copy");
+            Assert.True(UIPasteboard.General.Contains(new[] { TDClipboard.DRAWING_TYPE }));
+            Assert.NotNull(UIPasteboard.General.Image);
+
+            Tools("Paste");
+            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(20, 20, 20, 20)", Figures(View.Drawing));
+            Assert.Equal(View.Drawing.AllFigures.Last(), View.SelectedFigures.Single());
+
+            // The app's clipboard was used up: the next paste takes the pasteboard's image, shrunk to
+            // 80% of the view, proportions kept, 20 points inside its top-left corner.
+            UIGraphics.BeginImageContext(new SizeF(2000, 1000));
+            UIPasteboard.General.Image = UIGraphics.GetImageFromCurrentImageContext();
+            UIGraphics.EndImageContext();
+            Tools("Paste");
+            Figure vImage = View.SelectedFigures.Single();
+            RectangleF vBounds = Editor.TouchDrawView.Bounds;
+            Assert.IsType<ImageFigure>(vImage);
+            Assert.Equal(new EWRectangle(20, 20, (int)(vBounds.Width * 0.8f), (int)(1000 * (vBounds.Width * 0.8f / 2000))).ToString(), vImage.Bounds.ToString());
+        }
+
+        [Fact]
+        public void TheAutosaveOfADrawingLeftUnsavedIsRestoredAtTheNextStart()
+        {
+            Choose("rectangle");
+            Drag(100, 100, 150, 130);
+            app.WaitFor(() => Directory.Exists(autosaves) && Directory.GetFiles(autosaves).Any(_ => _.EndsWith("Sketch.tdd")));
+            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20)", Saved());
+
+            // The program ends without saving; the next start restores the autosave over the drawing.
+            new RestoreAutosaves().InvokeAsync(null).Wait();
+
+            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(100, 100, 50, 30)", Saved());
+            Assert.Empty(Directory.GetFiles(autosaves));
+        }
+
+        [Fact]
+        public void APensPacketsDrawAPathWithTheFreePathTool()
+        {
+            Choose("freehand");
+            EAAccessory vPen = new EAAccessory("com.touchkit.pen");
+            EAAccessoryManager.SharedAccessoryManager.Connect(vPen);
+            try
+            {
+                // Down at a fifth of the view's width and height, dragged to two fifths, up there.
+                Func<byte, int, byte[]> vPacket = (aCode, aValue) => new byte[] { aCode, (byte)aValue, (byte)(aValue >> 8), 0, (byte)aValue, (byte)(aValue >> 8) };
+                app.OnMain(() => vPen.Send(vPacket(5, 6553).Concat(vPacket(5, 9830)).Concat(vPacket(5, 13107)).Concat(vPacket(7, 13107)).ToArray()));
+                app.WaitFor(() => View.Drawing.AllFigures.Count() == 2);
+            }
+            finally
+            {
+                vPen.Disconnect();
+            }
+
+            Assert.IsType<PathLineFigure>(View.Drawing.AllFigures.Last());
+        }
+    }
+}

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using GalviZo;
+using GalviZo.Local;
+using IxdeRia.Actions;
+using IxdeRia.Core;
+using IxdeRia.Figures;
+using IxdeRia.Graphics;
+using IxdeRia.Persistence;
+using Meltetix.Collections;
+using Meltetix.Menus;
+using Meltetix.MonoTouch.Views;
+using Meltetix.TouchDraw.Editor;
+using Meltetix.TouchDraw.Editor.Overlays;
+using MonoTouch.Foundation;
+using MonoTouch.UIKit;
+using Xunit;
+
+namespace Program.Tests.App
+{
+    /// <summary>E6, E7, E10, E11: the style panels, colour picker, layers screen, overlays, info menu and toggles, images and text, in the started program's editor.</summary>
+    [Collection("App")]
+    public class PanelsTests : IDisposable
+    {
+        private static readonly string drawings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "Drawings");
+        private readonly AppFixture app;
+
+        /// <summary>Panels.tdd holds a blue rectangle with the text "Hi" and a five-sided polygon; it is opened in the editor.</summary>
+        public PanelsTests(AppFixture aApp)
+        {
+            app = aApp;
+            var vDrawing = new StandardDrawing();
+            vDrawing.AddFigure(new RectangleFigure(10, 10, 40, 20) { FillPaint = new EWPaint(EWColor.FromArgb(0, 0, 255)), TextContent = "Hi" });
+            var vPolygon = new PolygonFigure { Sides = 5 };
+            vPolygon.SetBounds(new EWRectangle(100, 100, 60, 60));
+            vDrawing.AddFigure(vPolygon);
+            Directory.CreateDirectory(drawings);
+            using (FileStream vStream = File.Create(Path.Combine(drawings, "Panels.tdd")))
+                new StreamingXmlPersistenceManager(new BiDirectionalOneToOneDictionary<string, Type>()).Write(vDrawing, vStream);
+            VFSFile vFile = new LocalDirectory(new DirectoryInfo(drawings)).Children.Single(_ => _.Name == "Panels.tdd");
+            app.OnMain(() => app.Browser.Open(vFile));
+            app.WaitFor(() => app.Editor != null && Editor.TouchDrawView.Window != null);
+        }
+
+        /// <summary>The editor goes without saving, and the drawing with it.</summary>
+        public void Dispose()
+        {
+            if (app.Editor != null)
+                app.OnMain(() => app.Editor.HandleDiscardChanges(null, EventArgs.Empty));
+            File.Delete(Path.Combine(drawings, "Panels.tdd"));
+        }
+
+        private TDDrawingEditor Editor { get { return app.Editor.DrawingEditor; } }
+
+        private DrawingView View { get { return Editor.TouchDrawView.DrawingView; } }
+
+        private T Select<T>() where T : Figure
+        {
+            T vFigure = View.Drawing.AllFigures.OfType<T>().Single();
+            app.OnMain(() => { View.ClearSelection(); View.AddSelection(vFigure); });
+            return vFigure;
+        }
+
+        private UIBarButtonItem Button(string aTitle)
+        {
+            return ((UIToolbar)Editor.TopToolbar).Items.Single(_ => _.Title == aTitle);
+        }
+
+        private void Tap(UIView aView)
+        {
+            app.Tap(aView, 2, 2);
+        }
+
+        private T Titled<T>(UIView aIn, string aTitle) where T : UIButton
+        {
+            return app.Views(aIn).OfType<T>().First(_ => _.Title(UIControlState.Normal) == aTitle);
+        }
+
+        /// <summary>Types aText into the field as the user does: the field takes focus, the text goes in, editing ends.</summary>
+        private void Type(UITextField aField, string aText)
+        {
+            app.OnMain(() => { aField.BecomeFirstResponder(); aField.Text = ""; aField.InsertText(aText); aField.ResignFirstResponder(); });
+        }
+
+        /// <summary>The switch on the info menu's row named aName.</summary>
+        private UISwitch InfoSwitch(string aName)
+        {
+            app.Tap(Editor.InfoButton);
+            return app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == aName).ContentView.Subviews.OfType<UISwitch>().Single();
+        }
+
+        [Fact]
+        public void AFillAndAStrokeAreSetThroughTheirPanelsOnTheSelection()
+        {
+            RectangleFigure vBox = Select<RectangleFigure>();
+            float vSize = vBox.StrokeSize;
+            app.Tap(Button("Stroke"));
+            UIView vPanel = app.Shown<MTColorPicker>().Superview.Superview;
+            Tap(Titled<UIButton>(vPanel, "Round"));
+            Tap(Titled<OverlayButton>(vPanel, "+"));
+            Assert.Equal(EWLineCap.ROUND, vBox.LineCap);
+            Assert.Equal(vSize + 1, vBox.StrokeSize);
+
+            app.Tap(Button("Fill"));
+            Tap(Titled<UIButton>(app.Window, "Linear"));
+            Assert.Equal(EWPaintType.PAINT_TYPE_GRADIENT, vBox.FillPaint.PaintType);
+            Assert.Equal("EWColor(0, 0, 255, 255)", vBox.FillPaint.Color.ToString());
+        }
+
+        [Fact]
+        public void AColourPickedByHexGoesToTheStrokeAndIsKeptAsAFavourite()
+        {
+            RectangleFigure vBox = Select<RectangleFigure>();
+            app.Tap(Button("Stroke"));
+            MTColorPicker vPicker = app.Shown<MTColorPicker>();
+            Type(app.Views(vPicker).OfType<MTHexColorField>().Single(), "FF8000");
+            Assert.Equal("EWColor(255, 128, 0, 255)", vBox.StrokeColor.ToString());
+
+            Type(app.Views(vPicker).OfType<MTHexColorField>().Single(), "nonsense");
+            Assert.Equal("EWColor(255, 128, 0, 255)", vBox.StrokeColor.ToString());
+
+            Tap(Titled<UIButton>(vPicker, "+"));
+            Assert.Contains("FF8000", NSUserDefaults.StandardUserDefaults.StringForKey("FavoriteColors").Split(','));
+            MTColorViewButton vFavorite = app.Views(vPicker).OfType<MTFavoriteColorView>().Single().Buttons.Last();
+            Assert.Equal(new[] { 1f, 128 / 255f, 0, 1 }, vFavorite.Components);
+        }
+
+        [Fact]
+        public void ALayerIsAddedAndHiddenThroughTheLayersScreen()
+        {
+            var vDrawing = (LayeredDrawingFigure)View.Drawing;
+            app.Tap(Editor.LayersButton);
+            UIToolbar vBar = app.Views().OfType<UIToolbar>().Last(_ => _.Items.Any(vItem => vItem.Title == "Add"));
+            app.Tap(vBar.Items.Single(_ => _.Title == "Add"));
+            Assert.Equal(2, vDrawing.Layers.Count);
+            Assert.Equal(1, vDrawing.ActiveLayer);
+
+            UITableViewCell vTop = app.Views().OfType<UITableViewCell>().First(_ => _.TextLabel.Text == vDrawing.Layers[1].Name);
+            Tap(vTop.ContentView.Subviews.OfType<UISwitch>().First());
+            Assert.False(vDrawing.Layers[1].Visible);
+            Assert.True(vDrawing.Layers[0].Visible);
+        }
+
+        [Fact]
+        public void APolygonsSidesChangeThroughItsOverlay()
+        {
+            PolygonFigure vPolygon = Select<PolygonFigure>();
+            var vOverlay = new IncrementSingleIntegerValueOverlay(new RectangleF(10, 60, 180, 64), "Polygon", "Sides", new SetPolygonSidesAction(), () => 1, IncrementType.ADD);
+            app.OnMain(() => Editor.AddOverlay(vOverlay));
+            Type(vOverlay.Adjuster.Adapter.Field, "8");
+            Assert.Equal(8, vPolygon.Sides);
+            Tap(Titled<OverlayButton>(vOverlay, "+"));
+            Assert.Equal(9, vPolygon.Sides);
+        }
+
+        [Fact]
+        public void AnInfoMenuValueChangesTheFigure()
+        {
+            RectangleFigure vBox = Select<RectangleFigure>();
+            app.Tap(Editor.InfoButton);
+            UITableViewCell vWidth = app.Views().OfType<UITableViewCell>().First(_ => app.Views(_).OfType<UITextField>().Any(vField => vField.Text == "40"));
+            Type(app.Views(vWidth).OfType<UITextField>().Single(), "70");
+            Assert.Equal(70, vBox.Width);
+        }
+
+        /// <summary>Whether the drawing view, drawn while panning, draws text.</summary>
+        private bool DrawsTextWhilePanning()
+        {
+            ((StandardDrawingViewDelegate)View).InPanOrZoom = true;
+            UIGraphics.BeginImageContext(new SizeF(200, 200));
+            Editor.TouchDrawView.Draw(new RectangleF(0, 0, 200, 200));
+            IReadOnlyList<string> vCalls = UIGraphics.GetCurrentContext().Calls;
+            UIGraphics.EndImageContext();
+            ((StandardDrawingViewDelegate)View).InPanOrZoom = false;
+            return vCalls.Any(_ => _.StartsWith("ShowTextAtPoint"));
+        }
+
+        [Fact]
+        public void TheTextWhilePanningToggleReachesTheView()
+        {
+            UISwitch vToggle = InfoSwitch("Text While Panning");
+            Assert.True(vToggle.On);
+            Assert.True(DrawsTextWhilePanning());
+            Tap(vToggle);
+            Assert.False(DrawsTextWhilePanning());
+        }
+
+        [Fact]
+        public void AnImageChosenFromThePhotosIsInsertedAndSelected()
+        {
+            app.Tap(Editor.ImageButton);
+            UIGraphics.BeginImageContext(new SizeF(40, 30));
+            UIImage vPhoto = UIGraphics.GetImageFromCurrentImageContext();
+            UIGraphics.EndImageContext();
+            UIImagePickerController vPicker = app.Views().Select(_ => _.NextResponder).OfType<UIImagePickerController>().Last();
+            app.OnMain(() => vPicker.ChoosePhoto(vPhoto));
+            ImageFigure vImage = View.Drawing.AllFigures.OfType<ImageFigure>().Single();
+            Assert.Equal(new[] { vImage }, View.SelectedFigures);
+            Assert.Equal(40, vImage.Width);
+            Assert.Null(vPicker.View.Superview);
+        }
+
+        [Fact]
+        public void TheSelectedFiguresTextIsEdited()
+        {
+            RectangleFigure vBox = Select<RectangleFigure>();
+            app.Tap(Editor.TextButton);
+            UITextView vText = app.Shown<UITextView>();
+            Assert.Equal("Hi", vText.Text);
+            app.OnMain(() => vText.InsertText(" there"));
+            app.Tap(Editor.LayersButton);
+            Assert.Equal("Hi there", vBox.TextContent);
+        }
+    }
+}
