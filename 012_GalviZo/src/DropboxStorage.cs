@@ -18,7 +18,7 @@ namespace GalviZo
         /// What signing in to Dropbox gives. Signing in is not part of the program: this token
         /// stands in for it (the stand-in server takes any).
         /// </summary>
-        public static AccessToken SignIn = new AccessToken("touchdraw", "secret", "signed-in", "signed-in-secret");
+        public static AccessToken SignIn = new AccessToken("app-key", "secret", "signed-in", "signed-in-secret");
 
         private AccessToken token;
         private int synching;

@@ -101,7 +101,7 @@ namespace Program.Tests.App
             NewFolder("B1");
             string vFirst = NewDrawing();
             string vSecond = NewDrawing();
-            Assert.Equal(new[] { "TouchDraw.tdd", "TouchDraw 2.tdd" }, new[] { vFirst, vSecond });
+            Assert.Equal(new[] { "TD.tdd", "TD 2.tdd" }, new[] { vFirst, vSecond });
             app.WaitFor(() => Grid.Subviews.OfType<VFSFileView>().Count(vTile => File.Exists(Path.Combine(TDConstants.PreviewDirectoryPath, vTile.File.Path.Replace(Path.DirectorySeparatorChar, '_') + ".png"))) == 2);
 
             Press("This iPad");
@@ -120,9 +120,9 @@ namespace Program.Tests.App
         public void ANewDrawingAppearsAsADrawingFileOnA4()
         {
             NewFolder("B2");
-            Assert.Equal("TouchDraw.tdd", NewDrawing());
+            Assert.Equal("TD.tdd", NewDrawing());
 
-            var vDocument = (DrawingDocument)new DocumentService().Open(new LocalFile(new FileInfo(Drawings("B2", "TouchDraw.tdd")), null)).GetAwaiter().GetResult();
+            var vDocument = (DrawingDocument)new DocumentService().Open(new LocalFile(new FileInfo(Drawings("B2", "TD.tdd")), null)).GetAwaiter().GetResult();
             Assert.Equal(StandardPageSizes.A4.SizeInPixels.Height, ((StandardDrawing)vDocument.Figure).PageSize.Height);
         }
 
@@ -191,7 +191,7 @@ namespace Program.Tests.App
 
             MoveOrCopy(true);
             app.WaitFor(() => !File.Exists(Drawings("B6", vDrawing)));
-            Assert.True(File.Exists(Drawings("B6", "Target", "TouchDraw 2.tdd")));
+            Assert.True(File.Exists(Drawings("B6", "Target", "TD 2.tdd")));
             Assert.DoesNotContain(vDrawing, Tiles);
         }
 
@@ -242,7 +242,7 @@ namespace Program.Tests.App
         {
             string vDrawing = NewDrawing();
 
-            app.OnMain(() => app.Delegate.LaunchUrl = "touchdraw://open;file=" + Drawings(vDrawing));
+            app.OnMain(() => app.Delegate.LaunchUrl = "app://open;file=" + Drawings(vDrawing));
             app.WaitFor(() => app.Editor != null);
             Assert.Equal(vDrawing, app.Browser.SelectedFile.Name);
 

@@ -21,7 +21,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>E1, E2, E8, E9 and the pen: the editor opened from the started program's browser, used through its toolbars, menu and view.</summary>
+    /// <summary>E1, E2, E4, E5, E8, E9 and the pen: the editor opened from the started program's browser, used through its toolbars, menu and view.</summary>
     [Collection("App")]
     public class EditorTests : IDisposable
     {
@@ -89,9 +89,10 @@ namespace Program.Tests.App
             });
         }
 
-        private void Tools(string aRow)
+        /// <summary>Chooses the row on the menu of the Tools button, or of aButton.</summary>
+        private void Tools(string aRow, UIBarButtonItem aButton = null)
         {
-            app.Tap(Editor.ToolsButton);
+            app.Tap(aButton ?? Editor.ToolsButton);
             UITableView vMenu = app.Views().OfType<UITableView>().Last(_ => !_.Hidden);
             UITableViewCell vCell = vMenu.Subviews.OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == aRow);
             app.Tap(vMenu, 10, vCell.Frame.Y + 22);
@@ -117,6 +118,27 @@ namespace Program.Tests.App
             app.Tap(Editor.DrawingsButton);
             Assert.Null(app.Editor);
             Open();
+            Assert.Equal(vBoth, Figures(View.Drawing));
+        }
+
+        [Fact]
+        public void AnArrangementAndAnAdjustmentFromTheirMenusChangeTheSelectionAndAreUndone()
+        {
+            Choose("rectangle");
+            Drag(20, 40, 60, 60);
+            Choose("select");
+            Drag(5, 5, 200, 200);
+            Assert.Equal(2, View.SelectionCount);
+
+            const string vBoth = "RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(20, 40, 40, 20)";
+            Tools("Align Left", Editor.ArrangementButton);
+            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(10, 40, 40, 20)", Figures(View.Drawing));
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(vBoth, Figures(View.Drawing));
+
+            Tools("Add", Editor.AdjustmentButton);
+            Assert.Equal("PathShapeFigureEWRectangle(10, 10, 50, 50)", Figures(View.Drawing));
+            app.Tap(Editor.UndoButton);
             Assert.Equal(vBoth, Figures(View.Drawing));
         }
 

@@ -73,10 +73,16 @@ namespace Program.Tests.App
             app.Tap(aTable, 10, vCell.Frame.Y + 22);
         }
 
+        /// <summary>The button titled aTitle on the browser's bottom toolbar.</summary>
+        private UIBarButtonItem Button(string aTitle)
+        {
+            return app.Browser.DetailViewController.DetailView.BottomToolbar.Items.Single(_ => _.Title == aTitle);
+        }
+
         /// <summary>Chooses the options on the browser's export menu, then Email; gives the attachment's data, type and name.</summary>
         private Tuple<byte[], string, string> Mail(params string[] aRows)
         {
-            app.OnMain(() => ExportMenu.Show(exportButton, () => new ExportAction(exportButton).InvokeAsync(app.Browser)));
+            app.Tap(Button("Export"));
             foreach (string vRow in aRows)
                 TapRow(Menu(), vRow);
             TapRow(Menu(), "Email");
@@ -202,32 +208,28 @@ namespace Program.Tests.App
         public void PrintingTheSelectedDrawingSendsItsPdfToThePrinter()
         {
             VFSFile vFile = SelectDrawing();
-            var vEntry = new BrowserPrintEntry(app.Browser);
-            Assert.True(vEntry.Enabled);
-            var vMenu = new StandardMenuGroup("menu", "Menu");
-            var vTools = new StandardMenuGroup("tools", "Tools");
-            vTools.AddEntry(vEntry);
-            vMenu.AddEntry(vTools);
-            var vController = new MTMenuViewController(vMenu, null);
-            var vNavigation = new UINavigationController(vController);
-            app.OnMain(() => ScreenSize.TopMostController().PresentViewController(vNavigation, false, null));
             string vPrinted = Path.Combine(home, "Printer", "Plan");
             if (File.Exists(vPrinted))
                 File.Delete(vPrinted);
 
             int vAlerts = app.Views().OfType<UIAlertView>().Count();
 
-            app.Tap(vController.TableView, 10, 22);
+            app.Tap(Button("Move"));
+            var vController = (UIViewController)Menu().NextResponder;
+            TapRow(Menu(), "Print");
             app.WaitFor(() => File.Exists(vPrinted));
             Assert.Contains("/MediaBox [0 0 200 100]", File.ReadAllText(vPrinted, Encoding.Latin1));
             // The printer options closed the print page, and the printing notice is gone.
-            app.WaitFor(() => vNavigation.TopViewController == vController);
+            app.WaitFor(() => vController.NavigationController.TopViewController == vController);
             Assert.Equal(vAlerts, app.Views().OfType<UIAlertView>().Count());
-            app.OnMain(() => vNavigation.DismissViewController(false, null));
+            app.OnMain(() => app.Browser.MasterViewController.DismissPopover());
 
+            // A folder is not printed: its menu has no Print row.
             Directory.CreateDirectory(Path.Combine(drawings, "Folder"));
             Select(new LocalDirectory(new DirectoryInfo(drawings)).Children.Single(_ => _.Name == "Folder"));
-            Assert.False(vEntry.Enabled);
+            app.Tap(Button("Move"));
+            Assert.DoesNotContain(Menu().Subviews.OfType<UITableViewCell>(), _ => _.TextLabel.Text == "Print");
+            app.OnMain(() => app.Browser.MasterViewController.DismissPopover());
         }
 
         [Fact]
@@ -238,7 +240,7 @@ namespace Program.Tests.App
             app.OnMain(() => app.Browser.ShowFeedbackViewController());
             var vFeedback = (FeedbackViewController)((UINavigationController)vMaster.PresentedViewController).TopViewController;
             app.Tap(vFeedback.TableView, 10, 22);
-            Assert.Equal("TouchDraw Feedback", ((MFMailComposeViewController)vFeedback.PresentedViewController).Subject);
+            Assert.Equal("TD Feedback", ((MFMailComposeViewController)vFeedback.PresentedViewController).Subject);
             app.OnMain(() => {
                 vFeedback.DismissViewController(false, null);
                 vMaster.DismissViewController(false, null);

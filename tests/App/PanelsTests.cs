@@ -148,12 +148,13 @@ namespace Program.Tests.App
         public void APolygonsSidesChangeThroughItsOverlay()
         {
             PolygonFigure vPolygon = Select<PolygonFigure>();
-            var vOverlay = new IncrementSingleIntegerValueOverlay(new RectangleF(10, 60, 180, 64), "Polygon", "Sides", new SetPolygonSidesAction(), () => 1, IncrementType.ADD);
-            app.OnMain(() => Editor.AddOverlay(vOverlay));
+            var vOverlay = app.Shown<IncrementSingleIntegerValueOverlay>();
             Type(vOverlay.Adjuster.Adapter.Field, "8");
             Assert.Equal(8, vPolygon.Sides);
             Tap(Titled<OverlayButton>(vOverlay, "+"));
             Assert.Equal(9, vPolygon.Sides);
+            Select<RectangleFigure>();
+            Assert.Null(vOverlay.Superview);
         }
 
         [Fact]
@@ -164,6 +165,11 @@ namespace Program.Tests.App
             UITableViewCell vWidth = app.Views().OfType<UITableViewCell>().First(_ => app.Views(_).OfType<UITextField>().Any(vField => vField.Text == "40"));
             Type(app.Views(vWidth).OfType<UITextField>().Single(), "70");
             Assert.Equal(70, vBox.Width);
+
+            // The Fill row pushes the fill panel.
+            UITableViewCell vFill = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == "Fill");
+            app.Tap(vFill.Superview, 10, vFill.Frame.Y + 22);
+            Assert.IsType<MTFillViewController>(((UIViewController)vFill.Superview.NextResponder).NavigationController.TopViewController);
         }
 
         /// <summary>Whether the drawing view, drawn while panning, draws text.</summary>

@@ -1,10 +1,15 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
+using GalviZo;
+using GalviZo.Local;
 using IxdeRia.Core;
+using IxdeRia.Document;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
 using IxdeRia.Import.EMF;
+using Meltetix.Document;
 using Xunit;
 
 namespace Program.Tests.Import
@@ -53,7 +58,7 @@ namespace Program.Tests.Import
             Assert.Equal(new[] { aColorRef & 0xFF, (aColorRef >> 8) & 0xFF, aColorRef >> 16 }, new[] { aColor.R, aColor.G, aColor.B });
         }
 
-        private static byte[] Emf()
+        internal static byte[] Emf()
         {
             return Cat(
                 Emr(1, Ints(new int[20])),
@@ -155,6 +160,25 @@ namespace Program.Tests.Import
         {
             byte[] vBytes = Emf();
             Assert.Throws<EndOfStreamException>(() => Import(vBytes.Take(vBytes.Length - 30).ToArray(), false));
+        }
+    }
+
+    /// <summary>F4 in the started program: a metafile opens as a drawing through the document handlers of the start.</summary>
+    [Collection("App")]
+    public class MetafileOpenTests
+    {
+        [Fact]
+        public async Task AnEmfFileOpensAsADrawingOfItsFigures()
+        {
+            using (var vFolder = new TempFolder())
+            {
+                File.WriteAllBytes(vFolder.Combine("Plan.emf"), MetafileImportTests.Emf());
+                var vStorage = new VFSDocumentStorage(new LocalDirectory(new DirectoryInfo(vFolder.Path)).Children.Single());
+                var vDrawing = ((DrawingDocument)await new DocumentService().Open(vStorage)).DrawingRoot;
+
+                Assert.Equal("Plan", ((Figure)vDrawing).Name);
+                Assert.Equal(new[] { typeof(RectangleFigure), typeof(OvalFigure), typeof(PathLineFigure) }, vDrawing.AllFigures.Select(_ => _.GetType()));
+            }
         }
     }
 }

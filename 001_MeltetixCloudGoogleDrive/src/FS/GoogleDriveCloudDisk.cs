@@ -16,7 +16,7 @@ namespace Meltetix.Cloud.FS
         /// The program's API key, and the token signing in gives. Signing in to Google is not part
         /// of the program: this token stands in for it (the stand-in server takes any).
         /// </summary>
-        public static string ApiKey = "touchdraw";
+        public static string ApiKey = "app-key";
         public static string Token = "signed-in";
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace Meltetix.TouchDraw.Clipboard {
 	/// types the app pastes from other apps.
 	/// </summary>
 	public static class TDClipboard {
-		public const string DRAWING_TYPE = "com.meltetix.touchdraw.drawing";
+		public const string DRAWING_TYPE = "com.meltetix.drawing";
 		public const string STRING_TYPE = "public.utf8-plain-text";
 		public const string IMAGE_TYPE = "public.png";
 		public const string IMAGE_IO_IMAGE_TYPE = "public.jpeg";

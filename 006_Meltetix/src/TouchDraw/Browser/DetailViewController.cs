@@ -50,7 +50,8 @@ namespace Meltetix.TouchDraw.Browser
 				fileActions [0] = new UIBarButtonItem ("Duplicate", UIBarButtonItemStyle.Plain, vBrowser.HandleDuplicateButtonPressed),
 				fileActions [1] = new UIBarButtonItem ("Delete", UIBarButtonItemStyle.Plain, vBrowser.HandleDeleteButtonPressed),
 				fileActions [2] = new UIBarButtonItem ("Move", UIBarButtonItemStyle.Plain, vBrowser.HandleSendButtonPressed),
-				fileActions [3] = new UIBarButtonItem ("Star", UIBarButtonItemStyle.Plain, vBrowser.HandleStarButtonPressed)
+				fileActions [3] = new UIBarButtonItem ("Star", UIBarButtonItemStyle.Plain, vBrowser.HandleStarButtonPressed),
+				new UIBarButtonItem ("Export", UIBarButtonItemStyle.Plain, vBrowser.HandleExportButtonPressed)
 			};
 
 			detailView.BrowserView.FileSelectedListeners += (aFile, aIndex) => parentController.MasterViewController.SelectedDirectory (directory, aIndex);

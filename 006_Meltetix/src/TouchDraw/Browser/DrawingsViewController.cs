@@ -21,6 +21,7 @@ using Meltetix.TouchDraw.Library;
 using System.Threading;
 using Meltetix.TouchDraw.Chooser.Actions;
 using Meltetix.TouchDraw.Browser.Actions;
+using Meltetix.TouchDraw.Export;
 using Meltetix.TouchDraw.Misc;
 
 namespace Meltetix.TouchDraw.Browser
@@ -588,6 +589,15 @@ namespace Meltetix.TouchDraw.Browser
                 shareMoveMenu = new Popovers.ShareMoveMenu (this);
                 mvc.PresentPopoverControllerAsync (aSender, shareMoveMenu);
             }
+        }
+
+        /// <summary>
+        /// The export options; a target exports the selected drawing.
+        /// </summary>
+        public void HandleExportButtonPressed (object aSender, EventArgs aEventArgs)
+        {
+            UIBarButtonItem vButton = (UIBarButtonItem)aSender;
+            ExportMenu.Show (vButton, () => new ExportAction (vButton).InvokeAsync (this));
         }
 
         /// <summary>

@@ -6,10 +6,13 @@ using MonoTouch.Foundation;
 using MonoTouch.UIKit;
 
 using IxdeRia;
+using IxdeRia.Actions;
 using IxdeRia.Core;
 using IxdeRia.Document;
+using IxdeRia.Figures;
 using IxdeRia.Persistence;
 using IxdeRia.Tools;
+using Meltetix.Menus;
 using Meltetix.MonoTouch;
 using Meltetix.MonoTouch.Menus;
 using Meltetix.MonoTouch.Overlays;
@@ -158,6 +161,10 @@ namespace Meltetix.TouchDraw.Editor
 			AddSubview(rulerCornerView);
 
 			overlayManager = new OverlayManager(this);
+			polygonSidesOverlay = new IncrementSingleIntegerValueOverlay(new RectangleF(10, 60, 180, 64), "Polygon", "Sides", new SetPolygonSidesAction(), () => 1, IncrementType.ADD);
+			starPointsOverlay = new IncrementSingleIntegerValueOverlay(new RectangleF(10, 60, 180, 64), "Star", "Points", new SetStarPointsAction(), () => 1, IncrementType.ADD);
+			cornerSizeOverlay = new IncrementSingleFloatValueOverlay(new RectangleF(10, 60, 180, 64), "Rounded Rectangle", "Corner Radius", new SetRoundedCornerAction(), () => 1, IncrementType.ADD);
+			drawingView.DrawingView.SelectionChanged += HandleSelectionChanged;
 			penAdapter = new PenAdapter(drawingView, new TDPenEventHandler(drawingView, drawingView.DrawingView));
 		}
 
@@ -169,7 +176,10 @@ namespace Meltetix.TouchDraw.Editor
 		/// Whether the adjustment overlays show for the selection.
 		/// </summary>
 		public bool ShowOverlays {
-			set { this.showOverlays = value; }
+			set {
+				this.showOverlays = value;
+				HandleSelectionChanged(this.drawingView.DrawingView);
+			}
 		}
 
 		public OverlayManager OverlayManager {
@@ -359,6 +369,25 @@ namespace Meltetix.TouchDraw.Editor
 		public void RemoveOverlay(Overlay aOverlay)
 		{
 			this.overlayManager.RemoveOverlay(aOverlay);
+		}
+
+		/// <summary>
+		/// While the overlays show, the polygon sides, star points and corner size overlays are
+		/// shown as long as the selection holds a figure they adjust.
+		/// </summary>
+		private void HandleSelectionChanged(DrawingView aView)
+		{
+			ShowOverlay(this.polygonSidesOverlay, aView.SelectedFigures.OfType<PolygonFigure>().Any());
+			ShowOverlay(this.starPointsOverlay, aView.SelectedFigures.OfType<StarFigure>().Any());
+			ShowOverlay(this.cornerSizeOverlay, aView.SelectedFigures.OfType<RoundedCorner>().Any());
+		}
+
+		private void ShowOverlay(Overlay aOverlay, bool aApplies)
+		{
+			if (this.showOverlays && aApplies)
+				AddOverlay(aOverlay);
+			else
+				RemoveOverlay(aOverlay);
 		}
 
 		/// <summary>

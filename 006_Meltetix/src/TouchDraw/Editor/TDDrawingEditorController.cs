@@ -18,6 +18,8 @@ using IxdeRia.Document;
 using IxdeRia.Graphics;
 using IxdeRia.Persistence;
 using IxdeRia.Actions;
+using IxdeRia.Actions.Adjustment;
+using IxdeRia.Actions.Arrangement;
 using Meltetix.Actions;
 using Meltetix.Document;
 using Meltetix.TouchDraw.Browser.Actions;
@@ -492,15 +494,61 @@ namespace Meltetix.TouchDraw.Editor
 		{
 			if (infoMenu == null)
 				infoMenu = new InfoMenu(editor, editor.TouchDrawView.DrawingView);
-			ShowPopover("info", infoMenu, editor.InfoButton);
+			// Its fill and stroke rows push their panels.
+			ShowPopover("info", infoMenu.NavigationController ?? new UINavigationController(infoMenu), editor.InfoButton);
 		}
 
+		/// <summary>
+		/// The adjustments of the selection: flip, rotate and the path commands.
+		/// </summary>
 		public void HandleAdjustment(object sender, EventArgs args)
 		{
+			Section vMenu = new Section("adjustment") { Name = "Adjust" };
+			vMenu.Add(new ComplexContextualActionElement("fliphorizontal", () => new FlipAction(true)) { Name = "Flip Horizontal" });
+			vMenu.Add(new ComplexContextualActionElement("flipvertical", () => new FlipAction(false)) { Name = "Flip Vertical" });
+			vMenu.Add(new ComplexContextualActionElement("rotateleft", () => new RotateAction(-90)) { Name = "Rotate Left" });
+			vMenu.Add(new ComplexContextualActionElement("rotateright", () => new RotateAction(90)) { Name = "Rotate Right" });
+			vMenu.Add(new ComplexContextualActionElement("converttopath", () => new ConvertToPathAction()) { Name = "Convert to Path" });
+			vMenu.Add(new ComplexContextualActionElement("closepath", () => new ClosePathAction()) { Name = "Close Path" });
+			vMenu.Add(new ComplexContextualActionElement("openpath", () => new OpenPathAction()) { Name = "Open Path" });
+			vMenu.Add(new ComplexContextualActionElement("joinpaths", () => new JoinPathsAction()) { Name = "Join Paths" });
+			vMenu.Add(new ComplexContextualActionElement("separatepath", () => new SeperatePathAction()) { Name = "Separate Path" });
+			vMenu.Add(new ComplexContextualActionElement("splitsegments", () => new SplitAllSegmentsAction()) { Name = "Split All Segments" });
+			vMenu.Add(new ComplexContextualActionElement("compoundpath", () => new MakeCompoundPathAction()) { Name = "Make Compound Path" });
+			vMenu.Add(new ComplexContextualActionElement("add", () => new BooleanPathAction(PathActionType.Add)) { Name = "Add" });
+			vMenu.Add(new ComplexContextualActionElement("subtract", () => new BooleanPathAction(PathActionType.Subtract)) { Name = "Subtract" });
+			vMenu.Add(new ComplexContextualActionElement("intersect", () => new BooleanPathAction(PathActionType.Intersect)) { Name = "Intersect" });
+			vMenu.Add(new ComplexContextualActionElement("xor", () => new BooleanPathAction(PathActionType.XOr)) { Name = "Exclusive Or" });
+			vMenu.Add(new ComplexContextualActionElement("trimpaths", () => new TrimPathsAction()) { Name = "Trim Paths" });
+			vMenu.Add(new ComplexContextualActionElement("fitcurve", () => new FitCurve()) { Name = "Fit Curve" });
+			vMenu.Add(new ComplexContextualActionElement("texttopaths", () => new TextToPathsAction()) { Name = "Text to Paths" });
+			PopoverMenu.Show(vMenu, editor.AdjustmentButton, editor.TouchDrawView.DrawingView);
 		}
 
+		/// <summary>
+		/// The arrangement of the selection: align, distribute, pack, order, group and lock.
+		/// </summary>
 		public void HandleArrangement(object sender, EventArgs args)
 		{
+			Section vMenu = new Section("arrangement") { Name = "Arrange" };
+			vMenu.Add(new ComplexContextualActionElement("alignleft", () => new AlignLeftAction()) { Name = "Align Left" });
+			vMenu.Add(new ComplexContextualActionElement("alignhorizontalcenter", () => new AlignHorizontalCenterAction()) { Name = "Align Horizontal Center" });
+			vMenu.Add(new ComplexContextualActionElement("alignright", () => new AlignRightAction()) { Name = "Align Right" });
+			vMenu.Add(new ComplexContextualActionElement("aligntop", () => new AlignTopAction()) { Name = "Align Top" });
+			vMenu.Add(new ComplexContextualActionElement("alignverticalcenter", () => new AlignVerticalCenterAction()) { Name = "Align Vertical Center" });
+			vMenu.Add(new ComplexContextualActionElement("alignbottom", () => new AlignBottomAction()) { Name = "Align Bottom" });
+			vMenu.Add(new ComplexContextualActionElement("distributehorizontal", () => new DistributeAction(DistributionType.Horizontal)) { Name = "Distribute Horizontally" });
+			vMenu.Add(new ComplexContextualActionElement("distributevertical", () => new DistributeAction(DistributionType.Vertical)) { Name = "Distribute Vertically" });
+			vMenu.Add(new ComplexContextualActionElement("pack", () => new PackAction()) { Name = "Pack" });
+			vMenu.Add(new ComplexContextualActionElement("front", () => new MoveToFrontAction()) { Name = "Bring to Front" });
+			vMenu.Add(new ComplexContextualActionElement("back", () => new MoveToBackAction()) { Name = "Send to Back" });
+			vMenu.Add(new ComplexContextualActionElement("forward", () => new MoveForwardAction()) { Name = "Bring Forward" });
+			vMenu.Add(new ComplexContextualActionElement("backward", () => new MoveBackwardAction()) { Name = "Send Backward" });
+			vMenu.Add(new ComplexContextualActionElement("group", () => new GroupAction()) { Name = "Group" });
+			vMenu.Add(new ComplexContextualActionElement("ungroup", () => new UngroupAction()) { Name = "Ungroup" });
+			vMenu.Add(new ComplexContextualActionElement("lock", () => new LockAction()) { Name = "Lock" });
+			vMenu.Add(new ComplexContextualActionElement("unlock", () => new UnlockAction()) { Name = "Unlock" });
+			PopoverMenu.Show(vMenu, editor.ArrangementButton, editor.TouchDrawView.DrawingView);
 		}
 
 		public void HandleUndo(object sender, EventArgs args)

@@ -15,7 +15,7 @@ namespace Meltetix.TouchDraw.Registration
 		/// </summary>
 		public static string GetString(this Product aProduct)
 		{
-			return "TouchDraw";
+			return aProduct.ToString();
 		}
 	}
 }
