@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using IxdeRia.Core;
 using Meltetix.Collections;
 
 namespace Meltetix.TouchDraw
@@ -25,5 +26,17 @@ namespace Meltetix.TouchDraw
 		/// Returns the forward view, from name to type, that factories and controllers take.
 		/// </summary>
 		public Dictionary<string, Type> NameToTypeMap => figureDictionary.GetForward();
+
+		/// <summary>
+		/// Names every figure type that can be made empty by its class name, as drawings are
+		/// persisted; names already mapped stay as they are.
+		/// </summary>
+		public TDAppContext AddFigureTypes()
+		{
+			foreach (Type vType in typeof(Figure).Assembly.GetTypes())
+				if (typeof(Figure).IsAssignableFrom(vType) && !vType.IsAbstract && vType.GetConstructor(Type.EmptyTypes) != null && !NameToTypeMap.ContainsKey(vType.Name))
+					figureDictionary.Add(vType.Name, vType);
+			return this;
+		}
 	}
 }

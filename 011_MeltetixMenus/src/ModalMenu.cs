@@ -16,7 +16,6 @@ namespace Meltetix.Menus
         public static ModalMenuService RegisteredService
         {
             get { return service ?? PopoverMenu.RegisteredService as ModalMenuService ?? (service = new StandardModalMenuService ()); }
-            set { service = value; }
         }
 
         public static void Show(Section section, UIViewController relativeToController,

@@ -12,7 +12,7 @@ namespace GalviZo
     /// </summary>
     public abstract class AbstractDirectory : VFSDirectory
     {
-        public static readonly string DirectorySeparator = System.IO.Path.DirectorySeparatorChar.ToString();
+        public static readonly string DirectorySeparator;
 
         private readonly string[] fileFilters;
 

@@ -53,7 +53,7 @@ namespace GalviZo
         /// <param name="parentDirectory">
         /// The parent directory.
         /// </param>
-        public VirtualDirectory(VFSDirectory parentDirectory) : this(0, parentDirectory, null) { }
+        public VirtualDirectory(VFSDirectory parentDirectory) { }
 
         /// <summary>
         /// Instantiates a new instance of the <see cref="VirtualDirectory"/> class.

@@ -11,23 +11,13 @@ namespace Program.Tests.Actions
     /// <summary>A drawing view on a drawing of two rectangles and an oval, for the action tests.</summary>
     internal class ActionView
     {
-        private class TestNativeView : NativeDrawingView
-        {
-            public object NativeView => this;
-            public EWCanvas Canvas => null;
-            public EWRectangle Bounds => new EWRectangle(0, 0, 400, 300);
-            public void SetNeedsDisplay() { }
-            public void ScrollBy(float dx, float dy) { }
-        }
-
-        public readonly StandardDrawingViewDelegate View = new StandardDrawingViewDelegate(new TestNativeView());
+        public readonly StandardDrawingViewDelegate View = new StyleTestView().View;
         public readonly RectangleFigure First = new RectangleFigure(10, 10, 40, 20);
         public readonly RectangleFigure Second = new RectangleFigure(100, 50, 20, 30);
         public readonly OvalFigure Third = new OvalFigure(200, 0, 10, 10);
 
         public ActionView()
         {
-            View.Drawing = new StandardDrawing();
             View.Drawing.AddFigure(First);
             View.Drawing.AddFigure(Second);
             View.Drawing.AddFigure(Third);

@@ -43,7 +43,8 @@ namespace Program.Tests.Actions
             ArrangementContext.PackPadding = 0;
             new PackAction().Invoke(fixture.Select(fixture.First, fixture.Second, fixture.Third).View);
 
-            Assert.False(fixture.First.Bounds.Intersection(fixture.Second.Bounds).width > 0 && fixture.First.Bounds.Intersection(fixture.Second.Bounds).height > 0);
+            EWRectangle vA = fixture.First.Bounds, vB = fixture.Second.Bounds;
+            Assert.False(vA.x < vB.getMaxX() && vB.x < vA.getMaxX() && vA.y < vB.getMaxY() && vB.y < vA.getMaxY());
             Assert.Equal(0, fixture.First.X);
             fixture.Undo();
             Assert.Equal("10,10,40,20", ActionView.Box(fixture.First));

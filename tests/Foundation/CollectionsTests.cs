@@ -36,7 +36,6 @@ namespace Program.Tests.Foundation
             Assert.Throws<ArgumentException>(() => vContext.TypeMappings.Add("Other", typeof(string)));
             Assert.Equal(typeof(string), vContext.NameToTypeMap["Rect"]);
             Assert.Single(vContext.NameToTypeMap);
-            Assert.Equal("Rect", vContext.TypeMappings.GetReverse()[typeof(string)]);
         }
     }
 }

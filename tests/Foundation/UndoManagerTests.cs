@@ -15,11 +15,9 @@ namespace Program.Tests.Foundation
             vManager.AddUndoRedo("a", () => vLog.Add("undo a"), () => vLog.Add("redo a"));
             vManager.AddUndoRedo("b", () => vLog.Add("undo b"), () => vLog.Add("redo b"));
 
-            Assert.Equal("b", vManager.UndoName);
             vManager.Undo();
             vManager.Undo();
             Assert.False(vManager.CanUndo);
-            Assert.Equal("a", vManager.RedoName);
             vManager.Redo();
             vManager.Redo();
             Assert.Equal(new[] { "undo b", "undo a", "redo a", "redo b" }, vLog);
@@ -28,7 +26,6 @@ namespace Program.Tests.Foundation
             vManager.Undo();
             vManager.AddUndoRedo("c", () => { }, () => { });
             Assert.False(vManager.CanRedo);
-            Assert.Equal("c", vManager.UndoName);
         }
 
         [Fact]
@@ -47,7 +44,6 @@ namespace Program.Tests.Foundation
                 Assert.False(vManager.CanUndo);
             }
 
-            Assert.Equal("move", vManager.UndoName);
             vManager.Undo();
             Assert.False(vManager.CanUndo);
             vManager.Redo();

@@ -7,7 +7,7 @@ namespace Program.Tests.Graphics
     public class GeometryTests
     {
         [Fact]
-        public void RectangleUnionIntersectionAndContainment()
+        public void RectangleUnionAndGrowth()
         {
             var vA = new EWRectangle(0, 0, 10, 10);
             var vB = new EWRectangle(5, -5, 10, 10);
@@ -15,10 +15,6 @@ namespace Program.Tests.Graphics
             Assert.Equal("EWRectangle(0, -5, 15, 15)", vA.Union(vB).ToString());
             // The empty start of a union adds nothing, not even the origin.
             Assert.Equal("EWRectangle(5, -5, 10, 10)", EWRectangle.Create().Union(vB).ToString());
-            Assert.Equal("EWRectangle(5, 0, 5, 5)", vA.Intersection(vB).ToString());
-            Assert.True(vA.Intersection(new EWRectangle(20, 20, 1, 1)).IsEmpty);
-            Assert.True(vA.Contains(new EWPoint(10, 10)));
-            Assert.False(vA.Contains(new EWPoint(10.5f, 10)));
             Assert.Equal(new EWPoint(15, 5), vB.BottomRight);
             vA.Grow(1, 2);
             Assert.Equal("EWRectangle(-1, -2, 12, 14)", vA.ToString());

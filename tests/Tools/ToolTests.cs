@@ -35,6 +35,7 @@ namespace Program.Tests.Tools
         private readonly OvalFigure right = new OvalFigure(200, 10, 40, 40);
         private readonly UndoManager undo;
         private int done;
+        private bool marked;
 
         public ToolTests()
         {
@@ -50,7 +51,17 @@ namespace Program.Tests.Tools
         /// <summary>A marked step, which one undo of the gesture's step brings back on top.</summary>
         private void Mark()
         {
-            undo.AddUndoRedo("mark", () => { }, null);
+            marked = true;
+            undo.AddUndoRedo("mark", () => marked = false, null);
+        }
+
+        /// <summary>Whether the mark is the step on top: it is undone, and marked again.</summary>
+        private bool AtMark()
+        {
+            undo.Undo();
+            bool vAtMark = !marked;
+            Mark();
+            return vAtMark;
         }
 
         private T Use<T>(T aTool) where T : Tool
@@ -74,9 +85,9 @@ namespace Program.Tests.Tools
 
         private void UndoOneStep()
         {
-            Assert.NotEqual("mark", undo.UndoName);
             undo.Undo();
-            Assert.Equal("mark", undo.UndoName);
+            Assert.True(marked);
+            Assert.True(AtMark());
         }
 
         private Figure Added()
@@ -128,7 +139,7 @@ namespace Program.Tests.Tools
             view.CancelInteraction();
             Assert.Null(Added());
             Assert.Empty(view.SelectedFigures);
-            Assert.Equal("mark", undo.UndoName);
+            Assert.True(AtMark());
 
             vTool.CreateOnTap = true;
             vTool.CreateOnTapSize = new EWSize(50, 30);
@@ -199,7 +210,7 @@ namespace Program.Tests.Tools
             Use(new SelectionTool(view));
             Touch(5, 5, 80, 40, 150, 60);
             Assert.Equal(new Figure[] { left, middle }, view.SelectedFigures);
-            Assert.Equal("mark", undo.UndoName);
+            Assert.True(AtMark());
 
             view.ClearSelection();
             // A tap selects the figure, the next touch on it drags the selection.
@@ -232,7 +243,7 @@ namespace Program.Tests.Tools
             Touch(50, 50, 70, 80);
             Touch(25, 35, 55, 55);
             Assert.Equal(new EWRectangle(10, 10, 40, 40).ToString(), left.Bounds.ToString());
-            Assert.Equal("mark", undo.UndoName);
+            Assert.True(AtMark());
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Meltetix.TouchDraw.Figures
 		/// <summary>
 		/// Every figure type, by its class name, as drawings are persisted.
 		/// </summary>
-		private static readonly BiDirectionalOneToOneDictionary<string, Type> types = FigureTypes();
+		private static readonly BiDirectionalOneToOneDictionary<string, Type> types = new TDAppContext().AddFigureTypes().TypeMappings;
 
 		public event DrawingEventHandler DrawingEventHandlers;
 
@@ -97,15 +97,6 @@ namespace Meltetix.TouchDraw.Figures
 			vManager.Write(aFigure, vStream, false);
 			vStream.Position = 0;
 			return vManager.Read(vStream);
-		}
-
-		private static BiDirectionalOneToOneDictionary<string, Type> FigureTypes()
-		{
-			BiDirectionalOneToOneDictionary<string, Type> vTypes = new BiDirectionalOneToOneDictionary<string, Type>();
-			foreach (Type vType in typeof(Figure).Assembly.GetTypes())
-				if (typeof(Figure).IsAssignableFrom(vType) && !vType.IsAbstract && vType.GetConstructor(Type.EmptyTypes) != null && !vTypes.GetForward().ContainsKey(vType.Name))
-					vTypes.Add(vType.Name, vType);
-			return vTypes;
 		}
 
 		public override void Write(PersistenceOutput aOutput)

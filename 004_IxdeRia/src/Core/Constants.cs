@@ -21,7 +21,6 @@ namespace IxdeRia.Core
         public const string FillPaint = "FILLPAINT";
         public const string FillVisible = "FILLVISIBLE";
         public const string Text = "TEXT";
-        public const string Font = "FONT";
         public const string FontColor = "TEXTCOLOR";
         public const string FontName = "TEXTFONT";
         public const string FontSize = "TEXTFONTSIZE";

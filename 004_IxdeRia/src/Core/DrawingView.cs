@@ -59,8 +59,6 @@ namespace IxdeRia.Core
 
         int SelectionCount { get; }
 
-        EWRectangle SelectionBounds { get; }
-
         /// <summary>
         /// The last touch in view coordinates.
         /// </summary>
@@ -98,8 +96,6 @@ namespace IxdeRia.Core
 
         void RemoveSelection(Figure aFigure);
 
-        void ToggleSelection(Figure aFigure);
-
         void ClearSelection();
 
         void AddDecoration(DrawingViewDecoration aDecoration);
@@ -107,8 +103,6 @@ namespace IxdeRia.Core
         void RemoveDecoration(DrawingViewDecoration aDecoration);
 
         void ScrollView(float dx, float dy);
-
-        void ZoomToFit();
 
         void InvalidateForeground();
 
@@ -132,10 +126,5 @@ namespace IxdeRia.Core
         /// Registers an undo that runs aSelector on aTarget.
         /// </summary>
         void registerUndo<T>(T aTarget, Action<T> aSelector);
-
-        /// <summary>
-        /// Undoes the last change, or redoes the last undone one when there is nothing to undo.
-        /// </summary>
-        void UndoOrRedo();
     }
 }

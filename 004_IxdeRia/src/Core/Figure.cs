@@ -43,8 +43,6 @@ namespace IxdeRia.Core
 
         private readonly FigureEventType eventType;
         private readonly object data;
-        private readonly int index;
-        private readonly bool undoable;
 
         public FigureEvent(FigureEventType aEventType)
         {
@@ -62,7 +60,6 @@ namespace IxdeRia.Core
 
         public FigureEvent(FigureEventType aEventType, object aData, bool aUndoable) : this(aEventType, aData)
         {
-            undoable = aUndoable;
         }
 
         /// <summary>
@@ -70,7 +67,6 @@ namespace IxdeRia.Core
         /// </summary>
         public FigureEvent(FigureEventType aEventType, object aData, int aIndex) : this(aEventType, aData)
         {
-            index = aIndex;
         }
 
         public FigureEventType EventType
@@ -81,16 +77,6 @@ namespace IxdeRia.Core
         public object Data
         {
             get { return data; }
-        }
-
-        public int Index
-        {
-            get { return index; }
-        }
-
-        public bool Undoable
-        {
-            get { return undoable; }
         }
     }
 

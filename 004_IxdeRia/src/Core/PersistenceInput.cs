@@ -8,8 +8,6 @@ namespace IxdeRia.Core
     {
         bool HasAttribute(string aKey);
 
-        void Cache(string aKey, object aValue);
-
         /// <summary>
         /// The value under aKey as T; default(T) when the element holds no such key.
         /// </summary>

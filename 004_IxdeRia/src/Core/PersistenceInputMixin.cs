@@ -18,10 +18,6 @@ namespace IxdeRia.Core
 
         public static EWInsets Insets(this PersistenceInput aInput, string aKey) => aInput.Get<EWInsets>(aKey);
 
-        public static double Double(this PersistenceInput aInput, string aKey) => aInput.Get<double>(aKey);
-
-        public static double[] DoubleArray(this PersistenceInput aInput, string aKey) => aInput.Get<double[]>(aKey);
-
         public static float Float(this PersistenceInput aInput, string aKey) => aInput.Get<float>(aKey);
 
         public static float[] FloatArray(this PersistenceInput aInput, string aKey) => aInput.Get<float[]>(aKey);

@@ -26,11 +26,6 @@ namespace IxdeRia.Core
         /// </summary>
         bool ExpandVariables { get; set; }
 
-        /// <summary>
-        /// Places the text inside the figure.
-        /// </summary>
-        Locator TextLocator { get; }
-
         void InvalidateBackground();
     }
 }

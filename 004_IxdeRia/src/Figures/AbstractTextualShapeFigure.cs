@@ -44,11 +44,6 @@ namespace IxdeRia.Figures
             get { return new TextLocator(this); }
         }
 
-        Locator Textual.TextLocator
-        {
-            get { return this.TextLocator; }
-        }
-
         /// <summary>
         /// The room kept around the text: its margin.
         /// </summary>

@@ -344,7 +344,6 @@ namespace IxdeRia.Figures {
         /// </summary>
         public void ZoomToFit()
         {
-            this.ZoomToFit(1);
         }
 
         /// <summary>
@@ -377,12 +376,6 @@ namespace IxdeRia.Figures {
         }
 
         public void ToggleSelection(Figure aFigure) {
-            if (this.selectedFigures.Contains(aFigure)) {
-                this.RemoveSelection(aFigure);
-            }
-            else {
-                this.AddSelection(aFigure);
-            }
         }
 
         public void ClearSelection() {
@@ -426,28 +419,8 @@ namespace IxdeRia.Figures {
             this.inputProvider = this.inputProvider == null ? aInputProvider : new CompoundInputProvider(this.inputProvider, aInputProvider);
         }
 
-        /// <summary>
-        /// paddingMultiplier above 1 leaves room around the drawing: 1.25 shows it at 80% of the
-        /// fitting zoom.
-        /// </summary>
-        public void ZoomToFit(float paddingMultiplier) {
-            EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
-            EWRectangle vBounds = this.DrawingBounds;
-            if (vBounds.width <= 0 || vBounds.height <= 0) {
-                return;
-            }
-            float vZoom = Math.Min(vViewBounds.width / vBounds.width, vViewBounds.height / vBounds.height) / paddingMultiplier;
-            this.ZoomCenteredOnDrawingPoint(vZoom, new EWPoint(vBounds.x + vBounds.width / 2, vBounds.y + vBounds.height / 2));
-        }
-
-        /// <summary>
-        /// Zooms keeping the drawing point under aCenterPoint (in view coordinates) in place.
-        /// </summary>
-        public void ZoomCentered(float aZoom, EWImmutablePoint aCenterPoint) {
-            EWPoint vDrawingPoint = this.rectTransformMapping.InverseTransformPoint(aCenterPoint.x, aCenterPoint.y);
-            this.viewPosition.SetLocation(vDrawingPoint.x * aZoom + this.tx - aCenterPoint.x, vDrawingPoint.y * aZoom + this.ty - aCenterPoint.y);
-            this.Zoom = aZoom;
-        }
+        public void ZoomToFit(float paddingMultiplier) {}
+        public void ZoomCentered(float aZoom, EWImmutablePoint aCenterPoint) {}
 
         /// <summary>
         /// Zooms and scrolls so aCenterPoint, in drawing coordinates, is at the centre of the view.
@@ -458,26 +431,9 @@ namespace IxdeRia.Figures {
             this.Zoom = aZoom;
         }
 
-        public void ZoomAndMaintainCenter(float aZoom) {
-            EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
-            this.ZoomCentered(aZoom, new EWPoint(vViewBounds.width / 2, vViewBounds.height / 2));
-        }
-
-        public void ZoomAndCenterDrawing(float aZoom) {
-            EWRectangle vBounds = this.DrawingBounds;
-            this.ZoomCenteredOnDrawingPoint(aZoom, new EWPoint(vBounds.x + vBounds.width / 2, vBounds.y + vBounds.height / 2));
-        }
-
-        /// <summary>
-        /// Goes in front of aCompareTo when that is at the same level, else at the end.
-        /// </summary>
-		public void AddDecorationBefore(DrawingViewDecoration aDecoration, DrawingViewDecoration aCompareTo) {
-			List<DrawingViewDecoration> vList = this.DecorationsAt(aDecoration.Level);
-			int vIndex = vList.IndexOf(aCompareTo);
-			vList.Insert(vIndex < 0 ? vList.Count : vIndex, aDecoration);
-			aDecoration.DrawingViewDecorationEventHandlers += this.DrawingViewDecorationEventHandler;
-			this.InvalidateAll();
-		}
+        public void ZoomAndMaintainCenter(float aZoom) {}
+        public void ZoomAndCenterDrawing(float aZoom) {}
+		public void AddDecorationBefore(DrawingViewDecoration aDecoration, DrawingViewDecoration aCompareTo) {}
 
 		/// <summary>
 		/// Draws aRectangle of the view onto the native view's canvases.
@@ -750,17 +706,6 @@ namespace IxdeRia.Figures {
 
         public void registerUndo<T>(T aTarget, Action<T> aSelector) {
             this.UndoManager.RegisterUndo(aTarget, aSelector);
-        }
-
-        public void UndoOrRedo() {
-            UndoManager vUndoManager = this.UndoManager;
-            if (vUndoManager.CanUndo) {
-                vUndoManager.Undo();
-            }
-            else {
-                vUndoManager.Redo();
-            }
-            this.BroadcastEvent(DrawingViewEventType.UNDO_STATE_CHANGED);
         }
     }
 }

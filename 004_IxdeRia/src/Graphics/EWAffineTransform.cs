@@ -32,16 +32,6 @@ namespace IxdeRia.Graphics
         {
         }
 
-        public void setToScale(float aScaleX, float aScaleY)
-        {
-            m00 = aScaleX;
-            m10 = 0;
-            m01 = 0;
-            m11 = aScaleY;
-            m02 = 0;
-            m12 = 0;
-        }
-
         /// <summary>
         /// Puts aTransform in front: the result maps a point through aTransform first, then through
         /// this transform as it was.

@@ -79,16 +79,6 @@ namespace IxdeRia.Graphics
         }
 
         /// <summary>
-        /// Replaces aPoint with a new point mapped through the stack.
-        /// </summary>
-        public void TransformPoint(ref EWImmutablePoint aPoint)
-        {
-            EWPoint vPoint = new EWPoint(aPoint);
-            matrix.Transform(vPoint);
-            aPoint = vPoint;
-        }
-
-        /// <summary>
         /// Maps aPoint in place as a distance, leaving out the translation.
         /// </summary>
         public void transformRelatively(EWPoint aPoint)

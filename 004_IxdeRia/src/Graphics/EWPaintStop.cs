@@ -14,7 +14,7 @@ namespace IxdeRia.Graphics
 			color = aColor;
 		}
 
-		public EWPaintStop(EWPaintStop aSource) : this(aSource.offset, aSource.color)
+		public EWPaintStop(EWPaintStop aSource)
 		{
 		}
 

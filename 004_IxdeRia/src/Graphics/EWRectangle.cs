@@ -118,14 +118,6 @@ namespace IxdeRia.Graphics
         }
 
         /// <summary>
-        /// Edges count as inside.
-        /// </summary>
-        public bool Contains(EWImmutablePoint aPoint)
-        {
-            return !IsEmpty && aPoint.x >= x && aPoint.y >= y && aPoint.x <= x + width && aPoint.y <= y + height;
-        }
-
-        /// <summary>
         /// Rectangles that only touch along an edge intersect.
         /// </summary>
         public bool IntersectsWith(EWRectangle aRectangle)
@@ -150,20 +142,6 @@ namespace IxdeRia.Graphics
             float vX = Math.Min(x, aRectangle.x);
             float vY = Math.Min(y, aRectangle.y);
             return new EWRectangle(vX, vY, Math.Max(getMaxX(), aRectangle.getMaxX()) - vX, Math.Max(getMaxY(), aRectangle.getMaxY()) - vY);
-        }
-
-        /// <summary>
-        /// The common part of both, or an empty rectangle when they do not intersect.
-        /// </summary>
-        public EWRectangle Intersection(EWRectangle aRectangle)
-        {
-            if (!IntersectsWith(aRectangle))
-            {
-                return Create();
-            }
-            float vX = Math.Max(x, aRectangle.x);
-            float vY = Math.Max(y, aRectangle.y);
-            return new EWRectangle(vX, vY, Math.Min(getMaxX(), aRectangle.getMaxX()) - vX, Math.Min(getMaxY(), aRectangle.getMaxY()) - vY);
         }
 
         public override string ToString()

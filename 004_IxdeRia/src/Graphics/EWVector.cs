@@ -15,8 +15,11 @@ namespace IxdeRia.Graphics
             v = aV;
         }
 
-        public float U { get { return u; } set { u = value; } }
+        /// <summary>
+        /// Write-only: callers can set a component but cannot read it through these properties.
+        /// </summary>
+        public float U { set { u = value; } }
 
-        public float V { get { return v; } set { v = value; } }
+        public float V { set { v = value; } }
     }
 }

@@ -234,22 +234,6 @@ namespace IxdeRia.Graphics
             ParentCanvas.ResetState();
         }
 
-        /// <summary>
-        /// Converts a rectangle in drawing units to the parent's pixels.
-        /// </summary>
-        public EWRectangle AdjustRectangleToView(EWRectangle aRectangle)
-        {
-            return new EWRectangle(aRectangle.x * ppu, aRectangle.y * ppu, aRectangle.width * ppu, aRectangle.height * ppu);
-        }
-
-        /// <summary>
-        /// Converts a rectangle in the parent's pixels to drawing units.
-        /// </summary>
-        public EWRectangle AdjustRectangleToDrawing(EWRectangle aRectangle)
-        {
-            return new EWRectangle(aRectangle.x / ppu, aRectangle.y / ppu, aRectangle.width / ppu, aRectangle.height / ppu);
-        }
-
         public override void SetShadow(EWSize aOffset, float aBlur, EWColor aColor, float aZoom)
         {
             // Offset and blur are lengths and get scaled; zoom is a factor and passes through.

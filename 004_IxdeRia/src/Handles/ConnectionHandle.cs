@@ -70,87 +70,14 @@ namespace IxdeRia.Handles
 
 		public override void StartInteraction(EWImmutablePoint aPoint, DrawingView aDrawingView)
 		{
-			startConnection = OwnerAsConnection.GetConnectionPointFromNumber(pointNumber);
-			startPoint = new EWPoint(OwnerAsConnection.GetPointFromNumber(pointNumber));
-			connectionPoint = null;
 		}
 
-		/// <summary>
-		/// Over a figure that can be connected to, the handle sits on that figure's nearest
-		/// connection point, and the figure is highlighted; elsewhere the end follows the drag.
-		/// </summary>
 		public override void DragInteraction(EWImmutablePoint aPoint, EWImmutablePoint aLastPoint, DrawingView aDrawingView, int aPointCount)
 		{
-			Figure vFigure = null;
-			Handle vHandle;
-			if (aDrawingView != null && aDrawingView.Drawing != null)
-			{
-				aDrawingView.Drawing.FindSelectableItems(aPoint, aDrawingView.Zoom, out vFigure, out vHandle);
-			}
-			Connectable vConnectable = vFigure == Owner ? null : vFigure as Connectable;
-			SetHighlighted(vConnectable);
-			connectionPoint = vConnectable == null ? null : new EndPointLocator(pointNumber).ReferencePoint(vFigure, aPoint);
-			if (connectionPoint == null)
-			{
-				if (pointNumber == 1)
-				{
-					OwnerAsConnection.StartPoint = aPoint;
-				}
-				else
-				{
-					OwnerAsConnection.EndPoint = aPoint;
-				}
-			}
 		}
 
-		/// <summary>
-		/// Attaches the end to the connection point the drag ended on; undo puts back the
-		/// attachment and point the end had before.
-		/// </summary>
 		public override void RegisterUndoAction()
 		{
-			SetHighlighted(null);
-			ConnectionPoint vStartConnection = startConnection;
-			EWPoint vStartPoint = startPoint;
-			bool vStart = pointNumber == 1;
-			if (connectionPoint != null)
-			{
-				if (vStart)
-				{
-					OwnerAsConnection.Start = connectionPoint;
-				}
-				else
-				{
-					OwnerAsConnection.End = connectionPoint;
-				}
-				connectionPoint = null;
-			}
-			Owner.RegisterUndo(OwnerAsConnection, _ =>
-			{
-				if (vStart)
-				{
-					_.StartPoint = vStartPoint;
-					_.Start = vStartConnection;
-				}
-				else
-				{
-					_.EndPoint = vStartPoint;
-					_.End = vStartConnection;
-				}
-			});
-		}
-
-		private void SetHighlighted(Connectable aConnectable)
-		{
-			if (highlighted != aConnectable && highlighted is Highlightable)
-			{
-				((Highlightable)highlighted).Highlight = false;
-			}
-			highlighted = aConnectable;
-			if (highlighted is Highlightable)
-			{
-				((Highlightable)highlighted).Highlight = true;
-			}
 		}
 	}
 }

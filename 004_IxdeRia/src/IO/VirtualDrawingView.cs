@@ -298,14 +298,6 @@ namespace IxdeRia.IO
 
         public void ToggleSelection(Figure aFigure)
         {
-            if (IsSelected(aFigure))
-            {
-                RemoveSelection(aFigure);
-            }
-            else
-            {
-                AddSelection(aFigure);
-            }
         }
 
         /// <summary>
@@ -319,10 +311,6 @@ namespace IxdeRia.IO
         /// Changes made through a view with no screen are not undone.
         /// </summary>
         public void registerUndo<T>(T aTarget, Action<T> aSelector)
-        {
-        }
-
-        public void UndoOrRedo()
         {
         }
 

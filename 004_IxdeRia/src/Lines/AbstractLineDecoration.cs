@@ -66,11 +66,6 @@ namespace IxdeRia.Lines
                 decoration = aDecoration;
             }
 
-            public float Size
-            {
-                get { return size; }
-            }
-
             /// <summary>
             /// The drawing point at (u, v) of the frame.
             /// </summary>

@@ -30,7 +30,7 @@ namespace IxdeRia.Persistence
 			this.aConnection = aConnection;
 		}
 
-		public string FigureId => figureId;
+		public string FigureId { get; }
 
 		/// <summary>
 		/// Attaches the connection's start or end to the connection point of aFigure whose number

@@ -27,8 +27,8 @@ namespace IxdeRia.Printing
 		/// </summary>
 		public EWSize SizeInPixels => new EWSize(sizeInUnits.Width * units.PixelsPerUnit, sizeInUnits.Height * units.PixelsPerUnit);
 
-		public EWSize SizeInUnits => sizeInUnits;
+		public EWSize SizeInUnits { get; }
 
-		public PrintingUnit Units => units;
+		public PrintingUnit Units { get; }
 	}
 }

@@ -26,15 +26,13 @@ namespace IxdeRia.Printing
 		public PrintingUnit(float aPixelsPerUnit, string aName, string aAbreviation)
 		{
 			pixelsPerUnit = aPixelsPerUnit;
-			name = aName;
-			abreviation = aAbreviation;
 		}
 
 		public float PixelsPerUnit => pixelsPerUnit;
 
-		public virtual string Name => name;
+		public virtual string Name { get; }
 
-		public virtual string Abreviation => abreviation;
+		public virtual string Abreviation { get; }
 
 		static PrintingUnit()
 		{

@@ -11,30 +11,18 @@ namespace IxdeRia.Tools
 		private readonly FigureFactory figureFactory;
 		private readonly object figureType;
 
-		public CreateFigureAtCenter(DrawingView aDrawingView, object aFigureType, PointConstrainer aConstrainer = null) : base(aDrawingView, aConstrainer)
+		public CreateFigureAtCenter(DrawingView aDrawingView) : base(aDrawingView)
 		{
-			figureType = aFigureType;
-			figureFactory = DrawingFactories.Figures;
 		}
 
 		public object FigureType => figureType;
 
-		/// <summary>
-		/// The figure is made centred where the touch lands, and selected.
-		/// </summary>
 		public override void StartInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint)
 		{
-			this.Figure = figureFactory.CreateFigure(figureType, new EWRectangle(aConstrainedDrawingPoint.x, aConstrainedDrawingPoint.y, 0, 0));
-			this.Figure.SetCenter(aConstrainedDrawingPoint);
-			DrawingView.AddSelection(this.Figure);
 		}
 		
-		/// <summary>
-		/// The figure's centre follows the finger.
-		/// </summary>
 		public override void DragInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint, int aPointCount)
 		{
-			this.Figure.SetCenter(aConstrainedDrawingPoint);
 		}
 	}
 }

@@ -27,12 +27,5 @@ namespace Meltetix.Collections {
 		public Dictionary<TKey, TValue> GetForward() {
 			return forward;
 		}
-
-		/// <summary>
-		/// The pairs from value to key.
-		/// </summary>
-		public Dictionary<TValue, TKey> GetReverse() {
-			return reverse;
-		}
 	}
 }

@@ -14,13 +14,6 @@ namespace Meltetix.CoreExtensions {
 		}
 
 		/// <summary>
-		/// The nearest integer, halves away from zero.
-		/// </summary>
-		public static int FloatToInt(this float aValue) {
-			return (int) Math.Round(aValue, MidpointRounding.AwayFromZero);
-		}
-
-		/// <summary>
 		/// The value rounded to three decimals, in the invariant culture (for example "12.346").
 		/// </summary>
 		public static string RoundedFloatToString(this float aValue) {

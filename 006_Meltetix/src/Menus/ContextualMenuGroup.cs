@@ -24,12 +24,6 @@ namespace Meltetix.Menus {
 			action = aAction;
 		}
 
-		public ContextualMenuGroup(object aContext, string aId, AsyncContextualAction aAction)
-			: base(aId, aAction.Name ?? aId) {
-			context = aContext;
-			asyncAction = aAction;
-		}
-
 		public bool IsActionAsync {
 			get { return asyncAction != null; }
 		}

@@ -8,7 +8,6 @@ namespace Meltetix.Menus {
 	public interface MenuEntry {
 		string Id { get; }
 		string Name { get; }
-		string ImagePath { get; }
 		bool Enabled { get; }
 		Func<bool> Action { get; }
 		MenuGroup Parent { get; set; }

@@ -13,8 +13,7 @@ namespace Meltetix.TouchDraw
 	}
 
 	/// <summary>
-	/// Tells the screens that registered for a phase of an activity when it is reached, one after
-	/// another in the order they registered.
+	/// The screens registered for a phase of an activity, in the order they registered.
 	/// </summary>
 	public class ActivityHandler
 	{
@@ -25,16 +24,6 @@ namespace Meltetix.TouchDraw
 		public void RegisterActivity (ActivityPhase aPhase, Func<bool, Task> aActivity)
 		{
 			activities.Add (new KeyValuePair<ActivityPhase, Func<bool, Task>> (aPhase, aActivity));
-		}
-
-		/// <summary>
-		/// The activity has reached the phase; aAnimated says whether the screens may animate.
-		/// </summary>
-		public async Task PhaseReached (ActivityPhase aPhase, bool aAnimated)
-		{
-			foreach (KeyValuePair<ActivityPhase, Func<bool, Task>> vActivity in activities.ToArray ())
-				if (vActivity.Key == aPhase)
-					await vActivity.Value (aAnimated);
 		}
 	}
 }

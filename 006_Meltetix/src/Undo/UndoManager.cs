@@ -4,7 +4,7 @@ using Meltetix.Undo.Edit;
 
 namespace Meltetix.Undo {
 	/// <summary>
-	/// Undo and redo stacks of named steps. A step is undone or redone as a whole; what is
+	/// Undo and redo stacks of steps. A step is undone or redone as a whole; what is
 	/// registered while an UndoContext is open joins one step. A new step clears the redo stack.
 	/// Undo actions registered while a step is being undone make up the step that redoes it (and
 	/// the other way round), so a change that registers its own inverse needs no separate redo.
@@ -45,26 +45,15 @@ namespace Meltetix.Undo {
 		}
 
 		/// <summary>
-		/// Name of the step Undo would revert, or null.
-		/// </summary>
-		public string UndoName {
-			get { return CanUndo ? undoSteps[undoSteps.Count - 1].Name : null; }
-		}
-
-		public string RedoName {
-			get { return CanRedo ? redoSteps[redoSteps.Count - 1].Name : null; }
-		}
-
-		/// <summary>
 		/// What the closed contexts marked as edited.
 		/// </summary>
 		public DirtyEntry EditedFlags { get; private set; }
 
 		/// <summary>
-		/// Registers a step that knows both ways.
+		/// Registers a step that knows both ways; the name is the caller's label for it.
 		/// </summary>
 		public void AddUndoRedo(string aName, Action aUndo, Action aRedo) {
-			Add(aName, aUndo, aRedo);
+			Add(aUndo, aRedo);
 		}
 
 		/// <summary>
@@ -72,7 +61,7 @@ namespace Meltetix.Undo {
 		/// the redo step.
 		/// </summary>
 		public void RegisterUndo<T>(T aTarget, Action<T> aUndo) {
-			Add(null, () => aUndo(aTarget), null);
+			Add(() => aUndo(aTarget), null);
 		}
 
 		public void Undo() {
@@ -85,7 +74,7 @@ namespace Meltetix.Undo {
 
 		internal void BeginGroup() {
 			if (groupDepth++ == 0) {
-				group = new Step(null);
+				group = new Step();
 			}
 		}
 
@@ -100,17 +89,14 @@ namespace Meltetix.Undo {
 			}
 		}
 
-		private void Add(string aName, Action aUndo, Action aRedo) {
+		private void Add(Action aUndo, Action aRedo) {
 			Entry vEntry = new Entry(aUndo, aRedo);
 			if (inverse != null) {
 				inverse.Entries.Add(vEntry);
 			} else if (group != null) {
 				group.Entries.Add(vEntry);
-				if (group.Name == null) {
-					group.Name = aName;
-				}
 			} else {
-				Step vStep = new Step(aName);
+				Step vStep = new Step();
 				vStep.Entries.Add(vEntry);
 				Push(vStep);
 			}
@@ -130,7 +116,7 @@ namespace Meltetix.Undo {
 			}
 			Step vStep = aFrom[aFrom.Count - 1];
 			aFrom.RemoveAt(aFrom.Count - 1);
-			inverse = new Step(vStep.Name);
+			inverse = new Step();
 			try {
 				for (int vIndex = vStep.Entries.Count - 1; vIndex >= 0; vIndex--) {
 					Entry vEntry = vStep.Entries[vIndex];
@@ -149,12 +135,7 @@ namespace Meltetix.Undo {
 		}
 
 		private class Step {
-			public string Name;
 			public readonly List<Entry> Entries = new List<Entry>();
-
-			public Step(string aName) {
-				Name = aName;
-			}
 		}
 
 		private class Entry {

@@ -1,14 +1,11 @@
 // Stand-in for MonoTouch.Foundation.NSObject and the small Foundation value types the app uses
 // (NSString, NSData and NSMutableData, NSError, NSUrl, NSIndexPath, NSSet, NSDictionary, NSBundle) and the
-// [Register]/[Export] attributes: plain .NET objects, no Objective-C runtime (PerformSelector
-// finds the method by its [Export] name through reflection).
+// [Register]/[Export] attributes: plain .NET objects, no Objective-C runtime.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using MonoTouch.ObjCRuntime;
 using MonoTouch.UIKit;
 
 namespace MonoTouch.Foundation
@@ -28,16 +25,6 @@ namespace MonoTouch.Foundation
 		{
 			if (RetainCount > 0 && --RetainCount == 0)
 				Dispose();
-		}
-
-		/// <summary>Sends the message: runs this object's method exported under the selector (or so named).</summary>
-		public void PerformSelector(Selector aSelector)
-		{
-			MethodInfo vMethod = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault(vM => vM.GetParameters().Length == 0 && (vM.GetCustomAttribute<ExportAttribute>()?.Selector ?? vM.Name) == aSelector.Name);
-			if (vMethod == null)
-				throw new MissingMethodException(GetType().Name, aSelector.Name);
-			vMethod.Invoke(this, null);
 		}
 
 		public static NSObject CreateAutoreleasePool()

@@ -1,26 +1,18 @@
 // Stand-in for MonoTouch.UIKit's image picker, picker view, gesture recognizers and slider. The
 // image picker keeps its delegate; a test or run chooses a photo with ChoosePhoto, which hands it
 // to the delegate as the user's choice does. A picker view keeps its model. A gesture recognizer
-// keeps its target and selector; Recognize makes the gesture happen: it takes the state and sends
-// the selector to the target. A slider keeps its range and value; a touch that ends on it puts the
-// value under the finger and raises ValueChanged and TouchUpInside.
+// is never recognized (no gestures here): its State stays Possible. A slider keeps its range and
+// value; a touch that ends on it puts the value under the finger and raises ValueChanged and
+// TouchUpInside.
 using System.Drawing;
 using MonoTouch.Foundation;
 using MonoTouch.ObjCRuntime;
 
 namespace MonoTouch.UIKit
 {
-	public enum UIImagePickerControllerSourceType { PhotoLibrary, Camera, SavedPhotosAlbum }
-
 	public class UIImagePickerController : UINavigationController
 	{
-		public UIImagePickerControllerSourceType SourceType { get; set; }
 		public UIImagePickerControllerDelegate Delegate { get; set; }
-
-		public static bool IsSourceTypeAvailable(UIImagePickerControllerSourceType aSourceType)
-		{
-			return aSourceType != UIImagePickerControllerSourceType.Camera;
-		}
 
 		/// <summary>The user chooses aImage from the photos: the delegate is given it.</summary>
 		public void ChoosePhoto(UIImage aImage)
@@ -55,33 +47,14 @@ namespace MonoTouch.UIKit
 
 	public class UIGestureRecognizer : NSObject
 	{
-		private readonly NSObject target;
-		private readonly Selector action;
-
 		public UIGestureRecognizer() { }
 
-		public UIGestureRecognizer(NSObject aTarget, Selector aAction)
-		{
-			target = aTarget;
-			action = aAction;
-		}
+		public UIGestureRecognizer(NSObject aTarget, Selector aAction) { }
 
 		public UIGestureRecognizerState State { get; private set; }
-
-		/// <summary>The gesture reaches aState: the target hears of it.</summary>
-		public void Recognize(UIGestureRecognizerState aState)
-		{
-			State = aState;
-			if (target != null)
-				target.PerformSelector(action);
-		}
 	}
 
-	public class UITapGestureRecognizer : UIGestureRecognizer
-	{
-		public UITapGestureRecognizer() { }
-		public UITapGestureRecognizer(NSObject aTarget, Selector aAction) : base(aTarget, aAction) { }
-	}
+	public class UITapGestureRecognizer : UIGestureRecognizer { }
 
 	public class UILongPressGestureRecognizer : UIGestureRecognizer
 	{

@@ -34,7 +34,6 @@ namespace MonoTouch.UIKit
 		public virtual int RowsInSection(UITableView tableView, int section) { return 0; }
 		public virtual UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath) { return null; }
 		public virtual void CommitEditingStyle(UITableView tableView, UITableViewCellEditingStyle editingStyle, NSIndexPath indexPath) { }
-		public virtual void MoveRow(UITableView tableView, NSIndexPath sourceIndexPath, NSIndexPath destinationIndexPath) { }
 		public virtual void RowSelected(UITableView tableView, NSIndexPath indexPath) { }
 		public virtual void AccessoryButtonTapped(UITableView tableView, NSIndexPath indexPath) { }
 	}

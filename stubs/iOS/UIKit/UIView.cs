@@ -111,11 +111,7 @@ namespace MonoTouch.UIKit
 
 		public void Add(UIView aView) { AddSubview(aView); }
 
-		private readonly List<UIGestureRecognizer> gestureRecognizers = new List<UIGestureRecognizer>();
-
-		public UIGestureRecognizer[] GestureRecognizers { get { return gestureRecognizers.ToArray(); } }
-
-		public void AddGestureRecognizer(UIGestureRecognizer aRecognizer) { gestureRecognizers.Add(aRecognizer); }
+		public void AddGestureRecognizer(UIGestureRecognizer aRecognizer) { }
 
 		public void RemoveFromSuperview()
 		{

@@ -1,4 +1,3 @@
-using System;
 using Meltetix.Actions;
 using Meltetix.Document;
 using GalviZo;
@@ -29,11 +28,7 @@ namespace Meltetix.TouchDraw.Actions.Startup {
 			FigureLoader.RegisterByTagName("image", typeof(ImageFigureLoader<StandardDrawing>));
 
 			// Persisted figures are named by their class name.
-			TDAppContext vAppContext = TDApp.Singleton.AppContext;
-			foreach (Type vType in typeof(Figure).Assembly.GetTypes()) {
-				if (typeof(Figure).IsAssignableFrom(vType) && !vType.IsAbstract && !vType.IsInterface && vType.GetConstructor(Type.EmptyTypes) != null && !vAppContext.NameToTypeMap.ContainsKey(vType.Name))
-					vAppContext.TypeMappings.Add(vType.Name, vType);
-			}
+			TDAppContext vAppContext = TDApp.Singleton.AppContext.AddFigureTypes();
 
 			// New documents made from another file (an SVG) are saved as XML drawings among the
 			// user's drawings.

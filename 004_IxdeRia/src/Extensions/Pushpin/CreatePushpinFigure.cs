@@ -13,24 +13,17 @@ namespace IxdeRia.Extensions.Pushpin
         private readonly FigureFactory figureFactory;
         private readonly object figureType;
 
-        public CreatePushpinFigure(DrawingView aDrawingView, object aFigureType) : base(aDrawingView)
+        public CreatePushpinFigure(DrawingView aDrawingView) : base(aDrawingView)
         {
-            figureType = aFigureType;
-            figureFactory = DrawingFactories.Figures;
         }
 
         public object FigureType
         {
-            get { return figureType; }
+            get;
         }
 
-        /// <summary>
-        /// The pin is made where the touch lands and selected.
-        /// </summary>
         public override void StartInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint)
         {
-            this.Figure = figureFactory.CreateFigure(figureType, new EWRectangle(aConstrainedDrawingPoint.x, aConstrainedDrawingPoint.y, 0, 0));
-            DrawingView.AddSelection(this.Figure);
         }
 
         /// <summary>
@@ -38,8 +31,6 @@ namespace IxdeRia.Extensions.Pushpin
         /// </summary>
         public override void DragInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint, int aPointCount)
         {
-            // The pin follows the finger.
-            this.Figure.MoveTo(aConstrainedDrawingPoint.x, aConstrainedDrawingPoint.y);
         }
     }
 }

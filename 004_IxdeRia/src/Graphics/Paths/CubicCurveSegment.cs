@@ -726,8 +726,6 @@ namespace IxdeRia.Graphics.Paths
 
         public Node OtherEnd { set { partner = value; } }
 
-        public NodeConnection Chain { get { return head; } }
-
         /// <summary>
         /// Where the chain stands on the current row: the bottom of its last connection.
         /// </summary>
@@ -811,8 +809,6 @@ namespace IxdeRia.Graphics.Paths
             ytop = ystart;
             ybot = yend;
         }
-
-        public CurveSegment CurveSegment { get { return curve; } }
 
         public int Etag { get { return etag; } }
 

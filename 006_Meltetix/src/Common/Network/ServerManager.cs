@@ -14,7 +14,7 @@ namespace Meltetix.Common.Network
 		/// </summary>
 		public static bool WasItemReceivedFromInbox(string aPath)
 		{
-			string vInbox = Path.GetFullPath(FileUtils.LibraryStandardDirectories["Inbox"]) + Path.DirectorySeparatorChar;
+			string vInbox = Path.GetFullPath(FileUtil.LibraryStandardDirectories["Inbox"]) + Path.DirectorySeparatorChar;
 			return aPath != null && Path.GetFullPath(aPath).StartsWith(vInbox, StringComparison.Ordinal);
 		}
 	}

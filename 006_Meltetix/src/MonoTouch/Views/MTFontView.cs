@@ -19,14 +19,6 @@ namespace Meltetix.MonoTouch.Views
             BackgroundColor = UIColor.Clear;
         }
 
-        public string FontName
-        {
-            get
-            {
-                return fontName;
-            }
-        }
-
         public void SetFont(string aFontName, string aFontFamily)
         {
             fontName = aFontName;

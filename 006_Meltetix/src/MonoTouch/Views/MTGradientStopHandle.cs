@@ -38,14 +38,6 @@ namespace Meltetix.MonoTouch.Views
             unselectedColor = new float[] { 1, 1, 1, 1 };
         }
 
-        public int Index
-        {
-            get
-            {
-                return index;
-            }
-        }
-
         public bool Selected
         {
             get

@@ -8,8 +8,6 @@ namespace Meltetix.MonoTouch.Views {
 	public class MTOrientationAwareView : UIView {
 		private UIInterfaceOrientation orientation = UIInterfaceOrientation.Portrait;
 
-		public MTOrientationAwareView() {}
-
 		public MTOrientationAwareView(RectangleF aFrame)
 			: base(aFrame) {}
 

@@ -169,7 +169,6 @@ namespace Meltetix.TouchDraw.Browser
 			if (vDocument == null)
 				return;
 			VFSManager.S.Service.RecentDrawings.FileOpened (aFile);
-			DrawingHistory.Add (aFile);
 			InvokeOnMainThread (() => {
 				documentHandle = DocumentCache.Open (aFile, vDocument);
 				mvc.CurrentFile = aFile;
@@ -778,7 +777,7 @@ namespace Meltetix.TouchDraw.Browser
             string lFileName = Path.GetFileName (aPath);
 
             VFSDirectory vDirectory = null;
-            foreach (string vLibraryPath in Common.FileUtils.LibraryStandardDirectories.Values) {
+            foreach (string vLibraryPath in Common.FileUtil.LibraryStandardDirectories.Values) {
                 vDirectory = VFSManager.S.LocalFileStore.Find (vLibraryPath) as VFSDirectory;
                 if (vDirectory != null) {
                     // The index counts every entry before the match; with no match it ends at

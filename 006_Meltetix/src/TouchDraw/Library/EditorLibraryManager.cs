@@ -45,9 +45,7 @@ namespace Meltetix.TouchDraw.Library
 		/// </summary>
 		static EditorLibraryManager()
 		{
-			foreach (Type vType in typeof(Figure).Assembly.GetTypes())
-				if (typeof(Figure).IsAssignableFrom(vType) && !vType.IsAbstract && vType.GetConstructor(Type.EmptyTypes) != null && !appContext.NameToTypeMap.ContainsKey(vType.Name))
-					appContext.TypeMappings.Add(vType.Name, vType);
+			appContext.AddFigureTypes();
 			Directory.CreateDirectory(VFSManager.S.Service.LibrariesPath);
 			VFSDirectory vDirectory = VFSManager.S.Service.LibrariesDirectory;
 			DocumentService.RegisterLoader(LibraryType, new LibraryDocumentLoader(new XmlFigureLoader(appContext), new XmlFigureSaver(appContext), new VFSStorageService(vDirectory), LibraryType));

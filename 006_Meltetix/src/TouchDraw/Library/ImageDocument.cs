@@ -4,6 +4,7 @@ using IxdeRia.Core;
 using IxdeRia.Document;
 using IxdeRia.Figures;
 using Meltetix.Document;
+using Meltetix.TouchDraw.Loaders;
 
 namespace Meltetix.TouchDraw.Library
 {
@@ -36,23 +37,21 @@ namespace Meltetix.TouchDraw.Library
 		public override async Task<EWDocument> Load(DocumentLoadArguments aArguments)
 		{
 			using (Stream vStream = await aArguments.Storage.OpenInStreamAsync())
-				return Create(aArguments.Storage, vStream);
+				return await Create(aArguments.Storage, vStream);
 		}
 
 		public override async Task<EWDocument> Load(DocumentCreateArguments aArguments)
 		{
 			DocumentStorage vStorage = await storageService.CreateDocumentStorage(aArguments.Name ?? "Untitled.", "tdd");
 			using (Stream vStream = aArguments.Stream)
-				return Create(vStorage, vStream);
+				return await Create(vStorage, vStream);
 		}
 
-		private EWDocument Create(DocumentStorage aStorage, Stream aStream)
+		private async Task<EWDocument> Create(DocumentStorage aStorage, Stream aStream)
 		{
-			MemoryStream vBytes = new MemoryStream();
-			aStream.CopyTo(vBytes);
-			StandardDrawing vDrawing = new StandardDrawing { Name = aStorage.ShortName };
-			vDrawing.AddFigure(new ImageFigure(vBytes.ToArray()));
-			return new ImageDocument(new FigureDocumentStorage(aStorage, saver), vDrawing);
+			Figure vDrawing = await new ImageFigureLoader<StandardDrawing>().LoadFromStreamAsync(aStream);
+			vDrawing.Name = aStorage.ShortName;
+			return new ImageDocument(new FigureDocumentStorage(aStorage, saver), (StandardDrawing) vDrawing);
 		}
 	}
 }

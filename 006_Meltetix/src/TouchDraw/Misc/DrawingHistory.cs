@@ -10,11 +10,6 @@ namespace Meltetix.TouchDraw.Misc
 	{
 		private static readonly List<VFSFile> drawings = new List<VFSFile> ();
 
-		public static void Add (VFSFile aDrawing)
-		{
-			drawings.Add (aDrawing);
-		}
-
 		public static void ClearAll ()
 		{
 			drawings.Clear ();

@@ -41,11 +41,6 @@ namespace Meltetix.TouchDraw.Browser.Popovers
             set { targetDirectory = value == null ? null : value.CurrentDirectory; }
         }
 
-        public VFSDirectory TargetDirectory
-        {
-            set { targetDirectory = value; }
-        }
-
         public void FileSelected(VFSFile aFile)
         {
             if (aFile is VFSDirectory)

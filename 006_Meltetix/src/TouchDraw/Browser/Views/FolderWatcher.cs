@@ -12,8 +12,6 @@ namespace Meltetix.TouchDraw.Browser.Views
 		/// </summary>
 		StandardFolderViewController ActiveController { set; }
 
-		VFSDirectory TargetDirectory { set; }
-
 		void FileSelected(VFSFile aFile);
 	}
 }
