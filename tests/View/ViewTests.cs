@@ -111,13 +111,26 @@ namespace Program.Tests.View
             view.AddSelection(rectangle);
             view.AddSelection(rectangle);
             Assert.Equal(1, view.SelectionCount);
-            view.AddSelection(oval);
-            view.RemoveSelection(rectangle);
+            view.ToggleSelection(oval);
+            view.ToggleSelection(rectangle);
             Assert.Equal(new Figure[] { oval }, view.SelectedFigures);
             view.ClearSelection();
             view.ClearSelection();
             Assert.Equal(0, view.SelectionCount);
             Assert.Equal(4, vChanges);
+        }
+
+        [Fact]
+        public void ZoomToFitShowsTheDrawingBounds()
+        {
+            view.ZoomToFit();
+
+            // The drawing spans (10, 10) to (80, 50): its width fills the 400 pixels, centred.
+            EWRectangle vShown = view.ViewBounds;
+            Assert.Equal(400f / 70, view.Zoom, 3);
+            Assert.Equal(70, vShown.width, 3);
+            Assert.Equal(45, vShown.x + vShown.width / 2, 3);
+            Assert.Equal(30, vShown.y + vShown.height / 2, 3);
         }
     }
 }

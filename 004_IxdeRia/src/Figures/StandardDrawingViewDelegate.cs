@@ -344,6 +344,7 @@ namespace IxdeRia.Figures {
         /// </summary>
         public void ZoomToFit()
         {
+            this.ZoomToFit(1);
         }
 
         /// <summary>
@@ -376,6 +377,12 @@ namespace IxdeRia.Figures {
         }
 
         public void ToggleSelection(Figure aFigure) {
+            if (this.selectedFigures.Contains(aFigure)) {
+                this.RemoveSelection(aFigure);
+            }
+            else {
+                this.AddSelection(aFigure);
+            }
         }
 
         public void ClearSelection() {
@@ -419,7 +426,19 @@ namespace IxdeRia.Figures {
             this.inputProvider = this.inputProvider == null ? aInputProvider : new CompoundInputProvider(this.inputProvider, aInputProvider);
         }
 
-        public void ZoomToFit(float paddingMultiplier) {}
+        /// <summary>
+        /// paddingMultiplier above 1 leaves room around the drawing: 1.25 shows it at 80% of the
+        /// fitting zoom.
+        /// </summary>
+        public void ZoomToFit(float paddingMultiplier) {
+            EWRectangle vViewBounds = new EWRectangle(this.nativeView.Bounds);
+            EWRectangle vBounds = this.DrawingBounds;
+            if (vBounds.width <= 0 || vBounds.height <= 0) {
+                return;
+            }
+            float vZoom = Math.Min(vViewBounds.width / vBounds.width, vViewBounds.height / vBounds.height) / paddingMultiplier;
+            this.ZoomCenteredOnDrawingPoint(vZoom, new EWPoint(vBounds.x + vBounds.width / 2, vBounds.y + vBounds.height / 2));
+        }
         public void ZoomCentered(float aZoom, EWImmutablePoint aCenterPoint) {}
 
         /// <summary>
