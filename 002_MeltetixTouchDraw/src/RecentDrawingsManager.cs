@@ -62,7 +62,7 @@ namespace Meltetix.TouchDraw.Chooser
 				List<VFSFile> vFiles = new List<VFSFile>();
 				foreach (string vPath in documentsList)
 				{
-					VFSFile vFile = Resolve(vPath);
+					VFSFile vFile = Resolve(documentsDirectory, cache, vPath);
 					if (vFile != null)
 						vFiles.Add(vFile);
 				}
@@ -76,7 +76,7 @@ namespace Meltetix.TouchDraw.Chooser
 		public void ValidateEntries()
 		{
 			for (int i = documentsList.Count - 1; i >= 0; i--)
-				if (Resolve(documentsList[i]) == null)
+				if (Resolve(documentsDirectory, cache, documentsList[i]) == null)
 					documentsList.RemoveAt(i);
 		}
 
@@ -116,28 +116,28 @@ namespace Meltetix.TouchDraw.Chooser
 		/// </summary>
 		private string Entry(VFSFile aFile)
 		{
-			return Entry(aFile.Path);
+			return Entry(documentsDirectory, aFile.Path);
 		}
 
-		private string Entry(string aPath)
+		internal static string Entry(VFSDirectory aDocuments, string aPath)
 		{
-			return System.IO.Path.IsPathRooted(aPath) ? System.IO.Path.GetRelativePath(documentsDirectory.Path, aPath) : aPath;
+			return System.IO.Path.IsPathRooted(aPath) ? System.IO.Path.GetRelativePath(aDocuments.Path, aPath) : aPath;
 		}
 
 		/// <summary>
 		/// The file of the entry, known already or looked up among the documents; null when it is
 		/// gone.
 		/// </summary>
-		private VFSFile Resolve(string aPath)
+		internal static VFSFile Resolve(VFSDirectory aDocuments, Dictionary<string, VFSFile> aCache, string aPath)
 		{
 			VFSFile vFile;
-			if (cache.TryGetValue(aPath, out vFile) && vFile.Parent != null && Entry(vFile) == aPath)
+			if (aCache.TryGetValue(aPath, out vFile) && vFile.Parent != null && Entry(aDocuments, vFile.Path) == aPath)
 				return vFile;
-			vFile = documentsDirectory.FindFile(System.IO.Path.Combine(documentsDirectory.Path, aPath));
+			vFile = aDocuments.FindFile(System.IO.Path.Combine(aDocuments.Path, aPath));
 			if (vFile == null)
-				cache.Remove(aPath);
+				aCache.Remove(aPath);
 			else
-				cache[aPath] = vFile;
+				aCache[aPath] = vFile;
 			return vFile;
 		}
 	}

@@ -96,8 +96,7 @@ namespace Meltetix.TouchDraw.Chooser
 		}
 
 		/// <summary>
-		/// The list names a file by its path among the documents, so it holds wherever the
-		/// documents are kept.
+		/// Entries are named and looked up as the recent drawings' are.
 		/// </summary>
 		private string Entry(VFSFile aFile)
 		{
@@ -106,24 +105,12 @@ namespace Meltetix.TouchDraw.Chooser
 
 		private string Entry(string aPath)
 		{
-			return System.IO.Path.IsPathRooted(aPath) ? System.IO.Path.GetRelativePath(documentsDirectory.Path, aPath) : aPath;
+			return RecentDrawingsManager.Entry(documentsDirectory, aPath);
 		}
 
-		/// <summary>
-		/// The file of the entry, known already or looked up among the documents; null when it is
-		/// gone.
-		/// </summary>
 		private VFSFile Resolve(string aPath)
 		{
-			VFSFile vFile;
-			if (cache.TryGetValue(aPath, out vFile) && vFile.Parent != null && Entry(vFile) == aPath)
-				return vFile;
-			vFile = documentsDirectory.FindFile(System.IO.Path.Combine(documentsDirectory.Path, aPath));
-			if (vFile == null)
-				cache.Remove(aPath);
-			else
-				cache[aPath] = vFile;
-			return vFile;
+			return RecentDrawingsManager.Resolve(documentsDirectory, cache, aPath);
 		}
 	}
 }
