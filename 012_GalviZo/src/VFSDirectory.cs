@@ -109,7 +109,8 @@ namespace GalviZo
         }
 
         /// <summary>
-        /// Reads the entries again (from the kept copy when aFromCache); true when they could be read.
+        /// Reads the folders and files again; true when they could be read. This folder reads them
+        /// the same way whatever aFromCache says.
         /// </summary>
         public virtual async Task<bool> ReloadContents(bool aFromCache)
         {

@@ -201,7 +201,8 @@ namespace Program.Tests.App
             // Open in another app: the file is handed over from the temporary folder.
             ExportContext.Target = ExportTarget.App;
             await vAction.InvokeAsync(app.Browser, vFile, vDrawing);
-            Assert.Equal(new System.Drawing.SizeF(200, 100), UIImage.FromFile(Path.Combine(home, "tmp", "Plan.png")).Size);
+            Assert.Equal(Path.Combine(home, "tmp", "Plan.png"), UIDocumentInteractionController.Presented.Url.Path);
+            Assert.Equal(new System.Drawing.SizeF(200, 100), UIImage.FromFile(UIDocumentInteractionController.Presented.Url.Path).Size);
         }
 
         [Fact]

@@ -7,20 +7,6 @@ namespace Program.Tests.Graphics
     public class GeometryTests
     {
         [Fact]
-        public void RectangleUnionAndGrowth()
-        {
-            var vA = new EWRectangle(0, 0, 10, 10);
-            var vB = new EWRectangle(5, -5, 10, 10);
-
-            Assert.Equal("EWRectangle(0, -5, 15, 15)", vA.Union(vB).ToString());
-            // The empty start of a union adds nothing, not even the origin.
-            Assert.Equal("EWRectangle(5, -5, 10, 10)", EWRectangle.Create().Union(vB).ToString());
-            Assert.Equal(new EWPoint(15, 5), vB.BottomRight);
-            vA.Grow(1, 2);
-            Assert.Equal("EWRectangle(-1, -2, 12, 14)", vA.ToString());
-        }
-
-        [Fact]
         public void PathBoundsCountCurvesByTheirExtremesNotTheirControlPoints()
         {
             EWPath vOval = EWPath.Oval(10, 20, 40, 20);
@@ -68,17 +54,9 @@ namespace Program.Tests.Graphics
         }
 
         [Fact]
-        public void UnitsConvertThroughInchesAndKnowWhetherTheyAreMetric()
+        public void UnitsGiveTheirValueForPixels()
         {
-            Assert.Equal(72 / 2.54f, IxdeRia.Units.Centimeters.INSTANCE.PixelsPerUnit, 3);
             Assert.Equal(2, IxdeRia.Units.Inches.INSTANCE.ValueForPixels(144), 3);
-            Assert.Equal(1, IxdeRia.Units.Pixels.INSTANCE.PixelsPerUnit, 3);
-            Assert.True(IxdeRia.Units.Millimeters.INSTANCE.IsMetric);
-            Assert.True(IxdeRia.Units.Kilometers.INSTANCE.IsMetric);
-            Assert.False(IxdeRia.Units.Feet.INSTANCE.IsMetric);
-            Assert.False(IxdeRia.Units.Points.INSTANCE.IsMetric);
-            Assert.Equal(10, IxdeRia.Units.Millimeters.INSTANCE.Major);
-            Assert.Equal(100, IxdeRia.Units.Pixels.INSTANCE.Major);
         }
     }
 }

@@ -55,9 +55,8 @@ namespace Meltetix.TouchDraw.Clipboard {
 		}
 
 		/// <summary>
-		/// Rewrites the copied drawing so it no longer depends on the source document. Its figures
-		/// are copies that carry their own styles, decorations and image data, so they are shared
-		/// as they are; only their ids are made anew.
+		/// Gives the copied drawing's figures new ids, so that a pasted copy is not taken for its
+		/// original.
 		/// </summary>
 		public void ConvertToSharableClipFormat(TDDrawing drawing) {
 			drawing.AssignNewIds();

@@ -106,11 +106,12 @@ namespace IxdeRia.Figures
         }
 
         /// <summary>
-        /// Takes the size of the image; a missing image leaves the size as it is.
+        /// Gives a figure with no size yet the size of the image; a figure read with its size, or a
+        /// missing image, keeps the size it has.
         /// </summary>
         protected void UpdateWidthAndHeight(EWImage aImage)
         {
-            if (aImage != null && !aImage.IsBlank)
+            if (aImage != null && !aImage.IsBlank && width == 0 && height == 0)
             {
                 width = aImage.Width;
                 height = aImage.Height;

@@ -130,6 +130,14 @@ namespace IxdeRia.Graphics
         public abstract void RestoreState();
 
         /// <summary>
+        /// Fills and strokes the shapes gathered since the last call, for a canvas that gathers
+        /// them; the canvases here draw each shape as it is given, so none is left.
+        /// </summary>
+        public virtual void FillStroke()
+        {
+        }
+
+        /// <summary>
         /// Returns the current state to the canvas's initial one; saved states stay saved.
         /// </summary>
         public virtual void ResetState()

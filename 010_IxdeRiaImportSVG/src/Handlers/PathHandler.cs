@@ -51,7 +51,7 @@ namespace IxdeRia.Import.SVG.Handlers
                     bool vSmooth = (vKind == 'S' && (vPrevious == 'C' || vPrevious == 'S')) || (vKind == 'T' && (vPrevious == 'Q' || vPrevious == 'T'));
                     float vReflectedX = vSmooth ? 2 * vX - vControlX : vX;
                     float vReflectedY = vSmooth ? 2 * vY - vControlY : vY;
-                    float x1, y1, x2, y2;
+                    float vX1, vY1, vX2, vY2;
                     switch (vKind)
                     {
                         case 'M':
@@ -76,25 +76,25 @@ namespace IxdeRia.Import.SVG.Handlers
                             break;
                         case 'C':
                         case 'S':
-                            x1 = vKind == 'C' ? vOx + Number(aData, ref vIndex) : vReflectedX;
-                            y1 = vKind == 'C' ? vOy + Number(aData, ref vIndex) : vReflectedY;
+                            vX1 = vKind == 'C' ? vOx + Number(aData, ref vIndex) : vReflectedX;
+                            vY1 = vKind == 'C' ? vOy + Number(aData, ref vIndex) : vReflectedY;
                             vControlX = vOx + Number(aData, ref vIndex);
                             vControlY = vOy + Number(aData, ref vIndex);
                             vX = vOx + Number(aData, ref vIndex);
                             vY = vOy + Number(aData, ref vIndex);
-                            vPath.CurveTo(x1, y1, vControlX, vControlY, vX, vY);
+                            vPath.CurveTo(vX1, vY1, vControlX, vControlY, vX, vY);
                             break;
                         case 'Q':
                         case 'T':
                             vControlX = vKind == 'Q' ? vOx + Number(aData, ref vIndex) : vReflectedX;
                             vControlY = vKind == 'Q' ? vOy + Number(aData, ref vIndex) : vReflectedY;
-                            x1 = vX + 2f / 3f * (vControlX - vX);
-                            y1 = vY + 2f / 3f * (vControlY - vY);
+                            vX1 = vX + 2f / 3f * (vControlX - vX);
+                            vY1 = vY + 2f / 3f * (vControlY - vY);
                             vX = vOx + Number(aData, ref vIndex);
                             vY = vOy + Number(aData, ref vIndex);
-                            x2 = vX + 2f / 3f * (vControlX - vX);
-                            y2 = vY + 2f / 3f * (vControlY - vY);
-                            vPath.CurveTo(x1, y1, x2, y2, vX, vY);
+                            vX2 = vX + 2f / 3f * (vControlX - vX);
+                            vY2 = vY + 2f / 3f * (vControlY - vY);
+                            vPath.CurveTo(vX1, vY1, vX2, vY2, vX, vY);
                             break;
                         case 'A':
                             float vRx = Number(aData, ref vIndex);
@@ -102,11 +102,11 @@ namespace IxdeRia.Import.SVG.Handlers
                             float vAngle = Number(aData, ref vIndex);
                             bool vLargeArc = Flag(aData, ref vIndex);
                             bool vSweep = Flag(aData, ref vIndex);
-                            x1 = vX;
-                            y1 = vY;
+                            vX1 = vX;
+                            vY1 = vY;
                             vX = vOx + Number(aData, ref vIndex);
                             vY = vOy + Number(aData, ref vIndex);
-                            vPath.SVGArcTo(vRx, vRy, vAngle, vLargeArc, vSweep, vX, vY, x1, y1);
+                            vPath.SVGArcTo(vRx, vRy, vAngle, vLargeArc, vSweep, vX, vY, vX1, vY1);
                             break;
                         case 'Z':
                             vPath.Close();

@@ -1,10 +1,10 @@
 // Stand-in for MonoTouch.UIKit's drawing and device types: UIColor (RGBA components), UIFont
-// (a point size, no font files; the family names iOS ships), UIImage (keeps its encoded bytes and its size, read from
+// (a point size; the family names of the fonts installed on this machine), UIImage (keeps its encoded bytes and its size, read from
 // a PNG or JPEG header; no decoding), UIGraphics (the current recording CGContext; image and PDF
 // contexts record too and give a blank image or PDF of their size, see ImageFiles), UIScreen and
 // UIDevice (an iPad in portrait: 768 x 1024 points, scale 1), UIPasteboard (kept in memory),
 // the keyboard notifications, UITouch and UIEvent (made with a location so that a test can touch
-// a view), UIDocumentInteractionController (open-in: no other app, shows nothing), the print
+// a view), UIDocumentInteractionController (open-in: keeps the file's URL and the menu presented), the print
 // controller (one printer, a folder: ~/Printer), and the tab bar, a type the app only names.
 // The pickers, gesture recognizers and the slider are in UIPickers.cs.
 using System;
@@ -49,7 +49,7 @@ namespace MonoTouch.UIKit
 		/// <summary>The font families the device has: those iOS ships.</summary>
 		public static string[] FamilyNames
 		{
-			get { return new[] { "American Typewriter", "Arial", "Courier", "Courier New", "Georgia", "Helvetica", "Helvetica Neue", "Marker Felt", "Times New Roman", "Trebuchet MS", "Verdana", "Zapfino" }; }
+			get { return SixLabors.Fonts.SystemFonts.Families.Select(_ => _.Name).Distinct().ToArray(); }
 		}
 	}
 
@@ -292,10 +292,16 @@ namespace MonoTouch.UIKit
 
 	public class UIDocumentInteractionController : NSObject
 	{
-		public static UIDocumentInteractionController FromUrl(NSUrl aUrl) { return new UIDocumentInteractionController(); }
+		public static UIDocumentInteractionController FromUrl(NSUrl aUrl) { return new UIDocumentInteractionController { Url = aUrl }; }
 
-		/// <summary>No other app is installed to open the file: nothing is shown.</summary>
-		public bool PresentOpenInMenu(UIBarButtonItem aItem, bool aAnimated) { return false; }
+		/// <summary>The open-in menu last presented, as the user sees it.</summary>
+		public static UIDocumentInteractionController Presented { get; private set; }
+
+		/// <summary>The file handed over.</summary>
+		public NSUrl Url { get; private set; }
+
+		/// <summary>Shows the open-in menu for the file; true, as there is an app to open it.</summary>
+		public bool PresentOpenInMenu(UIBarButtonItem aItem, bool aAnimated) { Presented = this; return true; }
 	}
 
 	public enum UIPrintInfoOutputType { General, Photo, Grayscale }
