@@ -122,6 +122,19 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void ATapOnTheCanvasClearsTheSelectionSoThatADragMovesOnlyTheFigureTappedNext()
+        {
+            Choose("rectangle");
+            Drag(100, 100, 150, 130);
+            Drag(300, 300);
+            Assert.Empty(View.SelectedFigures);
+
+            Drag(20, 20);
+            Drag(20, 20, 40, 50);
+            Assert.Equal("RectangleFigureEWRectangle(30, 40, 20, 20) RectangleFigureEWRectangle(100, 100, 50, 30)", Figures(View.Drawing));
+        }
+
+        [Fact]
         public void AnArrangementAndAnAdjustmentFromTheirMenusChangeTheSelectionAndAreUndone()
         {
             Choose("rectangle");

@@ -24,6 +24,7 @@ namespace IxdeRia.Tools {
 		bool canResetSelectionOnDrag;
 		bool didResetSelectionOnDrag;
 		EWImmutablePoint lastPointInView;
+		EWImmutablePoint firstPointInView;
 		EWImmutablePoint lastPointInDrawing;
 		Handle handleTriggeringDrag;
 		Figure figureTriggeringDrag;
@@ -87,6 +88,7 @@ namespace IxdeRia.Tools {
 			// points.
 			this.lastPointInView = new EWImmutablePoint(aViewPoints[0]);
 			this.lastPointInDrawing = new EWImmutablePoint(aDrawingPoints[0]);
+			this.firstPointInView = this.lastPointInView;
 			// Only the first drag may reset the selection; DragInteraction clears this flag.
 			this.canResetSelectionOnDrag = this.figureTriggeringDrag != null && this.figureTriggeringDrag.SelectionBehavior.ShouldResetSelectionOnFirstDrag;
         }
@@ -179,6 +181,12 @@ namespace IxdeRia.Tools {
             EWPoint vPoint1 = aViewPoints.Length > 0 ? aViewPoints[0] : null;
 			// The area tool always ends, so the selection it makes is there for the tap hooks.
 			if (this.appropriateTool == this.selectAreaTool) {
+				// A tap, a touch that ends under 6 view units from where it began, selects anew: on
+				// the empty canvas it clears the selection, on a figure it selects just that figure.
+				// A dragged area adds to the selection.
+				if (aCount == 1 && this.firstPointInView.GetDistanceTo(vPoint1) < 6) {
+					this.DrawingView.ClearSelection();
+				}
 				this.selectAreaTool.EndInteraction(aViewPoints, aDrawingPoints, aCount, aLastTouch);
 			}
 			// A single touch that ends under 6 view units from the last recorded point counts as a
