@@ -174,6 +174,20 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void AMoveIsAChangeThatBackAsksAboutAndUndoTakesBack()
+        {
+            Drag(20, 20);
+            Drag(20, 20, 40, 50);
+            app.WaitFor(() => Editor.UndoButton.Enabled);
+
+            app.Tap(Editor.DrawingsButton);
+            Assert.NotNull(app.Editor);
+            app.OnMain(() => app.Shown<UIAlertView>().DismissWithClickedButtonIndex(0, false));
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20)", Figures(View.Drawing));
+        }
+
+        [Fact]
         public void ACopyGoesOnThePasteboardAndPastesBackOffsetAndAPastedImageFitsTheView()
         {
             Drag(20, 20);

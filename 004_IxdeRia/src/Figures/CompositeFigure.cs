@@ -203,8 +203,8 @@ namespace IxdeRia.Figures
         }
 
         /// <summary>
-        /// Move, resize and invalidated-area messages clear the cached bounds; ReadFromInput is
-        /// ignored.
+        /// Move, resize and invalidated-area messages clear the cached bounds; a child's move,
+        /// resize or change is passed on as a change of this figure; ReadFromInput is ignored.
         /// </summary>
         public void FigureEventHandler(Figure aSource, FigureEvent aEvent)
         {
@@ -212,6 +212,9 @@ namespace IxdeRia.Figures
             {
                 case FigureChangeMessage.Move:
                 case FigureChangeMessage.Resize:
+                case FigureEventType.CHANGED:
+                    this.Changed();
+                    break;
                 case FigureChangeMessage.AreaInvalid:
                     this.ChildWasMovedOrResized(aSource);
                     break;
