@@ -203,8 +203,9 @@ namespace IxdeRia.Figures
         }
 
         /// <summary>
-        /// Move, resize and invalidated-area messages clear the cached bounds; a child's move,
-        /// resize or change is passed on as a change of this figure; ReadFromInput is ignored.
+        /// Move, resize and invalidated-area messages clear the cached bounds; ReadFromInput is
+        /// ignored.
+        /// A child's move, resize or change is passed on as a change of this figure.
         /// </summary>
         public void FigureEventHandler(Figure aSource, FigureEvent aEvent)
         {
