@@ -199,6 +199,8 @@ namespace Program.Tests.App
             Tools("Paste");
             Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(20, 20, 20, 20)", Figures(View.Drawing));
             Assert.Equal(View.Drawing.AllFigures.Last(), View.SelectedFigures.Single());
+            app.Tap(Editor.UndoButton);
+            Assert.Empty(View.SelectedFigures);
 
             // The app's clipboard was used up: the next paste takes the pasteboard's image, shrunk to
             // 80% of the view, proportions kept, 20 points inside its top-left corner.

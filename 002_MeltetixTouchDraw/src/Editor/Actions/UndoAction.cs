@@ -1,3 +1,5 @@
+using System.Linq;
+using IxdeRia.Core;
 using Meltetix.Actions;
 using Meltetix.Undo;
 
@@ -14,10 +16,14 @@ namespace Meltetix.TouchDraw.Editor.Actions
 
 		/// <summary>
 		/// The context is a drawing view; its undo manager undoes the last step.
+		/// A figure the step takes out of the drawing leaves the selection.
 		/// </summary>
 		public void Invoke(object aContext)
 		{
 			((UndoAware)aContext).UndoManager.Undo();
+			DrawingView vView = (DrawingView)aContext;
+			foreach (Figure vFigure in vView.SelectedFigures.Except(vView.Drawing.AllFigures).ToList())
+				vView.RemoveSelection(vFigure);
 		}
 	}
 }
