@@ -7,6 +7,7 @@ namespace IxdeRia.Tools {
     public class MoveAndZoomTool : Tool {
 		EWPoint point1;
 		EWPoint point2;
+		EWPoint secondPoint;
 		bool messageVisible = false;
         private readonly bool clearSelection;
 
@@ -22,11 +23,13 @@ namespace IxdeRia.Tools {
         /// </summary>
         public override void StartInteraction(EWPoint[] aViewPoint, EWPoint[] aDrawingPoint) {
             this.point2 = aViewPoint[0];
+            this.secondPoint = aViewPoint.Length > 1 ? aViewPoint[1] : null;
         }
 
         /// <summary>
         /// point1 becomes the previous primary touch and point2 the current one. With two touches,
-        /// vPoint4 is the previous primary touch shifted by the current finger offset.
+        /// vPoint4 is the previous second touch, or, when the second finger has just come, the
+        /// previous primary touch shifted by the current finger offset.
         /// </summary>
         public override void DragInteraction(EWPoint[] aViewPoint, EWPoint[] aDrawingPoint) {
             this.point1 = this.point2;
@@ -35,6 +38,8 @@ namespace IxdeRia.Tools {
 	            EWPoint vPoint3 = aViewPoint[1];
 				EWPoint vPoint4 = this.point1.DeepClone();
 				vPoint4.Move(vPoint3.x - this.point2.x, vPoint3.y - this.point2.y);
+				vPoint4 = this.secondPoint ?? vPoint4;
+				this.secondPoint = vPoint3;
 
 				// The move runs from the midpoint of the previous pair to the midpoint of the
 				// current pair, both offset by the view position.

@@ -166,6 +166,8 @@ namespace MonoTouch.Foundation
 		public NSSet(params NSObject[] aItems) { items = aItems.Distinct().ToArray(); }
 
 		public NSObject AnyObject { get { return items.Length > 0 ? items[0] : null; } }
+
+		public T[] ToArray<T>() where T : NSObject { return items.Cast<T>().ToArray(); }
 	}
 
 	public class NSDictionary : NSObject

@@ -128,12 +128,11 @@ namespace Meltetix.TouchDraw.Editor
 		}
 
 		/// <summary>
-		/// Where the finger is, in the view's coordinates.
+		/// Where the fingers are, in the view's coordinates.
 		/// </summary>
 		private EWPoint[] PointsOf(NSSet aTouches)
 		{
-			PointF vPoint = ((UITouch)aTouches.AnyObject).LocationInView(this);
-			return new[] { new EWPoint(vPoint.X, vPoint.Y) };
+			return aTouches.ToArray<UITouch>().Select(vTouch => vTouch.LocationInView(this)).Select(vPoint => new EWPoint(vPoint.X, vPoint.Y)).ToArray();
 		}
 	}
 }
