@@ -14,6 +14,7 @@ using Meltetix.Document;
 using Meltetix.TouchDraw.Actions.Startup;
 using Meltetix.TouchDraw.Clipboard;
 using Meltetix.TouchDraw.Editor;
+using Meltetix.TouchDraw.Editor.Actions;
 using MonoTouch.ExternalAccessory;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
@@ -212,6 +213,25 @@ namespace Program.Tests.App
             RectangleF vBounds = Editor.TouchDrawView.Bounds;
             Assert.IsType<ImageFigure>(vImage);
             Assert.Equal(new EWRectangle(20, 20, (int)(vBounds.Width * 0.8f), (int)(1000 * (vBounds.Width * 0.8f / 2000))).ToString(), vImage.Bounds.ToString());
+        }
+
+        [Fact]
+        public void PasteStyleAndPasteMultipleAreOnTheToolsMenuAndPasteMultiplePastesCountCopies()
+        {
+            Choose("ellipse");
+            Drag(100, 100, 150, 130);
+            Drag(20, 20);
+            ((RectangleFigure)View.SelectedFigures.Single()).StrokeSize = 5;
+            Tools("Copy");
+            Drag(120, 110);
+            Tools("Paste Style");
+            Assert.Equal(5, ((OvalFigure)View.SelectedFigures.Single()).StrokeSize);
+
+            Drag(20, 20);
+            Tools("Paste Multiple");
+            Tools("Copy");
+            app.OnMain(() => new PasteMultipleAction(TDMTClipboardUtils.PasteImpl, _ => true) { Count = 3 }.Invoke(View));
+            Assert.Equal(new[] { 30f, 40f, 50f }, View.Drawing.AllFigures.Skip(3).Select(_ => _.Bounds.x));
         }
 
         [Fact]

@@ -22,8 +22,8 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 		private static readonly string[] SUPPORTED_TYPES;
 
 		/// <summary>
-		/// Pastes at an offset of count times the step, so repeated pastes cascade; with ox 10 and
-		/// count 3 the copy moves 30 right.
+		/// Pastes count copies, each a further step on; with ox 10 and count 3 the copies move 10,
+		/// 20 and 30 right.
 		/// </summary>
 		public static void PasteImpl(object aContext, float ox, float oy, int aCount) {
 			DrawingClipboard clipboard = TDClipboard.PasteFromClipboard();
@@ -33,9 +33,11 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 				object content = clipboard.GetContentAt(last);
 				if (content is TDDrawing) {
 					TDDrawing pasteDrawing = (TDDrawing) content;
-					pasteDrawing.AssignNewIds();
 					TDDrawingView editorView = (TDDrawingView) ((TDDrawingViewDelegate) aContext).NativeView;
-					editorView.DrawingView.AppendSelectionAtOffset(pasteDrawing, (ox*aCount), (oy*aCount));
+					for (int i = 1; i <= aCount; i++) {
+						pasteDrawing.AssignNewIds();
+						editorView.DrawingView.AppendSelectionAtOffset(pasteDrawing, (ox*i), (oy*i));
+					}
 				} else if (content is string) {
 					PasteText(aContext, TDClipboard.STRING_TYPE);
 				}

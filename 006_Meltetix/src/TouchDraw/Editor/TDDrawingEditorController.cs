@@ -20,6 +20,7 @@ using IxdeRia.Persistence;
 using IxdeRia.Actions;
 using IxdeRia.Actions.Adjustment;
 using IxdeRia.Actions.Arrangement;
+using IxdeRia.Clipboard;
 using Meltetix.Actions;
 using Meltetix.Document;
 using Meltetix.TouchDraw.Browser.Actions;
@@ -583,10 +584,19 @@ namespace Meltetix.TouchDraw.Editor
 			CreateClip vCreateClip = HandleCreateClip;
 			PasteDelegate vPaste = TDMTClipboardUtils.PasteImpl;
 			PasteEnabled vPasteEnabled = aView => TDClipboard.PasteFromClipboard().ContentCount > 0 || TDClipboard.HasImageType() || TDClipboard.HasStringType();
+			ClipboardContainsLocalType vHasFigures = () => TDClipboard.PasteFromClipboard().ContentCount > 0 && TDClipboard.PasteFromClipboard().GetContentAt(0) is TDDrawing;
+			ClipboardContentsAsLocalType vFigures = () => {
+				ClipboardFigure vClip = new ClipboardFigure();
+				foreach (Figure vFigure in ((TDDrawing)TDClipboard.PasteFromClipboard().GetContentAt(0)).AllFigures)
+					vClip.AddFigure(TDDrawing.Copy(vFigure));
+				return vClip;
+			};
 			Section vMenu = new Section("tools") { Name = "Tools" };
 			vMenu.Add(new ComplexContextualActionElement("cut", () => new CutAction(vCreateClip)) { Name = "Cut" });
 			vMenu.Add(new ComplexContextualActionElement("copy", () => new CopyAction(vCreateClip)) { Name = "Copy" });
 			vMenu.Add(new ComplexContextualActionElement("paste", () => new PasteAction(vPaste, vPasteEnabled)) { Name = "Paste" });
+			vMenu.Add(new ComplexContextualActionElement("pastemultiple", () => new PasteMultipleAction(vPaste, vPasteEnabled)) { Name = "Paste Multiple" });
+			vMenu.Add(new ComplexContextualActionElement("pastestyle", () => new PasteStyleAction(vHasFigures, vFigures)) { Name = "Paste Style" });
 			vMenu.Add(new ComplexContextualActionElement("duplicate", () => new DuplicateAction(vCreateClip, vPaste)) { Name = "Duplicate" });
 			vMenu.Add(new ComplexContextualActionElement("duplicateinplace", () => new DuplicateInPlaceAction(vCreateClip, vPaste)) { Name = "Duplicate in Place" });
 			vMenu.Add(new ActionElement("save", () => HandleSave(this, EventArgs.Empty)) { Name = "Save" });
