@@ -189,7 +189,7 @@ namespace Program.Tests.App
         }
 
         [Fact]
-        public void ACopyGoesOnThePasteboardAndPastesBackOffsetAndAPastedImageFitsTheView()
+        public void ACopyGoesOnThePasteboardAndPastesBackOffsetFromTheAppAndThenFromThePasteboard()
         {
             Drag(20, 20);
             Assert.Single(View.SelectedFigures);
@@ -197,22 +197,17 @@ namespace Program.Tests.App
             Assert.True(UIPasteboard.General.Contains(new[] { TDClipboard.DRAWING_TYPE }));
             Assert.NotNull(UIPasteboard.General.Image);
 
+            const string vPasted = "RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(20, 20, 20, 20)";
             Tools("Paste");
-            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(20, 20, 20, 20)", Figures(View.Drawing));
+            Assert.Equal(vPasted, Figures(View.Drawing));
             Assert.Equal(View.Drawing.AllFigures.Last(), View.SelectedFigures.Single());
             app.Tap(Editor.UndoButton);
             Assert.Empty(View.SelectedFigures);
 
-            // The app's clipboard was used up: the next paste takes the pasteboard's image, shrunk to
-            // 80% of the view, proportions kept, 20 points inside its top-left corner.
-            UIGraphics.BeginImageContext(new SizeF(2000, 1000));
-            UIPasteboard.General.Image = UIGraphics.GetImageFromCurrentImageContext();
-            UIGraphics.EndImageContext();
+            // The app's clipboard was used up: the next paste reads the drawing on the pasteboard
+            // before its picture.
             Tools("Paste");
-            Figure vImage = View.SelectedFigures.Single();
-            RectangleF vBounds = Editor.TouchDrawView.Bounds;
-            Assert.IsType<ImageFigure>(vImage);
-            Assert.Equal(new EWRectangle(20, 20, (int)(vBounds.Width * 0.8f), (int)(1000 * (vBounds.Width * 0.8f / 2000))).ToString(), vImage.Bounds.ToString());
+            Assert.Equal(vPasted, Figures(View.Drawing));
         }
 
         [Fact]

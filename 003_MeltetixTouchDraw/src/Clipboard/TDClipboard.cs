@@ -1,6 +1,8 @@
 using System.IO;
 using System.Text;
 using IxdeRia.Clipboard;
+using IxdeRia.Persistence;
+using Meltetix.TouchDraw.Figures;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
 
@@ -42,6 +44,7 @@ namespace Meltetix.TouchDraw.Clipboard {
 				clipboard.Data = aClip;
 		}
 
+		public static bool HasDrawingType () { return Has (DRAWING_TYPE); }
 		public static bool HasImageIOImageType () { return Has (IMAGE_IO_IMAGE_TYPE); }
 		public static bool HasImageType () { return Has (IMAGE_TYPE); }
 		public static bool HasURLType () { return Has (URL_TYPE); }
@@ -52,6 +55,13 @@ namespace Meltetix.TouchDraw.Clipboard {
 
 		private static bool Has (string aType) {
 			return UIPasteboard.General.Contains (new[] { aType });
+		}
+
+		/// <summary>
+		/// The drawing the pasteboard keeps, as a copy put it there.
+		/// </summary>
+		public static TDDrawing GetDrawingData () {
+			return (TDDrawing) new StreamingBinaryPersistenceManager (new TDAppContext ().AddFigureTypes ().TypeMappings).Read (UIPasteboard.General.DataForPasteboardType (DRAWING_TYPE).AsStream ());
 		}
 
 		public static NSData GetImageIOImageData (string aType) {

@@ -32,12 +32,7 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 				int last = clipboard.ContentCount - 1;
 				object content = clipboard.GetContentAt(last);
 				if (content is TDDrawing) {
-					TDDrawing pasteDrawing = (TDDrawing) content;
-					TDDrawingView editorView = (TDDrawingView) ((TDDrawingViewDelegate) aContext).NativeView;
-					for (int i = 1; i <= aCount; i++) {
-						pasteDrawing.AssignNewIds();
-						editorView.DrawingView.AppendSelectionAtOffset(pasteDrawing, (ox*i), (oy*i));
-					}
+					PasteDrawing(aContext, (TDDrawing) content, ox, oy, aCount);
 				} else if (content is string) {
 					PasteText(aContext, TDClipboard.STRING_TYPE);
 				}
@@ -45,11 +40,9 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 				clipboard.ContentCount = 0;
 			} else {
 				// Formats are tried richest first; only the first match is pasted, and nothing
-				// happens if none matches.
-				if (TDClipboard.HasImageIOImageType()) {
-					PasteImageIOImage(aContext, TDClipboard.IMAGE_IO_IMAGE_TYPE);
-				} else if (TDClipboard.HasImageType()) {
-					PasteImage(aContext, TDClipboard.IMAGE_TYPE);
+				// happens if none matches. The app's drawing comes first, then text, then images.
+				if (TDClipboard.HasDrawingType()) {
+					PasteDrawing(aContext, TDClipboard.GetDrawingData(), ox, oy, aCount);
 				} else if (TDClipboard.HasURLType()) {
 					PasteText(aContext, TDClipboard.URL_TYPE);
 				} else if (TDClipboard.HasDataType()) {
@@ -60,7 +53,22 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 					PasteText(aContext, TDClipboard.RTF_TYPE);
 				} else if (TDClipboard.HasStringType()) {
 					PasteText(aContext, TDClipboard.STRING_TYPE);
+				} else if (TDClipboard.HasImageIOImageType()) {
+					PasteImageIOImage(aContext, TDClipboard.IMAGE_IO_IMAGE_TYPE);
+				} else if (TDClipboard.HasImageType()) {
+					PasteImage(aContext, TDClipboard.IMAGE_TYPE);
 				}
+			}
+		}
+
+		/// <summary>
+		/// Count copies of the drawing's figures, each with new ids and a further step on.
+		/// </summary>
+		private static void PasteDrawing(object aContext, TDDrawing pasteDrawing, float ox, float oy, int aCount) {
+			TDDrawingView editorView = (TDDrawingView) ((TDDrawingViewDelegate) aContext).NativeView;
+			for (int i = 1; i <= aCount; i++) {
+				pasteDrawing.AssignNewIds();
+				editorView.DrawingView.AppendSelectionAtOffset(pasteDrawing, (ox*i), (oy*i));
 			}
 		}
 
