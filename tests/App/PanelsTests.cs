@@ -209,15 +209,23 @@ namespace Program.Tests.App
             Assert.Null(vPicker.View.Superview);
         }
 
-        [Fact]
-        public void TheSelectedFiguresTextIsEdited()
+        /// <summary>Types aText after the selected figure's text in the text editor, then taps its Done or Cancel.</summary>
+        private void EditText(string aText, bool aDone)
         {
-            RectangleFigure vBox = Select<RectangleFigure>();
             app.Tap(Editor.TextButton);
             UITextView vText = app.Shown<UITextView>();
-            Assert.Equal("Hi", vText.Text);
-            app.OnMain(() => vText.InsertText(" there"));
-            app.Tap(Editor.LayersButton);
+            app.OnMain(() => vText.InsertText(aText));
+            UINavigationBar vBar = app.Shown<UINavigationBar>();
+            app.Tap(vBar, aDone ? vBar.Bounds.Width - 10 : 10, 22);
+        }
+
+        [Fact]
+        public void TheSelectedFiguresTextIsEditedAndDoneTakesItButCancelDoesNot()
+        {
+            RectangleFigure vBox = Select<RectangleFigure>();
+            EditText(" there", true);
+            Assert.Equal("Hi there", vBox.TextContent);
+            EditText(" again", false);
             Assert.Equal("Hi there", vBox.TextContent);
         }
     }

@@ -299,10 +299,16 @@ namespace Meltetix.TouchDraw.Editor
 				tvc = new MTTextViewController(editor.TouchDrawView.DrawingView);
 		}
 
+		/// <summary>
+		/// The text editor shows in a navigation controller, which shows its Done and Cancel.
+		/// </summary>
 		internal void HandleEditButtonPressed(ToolbarButton aButton)
 		{
-			textEditorController = new TextEditorViewController(editor.TouchDrawView.DrawingView);
-			ShowPopover("text", textEditorController, editor.TextButton);
+			if (textEditorController == null)
+				textEditorController = new TextEditorViewController(editor.TouchDrawView.DrawingView);
+			UIPopoverController vPopover = PopoverFor("text", textEditorController.NavigationController ?? new UINavigationController(textEditorController));
+			textEditorController.PopoverController = vPopover;
+			vPopover.PresentFromBarButtonItem(editor.TextButton, true);
 		}
 
 		/// <summary>
