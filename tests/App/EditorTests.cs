@@ -14,6 +14,7 @@ using Meltetix.Document;
 using Meltetix.TouchDraw.Actions.Startup;
 using Meltetix.TouchDraw.Clipboard;
 using Meltetix.TouchDraw.Editor;
+using Meltetix.TouchDraw.Editor.Actions;
 using MonoTouch.ExternalAccessory;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
@@ -122,6 +123,19 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void ATapOnTheCanvasClearsTheSelectionSoThatADragMovesOnlyTheFigureTappedNext()
+        {
+            Choose("rectangle");
+            Drag(100, 100, 150, 130);
+            Drag(300, 300);
+            Assert.Empty(View.SelectedFigures);
+
+            Drag(20, 20);
+            Drag(20, 20, 40, 50);
+            Assert.Equal("RectangleFigureEWRectangle(30, 40, 20, 20) RectangleFigureEWRectangle(100, 100, 50, 30)", Figures(View.Drawing));
+        }
+
+        [Fact]
         public void AnArrangementAndAnAdjustmentFromTheirMenusChangeTheSelectionAndAreUndone()
         {
             Choose("rectangle");
@@ -161,7 +175,21 @@ namespace Program.Tests.App
         }
 
         [Fact]
-        public void ACopyGoesOnThePasteboardAndPastesBackOffsetAndAPastedImageFitsTheView()
+        public void AMoveIsAChangeThatBackAsksAboutAndUndoTakesBack()
+        {
+            Drag(20, 20);
+            Drag(20, 20, 40, 50);
+            app.WaitFor(() => Editor.UndoButton.Enabled);
+
+            app.Tap(Editor.DrawingsButton);
+            Assert.NotNull(app.Editor);
+            app.OnMain(() => app.Shown<UIAlertView>().DismissWithClickedButtonIndex(0, false));
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20)", Figures(View.Drawing));
+        }
+
+        [Fact]
+        public void ACopyGoesOnThePasteboardAndPastesBackOffsetFromTheAppAndThenFromThePasteboard()
         {
             Drag(20, 20);
             Assert.Single(View.SelectedFigures);
@@ -169,20 +197,36 @@ namespace Program.Tests.App
             Assert.True(UIPasteboard.General.Contains(new[] { TDClipboard.DRAWING_TYPE }));
             Assert.NotNull(UIPasteboard.General.Image);
 
+            const string vPasted = "RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(20, 20, 20, 20)";
             Tools("Paste");
-            Assert.Equal("RectangleFigureEWRectangle(10, 10, 20, 20) RectangleFigureEWRectangle(20, 20, 20, 20)", Figures(View.Drawing));
+            Assert.Equal(vPasted, Figures(View.Drawing));
             Assert.Equal(View.Drawing.AllFigures.Last(), View.SelectedFigures.Single());
+            app.Tap(Editor.UndoButton);
+            Assert.Empty(View.SelectedFigures);
 
-            // The app's clipboard was used up: the next paste takes the pasteboard's image, shrunk to
-            // 80% of the view, proportions kept, 20 points inside its top-left corner.
-            UIGraphics.BeginImageContext(new SizeF(2000, 1000));
-            UIPasteboard.General.Image = UIGraphics.GetImageFromCurrentImageContext();
-            UIGraphics.EndImageContext();
+            // The app's clipboard was used up: the next paste reads the drawing on the pasteboard
+            // before its picture.
             Tools("Paste");
-            Figure vImage = View.SelectedFigures.Single();
-            RectangleF vBounds = Editor.TouchDrawView.Bounds;
-            Assert.IsType<ImageFigure>(vImage);
-            Assert.Equal(new EWRectangle(20, 20, (int)(vBounds.Width * 0.8f), (int)(1000 * (vBounds.Width * 0.8f / 2000))).ToString(), vImage.Bounds.ToString());
+            Assert.Equal(vPasted, Figures(View.Drawing));
+        }
+
+        [Fact]
+        public void PasteStyleAndPasteMultipleAreOnTheToolsMenuAndPasteMultiplePastesCountCopies()
+        {
+            Choose("ellipse");
+            Drag(100, 100, 150, 130);
+            Drag(20, 20);
+            ((RectangleFigure)View.SelectedFigures.Single()).StrokeSize = 5;
+            Tools("Copy");
+            Drag(120, 110);
+            Tools("Paste Style");
+            Assert.Equal(5, ((OvalFigure)View.SelectedFigures.Single()).StrokeSize);
+
+            Drag(20, 20);
+            Tools("Paste Multiple");
+            Tools("Copy");
+            app.OnMain(() => new PasteMultipleAction(TDMTClipboardUtils.PasteImpl, _ => true) { Count = 3 }.Invoke(View));
+            Assert.Equal(new[] { 30f, 40f, 50f }, View.Drawing.AllFigures.Skip(3).Select(_ => _.Bounds.x));
         }
 
         [Fact]

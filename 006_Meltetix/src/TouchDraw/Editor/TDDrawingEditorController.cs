@@ -20,6 +20,7 @@ using IxdeRia.Persistence;
 using IxdeRia.Actions;
 using IxdeRia.Actions.Adjustment;
 using IxdeRia.Actions.Arrangement;
+using IxdeRia.Clipboard;
 using Meltetix.Actions;
 using Meltetix.Document;
 using Meltetix.TouchDraw.Browser.Actions;
@@ -298,10 +299,16 @@ namespace Meltetix.TouchDraw.Editor
 				tvc = new MTTextViewController(editor.TouchDrawView.DrawingView);
 		}
 
+		/// <summary>
+		/// The text editor shows in a navigation controller, which shows its Done and Cancel.
+		/// </summary>
 		internal void HandleEditButtonPressed(ToolbarButton aButton)
 		{
-			textEditorController = new TextEditorViewController(editor.TouchDrawView.DrawingView);
-			ShowPopover("text", textEditorController, editor.TextButton);
+			if (textEditorController == null)
+				textEditorController = new TextEditorViewController(editor.TouchDrawView.DrawingView);
+			UIPopoverController vPopover = PopoverFor("text", textEditorController.NavigationController ?? new UINavigationController(textEditorController));
+			textEditorController.PopoverController = vPopover;
+			vPopover.PresentFromBarButtonItem(editor.TextButton, true);
 		}
 
 		/// <summary>
@@ -583,10 +590,19 @@ namespace Meltetix.TouchDraw.Editor
 			CreateClip vCreateClip = HandleCreateClip;
 			PasteDelegate vPaste = TDMTClipboardUtils.PasteImpl;
 			PasteEnabled vPasteEnabled = aView => TDClipboard.PasteFromClipboard().ContentCount > 0 || TDClipboard.HasImageType() || TDClipboard.HasStringType();
+			ClipboardContainsLocalType vHasFigures = () => TDClipboard.PasteFromClipboard().ContentCount > 0 && TDClipboard.PasteFromClipboard().GetContentAt(0) is TDDrawing;
+			ClipboardContentsAsLocalType vFigures = () => {
+				ClipboardFigure vClip = new ClipboardFigure();
+				foreach (Figure vFigure in ((TDDrawing)TDClipboard.PasteFromClipboard().GetContentAt(0)).AllFigures)
+					vClip.AddFigure(TDDrawing.Copy(vFigure));
+				return vClip;
+			};
 			Section vMenu = new Section("tools") { Name = "Tools" };
 			vMenu.Add(new ComplexContextualActionElement("cut", () => new CutAction(vCreateClip)) { Name = "Cut" });
 			vMenu.Add(new ComplexContextualActionElement("copy", () => new CopyAction(vCreateClip)) { Name = "Copy" });
 			vMenu.Add(new ComplexContextualActionElement("paste", () => new PasteAction(vPaste, vPasteEnabled)) { Name = "Paste" });
+			vMenu.Add(new ComplexContextualActionElement("pastemultiple", () => new PasteMultipleAction(vPaste, vPasteEnabled)) { Name = "Paste Multiple" });
+			vMenu.Add(new ComplexContextualActionElement("pastestyle", () => new PasteStyleAction(vHasFigures, vFigures)) { Name = "Paste Style" });
 			vMenu.Add(new ComplexContextualActionElement("duplicate", () => new DuplicateAction(vCreateClip, vPaste)) { Name = "Duplicate" });
 			vMenu.Add(new ComplexContextualActionElement("duplicateinplace", () => new DuplicateInPlaceAction(vCreateClip, vPaste)) { Name = "Duplicate in Place" });
 			vMenu.Add(new ActionElement("save", () => HandleSave(this, EventArgs.Empty)) { Name = "Save" });
