@@ -143,6 +143,23 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void AFlippedPolygonIsMirroredAndUndoMirrorsItBack()
+        {
+            Choose("polygon");
+            Drag(100, 100, 160, 160);
+            PolygonFigure vPolygon = View.Drawing.AllFigures.OfType<PolygonFigure>().Single();
+            EWRectangle vBounds = vPolygon.Bounds;
+            Assert.Equal(vBounds.x + vBounds.width, vPolygon.ShapeAsPath.GetPointAt(0).x, 3);
+
+            // The tip on the right comes to the left, the polygon staying where it was.
+            Tools("Flip Horizontal", Editor.AdjustmentButton);
+            Assert.Equal(vBounds.x, vPolygon.ShapeAsPath.GetPointAt(0).x, 3);
+            Assert.Equal(vBounds.ToString(), vPolygon.Bounds.ToString());
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(vBounds.x + vBounds.width, vPolygon.ShapeAsPath.GetPointAt(0).x, 3);
+        }
+
+        [Fact]
         public void BackWithUnsavedChangesAsksFirstAndDiscardingLeavesTheFile()
         {
             Choose("ellipse");

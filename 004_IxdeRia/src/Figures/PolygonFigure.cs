@@ -239,13 +239,18 @@ namespace IxdeRia.Figures
             this.FireEvent(new FigureUndoableEvent(new PolygonScaleChanged(vOrigRoundness, vOrigRoundness2)));
         }
 
+        /// <summary>
+        /// The flip is kept in the flags and applied when the path is built; undo flips back.
+        /// </summary>
         public override  void FlipHorizontal()
         {
+            base.FlipHorizontal();
             this.PathInvalidated();
         }
 
         public override void FlipVertical()
         {
+            base.FlipVertical();
             this.PathInvalidated();
         }
 
@@ -290,6 +295,8 @@ namespace IxdeRia.Figures
             xForm.rotate(Math.PI / 2 - Math.PI / sides, 0, 0);
             xForm.Scale(scaleX, scaleY);
             xForm.rotate(-Math.PI / 2 + Math.PI / sides, 0, 0);
+            // A flip mirrors about the centre, which the sizing below keeps in place.
+            xForm.Scale(FlippedHorizontal ? -1 : 1, FlippedVertical ? -1 : 1);
 
             path.Transform(xForm);
 
