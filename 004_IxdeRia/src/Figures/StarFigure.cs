@@ -192,16 +192,18 @@ namespace IxdeRia.Figures
 		}
 
 		/// <summary>
-		/// Mirrors the tip about the vertical line through the centre.
+		/// Mirrors the tip about the vertical line through the centre; undo flips back.
 		/// </summary>
 		public override void FlipHorizontal()
 		{
+			this.RegisterUndo(t => t.FlipHorizontal());
 			controlPoint.SetLocation(2 * center.x - controlPoint.x, controlPoint.y);
 			PathInvalidated();
 		}
 
 		public override void FlipVertical()
 		{
+			this.RegisterUndo(t => t.FlipVertical());
 			controlPoint.SetLocation(controlPoint.x, 2 * center.y - controlPoint.y);
 			PathInvalidated();
 		}
