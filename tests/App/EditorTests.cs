@@ -160,6 +160,20 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void ARisingLineConvertedToAPathRunsFromItsFirstPointToItsSecond()
+        {
+            Choose("line");
+            Drag(100, 150, 150, 100);
+            Choose("select");
+            Drag(5, 90, 200, 200);
+
+            Tools("Convert to Path", Editor.AdjustmentButton);
+            EWPath vPath = ((PathFigure)View.SelectedFigures.Single()).Path;
+            Assert.Equal(new EWPoint(100, 150).ToString(), vPath.GetPointAt(0).ToString());
+            Assert.Equal(new EWPoint(150, 100).ToString(), vPath.GetPointAt(1).ToString());
+        }
+
+        [Fact]
         public void BackWithUnsavedChangesAsksFirstAndDiscardingLeavesTheFile()
         {
             Choose("ellipse");
