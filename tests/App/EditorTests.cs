@@ -174,6 +174,18 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void SubtractTakesTheFrontFigureFromTheOneBehindWhateverTheOrderTheyWereSelectedIn()
+        {
+            Choose("rectangle");
+            Drag(20, 20, 40, 40);
+            Figure[] vBackAndFront = View.Drawing.AllFigures.ToArray();
+            app.OnMain(() => { View.ClearSelection(); View.AddSelection(vBackAndFront[1]); View.AddSelection(vBackAndFront[0]); });
+
+            Tools("Subtract", Editor.AdjustmentButton);
+            Assert.Equal("PathShapeFigureEWRectangle(10, 10, 20, 20)", Figures(View.Drawing));
+        }
+
+        [Fact]
         public void BackWithUnsavedChangesAsksFirstAndDiscardingLeavesTheFile()
         {
             Choose("ellipse");

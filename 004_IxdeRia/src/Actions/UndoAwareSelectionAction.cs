@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Meltetix.Actions;
+using IxdeRia.Actions.Arrangement;
 using IxdeRia.Core;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
@@ -132,7 +133,9 @@ namespace IxdeRia.Actions {
         protected void ReplaceFigures(DrawingView aDrawingView, List<Figure> aOld, List<Figure> aNew) {
             RegisterUndos(aDrawingView);
             List<Figure> vSelection = aDrawingView.SelectedFigures.Where(_ => !aOld.Contains(_)).Concat(aNew).ToList();
-            foreach (Figure vFigure in aOld) {
+            // Front-most first: undo appends them again in the reverse order, so they keep their
+            // stacking order.
+            foreach (Figure vFigure in aOld.OrderByDescending(_ => FigureOrder.ParentOf(_).Figures.IndexOf(_)).ToList()) {
                 vFigure.Parent.Remove(vFigure);
             }
             Select(aDrawingView, vSelection);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using IxdeRia.Actions.Arrangement;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
 using IxdeRia.Graphics.Paths;
@@ -19,7 +20,7 @@ namespace IxdeRia.Actions.Adjustment {
             // replacing them in the style of the back-most. Locked figures are left out.
             List<Figure> vOld = new List<Figure>();
             ShapeArea vArea = null;
-            foreach (Figure vFigure in copyOfSelectedFigures) {
+            foreach (Figure vFigure in FigureOrder.ByIndex(copyOfSelectedFigures)) {
                 EWPath vOutline = vFigure.LockedInDrawing ? null : PathFigures.PathOf(vFigure);
                 if (vOutline == null) {
                     continue;

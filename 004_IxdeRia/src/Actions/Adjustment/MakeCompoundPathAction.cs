@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using IxdeRia.Actions.Arrangement;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
 using IxdeRia.Util;
@@ -21,7 +22,7 @@ namespace IxdeRia.Actions.Adjustment
 			// style of the back-most of them. Locked figures are left out.
 			List<Figure> vOld = new List<Figure>();
 			EWPath vPath = new EWPath();
-			foreach (Figure vFigure in aSelectedFigures) {
+			foreach (Figure vFigure in FigureOrder.ByIndex(aSelectedFigures)) {
 				EWPath vOutline = vFigure.LockedInDrawing ? null : PathFigures.PathOf(vFigure);
 				if (vOutline != null) {
 					PathFigures.Append(vPath, vOutline);
