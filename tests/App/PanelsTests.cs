@@ -28,7 +28,7 @@ namespace Program.Tests.App
         private static readonly string drawings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "Drawings");
         private readonly AppFixture app;
 
-        /// <summary>Panels.tdd holds a blue rectangle with the text "Hi" and a five-sided polygon; it is opened in the editor.</summary>
+        /// <summary>Panels.tdd holds a blue rectangle with the text "Hi", a five-sided polygon and a five-point star; it is opened in the editor.</summary>
         public PanelsTests(AppFixture aApp)
         {
             app = aApp;
@@ -37,6 +37,9 @@ namespace Program.Tests.App
             var vPolygon = new PolygonFigure { Sides = 5 };
             vPolygon.SetBounds(new EWRectangle(100, 100, 60, 60));
             vDrawing.AddFigure(vPolygon);
+            var vStar = new StarFigure();
+            vStar.SetBounds(new EWRectangle(200, 100, 60, 60));
+            vDrawing.AddFigure(vStar);
             Directory.CreateDirectory(drawings);
             using (FileStream vStream = File.Create(Path.Combine(drawings, "Panels.tdd")))
                 new StreamingXmlPersistenceManager(new BiDirectionalOneToOneDictionary<string, Type>()).Write(vDrawing, vStream);
@@ -155,6 +158,16 @@ namespace Program.Tests.App
             Assert.Equal(9, vPolygon.Sides);
             Select<RectangleFigure>();
             Assert.Null(vOverlay.Superview);
+        }
+
+        [Fact]
+        public void TheStarOverlayStartsFromTheSelectedStarsPoints()
+        {
+            StarFigure vStar = Select<StarFigure>();
+            var vOverlay = app.Shown<IncrementSingleIntegerValueOverlay>();
+            Assert.Equal("5", vOverlay.Adjuster.Adapter.Field.Text);
+            Tap(Titled<OverlayButton>(vOverlay, "+"));
+            Assert.Equal(6, vStar.Points);
         }
 
         [Fact]

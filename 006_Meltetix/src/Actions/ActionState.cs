@@ -32,6 +32,13 @@ namespace Meltetix.Actions {
 			aAction.SetValue(context, aValue, true);
 		}
 
+		/// <summary>
+		/// Keeps the value the context already has for the action, without running the action.
+		/// </summary>
+		public void KeepValue<T>(ValueAction<T> aAction, T aValue) {
+			values[aAction] = aValue;
+		}
+
 		internal bool TryGetValue<T>(ValueAction<T> aAction, out T aValue) {
 			object vValue;
 			bool vFound = values.TryGetValue(aAction, out vValue);

@@ -373,20 +373,22 @@ namespace Meltetix.TouchDraw.Editor
 
 		/// <summary>
 		/// While the overlays show, the polygon sides, star points and corner size overlays are
-		/// shown as long as the selection holds a figure they adjust.
+		/// shown as long as the selection holds a figure they adjust, starting from the value of the
+		/// first of them.
 		/// </summary>
 		private void HandleSelectionChanged(DrawingView aView)
 		{
-			ShowOverlay(this.polygonSidesOverlay, aView.SelectedFigures.OfType<PolygonFigure>().Any());
-			ShowOverlay(this.starPointsOverlay, aView.SelectedFigures.OfType<StarFigure>().Any());
-			ShowOverlay(this.cornerSizeOverlay, aView.SelectedFigures.OfType<RoundedCorner>().Any());
+			ShowOverlay(this.polygonSidesOverlay, this.polygonSidesOverlay.Adjuster.Action, aView.SelectedFigures.OfType<PolygonFigure>().Select(_ => _.Sides));
+			ShowOverlay(this.starPointsOverlay, this.starPointsOverlay.Adjuster.Action, aView.SelectedFigures.OfType<StarFigure>().Select(_ => _.Points));
+			ShowOverlay(this.cornerSizeOverlay, this.cornerSizeOverlay.Adjuster.Action, aView.SelectedFigures.OfType<RoundedCorner>().Select(_ => _.CornerRadius));
 		}
 
-		private void ShowOverlay(Overlay aOverlay, bool aApplies)
+		private void ShowOverlay<T>(Overlay aOverlay, Meltetix.Actions.ValueAction<T> aAction, System.Collections.Generic.IEnumerable<T> aValues)
 		{
-			if (this.showOverlays && aApplies)
+			if (this.showOverlays && aValues.Any()) {
+				this.controller.State.Main.KeepValue(aAction, aValues.First());
 				AddOverlay(aOverlay);
-			else
+			} else
 				RemoveOverlay(aOverlay);
 		}
 

@@ -45,6 +45,10 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 
         public ValueAction<float> Action
         {
+            get
+            {
+                return this.action;
+            }
             set
             {
                 this.action = value;

@@ -36,7 +36,7 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 
         public IntegerAdapter Adapter {get {return adapter;}}
 
-        public Meltetix.Actions.ValueAction<int> Action {set {action = value;}}
+        public Meltetix.Actions.ValueAction<int> Action {get {return action;} set {action = value;}}
 
         public Meltetix.Menus.IncrementType IncrementType {set {incrementType = value;}}
 
