@@ -53,6 +53,7 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddGroup("roundedRectangles", "Rounded Rectangles", Selected<RoundedCorner>, AddRoundedRectangles);
 			AddGroup("polygons", "Polygons", Selected<PolygonFigure>, AddPolygons);
 			AddGroup("stars", "Stars", Selected<StarFigure>, AddStars);
+			AddGroup("lines", "Lines", Selected<AbstractLineFigure>, AddLines);
 			AddGroup("shadow", "Shadow", Selected<Shadowed>, AddShadow);
 			AddGroup("blendModes", "Blend Mode", Selected<Blendable>, AddBlendModes);
 			AddGroup("canvas", "Canvas", null, AddCanvas);
@@ -134,7 +135,10 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddNumber(vCommonAttributes, "Y", new SetYAction(), drawingView, Current<Figure>(_ => _.Y));
 			AddNumber(vCommonAttributes, "Width", new SetWidthAction(), drawingView, Current<Figure>(_ => _.Width));
 			AddNumber(vCommonAttributes, "Height", new SetHeightAction(), drawingView, Current<Figure>(_ => _.Height));
+			AddNumber(vCommonAttributes, "Center X", new SetCenterXAction(), drawingView, Current<Figure>(_ => _.Center.x));
+			AddNumber(vCommonAttributes, "Center Y", new SetCenterYAction(), drawingView, Current<Figure>(_ => _.Center.y));
 			AddNumber(vCommonAttributes, "Rotation", new SetRotationAction(), drawingView, Current<Rotatable>(_ => _.Rotation));
+			AddNumber(vCommonAttributes, "Scale", new ScaleValueAction(), drawingView, () => Convert.ToString(AdjustmentContext.ScaleByX, CultureInfo.InvariantCulture));
 			AddNumber(vCommonAttributes, "Opacity", new SetOpacityAction(), drawingView, Current<Opaque>(_ => _.Opacity));
 			vCommonAttributes.AddEntry(new PanelEntry("fill", "Fill", () => {
 				MTFillViewController vPanel = new MTFillViewController(drawingView);
@@ -161,6 +165,17 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 		private void AddStars(StandardMenuGroup vStars)
 		{
 			AddNumber(vStars, "Points", new SetStarPointsAction(), drawingView, Current<StarFigure>(_ => _.Points));
+		}
+
+		/// <summary>
+		/// The start and end points of the selected lines.
+		/// </summary>
+		private void AddLines(StandardMenuGroup vLines)
+		{
+			AddNumber(vLines, "Start X", new SetLinePointAttributeAction(PointType.Start, true), drawingView, Current<AbstractLineFigure>(_ => _.Point1.x));
+			AddNumber(vLines, "Start Y", new SetLinePointAttributeAction(PointType.Start, false), drawingView, Current<AbstractLineFigure>(_ => _.Point1.y));
+			AddNumber(vLines, "End X", new SetLinePointAttributeAction(PointType.End, true), drawingView, Current<AbstractLineFigure>(_ => _.Point2.x));
+			AddNumber(vLines, "End Y", new SetLinePointAttributeAction(PointType.End, false), drawingView, Current<AbstractLineFigure>(_ => _.Point2.y));
 		}
 
 		/// <summary>
@@ -295,6 +310,27 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 					return;
 				}
 				action.SetValue(context, vValue, aFinal);
+			}
+		}
+
+		/// <summary>
+		/// A scale typed as the percentage the selection grows by: once typed, the size of the
+		/// selection is scaled by it.
+		/// </summary>
+		private class ScaleValueAction : ValueAction<float>
+		{
+			public Type ValueType
+			{
+				get { return typeof(float); }
+			}
+
+			public void SetValue(object aContext, float aValue, bool aFinal)
+			{
+				if (!aFinal)
+					return;
+				AdjustmentContext.ScaleByX = aValue;
+				AdjustmentContext.ScaleSize = true;
+				ScaleByAction.INSTANCE.Invoke(aContext);
 			}
 		}
 
