@@ -22,7 +22,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>E1, E2, E4, E5, E8, E9 and the pen: the editor opened from the started program's browser, used through its toolbars, menu and view.</summary>
+    /// <summary>E1, E2, E3, E4, E5, E8, E9 and the pen: the editor opened from the started program's browser, used through its toolbars, menu and view.</summary>
     [Collection("App")]
     public class EditorTests : IDisposable
     {
@@ -154,6 +154,49 @@ namespace Program.Tests.App
             Assert.Equal("PathShapeFigureEWRectangle(10, 10, 50, 50)", Figures(View.Drawing));
             app.Tap(Editor.UndoButton);
             Assert.Equal(vBoth, Figures(View.Drawing));
+        }
+
+        [Fact]
+        public void AFlippedPolygonIsMirroredAndUndoMirrorsItBack()
+        {
+            Choose("polygon");
+            Drag(100, 100, 160, 160);
+            PolygonFigure vPolygon = View.Drawing.AllFigures.OfType<PolygonFigure>().Single();
+            EWRectangle vBounds = vPolygon.Bounds;
+            Assert.Equal(vBounds.x + vBounds.width, vPolygon.ShapeAsPath.GetPointAt(0).x, 3);
+
+            // The tip on the right comes to the left, the polygon staying where it was.
+            Tools("Flip Horizontal", Editor.AdjustmentButton);
+            Assert.Equal(vBounds.x, vPolygon.ShapeAsPath.GetPointAt(0).x, 3);
+            Assert.Equal(vBounds.ToString(), vPolygon.Bounds.ToString());
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(vBounds.x + vBounds.width, vPolygon.ShapeAsPath.GetPointAt(0).x, 3);
+        }
+
+        [Fact]
+        public void ARisingLineConvertedToAPathRunsFromItsFirstPointToItsSecond()
+        {
+            Choose("line");
+            Drag(100, 150, 150, 100);
+            Choose("select");
+            Drag(5, 90, 200, 200);
+
+            Tools("Convert to Path", Editor.AdjustmentButton);
+            EWPath vPath = ((PathFigure)View.SelectedFigures.Single()).Path;
+            Assert.Equal(new EWPoint(100, 150).ToString(), vPath.GetPointAt(0).ToString());
+            Assert.Equal(new EWPoint(150, 100).ToString(), vPath.GetPointAt(1).ToString());
+        }
+
+        [Fact]
+        public void SubtractTakesTheFrontFigureFromTheOneBehindWhateverTheOrderTheyWereSelectedIn()
+        {
+            Choose("rectangle");
+            Drag(20, 20, 40, 40);
+            Figure[] vBackAndFront = View.Drawing.AllFigures.ToArray();
+            app.OnMain(() => { View.ClearSelection(); View.AddSelection(vBackAndFront[1]); View.AddSelection(vBackAndFront[0]); });
+
+            Tools("Subtract", Editor.AdjustmentButton);
+            Assert.Equal("PathShapeFigureEWRectangle(10, 10, 20, 20)", Figures(View.Drawing));
         }
 
         [Fact]
