@@ -110,6 +110,30 @@ namespace Program.Tests.App
             Assert.Equal("EWColor(0, 0, 255, 255)", vBox.FillPaint.Color.ToString());
         }
 
+        /// <summary>What the drawing view draws.</summary>
+        private IReadOnlyList<string> Drawn()
+        {
+            UIGraphics.BeginImageContext(new SizeF(200, 200));
+            Editor.TouchDrawView.Draw(new RectangleF(0, 0, 200, 200));
+            IReadOnlyList<string> vCalls = UIGraphics.GetCurrentContext().Calls;
+            UIGraphics.EndImageContext();
+            return vCalls;
+        }
+
+        [Fact]
+        public void TheRadialButtonMakesAGradientAboutTheCentreKeepingItsStops()
+        {
+            RectangleFigure vBox = Select<RectangleFigure>();
+            vBox.FillPaint = new EWGradientPaint(90, EWColor.FromArgb(255, 0, 0), GradientPaintStopType.EXTEND, 0, new EWPoint(), EWColor.FromArgb(0, 0, 255),
+                                                 GradientPaintStopType.EXTEND, 0, new[] { 0.5f }, new[] { EWColor.FromArgb(0, 255, 0) });
+            app.Tap(Button("Fill"));
+            Tap(Titled<UIButton>(app.Window, "Radial"));
+            var vRadial = (EWGradientPaint)vBox.FillPaint;
+            Assert.Equal((0.5f, 0.5f, 0.5f, 90f), (vRadial.StartPoint.x, vRadial.StartPoint.y, vRadial.EndRadius, vRadial.Angle));
+            Assert.Equal(new[] { 0.5f }, vRadial.Offsets);
+            Assert.Contains(Drawn(), _ => _.StartsWith("DrawRadialGradient(") && _.Contains("{X=30, Y=20}, 0, {X=30, Y=20}"));
+        }
+
         [Fact]
         public void AColourPickedByHexGoesToTheStrokeAndIsKeptAsAFavourite()
         {
@@ -176,10 +200,7 @@ namespace Program.Tests.App
         private bool DrawsTextWhilePanning()
         {
             ((StandardDrawingViewDelegate)View).InPanOrZoom = true;
-            UIGraphics.BeginImageContext(new SizeF(200, 200));
-            Editor.TouchDrawView.Draw(new RectangleF(0, 0, 200, 200));
-            IReadOnlyList<string> vCalls = UIGraphics.GetCurrentContext().Calls;
-            UIGraphics.EndImageContext();
+            IReadOnlyList<string> vCalls = Drawn();
             ((StandardDrawingViewDelegate)View).InPanOrZoom = false;
             return vCalls.Any(_ => _.StartsWith("ShowTextAtPoint"));
         }

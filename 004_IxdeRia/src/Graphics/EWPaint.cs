@@ -89,14 +89,14 @@ namespace IxdeRia.Graphics
         }
 
         /// <summary>
-        /// The point as a fraction of the bounds; a bounds side of zero length gives 0 on that
-        /// axis.
+        /// The point as a fraction of the bounds; a bounds side of zero length gives its middle,
+        /// 0.5, on that axis.
         /// </summary>
         private EWPointDouble Relative(float aX, float aY)
         {
             EWRectangle vBounds = GetBounds();
-            return new EWPointDouble(vBounds.width == 0 ? 0 : (aX - vBounds.x) / (double)vBounds.width,
-                                     vBounds.height == 0 ? 0 : (aY - vBounds.y) / (double)vBounds.height);
+            return new EWPointDouble(vBounds.width == 0 ? 0.5 : (aX - vBounds.x) / (double)vBounds.width,
+                                     vBounds.height == 0 ? 0.5 : (aY - vBounds.y) / (double)vBounds.height);
         }
 
         /// <summary>

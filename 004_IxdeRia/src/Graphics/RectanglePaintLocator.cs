@@ -24,11 +24,6 @@ namespace IxdeRia.Graphics
             py = paint.Y1 - r.y;
             double px2 = paint.X2 - r.x + px;
             double py2 = paint.Y2 - r.y + py;
-            // The focus keeps its rectangle-based position and adds the paint's focus offset
-            // within its bounds: rect.X 100, width 50 and focus 0.5 give 125, then FocusX 30 with
-            // bounds X 10 gives 145.
-            fx = paint.FocusX - r.x + fx;
-            fy = paint.FocusY - r.y + fy;
             target.SetFillPaint(paint, (float)px, (float)py, (float)px2, (float)py2, (float)fx, (float)fy);
         }
     }

@@ -74,6 +74,7 @@ namespace MonoTouch.CoreGraphics
 		public void FillEllipseInRect(RectangleF aRect) { Record("FillEllipseInRect", aRect); }
 		public void DrawImage(RectangleF aRect, CGImage aImage) { Record("DrawImage", aRect, aImage); }
 		public void DrawLinearGradient(CGGradient aGradient, PointF aStart, PointF aEnd, CGGradientDrawingOptions aOptions) { Record("DrawLinearGradient", aGradient, aStart, aEnd); }
+		public void DrawRadialGradient(CGGradient aGradient, PointF aStartCenter, float aStartRadius, PointF aEndCenter, float aEndRadius, CGGradientDrawingOptions aOptions) { Record("DrawRadialGradient", aGradient, aStartCenter, aStartRadius, aEndCenter, aEndRadius); }
 
 		public void ConcatCTM(CGAffineTransform aTransform) { Record("ConcatCTM", aTransform); }
 		public void TranslateCTM(float aX, float aY) { Record("TranslateCTM", aX, aY); }

@@ -35,11 +35,18 @@ namespace IxdeRia.Actions.Fill {
         /// passes the current paint back unchanged. Figures without a fill paint are skipped.
         /// </summary>
         public void SetValue(object aContext, bool aValue, bool aFinal) {
-            ((Figure) aContext).visitAllInSelection(t => SetPaint(t, aValue ? t.FillPaint.changePaintType(trueValue) : t.FillPaint, aFinal), 
+            ((Figure) aContext).visitAllInSelection(t => SetPaint(t, aValue ? Changed(t.FillPaint) : t.FillPaint, aFinal), 
                                                                              t => null != t.FillPaint);
         }
 
         #endregion
+
+        /// <summary>
+        /// The paint of the configured type with aPaint's colours.
+        /// </summary>
+        protected virtual EWPaint Changed(EWPaint aPaint) {
+            return aPaint.changePaintType(trueValue);
+        }
 
         private void SetPaint(Figure aFigure, EWPaint aPaint, bool aFinal) {
             delegateAction.SetValue(aFigure, aPaint, aFinal);
@@ -66,11 +73,18 @@ namespace IxdeRia.Actions.Fill {
     }
 
     /// <summary>
-    /// As the linear one: EWPaintType has one gradient type for both.
+    /// As the linear one, but the gradient grows from the figure's centre to its sides; a gradient
+    /// fill keeps its angle and stops.
     /// </summary>
     public class SetRadialFillPaintTypeAction : SetFillPaintTypeAction {
         public SetRadialFillPaintTypeAction(ValueAction<EWPaint> aDelegate, ValueAction<EWPaint> aSolidNotifier, ValueAction<EWPaint> aGradientColorAction)
             : base(aDelegate, EWPaintType.PAINT_TYPE_GRADIENT, aSolidNotifier, aGradientColorAction) {
+        }
+
+        protected override EWPaint Changed(EWPaint aPaint) {
+            EWGradientPaint vGradient = aPaint as EWGradientPaint ?? (EWGradientPaint) base.Changed(aPaint);
+            return new EWGradientPaint(vGradient.Angle, vGradient.Start, vGradient.StartType, 0, new EWPoint(0.5f, 0.5f), vGradient.End, vGradient.EndType, 0.5f,
+                                       vGradient.Offsets, vGradient.Colors);
         }
     }
 }

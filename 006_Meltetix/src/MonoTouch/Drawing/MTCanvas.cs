@@ -20,6 +20,7 @@ namespace Meltetix.MonoTouch.Drawing {
 			public EWPaint FillPaint;
 			public PointF FillStart;
 			public PointF FillEnd;
+			public PointF FillFocus;
 			public EWColor FontColor = new EWColor();
 			public string FontName = "Helvetica";
 			public float FontSize = 12;
@@ -209,12 +210,14 @@ namespace Meltetix.MonoTouch.Drawing {
 		}
 
 		/// <summary>
-		/// A gradient runs from (x1, y1) to (x2, y2); a colour paint fills plainly.
+		/// A gradient runs from (x1, y1) to (x2, y2), a radial one about (fx, fy); a colour paint
+		/// fills plainly.
 		/// </summary>
 		public override void SetFillPaint(EWPaint aPaint, float x1, float y1, float x2, float y2, float fx, float fy) {
 			state.FillPaint = aPaint;
 			state.FillStart = new PointF(x1, y1);
 			state.FillEnd = new PointF(x2, y2);
+			state.FillFocus = new PointF(fx, fy);
 			ApplyFillColor();
 		}
 
@@ -262,7 +265,8 @@ namespace Meltetix.MonoTouch.Drawing {
 
 		/// <summary>
 		/// Fills the shape the action adds with the fill paint: nothing for a null paint, the
-		/// gradient through a clip for a gradient.
+		/// gradient through a clip for a gradient. A radial gradient's radii are fractions of the
+		/// gradient line's length.
 		/// </summary>
 		private void Fill(Action aAddShape) {
 			EWPaint vPaint = state.FillPaint;
@@ -278,8 +282,14 @@ namespace Meltetix.MonoTouch.Drawing {
 			float[] vComponents = vColors.SelectMany(vColor => new[] { vColor.R / 255f, vColor.G / 255f, vColor.B / 255f, vColor.A / 255f }).ToArray();
 			Context.SaveState();
 			Context.Clip();
-			Context.DrawLinearGradient(new CGGradient(CGColorSpace.CreateDeviceRGB(), vComponents, vLocations), state.FillStart, state.FillEnd,
-			                           CGGradientDrawingOptions.DrawsBeforeStartLocation | CGGradientDrawingOptions.DrawsAfterEndLocation);
+			CGGradient vCGGradient = new CGGradient(CGColorSpace.CreateDeviceRGB(), vComponents, vLocations);
+			CGGradientDrawingOptions vOptions = CGGradientDrawingOptions.DrawsBeforeStartLocation | CGGradientDrawingOptions.DrawsAfterEndLocation;
+			if (vGradient != null && vGradient.EndRadius > 0) {
+				float vLength = (float) Math.Sqrt(Math.Pow(state.FillEnd.X - state.FillStart.X, 2) + Math.Pow(state.FillEnd.Y - state.FillStart.Y, 2));
+				Context.DrawRadialGradient(vCGGradient, state.FillFocus, vGradient.StartRadius * vLength, state.FillFocus, vGradient.EndRadius * vLength, vOptions);
+			} else {
+				Context.DrawLinearGradient(vCGGradient, state.FillStart, state.FillEnd, vOptions);
+			}
 			Context.RestoreState();
 		}
 
