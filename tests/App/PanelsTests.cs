@@ -131,7 +131,17 @@ namespace Program.Tests.App
             var vRadial = (EWGradientPaint)vBox.FillPaint;
             Assert.Equal((0.5f, 0.5f, 0.5f, 90f), (vRadial.StartPoint.x, vRadial.StartPoint.y, vRadial.EndRadius, vRadial.Angle));
             Assert.Equal(new[] { 0.5f }, vRadial.Offsets);
-            Assert.Contains(Drawn(), _ => _.StartsWith("DrawRadialGradient(") && _.Contains("{X=30, Y=20}, 0, {X=30, Y=20}"));
+            Assert.Contains("DrawRadialGradient(gradient(0 1 0 0 1; 0.5 0 1 0 1; 1 0 0 1 1), {X=30, Y=20}, 0, {X=30, Y=20}, 10)", Drawn());
+        }
+
+        [Fact]
+        public void ATwoColourLinearFillIsDrawnAcrossTheFigure()
+        {
+            Select<RectangleFigure>();
+            app.Tap(Button("Fill"));
+            Tap(Titled<UIButton>(app.Window, "Linear"));
+            Type(app.Views(app.Shown<MTColorPicker>()).OfType<MTHexColorField>().Single(), "FF0000");
+            Assert.Contains("DrawLinearGradient(gradient(0 1 0 0 1; 1 0 0 1 1), {X=10, Y=20}, {X=50, Y=20})", Drawn());
         }
 
         [Fact]

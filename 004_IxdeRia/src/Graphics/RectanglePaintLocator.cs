@@ -19,11 +19,8 @@ namespace IxdeRia.Graphics
             double fy = rect.y + fp.y * rect.height;
 
             // Transform the paint: (x1, y1, x2, y2, fx, fy) => (px, py, px2, py2, fx, fy);
-            EWRectangle r = paint.GetBounds();
-            px = paint.X1 - r.x;
-            py = paint.Y1 - r.y;
-            double px2 = paint.X2 - r.x + px;
-            double py2 = paint.Y2 - r.y + py;
+            double px2 = rect.x + p2.x * rect.width;
+            double py2 = rect.y + p2.y * rect.height;
             target.SetFillPaint(paint, (float)px, (float)py, (float)px2, (float)py2, (float)fx, (float)fy);
         }
     }

@@ -5,6 +5,7 @@ namespace Meltetix.MonoTouch.Drawing {
 	using System.Linq;
 	using IxdeRia.Graphics;
 	using IxdeRia.Graphics.Paths;
+	using Meltetix.MonoTouch.Views;
 	using global::MonoTouch.CoreGraphics;
 	using global::MonoTouch.Foundation;
 	using global::MonoTouch.UIKit;
@@ -277,9 +278,9 @@ namespace Meltetix.MonoTouch.Drawing {
 				return;
 			}
 			EWGradientPaint vGradient = vPaint as EWGradientPaint;
-			float[] vLocations = vGradient != null ? vGradient.Offsets : new float[] { 0, 1 };
-			EWColor[] vColors = vGradient != null ? vGradient.Colors : new[] { vPaint.Color, vPaint.ColorGradientEndColor };
-			float[] vComponents = vColors.SelectMany(vColor => new[] { vColor.R / 255f, vColor.G / 255f, vColor.B / 255f, vColor.A / 255f }).ToArray();
+			EWPaintStop[] vStops = MTGradientStopEditor.StopsOf(vPaint);
+			float[] vLocations = vStops.Select(vStop => vStop.Offset).ToArray();
+			float[] vComponents = vStops.Select(vStop => vStop.Color).SelectMany(vColor => new[] { vColor.R / 255f, vColor.G / 255f, vColor.B / 255f, vColor.A / 255f }).ToArray();
 			Context.SaveState();
 			Context.Clip();
 			CGGradient vCGGradient = new CGGradient(CGColorSpace.CreateDeviceRGB(), vComponents, vLocations);
