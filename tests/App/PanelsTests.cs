@@ -103,6 +103,9 @@ namespace Program.Tests.App
             Tap(Titled<OverlayButton>(vPanel, "+"));
             Assert.Equal(EWLineCap.ROUND, vBox.LineCap);
             Assert.Equal(vSize + 1, vBox.StrokeSize);
+            UIPickerView vStyles = app.Views(vPanel).OfType<UIPickerView>().Single();
+            app.OnMain(() => vStyles.Model.Selected(vStyles, 2, 0));
+            Assert.Contains($"SetLineDash(0, [{9.5f * vBox.StrokeSize}, {9.5f * vBox.StrokeSize}])", Drawn());
 
             app.Tap(Button("Fill"));
             Tap(Titled<UIButton>(app.Window, "Linear"));

@@ -339,7 +339,7 @@ namespace IxdeRia.Figures
             aCanvas.BlendMode = this.blendMode;
             if (this.strokeDashPattern != null)
             {
-                aCanvas.SetStrokeDashPattern(this.strokeDashPattern, 0);
+                aCanvas.SetStrokeDashPattern(this.strokeDashPattern, this.strokeSize);
             }
         }
 
