@@ -182,6 +182,25 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void TheLastLayerStaysAndADeletedLayerComesBackWithItsFiguresOnUndo()
+        {
+            var vDrawing = (LayeredDrawingFigure)View.Drawing;
+            app.Tap(Editor.LayersButton);
+            UIToolbar vBar = app.Views().OfType<UIToolbar>().Last(_ => _.Items.Any(vItem => vItem.Title == "Delete"));
+            app.Tap(vBar.Items.Single(_ => _.Title == "Delete"));
+            Assert.Equal(2, vDrawing.AllFigures.Count());
+
+            app.Tap(vBar.Items.Single(_ => _.Title == "Add"));
+            UITableViewCell vBottom = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == vDrawing.Layers[0].Name);
+            app.Tap(vBottom.Superview, 10, vBottom.Frame.Y + 22);
+            app.Tap(vBar.Items.Single(_ => _.Title == "Delete"));
+            Assert.Empty(vDrawing.AllFigures);
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(2, vDrawing.Layers.Count);
+            Assert.Equal(2, vDrawing.Layers[0].Figures.Count());
+        }
+
+        [Fact]
         public void APolygonsSidesChangeThroughItsOverlay()
         {
             PolygonFigure vPolygon = Select<PolygonFigure>();

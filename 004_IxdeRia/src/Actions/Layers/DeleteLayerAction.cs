@@ -5,18 +5,18 @@ using Meltetix.Undo;
 namespace IxdeRia.Actions.Layers
 {
 	/// <summary>
-	/// Deletes a layer from the drawing held by the context.
+	/// Deletes a layer from the drawing held by the context; the last layer stays.
 	/// </summary>
-	public class DeleteLayerAction : ContextualAction, ContextSensitive
+	public class DeleteLayerAction : AbstractLayerAction
 	{
-		public DeleteLayerAction()
+		public DeleteLayerAction() : base(2)
 		{
 		}
 
 		/// <summary>
 		/// Deletes the active layer with its figures.
 		/// </summary>
-		public virtual void Invoke(object aContext)
+		public override void Invoke(object aContext)
 		{
 			AbstractLayerAction.Change(aContext, "Delete Layer", (aDrawing, aManager) => AbstractLayerAction.RemoveLayer(aDrawing, aManager, aDrawing.ActiveLayer));
 		}
