@@ -170,8 +170,7 @@ namespace Program.Tests.App
         {
             var vDrawing = (LayeredDrawingFigure)View.Drawing;
             app.Tap(Editor.LayersButton);
-            UIToolbar vBar = app.Views().OfType<UIToolbar>().Last(_ => _.Items.Any(vItem => vItem.Title == "Add"));
-            app.Tap(vBar.Items.Single(_ => _.Title == "Add"));
+            app.Tap(LayersButton("Add"));
             Assert.Equal(2, vDrawing.Layers.Count);
             Assert.Equal(1, vDrawing.ActiveLayer);
 
@@ -181,23 +180,48 @@ namespace Program.Tests.App
             Assert.True(vDrawing.Layers[0].Visible);
         }
 
+        /// <summary>The button of the layers screen's toolbar titled aTitle.</summary>
+        private UIBarButtonItem LayersButton(string aTitle)
+        {
+            return app.Views().OfType<UIToolbar>().Last(_ => _.Items.Any(vItem => vItem.Title == "Delete")).Items.Single(_ => _.Title == aTitle);
+        }
+
         [Fact]
         public void TheLastLayerStaysAndADeletedLayerComesBackWithItsFiguresOnUndo()
         {
             var vDrawing = (LayeredDrawingFigure)View.Drawing;
             app.Tap(Editor.LayersButton);
-            UIToolbar vBar = app.Views().OfType<UIToolbar>().Last(_ => _.Items.Any(vItem => vItem.Title == "Delete"));
-            app.Tap(vBar.Items.Single(_ => _.Title == "Delete"));
+            app.Tap(LayersButton("Delete"));
             Assert.Equal(2, vDrawing.AllFigures.Count());
 
-            app.Tap(vBar.Items.Single(_ => _.Title == "Add"));
+            app.Tap(LayersButton("Add"));
             UITableViewCell vBottom = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == vDrawing.Layers[0].Name);
             app.Tap(vBottom.Superview, 10, vBottom.Frame.Y + 22);
-            app.Tap(vBar.Items.Single(_ => _.Title == "Delete"));
+            app.Tap(LayersButton("Delete"));
             Assert.Empty(vDrawing.AllFigures);
             app.Tap(Editor.UndoButton);
             Assert.Equal(2, vDrawing.Layers.Count);
             Assert.Equal(2, vDrawing.Layers[0].Figures.Count());
+        }
+
+        [Fact]
+        public void TheSelectionIsMovedToANewLayerThatIsRenamedThroughTheLayersScreen()
+        {
+            var vDrawing = (LayeredDrawingFigure)View.Drawing;
+            RectangleFigure vBox = Select<RectangleFigure>();
+            app.Tap(Editor.LayersButton);
+            app.Tap(LayersButton("Add"));
+            app.Tap(LayersButton("Move"));
+            Assert.Equal(new Figure[] { vBox }, vDrawing.Layers[1].Figures);
+
+            foreach (string vName in new[] { "Top", "" })
+            {
+                app.Tap(LayersButton("Rename"));
+                UIAlertView vAlert = app.Shown<UIAlertView>();
+                Type(app.Views(vAlert).OfType<UITextField>().Single(), vName);
+                app.OnMain(() => vAlert.DismissWithClickedButtonIndex(1, false));
+            }
+            Assert.Equal("Top", vDrawing.Layers[1].Name);
         }
 
         [Fact]

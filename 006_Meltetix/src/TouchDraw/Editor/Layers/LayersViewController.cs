@@ -15,8 +15,9 @@ namespace Meltetix.TouchDraw.Editor.Layers
 {
 	/// <summary>
 	/// The layers of the drawing, top layer first: a tap makes a layer the active one, its switches
-	/// show or hide it and lock or unlock it. The toolbar adds a layer, deletes the active one and
-	/// moves it up or down. Every change goes through the layer actions, so it can be undone.
+	/// show or hide it and lock or unlock it. The toolbar adds a layer, deletes, renames or moves up
+	/// or down the active one, and moves the selected figures to it. Every change goes through the
+	/// layer actions, so it can be undone.
 	/// </summary>
 	public class LayersViewController : MTBasicViewController, PopoverAware
 	{
@@ -48,7 +49,9 @@ namespace Meltetix.TouchDraw.Editor.Layers
 				new UIBarButtonItem("Add", UIBarButtonItemStyle.Plain, (aSender, aArgs) => Run(new AddLayerAction())),
 				new UIBarButtonItem("Delete", UIBarButtonItemStyle.Plain, (aSender, aArgs) => Run(new DeleteLayerAction())),
 				new UIBarButtonItem("Up", UIBarButtonItemStyle.Plain, (aSender, aArgs) => Run(new MoveLayerUpAction())),
-				new UIBarButtonItem("Down", UIBarButtonItemStyle.Plain, (aSender, aArgs) => Run(new MoveLayerDownAction()))
+				new UIBarButtonItem("Down", UIBarButtonItemStyle.Plain, (aSender, aArgs) => Run(new MoveLayerDownAction())),
+				new UIBarButtonItem("Rename", UIBarButtonItemStyle.Plain, (aSender, aArgs) => PromptForName()),
+				new UIBarButtonItem("Move", UIBarButtonItemStyle.Plain, (aSender, aArgs) => Run(new MoveToLayerAction(Drawing.ActiveLayer)))
 			};
 			tableView = new UITableView(new RectangleF(0, 44, 320, 436), UITableViewStyle.Plain) { Source = new LayersSource(this) };
 			View.AddSubview(vToolbar);
@@ -82,10 +85,58 @@ namespace Meltetix.TouchDraw.Editor.Layers
 			return Drawing.Layers.Count - 1 - aRow;
 		}
 
+		/// <summary>
+		/// Asks for a new name of the active layer, in a field placed in the alert.
+		/// </summary>
+		private void PromptForName()
+		{
+			UIAlertView vAlert = new UIAlertView("Rename Layer", Drawing.Layers[Drawing.ActiveLayer].Name + "\n\n\n", new NameDelegate(this), "Cancel", "Rename");
+			vAlert.AddSubview(new UITextField(new RectangleF(14f, 83f, 255f, 25f)));
+			vAlert.Show();
+		}
+
+		/// <summary>
+		/// Names the active layer aName, with undo; an empty name keeps the old one.
+		/// </summary>
+		private void Rename(string aName)
+		{
+			if (aName != "")
+			{
+				AbstractLayerAction.Change(drawingView, "Rename Layer", (aDrawing, aManager) => {
+					Layer vLayer = aDrawing.Layers[aDrawing.ActiveLayer];
+					string vOld = vLayer.Name;
+					aManager.AddUndoRedo("Rename Layer", () => vLayer.Name = vOld, () => vLayer.Name = aName);
+					vLayer.Name = aName;
+				});
+			}
+			tableView.ReloadData();
+		}
+
 		private void Activate(int aRow)
 		{
 			Drawing.ActiveLayer = LayerAt(aRow);
 			tableView.ReloadData();
+		}
+
+		/// <summary>
+		/// The name alert's Rename button (index 1) renames the active layer to the alert's field.
+		/// </summary>
+		private class NameDelegate : UIAlertViewDelegate
+		{
+			private readonly LayersViewController controller;
+
+			public NameDelegate(LayersViewController aController)
+			{
+				controller = aController;
+			}
+
+			public override void Dismissed(UIAlertView alertView, int buttonIndex)
+			{
+				if (buttonIndex == 1)
+				{
+					controller.Rename(((UITextField) alertView.Subviews[0]).Text);
+				}
+			}
 		}
 
 		private class LayersSource : UITableViewSource
