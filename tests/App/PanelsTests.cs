@@ -14,6 +14,7 @@ using Meltetix.Collections;
 using Meltetix.Menus;
 using Meltetix.MonoTouch.Views;
 using Meltetix.TouchDraw.Editor;
+using Meltetix.TouchDraw.Figures;
 using Meltetix.TouchDraw.Editor.Overlays;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
@@ -28,11 +29,11 @@ namespace Program.Tests.App
         private static readonly string drawings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "Drawings");
         private readonly AppFixture app;
 
-        /// <summary>Panels.tdd holds a blue rectangle with the text "Hi" and a five-sided polygon; it is opened in the editor.</summary>
+        /// <summary>Panels.tdd, a drawing as New makes it, holds a blue rectangle with the text "Hi" and a five-sided polygon; it is opened in the editor.</summary>
         public PanelsTests(AppFixture aApp)
         {
             app = aApp;
-            var vDrawing = new StandardDrawing();
+            var vDrawing = new Meltetix.TouchDraw.Drawing();
             vDrawing.AddFigure(new RectangleFigure(10, 10, 40, 20) { FillPaint = new EWPaint(EWColor.FromArgb(0, 0, 255)), TextContent = "Hi" });
             var vPolygon = new PolygonFigure { Sides = 5 };
             vPolygon.SetBounds(new EWRectangle(100, 100, 60, 60));
@@ -250,6 +251,24 @@ namespace Program.Tests.App
             UITableViewCell vFill = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == "Fill");
             app.Tap(vFill.Superview, 10, vFill.Frame.Y + 22);
             Assert.IsType<MTFillViewController>(((UIViewController)vFill.Superview.NextResponder).NavigationController.TopViewController);
+        }
+
+        [Fact]
+        public void AMarginIsSetSavedAndUndoneOnADrawingMadeWithNew()
+        {
+            app.Tap(Editor.InfoButton);
+            // The canvas group's first field with no value shown is the top margin.
+            Type(app.Views().OfType<UITextField>().First(_ => string.IsNullOrEmpty(_.Text)), "5");
+            var vDrawing = (TDDrawing)View.Drawing;
+            Assert.Equal(5, vDrawing.Margins.Top);
+
+            app.Tap(Editor.ToolsButton);
+            UITableViewCell vSave = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == "Save");
+            app.Tap(vSave.Superview, 10, vSave.Frame.Y + 22);
+            string vPath = Path.Combine(drawings, "Panels.tdd");
+            app.WaitFor(() => !app.Editor.NeedsToSave && File.ReadAllText(vPath).Contains("MARGINS=\"5 0 0 0\""));
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(0, vDrawing.Margins.Top);
         }
 
         /// <summary>Whether the drawing view, drawn while panning, draws text.</summary>

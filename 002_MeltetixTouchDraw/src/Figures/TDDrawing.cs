@@ -50,10 +50,17 @@ namespace Meltetix.TouchDraw.Figures
 			}
 		}
 
+		/// <summary>
+		/// A change is told to the drawing's listeners.
+		/// </summary>
 		public EWInsets Margins
 		{
 			get { return margins; }
-			set { margins = value; }
+			set
+			{
+				margins = value;
+				Changed();
+			}
 		}
 
 		/// <summary>

@@ -1,15 +1,15 @@
-using IxdeRia.Figures;
 using Meltetix.TouchDraw.Editor;
+using Meltetix.TouchDraw.Figures;
 using Newtonsoft.Json;
 
 namespace Meltetix.TouchDraw
 {
 	/// <summary>
 	/// A drawing started from template data: the template (JSON, as the shipped documents) gives
-	/// its page title and settings, the paper size its page.
+	/// its page title and settings, the paper size its page; it has the editor's page margins.
 	/// </summary>
 	[JsonObject (MemberSerialization.OptIn)]
-	public class Drawing : StandardDrawing
+	public class Drawing : TDDrawing
 	{
 		/// <summary>
 		/// The MIME type and file name extension of each kind of file a drawing is exported as;
