@@ -281,13 +281,23 @@ namespace Program.Tests.App
         }
 
         [Fact]
-        public void TheTextWhilePanningToggleReachesTheView()
+        public void TheTextWhilePanningAndHandleTogglesReachTheView()
         {
             UISwitch vToggle = InfoSwitch("Text While Panning");
             Assert.True(vToggle.On);
             Assert.True(DrawsTextWhilePanning());
             Tap(vToggle);
             Assert.False(DrawsTextWhilePanning());
+
+            // The box, then the polygon, the active figure, are selected; each handle is an 8 x 8 square.
+            Select<RectangleFigure>();
+            app.OnMain(() => View.AddSelection(View.Drawing.AllFigures.OfType<PolygonFigure>().Single()));
+            Func<int> vHandles = () => Drawn().Count(_ => _.StartsWith("StrokeRect(") && _.EndsWith("Width=8,Height=8})"));
+            Assert.Equal(16, vHandles());
+            Tap(InfoSwitch("Rotation Handles"));
+            Assert.Equal(18, vHandles());
+            Tap(InfoSwitch("Handles Only on Active Figure"));
+            Assert.Equal(9, vHandles());
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using Meltetix.Actions;
 using IxdeRia.Core;
 using IxdeRia.Figures;
 using IxdeRia.Graphics;
+using IxdeRia.Handles;
 using IxdeRia.Services;
 using IxdeRia.Tools;
 using IxdeRia.Undo;
@@ -19,9 +20,9 @@ using Meltetix.TouchDraw.Library;
 namespace Meltetix.TouchDraw.Editor {
 	/// <summary>
 	/// Drawing view delegate that holds the editor's tools, constraint helpers, handle policies and
-	/// view decorations.
+	/// view decorations. It implements DrawingView again for the handles it shows.
 	/// </summary>
-	public abstract class TDDrawingViewDelegate : StandardDrawingViewDelegate, Constrainable
+	public abstract class TDDrawingViewDelegate : StandardDrawingViewDelegate, Constrainable, DrawingView
 	{
 		private readonly DrawingViewDecoration selectionHandles = new SelectionHandlesDecoration();
 		private readonly DrawingViewDecoration grid = new GridDecoration();
@@ -128,6 +129,24 @@ namespace Meltetix.TouchDraw.Editor {
 			set {
 				pathControlPointHandlePolicy = value;
 			}
+		}
+
+		/// <summary>
+		/// The handles of a selected figure, last first, with a rotation handle on a rotatable
+		/// figure while rotation handles are shown; each shows as its policy says (path points and
+		/// control points theirs, the others the bounds policy), the active figure being the last
+		/// selected.
+		/// </summary>
+		public IEnumerable<Handle> HandlesOf(Figure aFigure)
+		{
+			Handle[] vRotation = new Handle[1];
+			if (showRotationHandle && aFigure is Rotatable)
+				RotationHandle.CreateHandle((Rotatable) aFigure, vRotation, 0);
+			return vRotation.Where(vHandle => vHandle != null).Concat(aFigure.HandlesInReverse).Where(vHandle => {
+				PathHandle vPathHandle = vHandle as PathHandle;
+				HandlePolicy vPolicy = vPathHandle == null ? boundsHandlePolicy : vPathHandle.IsControlPoint ? pathControlPointHandlePolicy : pathSegmentHandlePolicy;
+				return vPolicy == HandlePolicy.SHOW_ALWAYS || (vPolicy == HandlePolicy.SHOW_ACTIVE ? aFigure == SelectedFigures.Last() : !(aFigure is PathFigure));
+			});
 		}
 
 		/// <summary>

@@ -92,6 +92,14 @@ namespace IxdeRia.Core
 
         bool IsSelected(Figure aFigure);
 
+        /// <summary>
+        /// The handles a selected figure shows and is dragged by, last first.
+        /// </summary>
+        IEnumerable<Handle> HandlesOf(Figure aFigure)
+        {
+            return aFigure.HandlesInReverse;
+        }
+
         void AddSelection(Figure aFigure);
 
         void RemoveSelection(Figure aFigure);

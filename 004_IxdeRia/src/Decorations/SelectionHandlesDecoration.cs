@@ -33,7 +33,7 @@ namespace IxdeRia.Decorations
             {
                 Figure figure = figures[i];
 
-                IList<Handle> list = new List<Handle>(figure.HandlesInReverse);
+                IList<Handle> list = new List<Handle>(aView.HandlesOf(figure));
                 for (int j = 0; j < list.Count; j++)
                 {
                     TransformHandle transformHandle;

@@ -154,7 +154,7 @@ namespace IxdeRia.Figures
             {
                 if (DrawingView != null && DrawingView.IsSelected(vFigure))
                 {
-                    foreach (Handle vHandle in vFigure.HandlesInReverse)
+                    foreach (Handle vHandle in DrawingView.HandlesOf(vFigure))
                     {
                         EWImmutablePoint vLocation = vHandle.Location;
                         if (System.Math.Abs(vLocation.x - aPoint.x) <= vTolerance && System.Math.Abs(vLocation.y - aPoint.y) <= vTolerance)
