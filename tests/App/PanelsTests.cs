@@ -281,8 +281,9 @@ namespace Program.Tests.App
         }
 
         [Fact]
-        public void TheTextWhilePanningAndHandleTogglesReachTheView()
+        public void TheSwitchesShowTheirSettingsAndTheTextAndHandleSwitchesReachTheView()
         {
+            Assert.All(new[] { "Page Bounds", "Snap to Points", "Snap to Pixels", "Snap to Shapes", "Handles Always" }, _ => Assert.True(InfoSwitch(_).On));
             UISwitch vToggle = InfoSwitch("Text While Panning");
             Assert.True(vToggle.On);
             Assert.True(DrawsTextWhilePanning());

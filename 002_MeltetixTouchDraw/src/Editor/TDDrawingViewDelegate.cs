@@ -114,18 +114,27 @@ namespace Meltetix.TouchDraw.Editor {
 		/// Bounds, path segment and path control point handles each take their own policy.
 		/// </summary>
 		public HandlePolicy BoundsHandlePolicy {
+			get {
+				return boundsHandlePolicy;
+			}
 			set {
 				boundsHandlePolicy = value;
 			}
 		}
 
 		public HandlePolicy PathSegmentHandlePolicy {
+			get {
+				return pathSegmentHandlePolicy;
+			}
 			set {
 				pathSegmentHandlePolicy = value;
 			}
 		}
 
 		public HandlePolicy PathControlPointHandlePolicy {
+			get {
+				return pathControlPointHandlePolicy;
+			}
 			set {
 				pathControlPointHandlePolicy = value;
 			}

@@ -104,9 +104,12 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			aGroup.AddEntry(new EditStringEntry(aName, aName, new TextValueAction<T>(aAction, aContext, aCurrent)));
 		}
 
-		private void AddToggle(StandardMenuGroup aGroup, string aName, ValueAction<bool> aAction, object aContext)
+		/// <summary>
+		/// A switch; given aCurrent, it shows the setting that aCurrent reads.
+		/// </summary>
+		private void AddToggle(StandardMenuGroup aGroup, string aName, ValueAction<bool> aAction, object aContext, Func<bool> aCurrent = null)
 		{
-			aGroup.AddEntry(new EditBooleanEntry(aContext, aName, aAction) { Name = aName });
+			aGroup.AddEntry(new EditBooleanEntry(aContext, aName, aCurrent == null ? aAction : new SettingValueAction(aAction, aContext, aCurrent)) { Name = aName });
 		}
 
 		/// <summary>
@@ -179,8 +182,8 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 				((TDDrawingViewDelegate) drawingView).ToggleGridVisibility();
 				return true;
 			}));
-			AddToggle(vCanvas, "Page Bounds", new PageBoundsVisibilityAction(), drawingView);
-			AddToggle(vCanvas, "Transparent Background", new SetBackgroundColorTransparentAction(), drawingView);
+			AddToggle(vCanvas, "Page Bounds", new PageBoundsVisibilityAction(), drawingView, () => ((TDDrawingViewDelegate) drawingView).PageBoundsVisible);
+			AddToggle(vCanvas, "Transparent Background", new SetBackgroundColorTransparentAction(), drawingView, () => drawingView.Drawing.BackgroundColor.Color.A == 0);
 		}
 
 		private void AddShadow(StandardMenuGroup vShadow)
@@ -236,18 +239,20 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 
 		private void AddExtraGroup4(StandardMenuGroup vGroup)
 		{
-			AddToggle(vGroup, "Snap to Points", new SnapToPointsAction(), drawingView);
-			AddToggle(vGroup, "Snap to Pixels", new SnapToPixelsOrPointsAction(), drawingView);
-			AddToggle(vGroup, "Snap to Shapes", new SnapToShapesAction(), drawingView);
+			TDDrawingViewDelegate vView = (TDDrawingViewDelegate) drawingView;
+			AddToggle(vGroup, "Snap to Points", new SnapToPointsAction(), drawingView, () => vView.LineConstrainer.Enabled);
+			AddToggle(vGroup, "Snap to Pixels", new SnapToPixelsOrPointsAction(), drawingView, () => vView.PixelConstrainer.Enabled);
+			AddToggle(vGroup, "Snap to Shapes", new SnapToShapesAction(), drawingView, () => vView.ShapeConstrainer.Enabled);
 		}
 
 		private void AddExtraGroup5(StandardMenuGroup vGroup)
 		{
+			TDDrawingViewDelegate vView = (TDDrawingViewDelegate) drawingView;
 			AddToggle(vGroup, "Rotation Handles", new ShowRotationHandlesAction(), drawingView);
-			AddToggle(vGroup, "Handles Only on Active Figure", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
-			AddToggle(vGroup, "Handles Always", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ALWAYS), drawingView);
-			AddToggle(vGroup, "Path Points Only on Active Figure", new PathSegmentHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
-			AddToggle(vGroup, "Control Points Only on Active Figure", new PathControlPointsPolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
+			AddToggle(vGroup, "Handles Only on Active Figure", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView, () => vView.BoundsHandlePolicy == HandlePolicy.SHOW_ACTIVE);
+			AddToggle(vGroup, "Handles Always", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ALWAYS), drawingView, () => vView.BoundsHandlePolicy == HandlePolicy.SHOW_ALWAYS);
+			AddToggle(vGroup, "Path Points Only on Active Figure", new PathSegmentHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView, () => vView.PathSegmentHandlePolicy == HandlePolicy.SHOW_ACTIVE);
+			AddToggle(vGroup, "Control Points Only on Active Figure", new PathControlPointsPolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView, () => vView.PathControlPointHandlePolicy == HandlePolicy.SHOW_ACTIVE);
 		}
 
 		private TDDrawingView TouchDrawView
@@ -295,6 +300,40 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 					return;
 				}
 				action.SetValue(context, vValue, aFinal);
+			}
+		}
+
+		/// <summary>
+		/// A setting's switch action: the switch sets the setting through the action on the
+		/// action's context, and shows the setting as it is.
+		/// </summary>
+		private class SettingValueAction : ValueAction<bool>
+		{
+			private readonly ValueAction<bool> action;
+			private readonly object context;
+			private readonly Func<bool> current;
+
+			public SettingValueAction(ValueAction<bool> aAction, object aContext, Func<bool> aCurrent)
+			{
+				action = aAction;
+				context = aContext;
+				current = aCurrent;
+			}
+
+			public Type ValueType
+			{
+				get { return typeof(bool); }
+			}
+
+			public bool Value
+			{
+				get { return current(); }
+				set { SetValue(context, value, true); }
+			}
+
+			public void SetValue(object aContext, bool aValue, bool aFinal)
+			{
+				action.SetValue(aContext, aValue, aFinal);
 			}
 		}
 
