@@ -107,6 +107,13 @@ namespace Program.Tests.App
             UIPickerView vStyles = app.Views(vPanel).OfType<UIPickerView>().Single();
             app.OnMain(() => vStyles.Model.Selected(vStyles, 2, 0));
             Assert.Contains($"SetLineDash(0, [{9.5f * vBox.StrokeSize}, {9.5f * vBox.StrokeSize}])", Drawn());
+            Tap(Titled<UIButton>(vPanel, "Outside"));
+            Type(app.Views(vPanel).OfType<MTFloatField>().ElementAt(1), "4");
+            Assert.Equal((EWStrokeLocation.OUTSIDE, 4f), (vBox.StrokeLocation, vBox.MiterLimit));
+            // The panel's navigation bar shows its switch and width: the width is tapped.
+            UINavigationBar vBar = app.Views().OfType<UINavigationBar>().Last();
+            app.Tap(vBar, vBar.Bounds.Width - 10, 22);
+            Assert.Equal(640, ((UIViewController)vPanel.Superview.NextResponder).PreferredContentSize.Width);
 
             app.Tap(Button("Fill"));
             Tap(Titled<UIButton>(app.Window, "Linear"));
@@ -247,7 +254,12 @@ namespace Program.Tests.App
             Type(app.Views(vWidth).OfType<UITextField>().Single(), "70");
             Assert.Equal(70, vBox.Width);
 
-            // The Fill row pushes the fill panel.
+            // The Font Color row pushes a colour panel for the text; back from it, the Fill row pushes the fill panel.
+            UITableViewCell vFontColor = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == "Font Color");
+            app.Tap(vFontColor.Superview, 10, vFontColor.Frame.Y + 22);
+            Type(app.Views(app.Shown<MTColorPicker>()).OfType<MTHexColorField>().Single(), "FF0000");
+            Assert.Equal("EWColor(255, 0, 0, 255)", vBox.TextFontColor.ToString());
+            app.OnMain(() => ((UIViewController)vFontColor.Superview.NextResponder).NavigationController.PopViewControllerAnimated(false));
             UITableViewCell vFill = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == "Fill");
             app.Tap(vFill.Superview, 10, vFill.Frame.Y + 22);
             Assert.IsType<MTFillViewController>(((UIViewController)vFill.Superview.NextResponder).NavigationController.TopViewController);

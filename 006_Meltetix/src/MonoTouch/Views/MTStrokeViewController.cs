@@ -37,8 +37,11 @@ namespace Meltetix.MonoTouch.Views
         private readonly SetStrokeLineCapAction strokeLineCapAction;
         private readonly SetStrokeLineJoinAction strokeLineJoinAction;
         private readonly SetStrokeVisibleAction strokeVisibleAction;
+        private readonly SetStrokeLocationAction strokeLocationAction;
+        private readonly SetStrokeMiterLimitAction strokeMiterLimitAction;
 
         private FloatAdapter strokeSizeAdapter;
+        private FloatAdapter miterLimitAdapter;
 
         private bool firstEndDecorationSelection = false;
         private bool firstStartDecorationSelection = false;
@@ -46,6 +49,7 @@ namespace Meltetix.MonoTouch.Views
         private MTColorPickerAdapter adapter;
         private ButtonGroupAdapter lineJoinAdapter;
         private ButtonGroupAdapter lineCapAdapter;
+        private ButtonGroupAdapter locationAdapter;
 
         private bool fullSize;
 
@@ -80,6 +84,8 @@ namespace Meltetix.MonoTouch.Views
             strokeLineCapAction = new SetStrokeLineCapAction();
             strokeLineJoinAction = new SetStrokeLineJoinAction();
             strokeVisibleAction = new SetStrokeVisibleAction();
+            strokeLocationAction = new SetStrokeLocationAction();
+            strokeMiterLimitAction = new SetStrokeMiterLimitAction();
         }
 
         public NotifyingUndoAwareValueAction<EWPaint> StrokeColorNotifier
@@ -156,6 +162,12 @@ namespace Meltetix.MonoTouch.Views
                 strokeSizeAdapter.Value = vStroked.StrokeSize;
                 lineCapAdapter.Value = (int) vStroked.LineCap;
                 lineJoinAdapter.Value = (int) vStroked.LineJoin;
+                miterLimitAdapter.Value = vStroked.MiterLimit;
+            }
+            StrokedShape vShape = ((DrawingView) context).SelectedFigures.OfType<StrokedShape>().FirstOrDefault();
+            if (vShape != null)
+            {
+                locationAdapter.Value = (int) vShape.StrokeLocation;
             }
             StandardDrawingViewDelegate vDelegate = (StandardDrawingViewDelegate) context;
             adapter.ShowPicker(this, strokeColorAction, vDelegate.NativeView as UIView, vDelegate, MTColorPickerAdapterType.STROKE);
@@ -164,7 +176,8 @@ namespace Meltetix.MonoTouch.Views
 
         /// <summary>
         /// From the top: the colour picker, the stroke width with its plus and minus buttons, the
-        /// line caps, the line joins, and the wheel of dash styles and decorations.
+        /// line caps, the line joins, the stroke locations, the miter limit with its plus and minus
+        /// buttons, and the wheel of dash styles and decorations.
         /// </summary>
         private void InitializeLinePicker()
         {
@@ -189,8 +202,14 @@ namespace Meltetix.MonoTouch.Views
 
             lineCapAdapter = new ButtonGroupAdapter(Buttons(vY + 54, "Butt", "Round", "Square"), HandleLineCapUpdated);
             lineJoinAdapter = new ButtonGroupAdapter(Buttons(vY + 108, "Miter", "Round", "Bevel"), HandleLineJoinUpdated);
-            UIPickerView vStyles = new UIPickerView(new RectangleF(0, vY + 162, 320, 216)) { Model = new MTStrokePickerModel(this) };
-            foreach (UIView vView in new UIView[] { vMinus, vSize, vPlus, vStyles }.Concat(lineCapAdapter.Buttons).Concat(lineJoinAdapter.Buttons))
+            locationAdapter = new ButtonGroupAdapter(Buttons(vY + 162, "Center", "Inside", "Outside"), (aValue, aFinal) => strokeLocationAction.SetValue(context, (EWStrokeLocation) aValue, aFinal));
+            OverlayButton vMiterMinus = new OverlayButton("-") { Frame = new RectangleF(10, vY + 216, 44, 44) };
+            MTFloatField vMiter = new MTFloatField { Frame = new RectangleF(64, vY + 216, 80, 44) };
+            OverlayButton vMiterPlus = new OverlayButton("+") { Frame = new RectangleF(154, vY + 216, 44, 44) };
+            miterLimitAdapter = new FloatAdapter(vMiterPlus, vMiterMinus, vMiter);
+            miterLimitAdapter.Initialize(() => 1, (aValue, aFinal) => strokeMiterLimitAction.SetValue(context, aValue, aFinal), Meltetix.Menus.IncrementType.ADD);
+            UIPickerView vStyles = new UIPickerView(new RectangleF(0, vY + 270, 320, 216)) { Model = new MTStrokePickerModel(this) };
+            foreach (UIView vView in new UIView[] { vMinus, vSize, vPlus, vMiterMinus, vMiter, vMiterPlus, vStyles }.Concat(lineCapAdapter.Buttons).Concat(lineJoinAdapter.Buttons).Concat(locationAdapter.Buttons))
             {
                 scrollView.AddSubview(vView);
             }

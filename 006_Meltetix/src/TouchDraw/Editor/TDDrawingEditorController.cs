@@ -260,13 +260,14 @@ namespace Meltetix.TouchDraw.Editor
 		public void HandleStrokeTouched(object sender, EventArgs e)
 		{
 			InitializeStrokeChooser();
-			ShowPopover("stroke", svc, (UIBarButtonItem)sender);
+			// On a navigation bar, as the panel's visibility switch and width sit on its navigation item.
+			ShowPopover("stroke", svc.NavigationController ?? new UINavigationController(svc), (UIBarButtonItem)sender);
 		}
 
 		public void HandleFillTouched(object sender, EventArgs e)
 		{
 			InitializeFillChooser();
-			ShowPopover("fill", fvc, (UIBarButtonItem)sender);
+			ShowPopover("fill", fvc.NavigationController ?? new UINavigationController(fvc), (UIBarButtonItem)sender);
 		}
 
 		internal void HandleFontButtonPressed(ToolbarButton aButton)
@@ -337,8 +338,10 @@ namespace Meltetix.TouchDraw.Editor
 			if (!popoverControllers.TryGetValue(aName, out vPopover)) {
 				vPopover = new UIPopoverController(aController);
 				popoverControllers[aName] = vPopover;
-				if (aController is PopoverAware)
-					((PopoverAware)aController).PopoverController = vPopover;
+				// A panel on a navigation controller is told of its popover too.
+				PopoverAware vAware = (aController is UINavigationController ? ((UINavigationController)aController).TopViewController : aController) as PopoverAware;
+				if (vAware != null)
+					vAware.PopoverController = vPopover;
 			}
 			return vPopover;
 		}

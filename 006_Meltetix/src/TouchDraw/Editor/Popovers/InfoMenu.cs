@@ -15,6 +15,7 @@ using System.Globalization;
 using System.Linq;
 using IxdeRia.Actions.Adjustment;
 using IxdeRia.Actions.Shadow;
+using IxdeRia.Actions.Text;
 using IxdeRia.Figures;
 using Meltetix.Actions;
 using Meltetix.MonoTouch.Menus.Handlers;
@@ -54,6 +55,7 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddGroup("polygons", "Polygons", Selected<PolygonFigure>, AddPolygons);
 			AddGroup("stars", "Stars", Selected<StarFigure>, AddStars);
 			AddGroup("shadow", "Shadow", Selected<Shadowed>, AddShadow);
+			AddGroup("text", "Text", Selected<Textual>, AddText);
 			AddGroup("blendModes", "Blend Mode", Selected<Blendable>, AddBlendModes);
 			AddGroup("canvas", "Canvas", null, AddCanvas);
 			AddGroup("units", "Units", null, AddUnits);
@@ -102,6 +104,19 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 		private static void AddNumber<T>(StandardMenuGroup aGroup, string aName, ValueAction<T> aAction, object aContext, Func<string> aCurrent)
 		{
 			aGroup.AddEntry(new EditStringEntry(aName, aName, new TextValueAction<T>(aAction, aContext, aCurrent)));
+		}
+
+		/// <summary>
+		/// An entry whose panel is a colour picker that sets the colour through the action.
+		/// </summary>
+		private void AddColor(StandardMenuGroup aGroup, string aName, ValueActionWithDefault<EWPaint> aAction)
+		{
+			aGroup.AddEntry(new PanelEntry(aName, aName, () => {
+				MTColorPickerController vPanel = new MTColorPickerController();
+				StandardDrawingViewDelegate vView = (StandardDrawingViewDelegate) drawingView;
+				new MTColorPickerAdapter(vPanel).ShowPicker(vPanel, aAction, vView.NativeView as UIView, vView, MTColorPickerAdapterType.FILL);
+				return vPanel;
+			}));
 		}
 
 		/// <summary>
@@ -167,8 +182,8 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 		}
 
 		/// <summary>
-		/// The page: its print size and margins, its grid and bounds, and a see-through
-		/// background.
+		/// The page: its print size and margins, its grid and bounds, and its background colour,
+		/// which can be see-through.
 		/// </summary>
 		private void AddCanvas(StandardMenuGroup vCanvas)
 		{
@@ -183,6 +198,7 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 				return true;
 			}));
 			AddToggle(vCanvas, "Page Bounds", new PageBoundsVisibilityAction(), drawingView, () => ((TDDrawingViewDelegate) drawingView).PageBoundsVisible);
+			AddColor(vCanvas, "Background Color", new SetBackgroundColorAction());
 			AddToggle(vCanvas, "Transparent Background", new SetBackgroundColorTransparentAction(), drawingView, () => drawingView.Drawing.BackgroundColor.Color.A == 0);
 		}
 
@@ -192,6 +208,13 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddNumber(vShadow, "Blur", new SetShadowBlurAction(), drawingView, Current<Shadowed>(_ => _.ShadowBlur));
 			AddNumber(vShadow, "X Offset", new SetShadowXOffsetAction(), drawingView, null);
 			AddNumber(vShadow, "Y Offset", new SetShadowYOffsetAction(), drawingView, null);
+			AddColor(vShadow, "Color", new SetShadowColorAction());
+		}
+
+		private void AddText(StandardMenuGroup vText)
+		{
+			AddNumber(vText, "Margin", new SetTextMarginAction(), drawingView, Current<Textual>(_ => _.Margin));
+			AddColor(vText, "Font Color", new SetFontColorAction());
 		}
 
 		/// <summary>
