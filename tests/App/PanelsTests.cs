@@ -14,6 +14,7 @@ using Meltetix.Collections;
 using Meltetix.Menus;
 using Meltetix.MonoTouch.Views;
 using Meltetix.TouchDraw.Editor;
+using Meltetix.TouchDraw.Figures;
 using Meltetix.TouchDraw.Editor.Overlays;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
@@ -28,11 +29,11 @@ namespace Program.Tests.App
         private static readonly string drawings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "Drawings");
         private readonly AppFixture app;
 
-        /// <summary>Panels.tdd holds a blue rectangle with the text "Hi", a five-sided polygon and a five-point star; it is opened in the editor.</summary>
+        /// <summary>Panels.tdd, a drawing as New makes it, holds a blue rectangle with the text "Hi", a five-sided polygon and a five-point star; it is opened in the editor.</summary>
         public PanelsTests(AppFixture aApp)
         {
             app = aApp;
-            var vDrawing = new StandardDrawing();
+            var vDrawing = new Meltetix.TouchDraw.Drawing();
             vDrawing.AddFigure(new RectangleFigure(10, 10, 40, 20) { FillPaint = new EWPaint(EWColor.FromArgb(0, 0, 255)), TextContent = "Hi" });
             var vPolygon = new PolygonFigure { Sides = 5 };
             vPolygon.SetBounds(new EWRectangle(100, 100, 60, 60));
@@ -106,11 +107,55 @@ namespace Program.Tests.App
             Tap(Titled<OverlayButton>(vPanel, "+"));
             Assert.Equal(EWLineCap.ROUND, vBox.LineCap);
             Assert.Equal(vSize + 1, vBox.StrokeSize);
+            UIPickerView vStyles = app.Views(vPanel).OfType<UIPickerView>().Single();
+            app.OnMain(() => vStyles.Model.Selected(vStyles, 2, 0));
+            Assert.Contains($"SetLineDash(0, [{9.5f * vBox.StrokeSize}, {9.5f * vBox.StrokeSize}])", Drawn());
+            Tap(Titled<UIButton>(vPanel, "Outside"));
+            Type(app.Views(vPanel).OfType<MTFloatField>().ElementAt(1), "4");
+            Assert.Equal((EWStrokeLocation.OUTSIDE, 4f), (vBox.StrokeLocation, vBox.MiterLimit));
+            // The panel's navigation bar shows its switch and width: the width is tapped.
+            UINavigationBar vBar = app.Views().OfType<UINavigationBar>().Last();
+            app.Tap(vBar, vBar.Bounds.Width - 10, 22);
+            Assert.Equal(640, ((UIViewController)vPanel.Superview.NextResponder).PreferredContentSize.Width);
 
             app.Tap(Button("Fill"));
             Tap(Titled<UIButton>(app.Window, "Linear"));
             Assert.Equal(EWPaintType.PAINT_TYPE_GRADIENT, vBox.FillPaint.PaintType);
             Assert.Equal("EWColor(0, 0, 255, 255)", vBox.FillPaint.Color.ToString());
+        }
+
+        /// <summary>What the drawing view draws.</summary>
+        private IReadOnlyList<string> Drawn()
+        {
+            UIGraphics.BeginImageContext(new SizeF(200, 200));
+            Editor.TouchDrawView.Draw(new RectangleF(0, 0, 200, 200));
+            IReadOnlyList<string> vCalls = UIGraphics.GetCurrentContext().Calls;
+            UIGraphics.EndImageContext();
+            return vCalls;
+        }
+
+        [Fact]
+        public void TheRadialButtonMakesAGradientAboutTheCentreKeepingItsStops()
+        {
+            RectangleFigure vBox = Select<RectangleFigure>();
+            vBox.FillPaint = new EWGradientPaint(90, EWColor.FromArgb(255, 0, 0), GradientPaintStopType.EXTEND, 0, new EWPoint(), EWColor.FromArgb(0, 0, 255),
+                                                 GradientPaintStopType.EXTEND, 0, new[] { 0.5f }, new[] { EWColor.FromArgb(0, 255, 0) });
+            app.Tap(Button("Fill"));
+            Tap(Titled<UIButton>(app.Window, "Radial"));
+            var vRadial = (EWGradientPaint)vBox.FillPaint;
+            Assert.Equal((0.5f, 0.5f, 0.5f, 90f), (vRadial.StartPoint.x, vRadial.StartPoint.y, vRadial.EndRadius, vRadial.Angle));
+            Assert.Equal(new[] { 0.5f }, vRadial.Offsets);
+            Assert.Contains("DrawRadialGradient(gradient(0 1 0 0 1; 0.5 0 1 0 1; 1 0 0 1 1), {X=30, Y=20}, 0, {X=30, Y=20}, 10)", Drawn());
+        }
+
+        [Fact]
+        public void ATwoColourLinearFillIsDrawnAcrossTheFigure()
+        {
+            Select<RectangleFigure>();
+            app.Tap(Button("Fill"));
+            Tap(Titled<UIButton>(app.Window, "Linear"));
+            Type(app.Views(app.Shown<MTColorPicker>()).OfType<MTHexColorField>().Single(), "FF0000");
+            Assert.Contains("DrawLinearGradient(gradient(0 1 0 0 1; 1 0 0 1 1), {X=10, Y=20}, {X=50, Y=20})", Drawn());
         }
 
         [Fact]
@@ -136,8 +181,7 @@ namespace Program.Tests.App
         {
             var vDrawing = (LayeredDrawingFigure)View.Drawing;
             app.Tap(Editor.LayersButton);
-            UIToolbar vBar = app.Views().OfType<UIToolbar>().Last(_ => _.Items.Any(vItem => vItem.Title == "Add"));
-            app.Tap(vBar.Items.Single(_ => _.Title == "Add"));
+            app.Tap(LayersButton("Add"));
             Assert.Equal(2, vDrawing.Layers.Count);
             Assert.Equal(1, vDrawing.ActiveLayer);
 
@@ -145,6 +189,50 @@ namespace Program.Tests.App
             Tap(vTop.ContentView.Subviews.OfType<UISwitch>().First());
             Assert.False(vDrawing.Layers[1].Visible);
             Assert.True(vDrawing.Layers[0].Visible);
+        }
+
+        /// <summary>The button of the layers screen's toolbar titled aTitle.</summary>
+        private UIBarButtonItem LayersButton(string aTitle)
+        {
+            return app.Views().OfType<UIToolbar>().Last(_ => _.Items.Any(vItem => vItem.Title == "Delete")).Items.Single(_ => _.Title == aTitle);
+        }
+
+        [Fact]
+        public void TheLastLayerStaysAndADeletedLayerComesBackWithItsFiguresOnUndo()
+        {
+            var vDrawing = (LayeredDrawingFigure)View.Drawing;
+            app.Tap(Editor.LayersButton);
+            app.Tap(LayersButton("Delete"));
+            Assert.Equal(2, vDrawing.AllFigures.Count());
+
+            app.Tap(LayersButton("Add"));
+            UITableViewCell vBottom = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == vDrawing.Layers[0].Name);
+            app.Tap(vBottom.Superview, 10, vBottom.Frame.Y + 22);
+            app.Tap(LayersButton("Delete"));
+            Assert.Empty(vDrawing.AllFigures);
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(2, vDrawing.Layers.Count);
+            Assert.Equal(2, vDrawing.Layers[0].Figures.Count());
+        }
+
+        [Fact]
+        public void TheSelectionIsMovedToANewLayerThatIsRenamedThroughTheLayersScreen()
+        {
+            var vDrawing = (LayeredDrawingFigure)View.Drawing;
+            RectangleFigure vBox = Select<RectangleFigure>();
+            app.Tap(Editor.LayersButton);
+            app.Tap(LayersButton("Add"));
+            app.Tap(LayersButton("Move"));
+            Assert.Equal(new Figure[] { vBox }, vDrawing.Layers[1].Figures);
+
+            foreach (string vName in new[] { "Top", "" })
+            {
+                app.Tap(LayersButton("Rename"));
+                UIAlertView vAlert = app.Shown<UIAlertView>();
+                Type(app.Views(vAlert).OfType<UITextField>().Single(), vName);
+                app.OnMain(() => vAlert.DismissWithClickedButtonIndex(1, false));
+            }
+            Assert.Equal("Top", vDrawing.Layers[1].Name);
         }
 
         [Fact]
@@ -179,32 +267,63 @@ namespace Program.Tests.App
             Type(app.Views(vWidth).OfType<UITextField>().Single(), "70");
             Assert.Equal(70, vBox.Width);
 
-            // The Fill row pushes the fill panel.
+            // The Font Color row pushes a colour panel for the text; back from it, the Fill row pushes the fill panel.
+            UITableViewCell vFontColor = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == "Font Color");
+            app.Tap(vFontColor.Superview, 10, vFontColor.Frame.Y + 22);
+            Type(app.Views(app.Shown<MTColorPicker>()).OfType<MTHexColorField>().Single(), "FF0000");
+            Assert.Equal("EWColor(255, 0, 0, 255)", vBox.TextFontColor.ToString());
+            app.OnMain(() => ((UIViewController)vFontColor.Superview.NextResponder).NavigationController.PopViewControllerAnimated(false));
             UITableViewCell vFill = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == "Fill");
             app.Tap(vFill.Superview, 10, vFill.Frame.Y + 22);
             Assert.IsType<MTFillViewController>(((UIViewController)vFill.Superview.NextResponder).NavigationController.TopViewController);
+        }
+
+        [Fact]
+        public void AMarginIsSetSavedAndUndoneOnADrawingMadeWithNew()
+        {
+            app.Tap(Editor.InfoButton);
+            // The canvas group's first field with no value shown is the top margin.
+            Type(app.Views().OfType<UITextField>().First(_ => string.IsNullOrEmpty(_.Text)), "5");
+            var vDrawing = (TDDrawing)View.Drawing;
+            Assert.Equal(5, vDrawing.Margins.Top);
+
+            app.Tap(Editor.ToolsButton);
+            UITableViewCell vSave = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == "Save");
+            app.Tap(vSave.Superview, 10, vSave.Frame.Y + 22);
+            string vPath = Path.Combine(drawings, "Panels.tdd");
+            app.WaitFor(() => !app.Editor.NeedsToSave && File.ReadAllText(vPath).Contains("MARGINS=\"5 0 0 0\""));
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(0, vDrawing.Margins.Top);
         }
 
         /// <summary>Whether the drawing view, drawn while panning, draws text.</summary>
         private bool DrawsTextWhilePanning()
         {
             ((StandardDrawingViewDelegate)View).InPanOrZoom = true;
-            UIGraphics.BeginImageContext(new SizeF(200, 200));
-            Editor.TouchDrawView.Draw(new RectangleF(0, 0, 200, 200));
-            IReadOnlyList<string> vCalls = UIGraphics.GetCurrentContext().Calls;
-            UIGraphics.EndImageContext();
+            IReadOnlyList<string> vCalls = Drawn();
             ((StandardDrawingViewDelegate)View).InPanOrZoom = false;
             return vCalls.Any(_ => _.StartsWith("ShowTextAtPoint"));
         }
 
         [Fact]
-        public void TheTextWhilePanningToggleReachesTheView()
+        public void TheSwitchesShowTheirSettingsAndTheTextAndHandleSwitchesReachTheView()
         {
+            Assert.All(new[] { "Page Bounds", "Snap to Points", "Snap to Pixels", "Snap to Shapes", "Handles Always" }, _ => Assert.True(InfoSwitch(_).On));
             UISwitch vToggle = InfoSwitch("Text While Panning");
             Assert.True(vToggle.On);
             Assert.True(DrawsTextWhilePanning());
             Tap(vToggle);
             Assert.False(DrawsTextWhilePanning());
+
+            // The box, then the polygon, the active figure, are selected; each handle is an 8 x 8 square.
+            Select<RectangleFigure>();
+            app.OnMain(() => View.AddSelection(View.Drawing.AllFigures.OfType<PolygonFigure>().Single()));
+            Func<int> vHandles = () => Drawn().Count(_ => _.StartsWith("StrokeRect(") && _.EndsWith("Width=8,Height=8})"));
+            Assert.Equal(16, vHandles());
+            Tap(InfoSwitch("Rotation Handles"));
+            Assert.Equal(18, vHandles());
+            Tap(InfoSwitch("Handles Only on Active Figure"));
+            Assert.Equal(9, vHandles());
         }
 
         [Fact]

@@ -15,6 +15,7 @@ using System.Globalization;
 using System.Linq;
 using IxdeRia.Actions.Adjustment;
 using IxdeRia.Actions.Shadow;
+using IxdeRia.Actions.Text;
 using IxdeRia.Figures;
 using Meltetix.Actions;
 using Meltetix.MonoTouch.Menus.Handlers;
@@ -55,6 +56,7 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddGroup("stars", "Stars", Selected<StarFigure>, AddStars);
 			AddGroup("lines", "Lines", Selected<AbstractLineFigure>, AddLines);
 			AddGroup("shadow", "Shadow", Selected<Shadowed>, AddShadow);
+			AddGroup("text", "Text", Selected<Textual>, AddText);
 			AddGroup("blendModes", "Blend Mode", Selected<Blendable>, AddBlendModes);
 			AddGroup("canvas", "Canvas", null, AddCanvas);
 			AddGroup("units", "Units", null, AddUnits);
@@ -105,9 +107,25 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			aGroup.AddEntry(new EditStringEntry(aName, aName, new TextValueAction<T>(aAction, aContext, aCurrent)));
 		}
 
-		private void AddToggle(StandardMenuGroup aGroup, string aName, ValueAction<bool> aAction, object aContext)
+		/// <summary>
+		/// An entry whose panel is a colour picker that sets the colour through the action.
+		/// </summary>
+		private void AddColor(StandardMenuGroup aGroup, string aName, ValueActionWithDefault<EWPaint> aAction)
 		{
-			aGroup.AddEntry(new EditBooleanEntry(aContext, aName, aAction) { Name = aName });
+			aGroup.AddEntry(new PanelEntry(aName, aName, () => {
+				MTColorPickerController vPanel = new MTColorPickerController();
+				StandardDrawingViewDelegate vView = (StandardDrawingViewDelegate) drawingView;
+				new MTColorPickerAdapter(vPanel).ShowPicker(vPanel, aAction, vView.NativeView as UIView, vView, MTColorPickerAdapterType.FILL);
+				return vPanel;
+			}));
+		}
+
+		/// <summary>
+		/// A switch; given aCurrent, it shows the setting that aCurrent reads.
+		/// </summary>
+		private void AddToggle(StandardMenuGroup aGroup, string aName, ValueAction<bool> aAction, object aContext, Func<bool> aCurrent = null)
+		{
+			aGroup.AddEntry(new EditBooleanEntry(aContext, aName, aCurrent == null ? aAction : new SettingValueAction(aAction, aContext, aCurrent)) { Name = aName });
 		}
 
 		/// <summary>
@@ -179,8 +197,8 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 		}
 
 		/// <summary>
-		/// The page: its print size and margins, its grid and bounds, and a see-through
-		/// background.
+		/// The page: its print size and margins, its grid and bounds, and its background colour,
+		/// which can be see-through.
 		/// </summary>
 		private void AddCanvas(StandardMenuGroup vCanvas)
 		{
@@ -194,8 +212,9 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 				((TDDrawingViewDelegate) drawingView).ToggleGridVisibility();
 				return true;
 			}));
-			AddToggle(vCanvas, "Page Bounds", new PageBoundsVisibilityAction(), drawingView);
-			AddToggle(vCanvas, "Transparent Background", new SetBackgroundColorTransparentAction(), drawingView);
+			AddToggle(vCanvas, "Page Bounds", new PageBoundsVisibilityAction(), drawingView, () => ((TDDrawingViewDelegate) drawingView).PageBoundsVisible);
+			AddColor(vCanvas, "Background Color", new SetBackgroundColorAction());
+			AddToggle(vCanvas, "Transparent Background", new SetBackgroundColorTransparentAction(), drawingView, () => drawingView.Drawing.BackgroundColor.Color.A == 0);
 		}
 
 		private void AddShadow(StandardMenuGroup vShadow)
@@ -204,6 +223,13 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddNumber(vShadow, "Blur", new SetShadowBlurAction(), drawingView, Current<Shadowed>(_ => _.ShadowBlur));
 			AddNumber(vShadow, "X Offset", new SetShadowXOffsetAction(), drawingView, null);
 			AddNumber(vShadow, "Y Offset", new SetShadowYOffsetAction(), drawingView, null);
+			AddColor(vShadow, "Color", new SetShadowColorAction());
+		}
+
+		private void AddText(StandardMenuGroup vText)
+		{
+			AddNumber(vText, "Margin", new SetTextMarginAction(), drawingView, Current<Textual>(_ => _.Margin));
+			AddColor(vText, "Font Color", new SetFontColorAction());
 		}
 
 		/// <summary>
@@ -251,18 +277,20 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 
 		private void AddExtraGroup4(StandardMenuGroup vGroup)
 		{
-			AddToggle(vGroup, "Snap to Points", new SnapToPointsAction(), drawingView);
-			AddToggle(vGroup, "Snap to Pixels", new SnapToPixelsOrPointsAction(), drawingView);
-			AddToggle(vGroup, "Snap to Shapes", new SnapToShapesAction(), drawingView);
+			TDDrawingViewDelegate vView = (TDDrawingViewDelegate) drawingView;
+			AddToggle(vGroup, "Snap to Points", new SnapToPointsAction(), drawingView, () => vView.LineConstrainer.Enabled);
+			AddToggle(vGroup, "Snap to Pixels", new SnapToPixelsOrPointsAction(), drawingView, () => vView.PixelConstrainer.Enabled);
+			AddToggle(vGroup, "Snap to Shapes", new SnapToShapesAction(), drawingView, () => vView.ShapeConstrainer.Enabled);
 		}
 
 		private void AddExtraGroup5(StandardMenuGroup vGroup)
 		{
+			TDDrawingViewDelegate vView = (TDDrawingViewDelegate) drawingView;
 			AddToggle(vGroup, "Rotation Handles", new ShowRotationHandlesAction(), drawingView);
-			AddToggle(vGroup, "Handles Only on Active Figure", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
-			AddToggle(vGroup, "Handles Always", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ALWAYS), drawingView);
-			AddToggle(vGroup, "Path Points Only on Active Figure", new PathSegmentHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
-			AddToggle(vGroup, "Control Points Only on Active Figure", new PathControlPointsPolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView);
+			AddToggle(vGroup, "Handles Only on Active Figure", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView, () => vView.BoundsHandlePolicy == HandlePolicy.SHOW_ACTIVE);
+			AddToggle(vGroup, "Handles Always", new BoundsHandlePolicyAction(HandlePolicy.SHOW_ALWAYS), drawingView, () => vView.BoundsHandlePolicy == HandlePolicy.SHOW_ALWAYS);
+			AddToggle(vGroup, "Path Points Only on Active Figure", new PathSegmentHandlePolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView, () => vView.PathSegmentHandlePolicy == HandlePolicy.SHOW_ACTIVE);
+			AddToggle(vGroup, "Control Points Only on Active Figure", new PathControlPointsPolicyAction(HandlePolicy.SHOW_ACTIVE), drawingView, () => vView.PathControlPointHandlePolicy == HandlePolicy.SHOW_ACTIVE);
 		}
 
 		private TDDrawingView TouchDrawView
@@ -331,6 +359,40 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 				AdjustmentContext.ScaleByX = aValue;
 				AdjustmentContext.ScaleSize = true;
 				ScaleByAction.INSTANCE.Invoke(aContext);
+			}
+		}
+
+		/// <summary>
+		/// A setting's switch action: the switch sets the setting through the action on the
+		/// action's context, and shows the setting as it is.
+		/// </summary>
+		private class SettingValueAction : ValueAction<bool>
+		{
+			private readonly ValueAction<bool> action;
+			private readonly object context;
+			private readonly Func<bool> current;
+
+			public SettingValueAction(ValueAction<bool> aAction, object aContext, Func<bool> aCurrent)
+			{
+				action = aAction;
+				context = aContext;
+				current = aCurrent;
+			}
+
+			public Type ValueType
+			{
+				get { return typeof(bool); }
+			}
+
+			public bool Value
+			{
+				get { return current(); }
+				set { SetValue(context, value, true); }
+			}
+
+			public void SetValue(object aContext, bool aValue, bool aFinal)
+			{
+				action.SetValue(aContext, aValue, aFinal);
 			}
 		}
 
