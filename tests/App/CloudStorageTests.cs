@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -6,9 +7,17 @@ using System.Threading.Tasks;
 using GalviZo;
 using GalviZo.Cloud;
 using GalviZo.Local;
+using IxdeRia.Document;
+using IxdeRia.Figures;
+using IxdeRia.Persistence;
+using Meltetix.Collections;
 using Meltetix.Cloud.Dropbox;
 using Meltetix.Cloud.GoogleDrive;
 using Meltetix.Common.Cloud;
+using Meltetix.MonoTouch.VFS;
+using Meltetix.TouchDraw.Browser;
+using Meltetix.TouchDraw.Browser.Actions;
+using MonoTouch.Foundation;
 using MonoTouch.UIKit;
 using Stubs.Servers;
 using Xunit;
@@ -36,10 +45,16 @@ namespace Program.Tests.App
             folder.Dispose();
         }
 
+        /// <summary>Taps the button titled aTitle on the browser's toolbar.</summary>
+        private void Press(string aTitle)
+        {
+            app.Tap(app.Views().OfType<UIToolbar>().SelectMany(_ => _.Items).First(_ => _.Title == aTitle));
+        }
+
         private void Type(string aPlaceholder, string aText)
         {
             UITextField vField = app.Views().OfType<UITextField>().Last(_ => _.Placeholder == aPlaceholder);
-            app.OnMain(() => vField.InsertText(aText));
+            app.OnMain(() => { vField.Text = ""; vField.InsertText(aText); });
         }
 
         private void TapRow(string aText)
@@ -58,7 +73,7 @@ namespace Program.Tests.App
         public async Task AConnectionIsRefusedWhileAFieldIsEmptyAndADrawingSentToItIsListedBack()
         {
             VFSDirectory vStore = VFSAgent.Instance.CloudStorage.ReadRootDirectory();
-            app.Tap(app.Views().OfType<UIToolbar>().SelectMany(_ => _.Items).First(_ => _.Title == "Cloud"));
+            Press("Cloud");
             Type("Title", "Office");
             Type("URL", server.Url + "dav/");
             Type("User Name", "ann");
@@ -76,7 +91,7 @@ namespace Program.Tests.App
             File.WriteAllText(Path.Combine(vDrawings, "Sent.tdd"), "<drawing/>");
             VFSFile vSent = new LocalDirectory(new DirectoryInfo(vDrawings)).Children.Single(_ => _.Name == "Sent.tdd");
             app.OnMain(() => app.Browser.MasterViewController.SelectDirectory(vSent.Parent, vSent));
-            app.Tap(app.Views().OfType<UIToolbar>().SelectMany(_ => _.Items).First(_ => _.Title == "Move"));
+            Press("Move");
             TapRow("Send to Cloud");
             TapRow("Office");
             UINavigationBar vBar = app.Views().OfType<UINavigationBar>().Last();
@@ -91,6 +106,38 @@ namespace Program.Tests.App
             var vBack = (CloudDirectory)vOffice.Children.Single(_ => _.Name == "Drawings");
             Assert.True(await vBack.ReloadAsync());
             Assert.Equal("<drawing/>", await Read(vBack.Children.Single(_ => _.Name == "Sent.tdd")));
+        }
+
+        [Fact]
+        public void AConnectionIsBrowsedAndADrawingOnItOpensInTheEditor()
+        {
+            var vDrawing = new StandardDrawing();
+            vDrawing.AddFigure(new RectangleFigure(10, 10, 20, 20));
+            using (FileStream vStream = File.Create(folder.Combine("Drawings", "Plan.tdd")))
+                new StreamingXmlPersistenceManager(new BiDirectionalOneToOneDictionary<string, Type>()).Write(vDrawing, vStream);
+            Press("Cloud");
+            Type("Title", "Studio");
+            Type("URL", server.Url + "dav/");
+            Type("User Name", "ann");
+            Type("Password", "secret");
+            TapRow("Connect");
+
+            // The folders list and the grid show the connection, then its folder read from the server.
+            TapRow("Studio");
+            app.WaitFor(() => app.Shown<FoldersView>().Directories.Any(_ => _.Name == "Drawings"));
+            TapRow("Drawings");
+            VFSBrowserView vGrid = app.Shown<VFSBrowserView>();
+            VFSFileView vTile = vGrid.Subviews.OfType<VFSFileView>().Single(_ => _.File.Name == "Plan.tdd");
+            app.OnMain(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                    vGrid.TouchesEnded(new NSSet(new UITouch(vGrid, new PointF(vTile.Frame.X + 10, vTile.Frame.Y + 10))), new UIEvent());
+            });
+            app.WaitFor(() => app.Editor != null);
+            Assert.Equal("EWRectangle(10, 10, 20, 20)", app.Editor.DrawingEditor.TouchDrawView.DrawingView.Drawing.AllFigures.Single().Bounds.ToString());
+            app.OnMain(() => app.Editor.HandleDiscardChanges(null, EventArgs.Empty));
+            Press("This iPad");
+            CloudContext.Password = null;    // the form starts without one for the next test
         }
 
         [Fact]

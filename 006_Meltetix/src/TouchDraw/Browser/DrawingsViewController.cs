@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using MonoTouch.UIKit;
 
 using Meltetix.Actions;
+using Meltetix.Common.Cloud;
 using Meltetix.Common.Network;
 using Meltetix.Document;
 using IxdeRia.Document;
@@ -137,11 +138,13 @@ namespace Meltetix.TouchDraw.Browser
 		}
 
 		/// <summary>
-		/// The cloud connections changed: the folder shown is read again.
+		/// The cloud connections changed: the form goes and the cloud store is shown, read again,
+		/// with its connections.
 		/// </summary>
 		public void HandleCloudSyncRefresh (object aSender)
 		{
-			mvc.SelectDirectory (mvc.CurrentDirectory, mvc.CurrentIndex, aUpdateAll: true);
+			mvc.SelectDirectory (VFSAgent.Instance.CloudStorage.ReadRootDirectory (), aUpdateAll: true);
+			mvc.PopViewController (false);
 		}
 
 		/// <summary>
@@ -397,6 +400,8 @@ namespace Meltetix.TouchDraw.Browser
 				lTDVC.PresentViewController (lDropboxVC, true, null);
 
 			} else {
+				// The connections are shown under the form; its Menu button goes back to them.
+				mvc.SelectDirectory (VFSAgent.Instance.CloudStorage.ReadRootDirectory ());
 				mvc.ShowSubViewController (csnc, "Cloud storage", new UIBarButtonItem [] {
 					mvc.MenuButton
 				}, true, false); 
