@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using GalviZo;
@@ -17,6 +18,7 @@ using Meltetix.Common.Cloud;
 using Meltetix.MonoTouch.VFS;
 using Meltetix.TouchDraw.Browser;
 using Meltetix.TouchDraw.Browser.Actions;
+using Meltetix.TouchDraw.CloudStorage;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
 using Stubs.Servers;
@@ -61,6 +63,29 @@ namespace Program.Tests.App
         {
             UITableViewCell vCell = app.Views().OfType<UITableViewCell>().Last(_ => _.TextLabel.Text == aText);
             app.Tap((UITableView)vCell.Superview, 10, vCell.Frame.Y + vCell.Frame.Height / 2);
+        }
+
+        /// <summary>Writes a drawing of one 20 x 20 square at (10, 10) to the server's folder.</summary>
+        private void WriteDrawing(params string[] aPath)
+        {
+            var vDrawing = new StandardDrawing();
+            vDrawing.AddFigure(new RectangleFigure(10, 10, 20, 20));
+            using (FileStream vStream = File.Create(folder.Combine(aPath)))
+                new StreamingXmlPersistenceManager(new BiDirectionalOneToOneDictionary<string, Type>()).Write(vDrawing, vStream);
+        }
+
+        /// <summary>Taps the tile of aName in the grid twice, which opens it; the editor shows its square and goes.</summary>
+        private void OpenAndClose(VFSBrowserView aGrid, string aName)
+        {
+            VFSFileView vTile = aGrid.Subviews.OfType<VFSFileView>().Single(_ => _.File.Name == aName);
+            app.OnMain(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                    aGrid.TouchesEnded(new NSSet(new UITouch(aGrid, new PointF(vTile.Frame.X + 10, vTile.Frame.Y + 10))), new UIEvent());
+            });
+            app.WaitFor(() => app.Editor != null);
+            Assert.Equal("EWRectangle(10, 10, 20, 20)", app.Editor.DrawingEditor.TouchDrawView.DrawingView.Drawing.AllFigures.Single().Bounds.ToString());
+            app.OnMain(() => app.Editor.HandleDiscardChanges(null, EventArgs.Empty));
         }
 
         private static async Task<string> Read(VFSFile aFile)
@@ -111,10 +136,7 @@ namespace Program.Tests.App
         [Fact]
         public void AConnectionIsBrowsedAndADrawingOnItOpensInTheEditor()
         {
-            var vDrawing = new StandardDrawing();
-            vDrawing.AddFigure(new RectangleFigure(10, 10, 20, 20));
-            using (FileStream vStream = File.Create(folder.Combine("Drawings", "Plan.tdd")))
-                new StreamingXmlPersistenceManager(new BiDirectionalOneToOneDictionary<string, Type>()).Write(vDrawing, vStream);
+            WriteDrawing("Drawings", "Plan.tdd");
             Press("Cloud");
             Type("Title", "Studio");
             Type("URL", server.Url + "dav/");
@@ -126,18 +148,28 @@ namespace Program.Tests.App
             TapRow("Studio");
             app.WaitFor(() => app.Shown<FoldersView>().Directories.Any(_ => _.Name == "Drawings"));
             TapRow("Drawings");
-            VFSBrowserView vGrid = app.Shown<VFSBrowserView>();
-            VFSFileView vTile = vGrid.Subviews.OfType<VFSFileView>().Single(_ => _.File.Name == "Plan.tdd");
-            app.OnMain(() =>
-            {
-                for (int i = 0; i < 2; i++)
-                    vGrid.TouchesEnded(new NSSet(new UITouch(vGrid, new PointF(vTile.Frame.X + 10, vTile.Frame.Y + 10))), new UIEvent());
-            });
-            app.WaitFor(() => app.Editor != null);
-            Assert.Equal("EWRectangle(10, 10, 20, 20)", app.Editor.DrawingEditor.TouchDrawView.DrawingView.Drawing.AllFigures.Single().Bounds.ToString());
-            app.OnMain(() => app.Editor.HandleDiscardChanges(null, EventArgs.Empty));
+            OpenAndClose(app.Shown<VFSBrowserView>(), "Plan.tdd");
             Press("This iPad");
             CloudContext.Password = null;    // the form starts without one for the next test
+        }
+
+        [Fact]
+        public void TheDropboxViewListsItsRootOpensADrawingAndCloses()
+        {
+            WriteDrawing("Plan.tdd");
+            DropboxApi.BaseUri = server.Url + "dropbox/1";
+            app.OnMain(() => DropboxStorage.Instance.Login(null, null, null, null));    // as the folders list's "Log in" row does
+            var vForm = (CloudStorageViewController)typeof(DrawingsViewController).GetField("csvc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Browser);
+            vForm.State = CloudStorageState.Unknown;
+            Press("Cloud");
+
+            VFSBrowserView vGrid = DropboxWebViewController.Instance.BrowserView;
+            app.WaitFor(() => vGrid.Subviews.OfType<VFSFileView>().Select(_ => _.File.Name).SequenceEqual(new[] { "Drawings", "Plan.tdd" }));
+            OpenAndClose(vGrid, "Plan.tdd");
+            Press("Close");
+            Assert.Null(vGrid.Window);
+            Assert.False(DropboxWebViewController.Instance.HandleFileOpen());
+            vForm.State = CloudStorageState.CloudConnected;    // the other tests' Cloud button shows the form
         }
 
         [Fact]

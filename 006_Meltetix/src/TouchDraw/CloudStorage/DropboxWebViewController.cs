@@ -1,6 +1,9 @@
+using System.Drawing;
 using System.Threading.Tasks;
 using GalviZo;
 using Meltetix.MonoTouch.VFS;
+using Meltetix.TouchDraw.Browser;
+using MonoTouch.UIKit;
 
 namespace Meltetix.TouchDraw.CloudStorage
 {
@@ -38,6 +41,21 @@ namespace Meltetix.TouchDraw.CloudStorage
 		public bool HandleFileOpen()
 		{
 			return IsViewLoaded && View.Window != null;
+		}
+
+		/// <summary>
+		/// The grid of the Dropbox's folder under a toolbar whose button closes the view; a
+		/// drawing tapped twice in it opens in the browser's editor.
+		/// </summary>
+		public override void LoadView()
+		{
+			View = new UIView(UIScreen.MainScreen.Bounds);
+			BrowserView = new VFSBrowserView(new RectangleF(0, BrowserToolbar.DefaultHeight, View.Bounds.Width, View.Bounds.Height - BrowserToolbar.DefaultHeight), null, null, null);
+			BrowserView.FileLoadListeners += ((DrawingsViewController)Meltetix.MonoTouch.AppContext.Instance.RootController).HandleFileLoadRequest;
+			View.AddSubview(BrowserView);
+			View.AddSubview(new UIToolbar(new RectangleF(0, 0, View.Bounds.Width, BrowserToolbar.DefaultHeight)) {
+				Items = new[] { new UIBarButtonItem("Close", UIBarButtonItemStyle.Bordered, (aSender, aArgs) => DismissViewController(true, null)) }
+			});
 		}
 
 		public override async void ViewDidLoad()
