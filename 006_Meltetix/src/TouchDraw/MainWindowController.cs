@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GalviZo;
+using Meltetix.Common.Cloud;
 
 namespace Meltetix.TouchDraw
 {
@@ -10,6 +11,21 @@ namespace Meltetix.TouchDraw
 	public class MainWindowController
 	{
 		private readonly Dictionary<string, VFSDirectory> cloudDrives = new Dictionary<string, VFSDirectory> ();
+
+		/// <summary>
+		/// The cloud drives are listed in the cloud store with the cloud connections, each once it
+		/// has been added here.
+		/// </summary>
+		public MainWindowController ()
+		{
+			VirtualDirectory vCloud = (VirtualDirectory) VFSAgent.Instance.CloudStorage.ReadRootDirectory ();
+			vCloud.AddInterceptor (null, aCloud => {
+				foreach (VFSDirectory vDrive in cloudDrives.Values)
+					if (vDrive.Parent != aCloud)
+						vCloud.AddDirectory (vDrive);
+				return true;
+			}, true);
+		}
 
 		/// <summary>
 		/// The cloud drives' root folders, by display name.
