@@ -9,6 +9,8 @@ using IxdeRia.Persistence;
 using Meltetix.Document;
 using Meltetix.TouchDraw;
 using Meltetix.TouchDraw.Actions.Startup;
+using Newtonsoft.Json.Linq;
+using Stubs.Servers;
 using Xunit;
 
 namespace Program.Tests.App
@@ -16,14 +18,17 @@ namespace Program.Tests.App
     /// <summary>P1: the program starts, shows the drawings browser, runs its start-up steps and saves at shutdown.</summary>
     public class StartTests
     {
-        /// <summary>Runs the program through Application's entry in a process of its own whose home is aHome; gives its exit code and printed screen.</summary>
-        private static (int, string) Start(string aHome)
+        /// <summary>Runs the program through Application's entry in a process of its own whose home is aHome, with the environment
+        /// variables given as NAME=value; gives its exit code and printed screen.</summary>
+        private static (int, string) Start(string aHome, params string[] aVariables)
         {
             string vProgram = typeof(Application).Assembly.Location;
             var vStart = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
             foreach (string vArgument in new[] { "exec", "--runtimeconfig", Path.ChangeExtension(typeof(StartTests).Assembly.Location, "runtimeconfig.json"), vProgram })
                 vStart.ArgumentList.Add(vArgument);
             vStart.Environment["HOME"] = aHome;
+            foreach (string vVariable in aVariables)
+                vStart.Environment[vVariable.Split('=')[0]] = vVariable.Substring(vVariable.IndexOf('=') + 1);
             foreach (string vXdg in new[] { "XDG_DATA_HOME", "XDG_CONFIG_HOME", "XDG_DOCUMENTS_DIR" })
                 vStart.Environment.Remove(vXdg);
             using (Process vProcess = Process.Start(vStart))
@@ -58,6 +63,30 @@ namespace Program.Tests.App
                 File.Delete(vWelcome);
                 Assert.Equal(0, Start(vHome.Path).Item1);
                 Assert.False(File.Exists(vWelcome));
+            }
+        }
+
+        [Fact]
+        public void ACrashReportIsSentAsACrashIssueAtTheNextStartAndKeptWhileTheServiceRefusesIt()
+        {
+            using (var vHome = new TempFolder())
+            using (var vFolder = new TempFolder())
+            using (var vServer = new ServiceServer(vFolder.Path))
+            {
+                // What the watchdog wrote when the last run ended in an exception.
+                string vCrash = vHome.Combine(".local", "share", "Crash.log");
+                Directory.CreateDirectory(Path.GetDirectoryName(vCrash));
+                File.WriteAllText(vCrash, "System.InvalidOperationException: boom");
+
+                // Without a key the service refuses the report: it stays for the next start.
+                Assert.Equal(0, Start(vHome.Path, "JIRA_URL=" + vServer.Url + "jira", "JIRA_PROJECT=TD").Item1);
+                Assert.True(File.Exists(vCrash));
+
+                Assert.Equal(0, Start(vHome.Path, "JIRA_URL=" + vServer.Url + "jira", "JIRA_PROJECT=TD", "JIRA_KEY=secret").Item1);
+                JObject vIssue = JObject.Parse(File.ReadAllText(vFolder.Combine("issues", "TD-1.json")));
+                Assert.True((bool)vIssue["isCrash"]);
+                Assert.Equal("System.InvalidOperationException: boom", (string)vIssue["description"]);
+                Assert.False(File.Exists(vCrash));
             }
         }
 

@@ -80,10 +80,19 @@ namespace Meltetix.Issues
         /// </summary>
         public void ReportIssue(string aTitle, string aMessage)
         {
-            SubmitReport(aTitle, aMessage);
+            SubmitReport(aTitle, aMessage, false);
         }
 
-        private void SubmitReport(string aTitle, string aMessage)
+        /// <summary>
+        /// Sends the report of a crash as a crash issue; the task fails when the service refuses
+        /// it or cannot be reached.
+        /// </summary>
+        public Task ReportCrash(string aTitle, string aMessage)
+        {
+            return SubmitReport(aTitle, aMessage, true);
+        }
+
+        private Task SubmitReport(string aTitle, string aMessage, bool aIsCrash)
         {
             // The source cancels itself 60000 ms (one minute) after creation; the same token is
             // passed to StartNew and to Execute, so the limit covers waiting to start and the call
@@ -91,8 +100,8 @@ namespace Meltetix.Issues
             var cancellationTokenSource = new System.Threading.CancellationTokenSource(60000);
             var token = cancellationTokenSource.Token;
 
-            // DeviceName and Model both receive the model value; IsCrash is always false and
-            // IssueType always "Bug" for reports sent from here.
+            // DeviceName and Model both receive the model value; IssueType is always "Bug" for
+            // reports sent from here.
             var context = new ReportIssueRequest
             {
                 ApiKey = apiKey,
@@ -101,7 +110,7 @@ namespace Meltetix.Issues
                 LongDescription = aMessage,
                 ShortDescription = aTitle,
                 Model = model,
-                IsCrash = false,
+                IsCrash = aIsCrash,
                 IssueType = "Bug",
                 OperatingSystem = osName,
                 OperatingSystemVersion = osVersion,
@@ -111,9 +120,9 @@ namespace Meltetix.Issues
             };
             var request = context.BuildRequest();
 
-            // Fire-and-forget: the task is not awaited or returned, so the caller never sees the
+            // The task is not awaited here: a caller that does not keep it never sees the
             // response or any exception thrown inside it.
-            Task.Factory.StartNew(() =>
+            return Task.Factory.StartNew(() =>
             {
                 var response = request.Execute<ReportIssueResponse>(token);
             }, token);
