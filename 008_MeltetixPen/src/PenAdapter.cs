@@ -162,7 +162,7 @@ namespace Meltetix.Pen {
 								threadHandler = new PenThreadHandler(view, handler);
 							}
 							hoverLayer = new PenHoverLayer(view, usePolling ? threadHandler : handler, false);
-							streamDelegate = new PenStreamDelegate(session, hoverLayer);
+							streamDelegate = new PenStreamDelegate(session, hoverLayer) { View = view };
 							session.InputStream.Delegate = streamDelegate;
 							accessorySentDataObserver = NSNotificationCenter.DefaultCenter.AddObserver(new NSString(session.InputStream.DataReceivedNotification), AccessorySentData);
 							penConnected = true;

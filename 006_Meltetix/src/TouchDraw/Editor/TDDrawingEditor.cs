@@ -165,7 +165,7 @@ namespace Meltetix.TouchDraw.Editor
 			starPointsOverlay = new IncrementSingleIntegerValueOverlay(new RectangleF(10, 60, 180, 64), "Star", "Points", new SetStarPointsAction(), () => 1, IncrementType.ADD);
 			cornerSizeOverlay = new IncrementSingleFloatValueOverlay(new RectangleF(10, 60, 180, 64), "Rounded Rectangle", "Corner Radius", new SetRoundedCornerAction(), () => 1, IncrementType.ADD);
 			drawingView.DrawingView.SelectionChanged += HandleSelectionChanged;
-			penAdapter = new PenAdapter(drawingView, new TDPenEventHandler(drawingView, drawingView.DrawingView));
+			penAdapter = new PenAdapter(drawingView, new TDPenEventHandler(drawingView.DrawingView));
 		}
 
 		public TDDrawingView TouchDrawView {

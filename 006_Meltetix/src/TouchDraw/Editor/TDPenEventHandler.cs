@@ -2,23 +2,20 @@ using System.Drawing;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
 using Meltetix.Pen;
-using MonoTouch.UIKit;
 
 namespace Meltetix.TouchDraw.Editor
 {
 	/// <summary>
 	/// Draws with the pen as with a finger: down, drag and up reach the drawing view as a touch
-	/// does, at the pen's point, which comes as a fraction of the view's size.
+	/// does, at the pen's point in the view.
 	/// </summary>
 	public class TDPenEventHandler : PenEventHandler
 	{
-		private readonly UIView view;
 		private readonly TouchAwareDrawingView drawingView;
 		private bool down;
 
-		public TDPenEventHandler(UIView aView, TouchAwareDrawingView aDrawingView)
+		public TDPenEventHandler(TouchAwareDrawingView aDrawingView)
 		{
-			view = aView;
 			drawingView = aDrawingView;
 		}
 
@@ -63,7 +60,7 @@ namespace Meltetix.TouchDraw.Editor
 
 		private EWPoint[] InView(PointF aPoint)
 		{
-			return new[] { new EWPoint(aPoint.X * view.Bounds.Width, aPoint.Y * view.Bounds.Height) };
+			return new[] { new EWPoint(aPoint.X, aPoint.Y) };
 		}
 	}
 }
