@@ -162,8 +162,8 @@ namespace Meltetix.Pen {
 			broadcastedSwitch = false;
 			NextPacketPenDown = false;
 			// X comes from bytes 1-2 and Y from bytes 4-5, low byte first, divided by 32767. Bytes
-			// 0xFF,0x3F give 16383/32767 ≈ 0.5; values up to 65535 give about 2. That fraction of
-			// the view's size is the point in the view.
+			// 0xFF,0x3F give 16383/32767 ≈ 0.5; values up to 65535 give about 2.
+			// That fraction of the view's size is the point in the view.
 			PointF vPoint = new PointF((float)(((packet[2] & 0xff) << 8) | (packet[1] & 0xff)) / 32767f, (float) (((packet[5] & 0xff) << 8) | (packet[4] & 0xff)) / 32767);
 			vPoint = new PointF(vPoint.X * View.Bounds.Width, vPoint.Y * View.Bounds.Height);
 			// The switch counts as pressed when bit 0 of byte 0 is clear.
