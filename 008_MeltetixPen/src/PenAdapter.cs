@@ -55,7 +55,7 @@ namespace Meltetix.Pen {
 
 		public bool PenConnected { get { return penConnected; } }
 
-		public bool RemembersCalibration { set { penCalibrator.RemembersCalibration = value; } }
+		public bool RemembersCalibration { get { return penCalibrator.RemembersCalibration; } set { penCalibrator.RemembersCalibration = value; } }
 
 		private bool usePolling = false;
 
@@ -66,6 +66,10 @@ namespace Meltetix.Pen {
 		/// still picked up. A null observer switches the adapter to the polling path.
 		/// </summary>
 		private void Initialize() {
+			// A calibration remembered at the last use comes back with the setting.
+			if (Preferences.touchkitRemembersCalibration) {
+				RemembersCalibration = true;
+			}
 			
 			EAAccessoryManager.SharedAccessoryManager.RegisterForLocalNotifications();
 			

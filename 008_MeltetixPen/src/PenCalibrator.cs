@@ -37,10 +37,13 @@ namespace Meltetix.Pen {
 		/// <summary>
 		/// Turning this on loads stored parameters and applies them. If the newer key does not hold
 		/// four values, the older key is read instead. Turning it off clears the older key only.
+		/// The setting itself is stored too.
 		/// </summary>
 		public bool RemembersCalibration {
+			get { return remembersCalibration; }
 			set {
 				remembersCalibration = value;
+				Preferences.touchkitRemembersCalibration = value;
 				if (value) {
 					float[] coords = Preferences.debug_touchkitCalibrationParams2;
 					if (coords == null || coords.Length != 4) { // TK3 COORDS that may still be in prefs

@@ -18,6 +18,17 @@ namespace Meltetix.Pen {
 			set { Write("debug_touchkitCalibrationParams2", value); }
 		}
 
+		/// <summary>
+		/// Whether the calibration is kept for the next time the pen is set up.
+		/// </summary>
+		public static bool touchkitRemembersCalibration {
+			get { return NSUserDefaults.StandardUserDefaults.StringForKey("touchkitRemembersCalibration") == bool.TrueString; }
+			set {
+				NSUserDefaults.StandardUserDefaults.SetString(value.ToString(), "touchkitRemembersCalibration");
+				NSUserDefaults.StandardUserDefaults.Synchronize();
+			}
+		}
+
 		private static float[] Read(string aKey) {
 			string vText = NSUserDefaults.StandardUserDefaults.StringForKey(aKey);
 			if (vText == null) {

@@ -19,6 +19,14 @@ namespace Meltetix.Pen {
 			}
 		}
 
+		/// <summary>
+		/// Whether the adapter remembers its calibration, as its switch shows it.
+		/// </summary>
+		public bool Value {
+			get { return penAdapter.RemembersCalibration; }
+			set { SetValue(null, value, true); }
+		}
+
 		public void SetValue(object aContext, bool aValue, bool aFinal) {
 			penAdapter.RemembersCalibration = aValue;
 		}

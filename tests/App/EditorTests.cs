@@ -200,6 +200,19 @@ namespace Program.Tests.App
             Assert.Empty(Directory.GetFiles(autosaves));
         }
 
+        /// <summary>The pen's packets, each a code and where the pen is, as a fraction of 32767 of the view's width and of its height.</summary>
+        private static byte[] Packets(params (byte, int)[] aPackets)
+        {
+            return aPackets.SelectMany(_ => new byte[] { _.Item1, (byte)_.Item2, (byte)(_.Item2 >> 8), 0, (byte)_.Item2, (byte)(_.Item2 >> 8) }).ToArray();
+        }
+
+        /// <summary>The switch on the info menu's row named aName; the menu is opened for it.</summary>
+        private UISwitch InfoSwitch(string aName)
+        {
+            app.Tap(Editor.InfoButton);
+            return app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == aName).ContentView.Subviews.OfType<UISwitch>().Single();
+        }
+
         [Fact]
         public void APensPacketsDrawAPathWithTheFreePathTool()
         {
@@ -209,8 +222,7 @@ namespace Program.Tests.App
             try
             {
                 // Down at a fifth of the view's width and height, dragged to two fifths, up there.
-                Func<byte, int, byte[]> vPacket = (aCode, aValue) => new byte[] { aCode, (byte)aValue, (byte)(aValue >> 8), 0, (byte)aValue, (byte)(aValue >> 8) };
-                app.OnMain(() => vPen.Send(vPacket(5, 6553).Concat(vPacket(5, 9830)).Concat(vPacket(5, 13107)).Concat(vPacket(7, 13107)).ToArray()));
+                app.OnMain(() => vPen.Send(Packets((5, 6553), (5, 9830), (5, 13107), (7, 13107))));
                 app.WaitFor(() => View.Drawing.AllFigures.Count() == 2);
             }
             finally
@@ -219,6 +231,32 @@ namespace Program.Tests.App
             }
 
             Assert.IsType<PathLineFigure>(View.Drawing.AllFigures.Last());
+        }
+
+        [Fact]
+        public void ARememberedCalibrationIsAppliedWhenTheEditorOpensAgain()
+        {
+            EAAccessory vPen = new EAAccessory("com.touchkit.pen");
+            EAAccessoryManager.SharedAccessoryManager.Connect(vPen);
+            app.Tap(InfoSwitch("Remember Calibration"), 2, 2);
+            Tools("Calibrate Pen", Editor.InfoButton);
+            // The first tap arms; then the crosshair at half the view, and twice the pen's place for a tenth and three tenths.
+            foreach (int vTap in new[] { 1000, 16384, 3277, 9830, 3277, 9830, 1000 })
+                app.OnMain(() => vPen.Send(Packets((5, vTap), (7, vTap))));
+            vPen.Disconnect();
+
+            app.OnMain(() => app.Editor.HandleDiscardChanges(null, EventArgs.Empty));
+            Open();
+            Assert.True(InfoSwitch("Remember Calibration").On);
+            Choose("freehand");
+            vPen = new EAAccessory("com.touchkit.pen");
+            EAAccessoryManager.SharedAccessoryManager.Connect(vPen);
+            app.OnMain(() => vPen.Send(Packets((5, 16384), (5, 19660), (5, 22937), (7, 22937))));
+            vPen.Disconnect();
+            app.WaitFor(() => View.Drawing.AllFigures.Count() == 2);
+            // Half way across the view (354) the calibration, which halves the pen's place, draws at 177: 180 on the grid.
+            Assert.Equal(180, View.Drawing.AllFigures.Last().Bounds.x);
+            app.Tap(InfoSwitch("Remember Calibration"), 2, 2);
         }
     }
 }
