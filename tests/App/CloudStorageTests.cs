@@ -1,14 +1,25 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using GalviZo;
 using GalviZo.Cloud;
 using GalviZo.Local;
+using IxdeRia.Document;
+using IxdeRia.Figures;
+using IxdeRia.Persistence;
+using Meltetix.Collections;
 using Meltetix.Cloud.Dropbox;
 using Meltetix.Cloud.GoogleDrive;
 using Meltetix.Common.Cloud;
+using Meltetix.MonoTouch.VFS;
+using Meltetix.TouchDraw.Browser;
+using Meltetix.TouchDraw.Browser.Actions;
+using Meltetix.TouchDraw.CloudStorage;
+using MonoTouch.Foundation;
 using MonoTouch.UIKit;
 using Stubs.Servers;
 using Xunit;
@@ -36,16 +47,45 @@ namespace Program.Tests.App
             folder.Dispose();
         }
 
+        /// <summary>Taps the button titled aTitle on the browser's toolbar.</summary>
+        private void Press(string aTitle)
+        {
+            app.Tap(app.Views().OfType<UIToolbar>().SelectMany(_ => _.Items).First(_ => _.Title == aTitle));
+        }
+
         private void Type(string aPlaceholder, string aText)
         {
             UITextField vField = app.Views().OfType<UITextField>().Last(_ => _.Placeholder == aPlaceholder);
-            app.OnMain(() => vField.InsertText(aText));
+            app.OnMain(() => { vField.Text = ""; vField.InsertText(aText); });
         }
 
         private void TapRow(string aText)
         {
             UITableViewCell vCell = app.Views().OfType<UITableViewCell>().Last(_ => _.TextLabel.Text == aText);
             app.Tap((UITableView)vCell.Superview, 10, vCell.Frame.Y + vCell.Frame.Height / 2);
+        }
+
+        /// <summary>Writes a drawing of one 20 x 20 square at (10, 10) to the server's folder.</summary>
+        private void WriteDrawing(params string[] aPath)
+        {
+            var vDrawing = new StandardDrawing();
+            vDrawing.AddFigure(new RectangleFigure(10, 10, 20, 20));
+            using (FileStream vStream = File.Create(folder.Combine(aPath)))
+                new StreamingXmlPersistenceManager(new BiDirectionalOneToOneDictionary<string, Type>()).Write(vDrawing, vStream);
+        }
+
+        /// <summary>Taps the tile of aName in the grid twice, which opens it; the editor shows its square and goes.</summary>
+        private void OpenAndClose(VFSBrowserView aGrid, string aName)
+        {
+            VFSFileView vTile = aGrid.Subviews.OfType<VFSFileView>().Single(_ => _.File.Name == aName);
+            app.OnMain(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                    aGrid.TouchesEnded(new NSSet(new UITouch(aGrid, new PointF(vTile.Frame.X + 10, vTile.Frame.Y + 10))), new UIEvent());
+            });
+            app.WaitFor(() => app.Editor != null);
+            Assert.Equal("EWRectangle(10, 10, 20, 20)", app.Editor.DrawingEditor.TouchDrawView.DrawingView.Drawing.AllFigures.Single().Bounds.ToString());
+            app.OnMain(() => app.Editor.HandleDiscardChanges(null, EventArgs.Empty));
         }
 
         private static async Task<string> Read(VFSFile aFile)
@@ -58,7 +98,7 @@ namespace Program.Tests.App
         public async Task AConnectionIsRefusedWhileAFieldIsEmptyAndADrawingSentToItIsListedBack()
         {
             VFSDirectory vStore = VFSAgent.Instance.CloudStorage.ReadRootDirectory();
-            app.Tap(app.Views().OfType<UIToolbar>().SelectMany(_ => _.Items).First(_ => _.Title == "Cloud"));
+            Press("Cloud");
             Type("Title", "Office");
             Type("URL", server.Url + "dav/");
             Type("User Name", "ann");
@@ -76,7 +116,7 @@ namespace Program.Tests.App
             File.WriteAllText(Path.Combine(vDrawings, "Sent.tdd"), "<drawing/>");
             VFSFile vSent = new LocalDirectory(new DirectoryInfo(vDrawings)).Children.Single(_ => _.Name == "Sent.tdd");
             app.OnMain(() => app.Browser.MasterViewController.SelectDirectory(vSent.Parent, vSent));
-            app.Tap(app.Views().OfType<UIToolbar>().SelectMany(_ => _.Items).First(_ => _.Title == "Move"));
+            Press("Move");
             TapRow("Send to Cloud");
             TapRow("Office");
             UINavigationBar vBar = app.Views().OfType<UINavigationBar>().Last();
@@ -91,6 +131,45 @@ namespace Program.Tests.App
             var vBack = (CloudDirectory)vOffice.Children.Single(_ => _.Name == "Drawings");
             Assert.True(await vBack.ReloadAsync());
             Assert.Equal("<drawing/>", await Read(vBack.Children.Single(_ => _.Name == "Sent.tdd")));
+        }
+
+        [Fact]
+        public void AConnectionIsBrowsedAndADrawingOnItOpensInTheEditor()
+        {
+            WriteDrawing("Drawings", "Plan.tdd");
+            Press("Cloud");
+            Type("Title", "Studio");
+            Type("URL", server.Url + "dav/");
+            Type("User Name", "ann");
+            Type("Password", "secret");
+            TapRow("Connect");
+
+            // The folders list and the grid show the connection, then its folder read from the server.
+            TapRow("Studio");
+            app.WaitFor(() => app.Shown<FoldersView>().Directories.Any(_ => _.Name == "Drawings"));
+            TapRow("Drawings");
+            OpenAndClose(app.Shown<VFSBrowserView>(), "Plan.tdd");
+            Press("This iPad");
+            CloudContext.Password = null;    // the form starts without one for the next test
+        }
+
+        [Fact]
+        public void TheDropboxViewListsItsRootOpensADrawingAndCloses()
+        {
+            WriteDrawing("Plan.tdd");
+            DropboxApi.BaseUri = server.Url + "dropbox/1";
+            app.OnMain(() => DropboxStorage.Instance.Login(null, null, null, null));    // as the folders list's "Log in" row does
+            var vForm = (CloudStorageViewController)typeof(DrawingsViewController).GetField("csvc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Browser);
+            vForm.State = CloudStorageState.Unknown;
+            Press("Cloud");
+
+            VFSBrowserView vGrid = DropboxWebViewController.Instance.BrowserView;
+            app.WaitFor(() => vGrid.Subviews.OfType<VFSFileView>().Select(_ => _.File.Name).SequenceEqual(new[] { "Drawings", "Plan.tdd" }));
+            OpenAndClose(vGrid, "Plan.tdd");
+            Press("Close");
+            Assert.Null(vGrid.Window);
+            Assert.False(DropboxWebViewController.Instance.HandleFileOpen());
+            vForm.State = CloudStorageState.CloudConnected;    // the other tests' Cloud button shows the form
         }
 
         [Fact]
