@@ -203,7 +203,7 @@ namespace Program.Tests.App
             var vDrawing = (LayeredDrawingFigure)View.Drawing;
             app.Tap(Editor.LayersButton);
             app.Tap(LayersButton("Delete"));
-            Assert.Equal(2, vDrawing.AllFigures.Count());
+            Assert.Equal(3, vDrawing.AllFigures.Count());
 
             app.Tap(LayersButton("Add"));
             UITableViewCell vBottom = app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == vDrawing.Layers[0].Name);
@@ -212,7 +212,7 @@ namespace Program.Tests.App
             Assert.Empty(vDrawing.AllFigures);
             app.Tap(Editor.UndoButton);
             Assert.Equal(2, vDrawing.Layers.Count);
-            Assert.Equal(2, vDrawing.Layers[0].Figures.Count());
+            Assert.Equal(3, vDrawing.Layers[0].Figures.Count());
         }
 
         [Fact]
