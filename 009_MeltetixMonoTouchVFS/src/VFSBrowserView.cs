@@ -608,7 +608,7 @@ namespace Meltetix.MonoTouch.VFS
 					// Column hit boxes split the whole width evenly and are shifted by edgeSize,
 					// so they can differ from the tile frames; each tile's own frame is checked
 					// again below.
-					var xrect = new RectangleF (offset + (int)edgeSize + Frame.Size.Width / Columns * aCol, 0.0f, Frame.Size.Width / Columns, Frame.Size.Height);
+					var xrect = new RectangleF (offset + (int)edgeSize + Frame.Size.Width / Columns * aCol - ContentOffset.X, 0.0f, Frame.Size.Width / Columns, Frame.Size.Height);
 					if (xrect.Contains (p.X, p.Y))
 					{
 						inColumn = true;

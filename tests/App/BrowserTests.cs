@@ -95,6 +95,17 @@ namespace Program.Tests.App
             app.WaitFor(() => app.Browser.SelectedFile != null && app.Browser.SelectedFile.Name == aName);
         }
 
+        /// <summary>Taps the tile twice within the grid's double-tap time.</summary>
+        private void TapTwice(VFSFileView aTile)
+        {
+            var vTouch = new UITouch(Grid, new System.Drawing.PointF(aTile.Frame.X + 10 - Grid.ContentOffset.X, aTile.Frame.Y + 10));
+            app.OnMain(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                    Grid.TouchesEnded(new MonoTouch.Foundation.NSSet(vTouch), new UIEvent());
+            });
+        }
+
         [Fact]
         public void TheGridShowsTheDrawingsWithTheirPreviewsAndAFolderTappedTwiceOpens()
         {
@@ -106,14 +117,25 @@ namespace Program.Tests.App
 
             Press("This iPad");
             Assert.Contains("B1", Tiles);
-            VFSFileView vFolder = Grid.Subviews.OfType<VFSFileView>().First(vTile => vTile.File.Name == "B1");
-            app.OnMain(() =>
-            {
-                for (int i = 0; i < 2; i++)
-                    Grid.TouchesEnded(new MonoTouch.Foundation.NSSet(new UITouch(Grid, new System.Drawing.PointF(vFolder.Frame.X + 10, vFolder.Frame.Y + 10))), new UIEvent());
-            });
+            TapTwice(Grid.Subviews.OfType<VFSFileView>().First(vTile => vTile.File.Name == "B1"));
             app.WaitFor(() => Grid.Directory.Name == "B1" && app.Browser.MasterViewController.CurrentDirectory.Name == "B1");
             Assert.Equal(new[] { vFirst, vSecond }.OrderBy(vName => vName), Tiles.OrderBy(vName => vName));
+        }
+
+        [Fact]
+        public void ATileTappedTwiceOpensItsDrawingOnceTheGridHasScrolled()
+        {
+            NewFolder("B1 Scrolled");
+            for (int i = 0; i < 4; i++)
+                NewDrawing();
+            Assert.NotEqual(0, Grid.ContentOffset.X);
+
+            VFSFileView vTile = Grid.Subviews.OfType<VFSFileView>().Last();
+            TapTwice(vTile);
+            app.WaitFor(() => app.Editor != null);
+            Assert.Equal(vTile.File.Name, app.Browser.SelectedFile.Name);
+            app.OnMain(() => app.Editor.HandleBack(null, EventArgs.Empty));
+            app.WaitFor(() => app.Editor == null);
         }
 
         [Fact]
