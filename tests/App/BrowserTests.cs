@@ -164,10 +164,11 @@ namespace Program.Tests.App
         public void DuplicateCopiesTheDrawingAndDeleteKeepsTheSelectionInPlace()
         {
             NewFolder("B45");
+            NewDrawing();
             string vDrawing = NewDrawing();
             NewDrawing();
-            NewDrawing();
 
+            // The drawing and its copy's name sort first: the copy goes where the selection was.
             Select(vDrawing);
             Press("Duplicate");
             Answer(1, "Copy");

@@ -670,9 +670,9 @@ namespace Meltetix.TouchDraw.Browser
                 return;
             }
             if (! (mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).Editable)) {
-                var vFile = await VFSManager.S.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
                 var lDocumentService = new DocumentService ();
                 DrawingDocument document = (await lDocumentService.Open (mvc.SelectedFile)) as DrawingDocument;
+                var vFile = await VFSManager.S.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
                 // A cancelled name prompt returns null and nothing is saved; the document is still
                 // opened before this check.
                 if (vFile != null) {
