@@ -226,6 +226,7 @@ namespace Program.Tests.App
             Select(vDrawing);
             Press("Star");
             Press("Starred");
+            Press("New");
             Assert.Equal(new[] { vDrawing }, Tiles);
 
             // The program starts and shuts down in a process of its own, with this home's starred

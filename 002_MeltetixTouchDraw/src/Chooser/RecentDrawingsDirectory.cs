@@ -10,11 +10,11 @@ namespace Meltetix.TouchDraw.Chooser
 	/// Virtual directory listing recent drawings; counts come from the manager and it has no
 	/// subdirectories.
 	/// </summary>
-	public class RecentDrawingsDirectory : VFSDirectory
+	public class RecentDrawingsDirectory : VirtualDirectory
 	{
 		readonly RecentDrawingsManager manager;
 
-		public RecentDrawingsDirectory(RecentDrawingsManager manager)
+		public RecentDrawingsDirectory(RecentDrawingsManager manager) : base((VFSDirectory)null)
 		{
 			this.manager = manager;
 		}

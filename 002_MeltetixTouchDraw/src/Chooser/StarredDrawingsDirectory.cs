@@ -10,11 +10,11 @@ namespace Meltetix.TouchDraw.Chooser
 	/// Virtual directory listing starred drawings; counts come from the manager and it has no
 	/// subdirectories.
 	/// </summary>
-	public class StarredDrawingsDirectory : VFSDirectory
+	public class StarredDrawingsDirectory : VirtualDirectory
 	{
 		readonly StarredDrawingsManager manager;
 
-		public StarredDrawingsDirectory(StarredDrawingsManager manager)
+		public StarredDrawingsDirectory(StarredDrawingsManager manager) : base((VFSDirectory)null)
 		{
 			this.manager = manager;
 		}
