@@ -133,9 +133,23 @@ namespace Program.Tests.App
             VFSFileView vTile = Grid.Subviews.OfType<VFSFileView>().Last();
             TapTwice(vTile);
             app.WaitFor(() => app.Editor != null);
-            Assert.Equal(vTile.File.Name, app.Browser.SelectedFile.Name);
             app.OnMain(() => app.Editor.HandleBack(null, EventArgs.Empty));
             app.WaitFor(() => app.Editor == null);
+            Assert.Equal(vTile.File, app.Browser.MasterViewController.CurrentFile);
+        }
+
+        [Fact]
+        public void TheDocumentInstalledAtTheFirstStartOpensAndHasAPreview()
+        {
+            TapTwice(Grid.Subviews.OfType<VFSFileView>().First(vTile => vTile.File.Name == "Welcome.json"));
+            app.WaitFor(() => app.Editor != null);
+            var vDrawing = (Drawing)app.Editor.DrawingEditor.TouchDrawView.DrawingView.Drawing;
+            app.OnMain(() => app.Editor.HandleBack(null, EventArgs.Empty));
+            app.WaitFor(() => app.Editor == null);
+            Assert.Equal("Welcome", vDrawing.PageTitle);
+
+            Press("This iPad");
+            app.WaitFor(() => File.Exists(Path.Combine(TDConstants.PreviewDirectoryPath, Drawings("Welcome.json").Replace(Path.DirectorySeparatorChar, '_') + ".png")));
         }
 
         [Fact]

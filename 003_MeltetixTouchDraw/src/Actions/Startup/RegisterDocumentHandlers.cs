@@ -16,8 +16,9 @@ using Meltetix.TouchDraw.Library;
 namespace Meltetix.TouchDraw.Actions.Startup {
 	/// <summary>
 	/// Startup action that registers the loaders of the documents the app opens: drawings kept as
-	/// XML (.tdd) or in the binary form (.tdb), SVG, Visio (VDX) and metafiles (EMF, WMF), images
-	/// (PNG, JPEG), and images for the "image" tag.
+	/// XML (.tdd) or in the binary form (.tdb), SVG, Visio (VDX) and metafiles (EMF, WMF), the
+	/// documents shipped with the program (.json), images (PNG, JPEG), and images for the
+	/// "image" tag.
 	/// </summary>
 	public class RegisterDocumentHandlers : ContextualAction, ContextSensitive {
 
@@ -39,6 +40,7 @@ namespace Meltetix.TouchDraw.Actions.Startup {
 			DocumentService.RegisterLoader("vdx", new DrawingDocumentLoader(new VDXFigureLoader<StandardDrawing>(), new XmlFigureSaver(vAppContext), vStorage, "tdd"));
 			DocumentService.RegisterLoader("emf", new DrawingDocumentLoader(new EMFFigureLoader<StandardDrawing>(), new XmlFigureSaver(vAppContext), vStorage, "tdd"));
 			DocumentService.RegisterLoader("wmf", new DrawingDocumentLoader(new WMFFigureLoader<StandardDrawing>(), new XmlFigureSaver(vAppContext), vStorage, "tdd"));
+			DocumentService.RegisterLoader("json", new DrawingDocumentLoader(new TemplateFigureLoader(), new XmlFigureSaver(vAppContext), vStorage, "tdd"));
 			// Images open as a drawing holding the image.
 			foreach (string vImageType in new[] { "png", "jpg", "jpeg" })
 				DocumentService.RegisterLoader(vImageType, new ImageDocumentLoader(new XmlFigureSaver(vAppContext), vStorage));
