@@ -276,6 +276,20 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void AnSvgHandedOverIsImportedAsADrawingThatReopens()
+        {
+            NewFolder("B6 Import");
+            string vInbox = Path.Combine(Meltetix.Common.FileUtil.LibraryStandardDirectories["Inbox"], "house.svg");
+            Directory.CreateDirectory(Path.GetDirectoryName(vInbox));
+            File.WriteAllText(vInbox, "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"100\" height=\"100\"><rect x=\"1\" y=\"2\" width=\"30\" height=\"40\"/></svg>");
+
+            app.OnMain(() => app.Delegate.LaunchUrl = "app://open;file=" + vInbox);
+            app.WaitFor(() => Tiles.Contains("house.tdd"));
+            var vDocument = (DrawingDocument)new DocumentService().Open(new LocalFile(new FileInfo(Drawings("B6 Import", "house.tdd")), null)).GetAwaiter().GetResult();
+            Assert.Single(vDocument.DrawingRoot.AllFigures.OfType<RectangleFigure>());
+        }
+
+        [Fact]
         public void AUrlOpensItsDrawing()
         {
             string vDrawing = NewDrawing();

@@ -55,9 +55,11 @@ namespace Meltetix.TouchDraw.Browser
 				Library.EditorLibraryManager vManager = new Meltetix.TouchDraw.Library.EditorLibraryManager ();
 				await vManager.ForceMoveToLibrary (vDocument);
 			}
+			// Saved as a drawing file (.tdd) unless it is one (.tdb, .tdd) already.
+			string vName = (aFile.Extension == ".tdb" || aFile.Extension == ".tdd") ? aFile.Name : System.IO.Path.ChangeExtension (aFile.Name, ".tdd");
 			// A name clash gets a suffix, so an existing drawing is never overwritten by an
 			// import.
-			var vFile = vDirectory.CreateChildFileFromFileName (aFile.Name, Meltetix.Document.ConflictOption.CreateNewWithSuffix);
+			var vFile = vDirectory.CreateChildFileFromFileName (vName, Meltetix.Document.ConflictOption.CreateNewWithSuffix);
 			vDocument.SetFile (vFile);
 			await vDocument.Save ();
 		}
