@@ -200,6 +200,19 @@ namespace Program.Tests.App
                 Assert.Equal(1, app.Browser.SelectedIndex);
             }
             Assert.Equal(2, Directory.GetFiles(Drawings("B45")).Length);
+
+            // The last one deleted leaves a placeholder without the toolbar; This iPad (its handler)
+            // shows the grid and the toolbar again.
+            foreach (VFSFile vLeft in Grid.Directory.Children)
+            {
+                Select(vLeft.Name);
+                Press("Delete");
+                Answer(0);
+            }
+            app.WaitFor(() => Grid == null);
+            app.OnMain(() => app.Browser.HandleLocal(null, EventArgs.Empty));
+            Press("This iPad");
+            Assert.Contains("B45", Tiles);
         }
 
         /// <summary>Copies or moves the selected drawing into folder B6/Target through the Move menu.</summary>

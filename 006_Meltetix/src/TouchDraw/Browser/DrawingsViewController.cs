@@ -125,12 +125,14 @@ namespace Meltetix.TouchDraw.Browser
 		public StandardFolderViewController FileViewController { get; set; }
 
 		/// <summary>
-		/// Shows the folder in the detail pane's grid; the import folder watcher brings files into
-		/// it.
+		/// Shows the folder in the detail pane's grid, which takes the place of an empty folder's
+		/// placeholder; the import folder watcher brings files into it.
 		/// </summary>
 		public void ShowDirectory (VFSDirectory aDirectory, int aIndex, bool aReload)
 		{
 			importFolderWatcher.TargetDirectory = aDirectory;
+			if (ViewControllers.Length > 1 && ViewControllers [1] is DummyViewController)
+				ShowDetailViewController (new DetailViewController (this), null);
 			DetailViewController vDetail = ViewControllers.Length > 1 ? ViewControllers [1] as DetailViewController : null;
 			if (vDetail != null && vDetail.IsViewLoaded)
 				vDetail.ShowDirectory (aDirectory, aIndex, aReload);
