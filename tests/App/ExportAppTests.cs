@@ -255,6 +255,11 @@ namespace Program.Tests.App
             Assert.False(Preferences.Browser.UseLargeIcons);
             TapRow(Menu(), "Done");
             Assert.Null(vMaster.PresentedViewController);
+
+            // The gear shows the settings again each time.
+            app.OnMain(() => app.Browser.GlobalSettingsButtonPush());
+            Assert.IsType<GlobalSettingsViewController>(((UINavigationController)vMaster.PresentedViewController).TopViewController);
+            TapRow(Menu(), "Done");
         }
     }
 }

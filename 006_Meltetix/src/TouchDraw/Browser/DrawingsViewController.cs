@@ -546,10 +546,10 @@ namespace Meltetix.TouchDraw.Browser
             if (! (mvc.CurrentDirectory is VirtualDirectory)) {
                 if (globalSettingsViewController == null) {
                     globalSettingsViewController = new Popovers.GlobalSettingsViewController ();
-                    var nav = new UINavigationController (globalSettingsViewController);
-                    nav.SetNavigationBarHidden (true, false);
-                    mvc.PresentModalViewController (nav, true);
                 }
+                var nav = new UINavigationController (globalSettingsViewController);
+                nav.SetNavigationBarHidden (true, false);
+                mvc.PresentModalViewController (nav, true);
             }
         }
 
