@@ -305,9 +305,10 @@ namespace Program.Tests.App
         [Fact]
         public void AUrlOpensItsDrawing()
         {
+            NewFolder("B12");
             string vDrawing = NewDrawing();
 
-            app.OnMain(() => app.Delegate.LaunchUrl = "app://open;file=" + Drawings(vDrawing));
+            app.OnMain(() => app.Delegate.LaunchUrl = "app://open;file=" + Drawings("B12", vDrawing));
             app.WaitFor(() => app.Editor != null);
             Assert.Equal(vDrawing, app.Browser.SelectedFile.Name);
 

@@ -768,12 +768,20 @@ namespace Meltetix.TouchDraw.Browser
         }
 
         /// <summary>
+        /// Selects the folder of a file the local store finds by its path, positioned on the file.
+        /// Otherwise:
         /// Selects the first standard library directory that exists, positioned on the entry whose
         /// name matches the file name.
         /// </summary>
         public void HandleOpenLaunchDocument (string aPath)
         {
             openOnLaunch = null;
+
+            VFSFile vFile = VFSManager.S.LocalFileStore.Find (aPath);
+            if (vFile != null) {
+                mvc.SelectDirectory (vFile.Parent, vFile);
+                return;
+            }
 
             int lIndex = 0;
             string lFileName = Path.GetFileName (aPath);
