@@ -95,6 +95,17 @@ namespace Program.Tests.App
             app.WaitFor(() => app.Browser.SelectedFile != null && app.Browser.SelectedFile.Name == aName);
         }
 
+        /// <summary>Taps the tile twice within the grid's double-tap time.</summary>
+        private void TapTwice(VFSFileView aTile)
+        {
+            var vTouch = new UITouch(Grid, new System.Drawing.PointF(aTile.Frame.X + 10 - Grid.ContentOffset.X, aTile.Frame.Y + 10));
+            app.OnMain(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                    Grid.TouchesEnded(new MonoTouch.Foundation.NSSet(vTouch), new UIEvent());
+            });
+        }
+
         [Fact]
         public void TheGridShowsTheDrawingsWithTheirPreviewsAndAFolderTappedTwiceOpens()
         {
@@ -106,14 +117,39 @@ namespace Program.Tests.App
 
             Press("This iPad");
             Assert.Contains("B1", Tiles);
-            VFSFileView vFolder = Grid.Subviews.OfType<VFSFileView>().First(vTile => vTile.File.Name == "B1");
-            app.OnMain(() =>
-            {
-                for (int i = 0; i < 2; i++)
-                    Grid.TouchesEnded(new MonoTouch.Foundation.NSSet(new UITouch(Grid, new System.Drawing.PointF(vFolder.Frame.X + 10, vFolder.Frame.Y + 10))), new UIEvent());
-            });
+            TapTwice(Grid.Subviews.OfType<VFSFileView>().First(vTile => vTile.File.Name == "B1"));
             app.WaitFor(() => Grid.Directory.Name == "B1" && app.Browser.MasterViewController.CurrentDirectory.Name == "B1");
             Assert.Equal(new[] { vFirst, vSecond }.OrderBy(vName => vName), Tiles.OrderBy(vName => vName));
+        }
+
+        [Fact]
+        public void ATileTappedTwiceOpensItsDrawingOnceTheGridHasScrolled()
+        {
+            NewFolder("B1 Scrolled");
+            for (int i = 0; i < 4; i++)
+                NewDrawing();
+            Assert.NotEqual(0, Grid.ContentOffset.X);
+
+            VFSFileView vTile = Grid.Subviews.OfType<VFSFileView>().Last();
+            TapTwice(vTile);
+            app.WaitFor(() => app.Editor != null);
+            app.OnMain(() => app.Editor.HandleBack(null, EventArgs.Empty));
+            app.WaitFor(() => app.Editor == null);
+            Assert.Equal(vTile.File, app.Browser.MasterViewController.CurrentFile);
+        }
+
+        [Fact]
+        public void TheDocumentInstalledAtTheFirstStartOpensAndHasAPreview()
+        {
+            TapTwice(Grid.Subviews.OfType<VFSFileView>().First(vTile => vTile.File.Name == "Welcome.json"));
+            app.WaitFor(() => app.Editor != null);
+            var vDrawing = (Drawing)app.Editor.DrawingEditor.TouchDrawView.DrawingView.Drawing;
+            app.OnMain(() => app.Editor.HandleBack(null, EventArgs.Empty));
+            app.WaitFor(() => app.Editor == null);
+            Assert.Equal("Welcome", vDrawing.PageTitle);
+
+            Press("This iPad");
+            app.WaitFor(() => File.Exists(Path.Combine(TDConstants.PreviewDirectoryPath, Drawings("Welcome.json").Replace(Path.DirectorySeparatorChar, '_') + ".png")));
         }
 
         [Fact]
@@ -142,10 +178,11 @@ namespace Program.Tests.App
         public void DuplicateCopiesTheDrawingAndDeleteKeepsTheSelectionInPlace()
         {
             NewFolder("B45");
+            NewDrawing();
             string vDrawing = NewDrawing();
             NewDrawing();
-            NewDrawing();
 
+            // The drawing and its copy's name sort first: the copy goes where the selection was.
             Select(vDrawing);
             Press("Duplicate");
             Answer(1, "Copy");
@@ -163,6 +200,19 @@ namespace Program.Tests.App
                 Assert.Equal(1, app.Browser.SelectedIndex);
             }
             Assert.Equal(2, Directory.GetFiles(Drawings("B45")).Length);
+
+            // The last one deleted leaves a placeholder without the toolbar; This iPad (its handler)
+            // shows the grid and the toolbar again.
+            foreach (VFSFile vLeft in Grid.Directory.Children)
+            {
+                Select(vLeft.Name);
+                Press("Delete");
+                Answer(0);
+            }
+            app.WaitFor(() => Grid == null);
+            app.OnMain(() => app.Browser.HandleLocal(null, EventArgs.Empty));
+            Press("This iPad");
+            Assert.Contains("B45", Tiles);
         }
 
         /// <summary>Copies or moves the selected drawing into folder B6/Target through the Move menu.</summary>
@@ -203,6 +253,7 @@ namespace Program.Tests.App
             Select(vDrawing);
             Press("Star");
             Press("Starred");
+            Press("New");
             Assert.Equal(new[] { vDrawing }, Tiles);
 
             // The program starts and shuts down in a process of its own, with this home's starred
@@ -238,11 +289,26 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void AnSvgHandedOverIsImportedAsADrawingThatReopens()
+        {
+            NewFolder("B6 Import");
+            string vInbox = Path.Combine(Meltetix.Common.FileUtil.LibraryStandardDirectories["Inbox"], "house.svg");
+            Directory.CreateDirectory(Path.GetDirectoryName(vInbox));
+            File.WriteAllText(vInbox, "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"100\" height=\"100\"><rect x=\"1\" y=\"2\" width=\"30\" height=\"40\"/></svg>");
+
+            app.OnMain(() => app.Delegate.LaunchUrl = "app://open;file=" + vInbox);
+            app.WaitFor(() => Tiles.Contains("house.tdd"));
+            var vDocument = (DrawingDocument)new DocumentService().Open(new LocalFile(new FileInfo(Drawings("B6 Import", "house.tdd")), null)).GetAwaiter().GetResult();
+            Assert.Single(vDocument.DrawingRoot.AllFigures.OfType<RectangleFigure>());
+        }
+
+        [Fact]
         public void AUrlOpensItsDrawing()
         {
+            NewFolder("B12");
             string vDrawing = NewDrawing();
 
-            app.OnMain(() => app.Delegate.LaunchUrl = "app://open;file=" + Drawings(vDrawing));
+            app.OnMain(() => app.Delegate.LaunchUrl = "app://open;file=" + Drawings("B12", vDrawing));
             app.WaitFor(() => app.Editor != null);
             Assert.Equal(vDrawing, app.Browser.SelectedFile.Name);
 

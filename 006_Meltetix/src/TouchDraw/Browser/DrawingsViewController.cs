@@ -126,12 +126,14 @@ namespace Meltetix.TouchDraw.Browser
 		public StandardFolderViewController FileViewController { get; set; }
 
 		/// <summary>
-		/// Shows the folder in the detail pane's grid; the import folder watcher brings files into
-		/// it.
+		/// Shows the folder in the detail pane's grid, which takes the place of an empty folder's
+		/// placeholder; the import folder watcher brings files into it.
 		/// </summary>
 		public void ShowDirectory (VFSDirectory aDirectory, int aIndex, bool aReload)
 		{
 			importFolderWatcher.TargetDirectory = aDirectory;
+			if (ViewControllers.Length > 1 && ViewControllers [1] is DummyViewController)
+				ShowDetailViewController (new DetailViewController (this), null);
 			DetailViewController vDetail = ViewControllers.Length > 1 ? ViewControllers [1] as DetailViewController : null;
 			if (vDetail != null && vDetail.IsViewLoaded)
 				vDetail.ShowDirectory (aDirectory, aIndex, aReload);
@@ -549,10 +551,10 @@ namespace Meltetix.TouchDraw.Browser
             if (! (mvc.CurrentDirectory is VirtualDirectory)) {
                 if (globalSettingsViewController == null) {
                     globalSettingsViewController = new Popovers.GlobalSettingsViewController ();
-                    var nav = new UINavigationController (globalSettingsViewController);
-                    nav.SetNavigationBarHidden (true, false);
-                    mvc.PresentModalViewController (nav, true);
                 }
+                var nav = new UINavigationController (globalSettingsViewController);
+                nav.SetNavigationBarHidden (true, false);
+                mvc.PresentModalViewController (nav, true);
             }
         }
 
@@ -675,9 +677,9 @@ namespace Meltetix.TouchDraw.Browser
                 return;
             }
             if (! (mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).Editable)) {
-                var vFile = await VFSManager.S.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
                 var lDocumentService = new DocumentService ();
                 DrawingDocument document = (await lDocumentService.Open (mvc.SelectedFile)) as DrawingDocument;
+                var vFile = await VFSManager.S.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
                 // A cancelled name prompt returns null and nothing is saved; the document is still
                 // opened before this check.
                 if (vFile != null) {
@@ -771,12 +773,20 @@ namespace Meltetix.TouchDraw.Browser
         }
 
         /// <summary>
+        /// Selects the folder of a file the local store finds by its path, positioned on the file.
+        /// Otherwise:
         /// Selects the first standard library directory that exists, positioned on the entry whose
         /// name matches the file name.
         /// </summary>
         public void HandleOpenLaunchDocument (string aPath)
         {
             openOnLaunch = null;
+
+            VFSFile vFile = VFSManager.S.LocalFileStore.Find (aPath);
+            if (vFile != null) {
+                mvc.SelectDirectory (vFile.Parent, vFile);
+                return;
+            }
 
             int lIndex = 0;
             string lFileName = Path.GetFileName (aPath);
