@@ -95,6 +95,13 @@ namespace Program.Tests.App
             return Views().OfType<T>().LastOrDefault(vView => !vView.Hidden);
         }
 
+        /// <summary>The switch on the editor's info menu row named aName; the menu is opened for it.</summary>
+        public UISwitch InfoSwitch(string aName)
+        {
+            Tap(Editor.DrawingEditor.InfoButton);
+            return Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == aName).ContentView.Subviews.OfType<UISwitch>().Single();
+        }
+
         /// <summary>A finger lifts at (x, y) of aView.</summary>
         public void Tap(UIView aView, float x, float y)
         {

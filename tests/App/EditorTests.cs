@@ -293,13 +293,6 @@ namespace Program.Tests.App
             return aPackets.SelectMany(_ => new byte[] { _.Item1, (byte)_.Item2, (byte)(_.Item2 >> 8), 0, (byte)_.Item2, (byte)(_.Item2 >> 8) }).ToArray();
         }
 
-        /// <summary>The switch on the info menu's row named aName; the menu is opened for it.</summary>
-        private UISwitch InfoSwitch(string aName)
-        {
-            app.Tap(Editor.InfoButton);
-            return app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == aName).ContentView.Subviews.OfType<UISwitch>().Single();
-        }
-
         [Fact]
         public void APensPacketsDrawAPathWithTheFreePathTool()
         {
@@ -325,7 +318,7 @@ namespace Program.Tests.App
         {
             EAAccessory vPen = new EAAccessory("com.touchkit.pen");
             EAAccessoryManager.SharedAccessoryManager.Connect(vPen);
-            app.Tap(InfoSwitch("Remember Calibration"), 2, 2);
+            app.Tap(app.InfoSwitch("Remember Calibration"), 2, 2);
             Tools("Calibrate Pen", Editor.InfoButton);
             // The first tap arms; then the crosshair at half the view, and twice the pen's place for a tenth and three tenths.
             foreach (int vTap in new[] { 1000, 16384, 3277, 9830, 3277, 9830, 1000 })
@@ -334,7 +327,7 @@ namespace Program.Tests.App
 
             app.OnMain(() => app.Editor.HandleDiscardChanges(null, EventArgs.Empty));
             Open();
-            Assert.True(InfoSwitch("Remember Calibration").On);
+            Assert.True(app.InfoSwitch("Remember Calibration").On);
             Choose("freehand");
             vPen = new EAAccessory("com.touchkit.pen");
             EAAccessoryManager.SharedAccessoryManager.Connect(vPen);
@@ -343,7 +336,7 @@ namespace Program.Tests.App
             app.WaitFor(() => View.Drawing.AllFigures.Count() == 2);
             // Half way across the view (354) the calibration, which halves the pen's place, draws at 177: 180 on the grid.
             Assert.Equal(180, View.Drawing.AllFigures.Last().Bounds.x);
-            app.Tap(InfoSwitch("Remember Calibration"), 2, 2);
+            app.Tap(app.InfoSwitch("Remember Calibration"), 2, 2);
         }
     }
 }

@@ -89,13 +89,6 @@ namespace Program.Tests.App
             app.OnMain(() => { aField.BecomeFirstResponder(); aField.Text = ""; aField.InsertText(aText); aField.ResignFirstResponder(); });
         }
 
-        /// <summary>The switch on the info menu's row named aName.</summary>
-        private UISwitch InfoSwitch(string aName)
-        {
-            app.Tap(Editor.InfoButton);
-            return app.Views().OfType<UITableViewCell>().Single(_ => _.TextLabel.Text == aName).ContentView.Subviews.OfType<UISwitch>().Single();
-        }
-
         [Fact]
         public void AFillAndAStrokeAreSetThroughTheirPanelsOnTheSelection()
         {
@@ -308,8 +301,8 @@ namespace Program.Tests.App
         [Fact]
         public void TheSwitchesShowTheirSettingsAndTheTextAndHandleSwitchesReachTheView()
         {
-            Assert.All(new[] { "Page Bounds", "Snap to Points", "Snap to Pixels", "Snap to Shapes", "Handles Always" }, _ => Assert.True(InfoSwitch(_).On));
-            UISwitch vToggle = InfoSwitch("Text While Panning");
+            Assert.All(new[] { "Page Bounds", "Snap to Points", "Snap to Pixels", "Snap to Shapes", "Handles Always" }, _ => Assert.True(app.InfoSwitch(_).On));
+            UISwitch vToggle = app.InfoSwitch("Text While Panning");
             Assert.True(vToggle.On);
             Assert.True(DrawsTextWhilePanning());
             Tap(vToggle);
@@ -320,9 +313,9 @@ namespace Program.Tests.App
             app.OnMain(() => View.AddSelection(View.Drawing.AllFigures.OfType<PolygonFigure>().Single()));
             Func<int> vHandles = () => Drawn().Count(_ => _.StartsWith("StrokeRect(") && _.EndsWith("Width=8,Height=8})"));
             Assert.Equal(16, vHandles());
-            Tap(InfoSwitch("Rotation Handles"));
+            Tap(app.InfoSwitch("Rotation Handles"));
             Assert.Equal(18, vHandles());
-            Tap(InfoSwitch("Handles Only on Active Figure"));
+            Tap(app.InfoSwitch("Handles Only on Active Figure"));
             Assert.Equal(9, vHandles());
         }
 

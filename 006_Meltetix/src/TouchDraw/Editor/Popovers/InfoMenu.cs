@@ -157,6 +157,7 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddNumber(vCommonAttributes, "Center Y", new SetCenterYAction(), drawingView, Current<Figure>(_ => _.Center.y));
 			AddNumber(vCommonAttributes, "Rotation", new SetRotationAction(), drawingView, Current<Rotatable>(_ => _.Rotation));
 			AddNumber(vCommonAttributes, "Scale", new ScaleValueAction(), drawingView, () => Convert.ToString(AdjustmentContext.ScaleByX, CultureInfo.InvariantCulture));
+			AddToggle(vCommonAttributes, "Scale Size", new SetAdjustmentContextOptionAction(AdjustmentContextOptionType.ScaleSize), drawingView, () => AdjustmentContext.ScaleSize);
 			AddNumber(vCommonAttributes, "Opacity", new SetOpacityAction(), drawingView, Current<Opaque>(_ => _.Opacity));
 			vCommonAttributes.AddEntry(new PanelEntry("fill", "Fill", () => {
 				MTFillViewController vPanel = new MTFillViewController(drawingView);
@@ -342,11 +343,13 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 		}
 
 		/// <summary>
-		/// A scale typed as the percentage the selection grows by: once typed, the size of the
-		/// selection is scaled by it.
+		/// A scale typed as the percentage the selection grows by: once typed, it is the
+		/// adjustment's scale, and the selection is scaled by it as the adjustment's options say.
 		/// </summary>
 		private class ScaleValueAction : ValueAction<float>
 		{
+			private readonly SetAdjustmentContextValueAction scaleBy = new SetAdjustmentContextValueAction(AdjustmentContextValueType.ScaleByX);
+
 			public Type ValueType
 			{
 				get { return typeof(float); }
@@ -356,8 +359,7 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			{
 				if (!aFinal)
 					return;
-				AdjustmentContext.ScaleByX = aValue;
-				AdjustmentContext.ScaleSize = true;
+				scaleBy.SetValue(aContext, aValue, aFinal);
 				ScaleByAction.INSTANCE.Invoke(aContext);
 			}
 		}
