@@ -141,6 +141,7 @@ namespace Program.Tests.App
         [Fact]
         public void TheDocumentInstalledAtTheFirstStartOpensAndHasAPreview()
         {
+            app.WaitFor(() => Grid != null && Tiles.Contains("Welcome.json"));
             TapTwice(Grid.Subviews.OfType<VFSFileView>().First(vTile => vTile.File.Name == "Welcome.json"));
             app.WaitFor(() => app.Editor != null);
             var vDrawing = (Drawing)app.Editor.DrawingEditor.TouchDrawView.DrawingView.Drawing;
