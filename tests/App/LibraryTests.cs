@@ -29,8 +29,7 @@ namespace Program.Tests.App
 
         /// <summary>
         /// No library is kept; Shapes.tdd, a square at (10, 10) and a circle at (100, 10), is open in the editor, and its
-        /// library button is tapped. The stand-in's bar items pass no tap on to the buttons they hold, so the tests call
-        /// the Add Library, Add Figure and Share buttons' handlers.
+        /// library button is tapped.
         /// </summary>
         public LibraryTests(AppFixture aApp)
         {
@@ -83,11 +82,17 @@ namespace Program.Tests.App
             return Enumerable.Range(0, aTable.NumberOfRowsInSection(0)).Select(_ => Field(aTable, _).Text).ToArray();
         }
 
+        /// <summary>A tap on the button at aIndex on the toolbar of the controller's view: Add Library, or Add Figure and Share.</summary>
+        private void TapToolbarButton(UIViewController aController, int aIndex)
+        {
+            app.Tap(aController.View.Subviews.OfType<UIToolbar>().Single().Subviews.OfType<UIButton>().ElementAt(aIndex), 5, 5);
+        }
+
         /// <summary>A library added with the list's Add Library button; gives the list's table.</summary>
         private UITableView AddLibrary()
         {
             UITableView vTable = Table(list);
-            app.OnMain(() => list.HandleNewLibrary(null, EventArgs.Empty));
+            TapToolbarButton(list, 0);
             app.WaitFor(() => vTable.NumberOfRowsInSection(0) == 2);
             return vTable;
         }
@@ -108,8 +113,8 @@ namespace Program.Tests.App
             {
                 View.ClearSelection();
                 View.AddSelection(View.Drawing.AllFigures.Single(_ => _.GetType() == aKind));
-                aStencils.HandleAddEntry(null, EventArgs.Empty);
             });
+            TapToolbarButton(aStencils, 0);
         }
 
         private static string[] Stencils(LibraryFigure aLibrary)
@@ -187,7 +192,7 @@ namespace Program.Tests.App
             AddStencil(vStencils, typeof(RectangleFigure));
             app.WaitFor(() => Table(vStencils).NumberOfRowsInSection(0) == 1);
 
-            app.OnMain(() => vStencils.HandleShareLibrary(null, EventArgs.Empty));
+            TapToolbarButton(vStencils, 1);
             var vMail = (MFMailComposeViewController)vStencils.PresentedViewController;
             app.OnMain(() => vMail.DismissViewController(false, null));
             Assert.Equal("Library", vMail.Subject);

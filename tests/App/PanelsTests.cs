@@ -106,8 +106,10 @@ namespace Program.Tests.App
             Tap(Titled<UIButton>(vPanel, "Outside"));
             Type(app.Views(vPanel).OfType<MTFloatField>().ElementAt(1), "4");
             Assert.Equal((EWStrokeLocation.OUTSIDE, 4f), (vBox.StrokeLocation, vBox.MiterLimit));
-            // The panel's navigation bar shows its switch and width: the width is tapped.
+            // The panel's navigation bar shows its switch and width: the switch turns the stroke off, the width is tapped.
             UINavigationBar vBar = app.Views().OfType<UINavigationBar>().Last();
+            Tap(app.Views(vBar).OfType<UISwitch>().Single());
+            Assert.False(vBox.StrokeVisible);
             app.Tap(vBar, vBar.Bounds.Width - 10, 22);
             Assert.Equal(640, ((UIViewController)vPanel.Superview.NextResponder).PreferredContentSize.Width);
 
@@ -115,6 +117,12 @@ namespace Program.Tests.App
             Tap(Titled<UIButton>(app.Window, "Linear"));
             Assert.Equal(EWPaintType.PAINT_TYPE_GRADIENT, vBox.FillPaint.PaintType);
             Assert.Equal("EWColor(0, 0, 255, 255)", vBox.FillPaint.Color.ToString());
+            // The fill panel's switch turns the fill off and on.
+            UISwitch vFill = app.Views(app.Views().OfType<UINavigationBar>().Last()).OfType<UISwitch>().Single();
+            Tap(vFill);
+            Assert.False(vBox.FillVisible);
+            Tap(vFill);
+            Assert.True(vBox.FillVisible);
         }
 
         /// <summary>What the drawing view draws.</summary>
@@ -209,10 +217,32 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void AFillColourPickedBeforeALayerIsAddedAndDeletedIsUndoneOnItsOwn()
+        {
+            var vDrawing = (LayeredDrawingFigure)View.Drawing;
+            RectangleFigure vBox = Select<RectangleFigure>();
+            app.Tap(Button("Fill"));
+            Type(app.Views(app.Shown<MTColorPicker>()).OfType<MTHexColorField>().Single(), "3366CC");
+            // The Layers screen closes the Fill panel; the selected box goes to a new layer that is deleted.
+            app.Tap(Editor.LayersButton);
+            app.Tap(LayersButton("Add"));
+            app.Tap(LayersButton("Move"));
+            app.Tap(LayersButton("Delete"));
+            app.Tap(Editor.UndoButton);
+            Assert.Equal(new Figure[] { vBox }, vDrawing.Layers[1].Figures);
+            app.Tap(Editor.UndoButton);
+            app.Tap(Editor.UndoButton);
+            Assert.Equal((1, "EWColor(51, 102, 204, 255)"), (vDrawing.Layers.Count, vBox.FillPaint.Color.ToString()));
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("EWColor(0, 0, 255, 255)", vBox.FillPaint.Color.ToString());
+        }
+
+        [Fact]
         public void TheSelectionIsMovedToANewLayerThatIsRenamedThroughTheLayersScreen()
         {
             var vDrawing = (LayeredDrawingFigure)View.Drawing;
             RectangleFigure vBox = Select<RectangleFigure>();
+            // The Layers screen closes the Fill panel; the selected box goes to a new layer that is deleted.
             app.Tap(Editor.LayersButton);
             app.Tap(LayersButton("Add"));
             app.Tap(LayersButton("Move"));
@@ -352,6 +382,10 @@ namespace Program.Tests.App
             Assert.Equal("Hi there", vBox.TextContent);
             EditText(" again", false);
             Assert.Equal("Hi there", vBox.TextContent);
+            // After the Cancel, the editor shows the next selected figure's text, and Done sets it there.
+            PolygonFigure vPolygon = Select<PolygonFigure>();
+            EditText("Kiwi", true);
+            Assert.Equal(("Kiwi", "Hi there"), (vPolygon.TextContent, vBox.TextContent));
         }
     }
 }

@@ -3,7 +3,8 @@
 // UITextView, UISearchBar and its delegate, UISwitch, UIPageControl, UIScrollView, UIAlertView
 // and its delegate. They keep what is set on them. A touch that ends inside an enabled control
 // raises TouchUpInside (a switch also flips and raises ValueChanged); a tap on a toolbar hits the
-// item under it, the items sharing the bar's width evenly; a scroll view's content
+// item under it, the items sharing the bar's width evenly (an item made with a view shows that
+// view there, which takes the taps); a scroll view's content
 // offset is its bounds' origin and raises Scrolled; a text field that becomes first responder
 // tells its delegate and shows the keyboard; text inserted into a search bar, text field or text
 // view is typed text, and a field or text view that resigns first responder ends its editing.
@@ -42,7 +43,10 @@ namespace MonoTouch.UIKit
 			Clicked += aHandler;
 		}
 
-		public UIBarButtonItem(UIView aCustomView) { }
+		public UIBarButtonItem(UIView aCustomView) { CustomView = aCustomView; }
+
+		/// <summary>The view the item shows in place of a title or image; it takes the taps.</summary>
+		public UIView CustomView { get; private set; }
 
 		public UIBarButtonItemStyle Style { get; set; }
 		public float Width { get; set; }
@@ -62,7 +66,24 @@ namespace MonoTouch.UIKit
 	{
 		public UIToolbar(RectangleF aFrame) : base(aFrame) { }
 
-		public UIBarButtonItem[] Items { get; set; }
+		private UIBarButtonItem[] items;
+
+		/// <summary>An item made with a view shows that view in the item's share of the bar.</summary>
+		public UIBarButtonItem[] Items
+		{
+			get { return items; }
+			set {
+				items = value;
+				for (int i = 0; i < value.Length; i++) {
+					UIView vView = value[i].CustomView;
+					if (vView == null)
+						continue;
+					vView.Frame = new RectangleF(i * Bounds.Width / value.Length, (Bounds.Height - vView.Frame.Height) / 2, vView.Frame.Width, vView.Frame.Height);
+					AddSubview(vView);
+				}
+			}
+		}
+
 		public bool Translucent { get; set; }
 
 		/// <summary>The items share the bar's width evenly: a tap hits the one under it.</summary>

@@ -2,9 +2,11 @@
 // UINavigationBar and UITableViewController: a controller loads its view on first use (LoadView
 // then ViewDidLoad), at the latest before it appears, and keeps its navigation controller and the
 // controller it presents. A presented controller's view covers the presenter's window; a
-// navigation controller shows its bar and its top controller's view. A tap on the left or right
-// third of a navigation bar hits the top item's left or right bar button item. The device stays in
-// portrait, so rotation callbacks are only there to be overridden.
+// navigation controller shows its bar and its top controller's view, and passes on appearing and
+// disappearing to that controller. A tap on the left or right third of a navigation bar hits the
+// top item's left or right bar button item; an item made with a view shows that view on the bar,
+// which takes the taps. The device stays in portrait, so rotation callbacks are only there to be
+// overridden.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -168,6 +170,21 @@ namespace MonoTouch.UIKit
 			}
 		}
 
+		/// <summary>The top item's left and right items made with a view show that view at the bar's left and right ends.</summary>
+		public override void LayoutSubviews()
+		{
+			foreach (UIView vView in Subviews)
+				vView.RemoveFromSuperview();
+			if (TopItem == null)
+				return;
+			foreach (UIBarButtonItem vItem in new[] { TopItem.LeftBarButtonItem, TopItem.RightBarButtonItem })
+				if (vItem != null && vItem.CustomView != null) {
+					SizeF vSize = vItem.CustomView.Frame.Size;
+					vItem.CustomView.Frame = new RectangleF(vItem == TopItem.LeftBarButtonItem ? 8 : Bounds.Width - 8 - vSize.Width, (Bounds.Height - vSize.Height) / 2, vSize.Width, vSize.Height);
+					AddSubview(vItem.CustomView);
+				}
+		}
+
 		/// <summary>A tap on the left or right third of the bar hits the item there.</summary>
 		public override void TouchesEnded(NSSet touches, UIEvent evt)
 		{
@@ -199,6 +216,35 @@ namespace MonoTouch.UIKit
 		private bool NavigationBarHidden { get; set; }
 
 		public UIViewController TopViewController { get { return controllers.LastOrDefault(); } }
+
+		/// <summary>The top controller last told that it appeared, and not yet that it disappeared.</summary>
+		private UIViewController appeared;
+
+		/// <summary>As UIKit does, appearing and disappearing are passed on to the top controller (unless its first load, a push or a pop told it already).</summary>
+		public override void ViewWillAppear(bool animated)
+		{
+			if (TopViewController != appeared)
+				TopViewController.ViewWillAppear(animated);
+		}
+
+		public override void ViewDidAppear(bool animated)
+		{
+			if (TopViewController != appeared)
+				(appeared = TopViewController).ViewDidAppear(animated);
+		}
+
+		public override void ViewWillDisappear(bool animated)
+		{
+			if (appeared != null)
+				appeared.ViewWillDisappear(animated);
+		}
+
+		public override void ViewDidDisappear(bool animated)
+		{
+			if (appeared != null)
+				appeared.ViewDidDisappear(animated);
+			appeared = null;
+		}
 
 		public override void LoadView()
 		{
@@ -263,6 +309,7 @@ namespace MonoTouch.UIKit
 			View.AddSubview(vTopView);
 			Arrange();
 			vTop.ViewDidAppear(false);
+			appeared = vTop;
 		}
 
 		private void Arrange()
@@ -270,6 +317,7 @@ namespace MonoTouch.UIKit
 			RectangleF vBounds = View.Bounds;
 			NavigationBar.Hidden = NavigationBarHidden;
 			NavigationBar.Frame = new RectangleF(0, 0, vBounds.Width, 44);
+			NavigationBar.SetNeedsLayout();
 			float vTop = NavigationBarHidden ? 0 : 44;
 			if (TopViewController != null)
 				TopViewController.View.Frame = new RectangleF(0, vTop, vBounds.Width, vBounds.Height - vTop);
