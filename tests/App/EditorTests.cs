@@ -157,6 +157,59 @@ namespace Program.Tests.App
         }
 
         [Fact]
+        public void AStarsMoveAndResizeByTouchesAreUndoneAndRedone()
+        {
+            Choose("star");
+            Drag(100, 300, 140, 340);
+            Choose("select");
+            Drag(50, 250, 150, 350);
+            Func<string> vStar = () => View.Drawing.AllFigures.Last().Bounds.ToString();
+            Assert.Equal("EWRectangle(60, 260, 80, 80)", vStar());
+
+            Drag(100, 300, 140, 330);
+            Assert.Equal("EWRectangle(100, 290, 80, 80)", vStar());
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("EWRectangle(60, 260, 80, 80)", vStar());
+            app.Tap(Editor.RedoButton);
+            Assert.Equal("EWRectangle(100, 290, 80, 80)", vStar());
+
+            // The bottom-right handle: the star fills the largest square centred in the new bounds.
+            Drag(180, 370, 190, 385, 200, 400);
+            Assert.Equal("EWRectangle(100, 295, 100, 100)", vStar());
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("EWRectangle(100, 290, 80, 80)", vStar());
+            app.Tap(Editor.RedoButton);
+            Assert.Equal("EWRectangle(100, 295, 100, 100)", vStar());
+        }
+
+        [Fact]
+        public void GroupUngroupAndAddAreUndoneKeepingTheStackingOrder()
+        {
+            foreach (float[] vCorners in new[] { new float[] { 100, 100, 160, 140 }, new float[] { 250, 300, 330, 380 }, new float[] { 400, 120, 440, 180 } })
+            {
+                Choose("rectangle");
+                Drag(vCorners);
+            }
+            Drag(300, 50);
+            Drag(90, 90, 340, 390);
+            // Each figure by its x, a group's members inside brackets, back to front.
+            Func<string> vOrder = () => string.Join(" ", View.Drawing.AllFigures.Select(_ => _ is GroupFigure ? $"[{string.Join(" ", ((GroupFigure)_).Figures.Select(vK => vK.X))}]" : $"{_.X}"));
+
+            Tools("Group", Editor.ArrangementButton);
+            Assert.Equal("10 [100 250] 400", vOrder());
+            Tools("Ungroup", Editor.ArrangementButton);
+            Assert.Equal("10 100 250 400", vOrder());
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("10 [100 250] 400", vOrder());
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("10 100 250 400", vOrder());
+
+            Tools("Add", Editor.AdjustmentButton);
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("10 100 250 400", vOrder());
+        }
+
+        [Fact]
         public void AFlippedPolygonIsMirroredAndUndoMirrorsItBack()
         {
             Choose("polygon");

@@ -249,6 +249,13 @@ namespace Program.Tests.App
             Assert.Equal("5", vOverlay.Adjuster.Adapter.Field.Text);
             Tap(Titled<OverlayButton>(vOverlay, "+"));
             Assert.Equal(6, vStar.Points);
+
+            // Points set through the info menu: the overlay steps from them.
+            app.Tap(Editor.InfoButton);
+            Type(app.Views(app.Shown<UITableView>()).OfType<UITextField>().Single(_ => _.Text == "6"), "7");
+            Assert.Equal("7", vOverlay.Adjuster.Adapter.Field.Text);
+            Tap(Titled<OverlayButton>(vOverlay, "+"));
+            Assert.Equal(8, vStar.Points);
         }
 
         [Fact]

@@ -133,12 +133,21 @@ namespace IxdeRia.Actions {
         protected void ReplaceFigures(DrawingView aDrawingView, List<Figure> aOld, List<Figure> aNew) {
             RegisterUndos(aDrawingView);
             List<Figure> vSelection = aDrawingView.SelectedFigures.Where(_ => !aOld.Contains(_)).Concat(aNew).ToList();
-            // Front-most first: undo appends them again in the reverse order, so they keep their
-            // stacking order.
             foreach (Figure vFigure in aOld.OrderByDescending(_ => FigureOrder.ParentOf(_).Figures.IndexOf(_)).ToList()) {
-                vFigure.Parent.Remove(vFigure);
+                RemoveInPlace(vFigure);
             }
             Select(aDrawingView, vSelection);
+        }
+
+        /// <summary>
+        /// Takes the figure out of its parent; undo puts it back where it stood. The removal's own
+        /// undo appends it in front, so it is brought to the front first, and undo then moves it
+        /// back to its index.
+        /// </summary>
+        protected static void RemoveInPlace(Figure aFigure) {
+            CompositeFigure vParent = FigureOrder.ParentOf(aFigure);
+            vParent.SetIndex(aFigure, vParent.Count - 1);
+            vParent.Remove(aFigure);
         }
 
         private static void Select(DrawingView aDrawingView, List<Figure> aFigures) {

@@ -175,8 +175,21 @@ namespace IxdeRia.Figures
 		/// </summary>
 		public void SetBounds(EWRectangle aBounds)
 		{
-			center.SetLocation(aBounds.CenterX, aBounds.CenterY);
+			SetCenterAndTip(new EWPoint(aBounds.CenterX, aBounds.CenterY), controlPoint);
 			SetCenterRelativeControlPoint(new EWPoint(0, -Math.Min(Math.Abs(aBounds.width), Math.Abs(aBounds.height)) / 2f));
+		}
+
+		/// <summary>
+		/// Puts the centre and the tip at the given points; undo puts both back.
+		/// </summary>
+		private void SetCenterAndTip(EWImmutablePoint aCenter, EWImmutablePoint aTip)
+		{
+			EWPoint vCenter = new EWPoint(center), vTip = new EWPoint(controlPoint);
+			this.RegisterUndo(t => t.SetCenterAndTip(vCenter, vTip));
+			center.SetLocation(aCenter.x, aCenter.y);
+			controlPoint.SetLocation(aTip.x, aTip.y);
+			scaleX = scaleY = 2 * controlPoint.GetDistanceTo(center);
+			PathInvalidated();
 		}
 
 		/// <summary>

@@ -134,7 +134,7 @@ namespace IxdeRia.Tools {
             UndoAwareSelectionAction.InOneStep(drawingView, () => {
                 foreach (Figure vFigure in drawingView.SelectedFigures) {
                     if (vFigure.LockedInDrawing) continue;
-                    vFigure.RegisterUndo(t => t.Move(vMx, vMy));
+                    UndoAwareSelectionAction.UndoManagerOf(drawingView).AddUndoRedo("Move", () => vFigure.Move(vMx, vMy), () => vFigure.Move(-vMx, -vMy));
                 }
             });
 

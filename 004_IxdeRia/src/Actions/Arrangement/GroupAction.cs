@@ -25,7 +25,7 @@ namespace IxdeRia.Actions.Arrangement {
             GroupFigure vGroup = new GroupFigure();
             vParent.AddFigure(vGroup);
             foreach (Figure vFigure in vFigures) {
-                FigureOrder.ParentOf(vFigure).Remove(vFigure);
+                RemoveInPlace(vFigure);
                 vGroup.AddFigure(vFigure);
             }
             vParent.SetIndex(vGroup, vIndex);

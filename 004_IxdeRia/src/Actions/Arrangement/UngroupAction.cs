@@ -24,12 +24,12 @@ namespace IxdeRia.Actions.Arrangement {
                 CompositeFigure vParent = FigureOrder.ParentOf(vGroup);
                 int vIndex = vParent.Figures.IndexOf(vGroup);
                 foreach (Figure vFigure in vGroup.Figures.ToList()) {
-                    vGroup.Remove(vFigure);
+                    RemoveInPlace(vFigure);
                     vParent.AddFigure(vFigure);
                     vParent.SetIndex(vFigure, ++vIndex);
                     vSelection.Add(vFigure);
                 }
-                vParent.Remove(vGroup);
+                RemoveInPlace(vGroup);
             }
             aContext.ClearSelection();
             vSelection.ForEach(aContext.AddSelection);

@@ -394,7 +394,7 @@ namespace Meltetix.TouchDraw.Editor
 
 		/// <summary>
 		/// A change of the drawing leaves it to be saved; once the changes of a step are done, the
-		/// drawing is autosaved and the undo buttons updated.
+		/// drawing is autosaved and the undo buttons and value overlays updated.
 		/// </summary>
 		private void HandleDrawingFigureEvent(Figure aFigure, FigureEvent aEventArgs)
 		{
@@ -408,6 +408,7 @@ namespace Meltetix.TouchDraw.Editor
 			InvokeOnMainThread(() => {
 				this.changePending = false;
 				UpdateUndoStatus();
+				HandleSelectionChanged(this.drawingView.DrawingView);
 				this.controller.DrawingEventHandler(this.drawing, null);
 			});
 		}
