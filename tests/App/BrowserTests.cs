@@ -202,16 +202,15 @@ namespace Program.Tests.App
             }
             Assert.Equal(2, Directory.GetFiles(Drawings("B45")).Length);
 
-            // The last one deleted leaves a placeholder without the toolbar; This iPad (its handler)
-            // shows the grid and the toolbar again.
+            // The last one deleted leaves the emptied folder's grid with the browser's toolbar.
             foreach (VFSFile vLeft in Grid.Directory.Children)
             {
                 Select(vLeft.Name);
                 Press("Delete");
                 Answer(0);
             }
-            app.WaitFor(() => Grid == null);
-            app.OnMain(() => app.Browser.HandleLocal(null, EventArgs.Empty));
+            app.WaitFor(() => Directory.GetFiles(Drawings("B45")).Length == 0);
+            Assert.Equal("TD.tdd", NewDrawing());
             Press("This iPad");
             Assert.Contains("B45", Tiles);
         }
@@ -287,6 +286,30 @@ namespace Program.Tests.App
             Press("Star");
             Press("Starred");
             Assert.Empty(Tiles);
+        }
+
+        /// <summary>Opens the drawing of the file at aPath from its tile and goes back to the browser.</summary>
+        private void OpenAndBack(string aPath)
+        {
+            TapTwice(Grid.Subviews.OfType<VFSFileView>().First(vTile => vTile.File.Path == aPath));
+            app.WaitFor(() => app.Editor != null);
+            app.OnMain(() => app.Editor.HandleBack(null, EventArgs.Empty));
+            app.WaitFor(() => app.Editor == null);
+        }
+
+        [Fact]
+        public void ADrawingOpenedFromRecentComesFirstThere()
+        {
+            NewFolder("B7 Recent");
+            string vFirst = Drawings("B7 Recent", NewDrawing());
+            string vSecond = Drawings("B7 Recent", NewDrawing());
+            OpenAndBack(vFirst);
+            OpenAndBack(vSecond);
+            Press("Recent");
+            OpenAndBack(vFirst);
+            Assert.Equal(vFirst, Grid.Subviews.OfType<VFSFileView>().First().File.Path);
+            Press("Recent");
+            Assert.Equal(new[] { vFirst, vSecond }, Grid.Subviews.OfType<VFSFileView>().Take(2).Select(vTile => vTile.File.Path));
         }
 
         [Fact]

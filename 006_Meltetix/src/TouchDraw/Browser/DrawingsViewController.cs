@@ -326,7 +326,8 @@ namespace Meltetix.TouchDraw.Browser
 
 		/// <summary>
 		/// Unsubscribe before disposing so the disposed controller cannot call back into this
-		/// handler.
+		/// handler. The browser comes back with its folder read again and the drawing selected,
+		/// so Recent shows it first.
 		/// </summary>
 		private void HandleEditorReadyForClose ()
 		{
@@ -338,6 +339,7 @@ namespace Meltetix.TouchDraw.Browser
 			drawingEditorController = null;
 			TDApp.Singleton.EditorController = null;
 			DocumentCache.Close (documentHandle);
+			mvc.SelectDirectory (mvc.CurrentDirectory, mvc.CurrentDirectory.IndexOf (mvc.CurrentFile), aUpdateAll: true);
 		}
 
 		/// <summary>
@@ -716,7 +718,7 @@ namespace Meltetix.TouchDraw.Browser
                     lIndex--;
                 }
                 // An empty directory shows a placeholder detail view instead of selecting an
-                // entry.
+                // entry, and then its empty grid as when it is opened.
                 if (mvc.CurrentDirectory.Children.Count > 0) {
                     mvc.SelectedDirectory (mvc.CurrentDirectory, lIndex);
                     var lFile = mvc.CurrentDirectory.Children [lIndex];
@@ -759,6 +761,7 @@ namespace Meltetix.TouchDraw.Browser
                     vDummyViewController.NavigationItem.LeftBarButtonItem = DisplayModeButtonItem;
                     ShowDetailViewController (vDummyViewController, null);
                     detailViewController = null;
+                    mvc.SelectDirectory (mvc.CurrentDirectory);
                 }
             }
 
