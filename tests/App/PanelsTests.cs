@@ -242,7 +242,6 @@ namespace Program.Tests.App
         {
             var vDrawing = (LayeredDrawingFigure)View.Drawing;
             RectangleFigure vBox = Select<RectangleFigure>();
-            // The Layers screen closes the Fill panel; the selected box goes to a new layer that is deleted.
             app.Tap(Editor.LayersButton);
             app.Tap(LayersButton("Add"));
             app.Tap(LayersButton("Move"));
