@@ -157,29 +157,43 @@ namespace Program.Tests.App
         }
 
         [Fact]
-        public void AStarsMoveAndResizeByTouchesAreUndoneAndRedone()
+        public void ACircleAndAStarDrawnFromTheirCentresAreMovedAndResizedWithUndoAndRedo()
         {
+            // Drawn from the centre, each is twice as wide as the drag is long.
+            Func<string> vLast = () => View.Drawing.AllFigures.Last().Bounds.ToString();
+            Choose("circle");
+            Drag(500, 110, 530, 110);
+            Assert.Equal("EWRectangle(470, 80, 60, 60)", vLast());
+            Choose("select");
+            Drag(500, 110);
+            // The centre handle moves the circle.
+            Drag(500, 110, 540, 150);
+            Assert.Equal("EWRectangle(510, 120, 60, 60)", vLast());
+            app.Tap(Editor.UndoButton);
+            Assert.Equal("EWRectangle(470, 80, 60, 60)", vLast());
+            app.Tap(Editor.RedoButton);
+            Assert.Equal("EWRectangle(510, 120, 60, 60)", vLast());
+
             Choose("star");
-            Drag(100, 300, 140, 340);
+            Drag(100, 300, 140, 300);
             Choose("select");
             Drag(50, 250, 150, 350);
-            Func<string> vStar = () => View.Drawing.AllFigures.Last().Bounds.ToString();
-            Assert.Equal("EWRectangle(60, 260, 80, 80)", vStar());
+            Assert.Equal("EWRectangle(60, 260, 80, 80)", vLast());
 
             Drag(100, 300, 140, 330);
-            Assert.Equal("EWRectangle(100, 290, 80, 80)", vStar());
+            Assert.Equal("EWRectangle(100, 290, 80, 80)", vLast());
             app.Tap(Editor.UndoButton);
-            Assert.Equal("EWRectangle(60, 260, 80, 80)", vStar());
+            Assert.Equal("EWRectangle(60, 260, 80, 80)", vLast());
             app.Tap(Editor.RedoButton);
-            Assert.Equal("EWRectangle(100, 290, 80, 80)", vStar());
+            Assert.Equal("EWRectangle(100, 290, 80, 80)", vLast());
 
             // The bottom-right handle: the star fills the largest square centred in the new bounds.
             Drag(180, 370, 190, 385, 200, 400);
-            Assert.Equal("EWRectangle(100, 295, 100, 100)", vStar());
+            Assert.Equal("EWRectangle(100, 295, 100, 100)", vLast());
             app.Tap(Editor.UndoButton);
-            Assert.Equal("EWRectangle(100, 290, 80, 80)", vStar());
+            Assert.Equal("EWRectangle(100, 290, 80, 80)", vLast());
             app.Tap(Editor.RedoButton);
-            Assert.Equal("EWRectangle(100, 295, 100, 100)", vStar());
+            Assert.Equal("EWRectangle(100, 295, 100, 100)", vLast());
         }
 
         [Fact]
@@ -213,9 +227,10 @@ namespace Program.Tests.App
         public void AFlippedPolygonIsMirroredAndUndoMirrorsItBack()
         {
             Choose("polygon");
-            Drag(100, 100, 160, 160);
+            Drag(100, 100, 100, 160);
             PolygonFigure vPolygon = View.Drawing.AllFigures.OfType<PolygonFigure>().Single();
             EWRectangle vBounds = vPolygon.Bounds;
+            Assert.Equal("EWRectangle(40, 40, 120, 120)", vBounds.ToString());
             Assert.Equal(vBounds.x + vBounds.width, vPolygon.ShapeAsPath.GetPointAt(0).x, 3);
 
             // The tip on the right comes to the left, the polygon staying where it was.

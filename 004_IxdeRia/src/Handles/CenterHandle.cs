@@ -53,8 +53,16 @@ namespace IxdeRia.Handles
 		/// </summary>
 		public override void RegisterUndoAction()
 		{
-			EWPoint vStart = start;
-			Owner.RegisterUndo(Owner, _ => _.Center = vStart);
+			RegisterMoveTo(Owner, start);
+		}
+
+		/// <summary>
+		/// Registers moving aOwner's centre to aCenter, which registers moving it back, for Redo.
+		/// </summary>
+		private static void RegisterMoveTo(Figure aOwner, EWPoint aCenter)
+		{
+			EWPoint vNow = new EWPoint(aOwner.Center);
+			aOwner.RegisterUndo(aOwner, _ => { RegisterMoveTo(_, vNow); _.Center = aCenter; });
 		}
 
 		public void MoveBy(float x, float y, bool first)

@@ -1,11 +1,11 @@
-using System;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
 
 namespace IxdeRia.Tools
 {
 	/// <summary>
-	/// Creates a figure whose centre is where the touch starts and whose corner follows the drag.
+	/// Creates a figure whose centre is where the touch starts and whose size is twice the drag's
+	/// distance from it.
 	/// </summary>
 	public class CreateFigureFromCenterTool : AbstractCreateFigureTool
 	{
@@ -37,14 +37,13 @@ namespace IxdeRia.Tools
 		/// </summary>
 		public override void DragInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint, int aPointCount)
 		{
-			float vDx = Math.Abs(aConstrainedDrawingPoint.x - this.center.x);
-			float vDy = Math.Abs(aConstrainedDrawingPoint.y - this.center.y);
+			float vRadius = this.center.GetDistanceTo(aConstrainedDrawingPoint);
 			this.Figure = null;
-			if (vDx == 0 && vDy == 0)
+			if (vRadius == 0)
 			{
 				return;
 			}
-			this.Figure = this.figureFactory.CreateFigure(this.figureType, new EWRectangle(this.center.x - vDx, this.center.y - vDy, 2 * vDx, 2 * vDy));
+			this.Figure = this.figureFactory.CreateFigure(this.figureType, new EWRectangle(this.center.x - vRadius, this.center.y - vRadius, 2 * vRadius, 2 * vRadius));
 			this.DrawingView.AddSelection(this.Figure);
 		}
 	}

@@ -1,4 +1,3 @@
-using System;
 using IxdeRia.Core;
 using IxdeRia.Graphics;
 
@@ -7,7 +6,7 @@ namespace IxdeRia.Tools
 	/// <summary>
 	/// Inherits single-point interaction. controlPoint, figureFactory and figureType are protected
 	/// and writable by subclasses. The touch sets the polygon's centre and the drag its control
-	/// point, a corner of the bounds.
+	/// point, whose distance from the centre is half the size.
 	/// </summary>
 	public class CreatePolygonTool : AbstractCreateFigureTool
 	{
@@ -38,14 +37,13 @@ namespace IxdeRia.Tools
 		public override void DragInteraction(EWPoint aViewPoint, EWPoint aDrawingPoint, EWPoint aConstrainedDrawingPoint, int aPointCount)
 		{
 			controlPoint = aConstrainedDrawingPoint;
-			float vDx = Math.Abs(controlPoint.x - center.x);
-			float vDy = Math.Abs(controlPoint.y - center.y);
+			float vRadius = center.GetDistanceTo(controlPoint);
 			Figure = null;
-			if (vDx == 0 && vDy == 0)
+			if (vRadius == 0)
 			{
 				return;
 			}
-			Figure = figureFactory.CreateFigure(figureType, new EWRectangle(center.x - vDx, center.y - vDy, 2 * vDx, 2 * vDy));
+			Figure = figureFactory.CreateFigure(figureType, new EWRectangle(center.x - vRadius, center.y - vRadius, 2 * vRadius, 2 * vRadius));
 			DrawingView.AddSelection(Figure);
 		}
 	}
