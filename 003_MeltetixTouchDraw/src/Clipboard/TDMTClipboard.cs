@@ -30,7 +30,9 @@ namespace Meltetix.TouchDraw.Clipboard {
 				// Include an image data
 				UIImage image = MTUtil.ImageFromView(sketchView);
 				// The picture lets apps that do not read the drawing type still paste something.
-				clipboard.Image = image;
+				clipboard.Items = new NSDictionary[] { NSDictionary.FromObjectsAndKeys (
+					new NSObject[] { NSData.FromArray (drawingData), image.AsPNG () },
+					new NSObject[] { new NSString (TDClipboard.DRAWING_TYPE), new NSString ("public.png") }) };
 			}
 		}
 

@@ -176,6 +176,14 @@ namespace MonoTouch.Foundation
 
 		public NSDictionary() { }
 
+		public static NSDictionary FromObjectsAndKeys(NSObject[] aObjects, NSObject[] aKeys)
+		{
+			NSDictionary vDictionary = new NSDictionary();
+			for (int i = 0; i < aKeys.Length; i++)
+				vDictionary.entries[aKeys[i]] = aObjects[i];
+			return vDictionary;
+		}
+
 		public NSObject[] Keys { get { return entries.Keys.ToArray(); } }
 
 		public NSObject this[NSObject aKey]

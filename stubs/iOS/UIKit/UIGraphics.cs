@@ -2,7 +2,7 @@
 // (a point size; the family names of the fonts installed on this machine), UIImage (keeps its encoded bytes and its size, read from
 // a PNG or JPEG header; no decoding), UIGraphics (the current recording CGContext; image and PDF
 // contexts record too and give a blank image or PDF of their size, see ImageFiles), UIScreen and
-// UIDevice (an iPad in portrait: 768 x 1024 points, scale 1), UIPasteboard (kept in memory),
+// UIDevice (an iPad in portrait: 768 x 1024 points, scale 1), UIPasteboard (kept in memory; putting data on it replaces what it held),
 // the keyboard notifications, UITouch and UIEvent (made with a location so that a test can touch
 // a view), UIDocumentInteractionController (open-in: keeps the file's URL and the menu presented), the print
 // controller (one printer, a folder: ~/Printer), and the tab bar, a type the app only names.
@@ -218,9 +218,23 @@ namespace MonoTouch.UIKit
 			set { SetData(NSData.FromArray(System.Text.Encoding.UTF8.GetBytes(value)), "public.utf8-plain-text"); }
 		}
 
+		/// <summary>As on iOS, putting data on the pasteboard replaces all that it held.</summary>
 		public void SetData(NSData aData, string aType)
 		{
-			lock (items) items[aType] = aData;
+			lock (items) { items.Clear(); items[aType] = aData; }
+		}
+
+		/// <summary>Replaces all that the pasteboard held; each dictionary maps types to data.</summary>
+		public NSDictionary[] Items
+		{
+			set {
+				lock (items) {
+					items.Clear();
+					foreach (NSDictionary vItem in value)
+						foreach (NSObject vType in vItem.Keys)
+							items[vType.ToString()] = (NSData) vItem[vType];
+				}
+			}
 		}
 
 		public NSData DataForPasteboardType(string aType)
