@@ -17,23 +17,23 @@ namespace IxdeRia.Core
         }
 
         /// <summary>
-        /// Creates a new stroke object that carries only the miter limit.
+        /// Creates a new stroke object that carries the dash pattern and the miter limit.
         /// </summary>
         public static void SetMiterLimit(this Stroked aTarget, float aMiterLimit)
         {
             aTarget.MiterLimit = aMiterLimit;
-            DrawingStroke drawingStroke = new DrawingStroke();
+            DrawingStroke drawingStroke = aTarget.StrokeDashPattern != null ? new DrawingStroke(aTarget.StrokeDashPattern) : new DrawingStroke();
             drawingStroke.MiterLimit = aMiterLimit;
             aTarget.DrawingStroke = drawingStroke;
         }
  
         /// <summary>
-        /// Rebuilds the stroke object from the dash pattern.
+        /// Rebuilds the stroke object from the dash pattern and the miter limit.
         /// </summary>
         public static void SetStrokeDashPattern(this Stroked aTarget, float[] aDashPattern)
         {
             aTarget.StrokeDashPattern = aDashPattern;
-            aTarget.DrawingStroke = new DrawingStroke(aDashPattern);
+            aTarget.DrawingStroke = new DrawingStroke(aDashPattern) { MiterLimit = aTarget.MiterLimit };
         }
  
         public static void SetStrokeColor(this Stroked aTarget, EWColor aColor)
@@ -45,7 +45,8 @@ namespace IxdeRia.Core
         public static void SetStrokeLineCap(this Stroked aTarget, EWLineCap aLineCap)
         {
             aTarget.LineCap = aLineCap;
-            DrawingStroke drawingStroke = new DrawingStroke();
+            DrawingStroke drawingStroke = aTarget.StrokeDashPattern != null ? new DrawingStroke(aTarget.StrokeDashPattern) : new DrawingStroke();
+            drawingStroke.MiterLimit = aTarget.MiterLimit;
             aTarget.DrawingStroke = drawingStroke;
         }
  
