@@ -27,7 +27,9 @@ namespace IxdeRia.Figures
             set {
                 ElbowDirection vOrig = this.direction;
                 this.direction = value;
-                // Changed is not called here, unlike most setters; only the undo edit is recorded.
+                // The route is recomputed and Changed is called before the undo edit is recorded.
+                this.UpdateStartAndEndPoints();
+                this.Changed();
                 this.FireUndoableEditHappened(
                     new AnonymousElbowUndoActivity(this, delegate(ElbowLineConnectionFigure t) {
                                                              t.Direction = vOrig;
@@ -40,9 +42,9 @@ namespace IxdeRia.Figures
         public override float StrokeSize
         {
             set {
-                // End points are recomputed before the base setter records the new stroke size.
-                this.UpdateStartAndEndPoints();
+                // End points are recomputed after the base setter records the new stroke size.
                 base.StrokeSize = value;
+                this.UpdateStartAndEndPoints();
             }
         }
 

@@ -34,7 +34,9 @@ namespace IxdeRia.Figures
             set {
                 OrthoginalDirection vOrig = this.direction;
                 this.direction = value;
-                // Only the undo edit is recorded here; Changed is not called.
+                // The route is recomputed and Changed is called before the undo edit is recorded.
+                this.UpdateStartAndEndPoints();
+                this.Changed();
                 this.FireUndoableEditHappened(
                     new AnonymousOrthoginalUndoActivity(this, delegate(OrthoginalLineConnectionFigure t) {
                                                             t.Direction = vOrig;
@@ -47,10 +49,10 @@ namespace IxdeRia.Figures
         public override float StrokeSize
         {
             set {
-                // End points are recomputed before the new stroke size is applied through the base
+                // End points are recomputed after the new stroke size is applied through the base
                 // setter.
-                this.UpdateStartAndEndPoints();
                 base.StrokeSize = value;
+                this.UpdateStartAndEndPoints();
             }
         }
 
