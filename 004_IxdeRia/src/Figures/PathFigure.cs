@@ -556,7 +556,7 @@ namespace IxdeRia.Figures
                 int segmentType = PathHandle.STATE_SHARP;
                 EWPoint p = new EWPoint();
 
-                while (iterator.HasNext() && (j < 8))
+                while (iterator.HasNext() && (j < 7))
                 {
                     segmentType = PathHandle.STATE_SHARP;
 
