@@ -150,7 +150,7 @@ namespace IxdeRia.Figures
                 point.x = 0;
                 point.y = 0;
 
-                aCanvas.DrawLine(bounds.x, point.y, bounds.width, point.y);
+                aCanvas.DrawLine(bounds.x, point.y, bounds.x + bounds.width, point.y);
                 //draw aViewport
                 line.x1 = viewportOffsetX;
                 line.y1 = 0;
@@ -196,7 +196,7 @@ namespace IxdeRia.Figures
                 point.x = 16;
                 point.y = 0;
 
-                aCanvas.DrawLine(point.x, bounds.y, point.x, bounds.height);
+                aCanvas.DrawLine(point.x, bounds.y, point.x, bounds.y + bounds.height);
                 //draw aViewport	
                 line.x1 = 0;
                 line.y1 = viewportOffsetY;
