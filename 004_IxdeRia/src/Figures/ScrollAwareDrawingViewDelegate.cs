@@ -46,7 +46,17 @@ namespace IxdeRia.Figures
         {
             base.DragInteraction(aViewPoints);
 
-            lastMovedViewPoints = aViewPoints;
+            lock (autoScrollLock)
+            {
+                lastMovedViewPoints = aViewPoints;
+
+                CheckForScrollingAfterMove(aViewPoints);
+
+                if ((scrollX != 0 || scrollY != 0) && !CallbackScheduled)
+                {
+                    ScheduleCallback(kScrollCallbackSeconds);
+                }
+            }
         }
 
         /// <summary>
