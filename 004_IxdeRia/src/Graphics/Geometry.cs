@@ -28,7 +28,7 @@ namespace IxdeRia.Graphics
 
         /// <summary>
         /// Merges points with exactly equal coordinates, rewriting indices in both segment lists
-        /// from the removed slot to the kept one.
+        /// from the removed slot to the kept one and moving the later ones down a slot.
         /// </summary>
         private static void RemoveDuplicates(List<EWPoint> vDiscoveredPoints, List<int> vDiscoveredSegments1,
                                              List<int> vDiscoveredSegments2)
@@ -47,9 +47,13 @@ namespace IxdeRia.Graphics
                             for (int k = 0; k < vDiscoveredSegments1.Count; k++)
                                 if (vDiscoveredSegments1[k] == j)
                                     vDiscoveredSegments1[k] = i;
+                                else if (vDiscoveredSegments1[k] > j)
+                                    vDiscoveredSegments1[k]--;
                             for (int k = 0; k < vDiscoveredSegments2.Count; k++)
                                 if (vDiscoveredSegments2[k] == j)
                                     vDiscoveredSegments2[k] = i;
+                                else if (vDiscoveredSegments2[k] > j)
+                                    vDiscoveredSegments2[k]--;
                             vDiscoveredPoints.RemoveAt(j);
                             // The list has shrunk, so the current loop indices are stale; the
                             // rescan starts again at 0, and recursion depth equals the number of
