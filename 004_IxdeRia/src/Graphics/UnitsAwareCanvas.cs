@@ -199,8 +199,8 @@ namespace IxdeRia.Graphics
 
         public override void SetFillPaint(EWPaint aPaint, float x1, float y1, float x2, float y2, float fx, float fy)
         {
-            // Paint coordinates are forwarded unscaled, unlike the drawing calls.
-            ParentCanvas.SetFillPaint(aPaint, x1, y1, x2, y2, fx, fy);
+            // Paint coordinates are scaled like the drawing calls.
+            ParentCanvas.SetFillPaint(aPaint, x1 * ppu, y1 * ppu, x2 * ppu, y2 * ppu, fx * ppu, fy * ppu);
         }
 
         public override void Rotate(float degrees)
