@@ -157,9 +157,12 @@ namespace Meltetix.MonoTouch.App {
 
 				int vNumberOfSecondsToBeTurnedIntoMilliseconds = (int) new TimeSpan((int) vHoursReallyWhy, 0, 0).TotalSeconds;
 
-				for (int vLoop = 0; ((vLoop < vNumberOfSecondsToBeTurnedIntoMilliseconds) && WatchdogApplication.Application.IsCrashHandlerEnabled); vLoop++) {
-					Thread.Sleep(1000);
-				}
+				Thread.Start(delegate
+				{
+					for (int vLoop = 0; ((vLoop < vNumberOfSecondsToBeTurnedIntoMilliseconds) && WatchdogApplication.Application.IsCrashHandlerEnabled); vLoop++) {
+						Thread.Sleep(1000);
+					}
+				});
 				#endregion
 			}
 		}
