@@ -39,9 +39,10 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 							vView.Clicked -= vOnTouchUpEvent;
 						}
 
-						// aController is never assigned in this method, so this line throws and
-						// ends up in the catch.
-						aController.NavigationController.PopViewControllerAnimated(true);
+						// The controller registered for this entry, if any, is popped.
+						if (entryToController.TryGetValue(vGroup, out aController)) {
+							aController.NavigationController.PopViewControllerAnimated(true);
+						}
 					}
 				} catch (Exception e) {
 					new SlideOutMessageView(Meltetix.CommonUtils.Format("An unknown error Occurred.\nError: " + e.Message), 5).Show(MTFloatingWindow.SharedInstance);
@@ -68,8 +69,9 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 						aCell.Add(vImageView);
 
 						// Falls back to a stock icon when the group image cannot be loaded; the
-						// bar button made here is not registered.
+						// bar button made here is registered for the entry.
 						UIBarButtonItem vView = new UIBarButtonItem(vImageView.Image ?? UIImage.FromFile(Path.Combine(Images.MissingIconImage, "Media_Playback_64.png")), UIBarButtonItemStyle.Plain, vOnTouchUpEvent);
+						RegisterButton(vView, vGroup);
 					} else {
 						new SlideOutMessageView(Meltetix.CommonUtils.Format("Can't apply behavior because was empty selection or non-text selection."), 5).Show(MTFloatingWindow.SharedInstance);
 					}
