@@ -234,6 +234,13 @@ namespace Meltetix.TouchDraw.Browser
 				pageControl.RemoveFromSuperview ();
 				pageControl = null;
 			}
+			else if (pageControl != null)
+			{
+				pageControl.NumberOfPages = aPages;
+				pageControl.CurrentPage = aPage;
+				SizeF vSize = pageControl.SizeForNumberOfPages (aPages);
+				pageControl.Frame = new RectangleF (Bounds.Width / 2 - vSize.Width / 2, bottomToolbar.Frame.Top + 4, vSize.Width, vSize.Height);
+			}
 		}
 		
 		private void HandleDirectoryContentsChanged ()
