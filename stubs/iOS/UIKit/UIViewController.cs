@@ -94,6 +94,9 @@ namespace MonoTouch.UIKit
 		}
 
 		internal UIViewController ParentViewController { get; set; }
+
+		/// <summary>True while a pop tells this controller that it disappears.</summary>
+		public bool IsMovingFromParentViewController { get; internal set; }
 		public UIViewController PresentedViewController { get; private set; }
 		public UIViewController PresentingViewController { get; private set; }
 
@@ -270,6 +273,7 @@ namespace MonoTouch.UIKit
 			if (controllers.Count < 2)
 				return null;
 			UIViewController vOld = TopViewController;
+			vOld.IsMovingFromParentViewController = true;
 			vOld.ViewWillDisappear(aAnimated);
 			controllers.Remove(vOld);
 			vOld.NavigationController = null;
@@ -277,6 +281,7 @@ namespace MonoTouch.UIKit
 			if (IsViewLoaded)
 				ShowTop();
 			vOld.ViewDidDisappear(aAnimated);
+			vOld.IsMovingFromParentViewController = false;
 			return vOld;
 		}
 

@@ -159,13 +159,13 @@ namespace Meltetix.TouchDraw.Browser
 		}
 
 		/// <summary>
-		/// Shows an error row when the directory could not be read; true then.
+		/// Shows an error row when the directory could not be read; false then, true once loaded.
 		/// </summary>
 		public Task<bool> LoadError(VFSDirectory aDirectory)
 		{
 			if (Error)
 				tableView.ReloadData();
-			return Task.FromResult(Error);
+			return Task.FromResult(!Error);
 		}
 
 		/// <summary>

@@ -262,13 +262,14 @@ namespace Meltetix.TouchDraw.Browser
 
         /// <summary>
         /// Only the root browser, which has no parent, turns off the navigation delegate; every
-        /// level pops its own outline.
+        /// level pops its own outline when it leaves the navigation.
         /// </summary>
         public override void ViewWillDisappear(bool animated)
         {
             if (parentFVC == null)
                 controller.OutlineVC.UseNavigationDelegate = false;
-            controller.OutlineVC.PopOutline();
+            if (IsMovingFromParentViewController)
+                controller.OutlineVC.PopOutline();
         }
 
 		/// <summary>
