@@ -23,9 +23,9 @@ namespace Meltetix.TouchDraw.Editor
 			var radius = 4f;
 			aContext.MoveTo(aFrame.X + radius, aFrame.Y);
 			aContext.AddLineToPoint(aFrame.X + aFrame.Width - radius, aFrame.Y);
-			aContext.AddArc(aFrame.X + aFrame.Width - radius, aFrame.Y + radius, radius, (float)Math.PI, (float)(Math.PI/2), false);
+			aContext.AddArc(aFrame.X + aFrame.Width - radius, aFrame.Y + radius, radius, (float)(Math.PI*1.5), (float)(2*Math.PI), false);
 			aContext.AddLineToPoint(aFrame.X + aFrame.Width, aFrame.Y + aFrame.Height - radius);
-			aContext.AddArc(aFrame.X + aFrame.Width - radius, aFrame.Y + aFrame.Height - radius, radius, (float)(Math.PI*1.5), (float)(2*Math.PI), false);
+			aContext.AddArc(aFrame.X + aFrame.Width - radius, aFrame.Y + aFrame.Height - radius, radius, 0f, (float)(Math.PI/2), false);
 			aContext.AddLineToPoint(aFrame.X + radius, aFrame.Y + aFrame.Height);
 			aContext.AddArc(aFrame.X + radius, aFrame.Y + aFrame.Height - radius, radius, (float)(Math.PI/2), (float)Math.PI, false);
 			aContext.AddLineToPoint(aFrame.X, aFrame.Y + radius);
