@@ -16,9 +16,8 @@ namespace Meltetix.TouchDraw.Editor
 			aContext.SetStrokeColor(IconConstants.BORDER_COLOR.R/255f, IconConstants.BORDER_COLOR.G/255f, IconConstants.BORDER_COLOR.B/255f, IconConstants.BORDER_COLOR.A/255f);
 			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
 			aContext.SetLineWidth(IconConstants.STROKE_SIZE);
-			// The centre (25, 25) sits at the bottom right corner of a 24 point box, so most of
-			// the star falls outside it.
-			CreateStarPath(aContext, 7, 0.38f * 25, 25, 25);
+			// The star is centred in the frame so that it stays inside the icon.
+			CreateStarPath(aContext, 7, 0.38f * 25, aFrame.X + aFrame.Width / 2, aFrame.Y + aFrame.Height / 2);
 			aContext.DrawPath(CGPathDrawingMode.FillStroke);
 		}
 		
