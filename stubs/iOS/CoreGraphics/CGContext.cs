@@ -82,6 +82,7 @@ namespace MonoTouch.CoreGraphics
 
 		public void SelectFont(string aName, float aSize, CGTextEncoding aEncoding) { Record("SelectFont", aName, aSize, aEncoding); }
 		public void ShowTextAtPoint(float aX, float aY, string aText) { Record("ShowTextAtPoint", aX, aY, aText); }
+		public CGAffineTransform TextMatrix { set { Record("TextMatrix", value); } }
 
 		public void Dispose() { }
 	}

@@ -10,8 +10,8 @@ namespace Meltetix.TouchDraw.Editor
 	public class TextIcon : ToolbarButtonImage
 	{
 		/// <summary>
-		/// The matrix flips y and moves up by one, for text in a y-down context. The shown Draw
-		/// never applies it.
+		/// The matrix flips y and moves up by one, for text in a y-down context. Draw
+		/// applies it as the text matrix.
 		/// </summary>
 		private readonly CGAffineTransform textTransform;
 		public TextIcon()
@@ -34,6 +34,7 @@ namespace Meltetix.TouchDraw.Editor
 			#pragma warning disable
 			aContext.SelectFont("Helvetica", IconConstants.HEIGHT / 2, CGTextEncoding.MacRoman);
 			#pragma warning restore
+			aContext.TextMatrix = textTransform;
 			aContext.ShowTextAtPoint(0, 0, text.ToString());
 			// Stroke colour and width are set after the text is drawn, so they have no effect on
 			// it.
