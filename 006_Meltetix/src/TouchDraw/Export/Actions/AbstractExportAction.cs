@@ -63,7 +63,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             t.ContinueWith(aTask => {
                 if (aTask.Result)
                 {
-                    SendViaEmail(aDrawing.Name, Drawing.XML, NSData.FromStream(stream), Drawing.ExtensionString);
+                    UIApplication.SharedApplication.InvokeOnMainThread(() => SendViaEmail(aDrawing.Name, Drawing.XML, NSData.FromStream(stream), Drawing.ExtensionString));
                 }
             });
         }
@@ -83,7 +83,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             t.ContinueWith(aTask => {
                 if (aTask.Result)
                 {
-                    SendToApp(aDrawing.Name, NSData.FromStream(stream), Drawing.ExtensionString, aButton);
+                    UIApplication.SharedApplication.InvokeOnMainThread(() => SendToApp(aDrawing.Name, NSData.FromStream(stream), Drawing.ExtensionString, aButton));
                 }
             });
         }
@@ -106,7 +106,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             t.ContinueWith(aTask => {
                 if (aTask.Result)
                 {
-                    SendViaEmail(aDrawing.Name, Drawing.SVG, NSData.FromStream(stream), Drawing.SVGExtensionString);
+                    UIApplication.SharedApplication.InvokeOnMainThread(() => SendViaEmail(aDrawing.Name, Drawing.SVG, NSData.FromStream(stream), Drawing.SVGExtensionString));
                 }
             });
         }
@@ -233,7 +233,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             t.ContinueWith(aTask => {
                 if (aTask.Result)
                 {
-                    SendViaEmail(aDrawing.Name, Drawing.VDX, NSData.FromStream(stream), Drawing.VDXExtensionString);
+                    UIApplication.SharedApplication.InvokeOnMainThread(() => SendViaEmail(aDrawing.Name, Drawing.VDX, NSData.FromStream(stream), Drawing.VDXExtensionString));
                 }
             });
         }
@@ -258,7 +258,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             t.ContinueWith(aTask => {
                 if (aTask.Result)
                 {
-                    SendToApp(aDrawing.Name, NSData.FromStream(stream), Drawing.SVGExtensionString, aController);
+                    UIApplication.SharedApplication.InvokeOnMainThread(() => SendToApp(aDrawing.Name, NSData.FromStream(stream), Drawing.SVGExtensionString, aController));
                 }
             });
         }
@@ -277,7 +277,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             t.ContinueWith(aTask => {
                 if (aTask.Result)
                 {
-                    SendToApp(aDrawing.Name, NSData.FromStream(stream), Drawing.VDXExtensionString, aController);
+                    UIApplication.SharedApplication.InvokeOnMainThread(() => SendToApp(aDrawing.Name, NSData.FromStream(stream), Drawing.VDXExtensionString, aController));
                 }
             });
         }
@@ -296,7 +296,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             t.ContinueWith(aTask => {
                 if (aTask.Result)
                 {
-                    SendViaEmail(aDrawing.Name, Drawing.PDF, NSData.FromStream(stream), Drawing.PDFExtensionString);
+                    UIApplication.SharedApplication.InvokeOnMainThread(() => SendViaEmail(aDrawing.Name, Drawing.PDF, NSData.FromStream(stream), Drawing.PDFExtensionString));
                 }
             });
         }
@@ -314,7 +314,7 @@ namespace Meltetix.TouchDraw.Export.Actions
             t.ContinueWith(aTask => {
                 if (aTask.Result)
                 {
-                    SendToApp(aDrawing.Name, NSData.FromStream(stream), Drawing.PDFExtensionString, aController);
+                    UIApplication.SharedApplication.InvokeOnMainThread(() => SendToApp(aDrawing.Name, NSData.FromStream(stream), Drawing.PDFExtensionString, aController));
                 }
             });
         }
