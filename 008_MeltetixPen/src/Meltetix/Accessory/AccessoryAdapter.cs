@@ -61,10 +61,9 @@ namespace Meltetix.Accessory {
 		/// Activated when an external accessory is connected.
 		/// </summary>
 		private void AccessoryConnected(NSNotification aNotification) {
-			// If already connected, subclasses get HandleDisconnected. The flag stays set, so the
-			// rescan below returns at once.
+			// If already connected, the current session is kept and the new accessory is ignored.
 			if (accessoryConnected)
-				HandleDisconnected();
+				return;
 			ConnectToAccessory();
 		}
 
