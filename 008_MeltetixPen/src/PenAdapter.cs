@@ -129,6 +129,9 @@ namespace Meltetix.Pen {
 			view = null;
 			handler = null;
 			streamDelegate = null;
+			if (session != null) {
+				session.Accessory.Disconnected -= PenDisconnected;
+			}
 			session = null;
 			hoverLayer = null;
 			threadHandler = null;
@@ -154,6 +157,11 @@ namespace Meltetix.Pen {
 						// so data callbacks taking the same lock never see a half-built
 						// connection.
 						lock (lockObject) {	
+							if (session != null) {
+								session.InputStream.Close();
+								session.InputStream.Unschedule(NSRunLoop.Current, NSRunLoop.NSDefaultRunLoopMode);
+								session.Accessory.Disconnected -= PenDisconnected;
+							}
 							session = new EASession(accessory, protocolString);
 							// Drops the previous data observer so a reconnect doesn't deliver each
 							// notification twice.

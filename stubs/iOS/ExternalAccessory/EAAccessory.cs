@@ -47,8 +47,11 @@ namespace MonoTouch.ExternalAccessory
 		public EASession(EAAccessory aAccessory, string aProtocol)
 		{
 			InputStream = new NSInputStream();
+			Accessory = aAccessory;
 			aAccessory.AddSession(this);
 		}
+
+		public EAAccessory Accessory { get; private set; }
 
 		public NSInputStream InputStream { get; private set; }
 	}

@@ -52,6 +52,16 @@ namespace MonoTouch.Foundation
 		{
 		}
 
+		public void Unschedule(NSRunLoop aRunLoop, NSString aMode)
+		{
+		}
+
+		/// <summary>A closed stream reports nothing more.</summary>
+		public void Close()
+		{
+			IsOpen = false;
+		}
+
 		public void Open()
 		{
 			IsOpen = true;
