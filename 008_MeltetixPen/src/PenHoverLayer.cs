@@ -59,6 +59,9 @@ namespace Meltetix.Pen {
 				wrapped.PenHoverEvent(aPoint);
 				return;
 			}
+			if (inHover) {
+				SetNeedsDisplayInRect(RectangleF.Inflate(rect1, 1f, 1f));
+			}
 			inHover = true;
 			rect1 = new RectangleF(aPoint.X - 4f, aPoint.Y - 4f, 8f, 8f);
 			rect2 = new RectangleF(aPoint.X - 3f, aPoint.Y - 3f, 6f, 6f);
@@ -78,7 +81,7 @@ namespace Meltetix.Pen {
 			if (inHover) {
 				RectangleF r = RectangleF.Inflate(rect1, 1f, 1f);
 				inHover = false;
-					MainThread.Execute(delegate{view.Layer.SetNeedsDisplayInRect(r);});
+					MainThread.Execute(delegate{SetNeedsDisplayInRect(r);});
 			}
 		}
 
