@@ -141,7 +141,7 @@ namespace Meltetix.Menus
                                              {
                                                  // Case-insensitive substring match. The criteria
                                                  // variable is captured, so the last text typed wins.
-                                                 source.Section.SearchCriteria = (e) => e.name.ToUpperInvariant ().Contains (criteria.ToUpperInvariant ());
+                                                 source.Section.SearchCriteria = (e) => e.name != null && e.name.ToUpperInvariant ().Contains (criteria.ToUpperInvariant ());
                                                  Refresh ();
                                              }
                                          );
@@ -170,7 +170,7 @@ namespace Meltetix.Menus
             else
             {
                 source.Section.SearchCriteria = delegate(Element e) {
-                    return e.name.ToUpperInvariant ().Contains (criteria.ToUpperInvariant ());
+                    return e.name != null && e.name.ToUpperInvariant ().Contains (criteria.ToUpperInvariant ());
                 };
                 Refresh ();                
             }

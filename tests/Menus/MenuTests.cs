@@ -118,6 +118,13 @@ namespace Program.Tests.Menus
             vSearch.Text = "";
             vSearch.InsertText("");
             Assert.Equal(new[] { "Copy", "Paste" }, Rows(vTable));
+
+            // An entry with no name is left out of a search rather than stopping it.
+            vSection.Add(new Element("spacer"));
+            vSearch.InsertText("CO");
+            for (int i = 0; i < 20 && Rows(vTable).Length != 1; i++)
+                MainThreadQueue.RunUntilIdle();
+            Assert.Equal(new[] { "Copy" }, Rows(vTable));
         }
 
         [Fact]
