@@ -75,6 +75,7 @@ namespace Meltetix.Menus
                 FilterByContext ();
                
                 if (WillRefresh != null) WillRefresh (this);
+                if (childController != null) childController.Refresh ();
 
                 if (DidRefresh != null) DidRefresh (this);
             }
@@ -92,6 +93,8 @@ namespace Meltetix.Menus
                 FilterByContext ();
                 if (WillRefresh != null)
                     WillRefresh (this);
+                if (childController != null)
+                    childController.Refresh ();
 
                 if (DidRefresh != null)
                     DidRefresh (this);
