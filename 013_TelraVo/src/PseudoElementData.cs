@@ -41,9 +41,8 @@ internal sealed class PseudoElementData : ICssPseudoElementData, ICssPseudoRuleD
 
     PseudoElementData( PseudoElementData other, PseudoElements __ )
     {
-        // Shares the other object's list rather than copying it, so the additions below are seen
-        // through both.
-        _pseudoElements=other._pseudoElements;
+        // Copies the other object's list, so the additions below are seen only through this one.
+        _pseudoElements=new List<string>(other._pseudoElements);
 
         addDetailsElements();
     }
