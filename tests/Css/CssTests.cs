@@ -102,6 +102,7 @@ namespace Program.Tests.Css
             var div = new Element("div", body);
             var p = new Element("p", div, "id", "intro", "class", "lead", "style", "margin-top: 5px");
             var em = new Element("em", p);
+            var span = new Element("span", p);
 
             ICssStyleDeclaration pStyle = sheets.getComputedStyle(p, null);
             ICssStyleDeclaration emStyle = sheets.getComputedStyle(em, null);
@@ -116,6 +117,7 @@ namespace Program.Tests.Css
             Assert.Equal(255f, emStyle.color.getRGBColorValue().green.getFloatValue(CssPrimitiveValueType.Number)); // user !important beats author
             Assert.Equal("overline", emStyle.textDecoration.getStringValue());               // author beats user
             Assert.Equal("none", sheets.getComputedStyle(div, null).textDecoration.getStringValue()); // initial value
+            Assert.Equal(128f, sheets.getComputedStyle(span, null).color.getRGBColorValue().green.getFloatValue(CssPrimitiveValueType.Number)); // colour inherited
             Assert.Equal(1.5, pStyle.marginLeft.getFloatValue(CssPrimitiveValueType.Pt), 3);            // px to pt
         }
 

@@ -287,6 +287,7 @@ namespace TelraVo.ModelCssProperties
 			"none"
 		};
         private static string[] bcu = new string[] {
+            "none",
             "underline",
             "overline",
             "line-through",
@@ -309,6 +310,9 @@ namespace TelraVo.ModelCssProperties
             "upper-roman",
             "lower-alpha",
             "upper-alpha",
+            "none",
+            "circle",
+            "square",
             "symbols(\"-\")"
         };
         private static string[] bcy = new string[] {
@@ -318,6 +322,7 @@ namespace TelraVo.ModelCssProperties
             "text-top",
             "text-bottom",
             "middle",
+            "top",
             "bottom"
         };
         private static string[] bcz = new string[] {
@@ -347,7 +352,7 @@ namespace TelraVo.ModelCssProperties
         /// Some initial values are kept as fields so that more than one definition can use the same
         /// instance.
         /// </summary>
-        internal static ICssAbsoluteValue defaultBackgroundColor = new CssAbsoluteColor("black");
+        internal static ICssAbsoluteValue defaultBackgroundColor = new CssAbsoluteKeyword("transparent", bcl);
         /// <summary>
         /// Inheritance flags are given here as written for each property; the resolver follows them
         /// as given.
@@ -389,28 +394,30 @@ namespace TelraVo.ModelCssProperties
         public static PropertyDefinition borderLeftWidth = new PropertyDefinition("border-left-width", false, defaultBorderTopWidth,
             (string s) => { return new CssRelativeLengthOrKeyword(s, "medium", new string[] { "thin", "medium", "thick" }); });
         internal static ICssAbsoluteValue defaultColor = new CssAbsoluteColor("black");
-        public static PropertyDefinition color = new PropertyDefinition("color", false, new CssRelativeAbsolute(defaultColor, bcl), (string s) => { return new CssRelativeKeyword(s, bcl); });
+        public static PropertyDefinition color = new PropertyDefinition("color", true, new CssRelativeAbsolute(defaultColor, bcl), (string s) => { return new CssRelativeKeyword(s, bcl); });
         public static PropertyDefinition cursor = new PropertyDefinition("cursor", true, "auto", bcv);
         internal static ICssAbsoluteValue defaultCursor = new CssAbsoluteKeyword("inline", bco);
         public static PropertyDefinition display = new PropertyDefinition("display", false, defaultCursor, (string s) => { return new CssRelativeKeyword(s, bco); });
-        internal static ICssAbsoluteValue defaultTextAlign = new CssAbsoluteKeyword("auto", bcp);
-        public static PropertyDefinition textAlign = new PropertyDefinition("text-align", true, defaultTextAlign, (string s) => { return new CssRelativeKeyword(s, bcp); });
+        private static string[] bdd = new string[] { "auto", "left", "right", "center", "justify" };
+        internal static ICssAbsoluteValue defaultTextAlign = new CssAbsoluteKeyword("auto", bdd);
+        public static PropertyDefinition textAlign = new PropertyDefinition("text-align", true, defaultTextAlign, (string s) => { return new CssRelativeKeyword(s, bdd); });
         internal static ICssAbsoluteValue defaultVerticalAlign = new CssAbsoluteKeyword("baseline", bcy);
         public static PropertyDefinition verticalAlign = new PropertyDefinition("vertical-align", false, defaultVerticalAlign, (string s) => { return new CssRelativeKeyword(s, bcy); });
         internal static ICssAbsoluteValue defaultWhiteSpace = new CssAbsoluteKeyword("normal", bcz);
-        public static PropertyDefinition whiteSpace = new PropertyDefinition("white-space", false, defaultWhiteSpace, (string s) => { return new CssRelativeKeyword(s, bcz); });
+        public static PropertyDefinition whiteSpace = new PropertyDefinition("white-space", true, defaultWhiteSpace, (string s) => { return new CssRelativeKeyword(s, bcz); });
         #region font
-        public static PropertyDefinition fontFamily = new PropertyDefinition("font-family", false, "serif",
+        public static PropertyDefinition fontFamily = new PropertyDefinition("font-family", true, "serif",
             new string[] { "serif", "sans-serif", "cursive", "fantasy", "monospace" });
         /// <summary>
         /// Font-size is inherited, so em lengths on children resolve against the parent size.
         /// </summary>
-        public static PropertyDefinition fontSize = new PropertyDefinition("font-size", true, "medium", bcr);
-        public static PropertyDefinition fontStyle = new PropertyDefinition("font-style", false, "normal",
+        public static PropertyDefinition fontSize = new PropertyDefinition("font-size", true, "medium",
+            new string[] { "xx-small", "x-small", "small", "medium", "large", "x-large", "xx-large", "larger", "smaller" });
+        public static PropertyDefinition fontStyle = new PropertyDefinition("font-style", true, "normal",
             new string[] { "normal", "italic", "oblique" });
-        public static PropertyDefinition fontVariant = new PropertyDefinition("font-variant", false, "normal",
+        public static PropertyDefinition fontVariant = new PropertyDefinition("font-variant", true, "normal",
             new string[] { "normal", "small-caps" });
-        public static PropertyDefinition fontWeight = new PropertyDefinition("font-weight", false, "normal",
+        public static PropertyDefinition fontWeight = new PropertyDefinition("font-weight", true, "normal",
             new string[] { "normal", "bold", "bolder", "lighter", "100", "200", "300", "400", "500", "600", "700",
                 "800", "900" });
         #endregion
