@@ -99,7 +99,8 @@ namespace TelraVo.ModelCssProperties
                 // <shorthand-property> => <longhand-property> <longhand-property> <longhand-property>
                 // cue: <shorthand-value> => <longhand-value> <longhand-value> <longhand-value>
 
-                thirdTerm = new List<ICssExpressionExtraTerm>(secondTerm.function.expression.extraTerms)[0].Term;
+                List<ICssExpressionExtraTerm> extraTerms = new List<ICssExpressionExtraTerm>(declaration.expression.extraTerms);
+                thirdTerm = extraTerms.Count > 1 ? extraTerms[1].Term : null;
 
                 bool isLength = factory.isLength(firstTerm);
 
