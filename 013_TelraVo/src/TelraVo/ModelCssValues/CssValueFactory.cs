@@ -33,7 +33,7 @@ namespace TelraVo.ModelCssValues
         /// Zero length in px, for properties whose value resolves to zero.
         /// </summary>
         public static ICssAbsoluteValue zeroLength = new CssAbsoluteUnit(0, CssPrimitiveValueType.Px);
-        public static ICssAbsoluteValue defaultFontSize = new CssAbsoluteKeyword("medium", new string[] { "thin", "medium", "thick" });
-        public static ICssAbsoluteValue defaultFontWeight = new CssAbsoluteKeyword("normal", new string[] { "normal", "none" });
+        public static ICssAbsoluteValue defaultFontSize = new CssAbsoluteKeyword("medium", new string[] { "xx-small", "x-small", "small", "medium", "large", "x-large", "xx-large", "larger", "smaller" });
+        public static ICssAbsoluteValue defaultFontWeight = new CssAbsoluteKeyword("normal", new string[] { "normal", "bold", "bolder", "lighter" });
     }
 }
