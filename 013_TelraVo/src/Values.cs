@@ -306,5 +306,5 @@ internal sealed class CssRelativeComputedValueWithUnitOrKeyword : ICssRelativeVa
 /// </summary>
 internal static class Sequences
 {
-    internal static readonly string[] ce = new string[] { "auto" };
+    internal static readonly string[] autoKeywords = new string[] { "auto" };
 }

@@ -43,7 +43,7 @@ namespace TelraVo.ModelCssProperties
         /// Keyword arrays below are shared by more than one definition, so changing one changes
         /// every definition that uses it.
         /// </summary>
-        private static string[] bcl = new string[] {
+        private static string[] colorKeywords = new string[] {
 			"-moz-background-clip",
 			"-moz-background-inline-policy",
 			"-moz-background-origin",
@@ -57,7 +57,7 @@ namespace TelraVo.ModelCssProperties
         /// <summary>
         /// "clear" appears twice; any future use as dictionary keys would throw on the duplicate.
         /// </summary>
-        private static string[] bcm = new string[] {
+        private static string[] propertyNames = new string[] {
 			"azimuth",
 			"background-color",
 			"background-image",
@@ -200,7 +200,7 @@ namespace TelraVo.ModelCssProperties
 			"z-index",
 			"zoom"
 		};
-        private static string[] bcn = new string[] {
+        private static string[] fontKeywords = new string[] {
 			"absolute",
 			"serif",
 			"sans-serif",
@@ -233,7 +233,7 @@ namespace TelraVo.ModelCssProperties
 			"larger",
 			"smaller"
 		};
-        private static string[] bco = new string[] {
+        private static string[] displayKeywords = new string[] {
 			"ltr",
 			"rtl",
 			"inline",
@@ -253,7 +253,7 @@ namespace TelraVo.ModelCssProperties
 			"table-caption",
 			"none"
 		};
-        private static string[] bcp = new string[] {
+        private static string[] borderCollapseKeywords = new string[] {
 			"auto",
 			"center",
 			"justify",
@@ -266,8 +266,8 @@ namespace TelraVo.ModelCssProperties
         /// <summary>
         /// Format string: {0} is the property name and {1} is the rejected keyword.
         /// </summary>
-        private static string bct = "Declaration '{0}' contains invalid keyword value '{1}'.";
-        private static string[] bcq = new string[] {
+        private static string invalidKeywordFormat = "Declaration '{0}' contains invalid keyword value '{1}'.";
+        private static string[] borderStyleKeywords = new string[] {
 			"none",
 			"visible",
 			"hidden",
@@ -277,33 +277,33 @@ namespace TelraVo.ModelCssProperties
 			"inset",
 			"outset"
 		};
-        private static string[] bcr = new string[] {
+        private static string[] borderWidthKeywords = new string[] {
 			"thin",
 			"medium",
 			"thick"
 		};
-        private static string[] bcs = new string[] {
+        private static string[] lineHeightKeywords = new string[] {
 			"normal",
 			"none"
 		};
-        private static string[] bcu = new string[] {
+        private static string[] textDecorationKeywords = new string[] {
             "none",
             "underline",
             "overline",
             "line-through",
             "blink"
         };
-        private static string[] bcv = new string[] {
+        private static string[] cursorKeywords = new string[] {
             "auto",
             "move"
         };
-        private static string[] bcw = new string[] {
+        private static string[] overflowKeywords = new string[] {
             "visible",
             "hidden",
             "scroll",
             "auto"
         };
-        private static string[] bcx = new string[] {
+        private static string[] listStyleTypeKeywords = new string[] {
             "disc",
             "decimal",
             "lower-roman",
@@ -315,7 +315,7 @@ namespace TelraVo.ModelCssProperties
             "square",
             "symbols(\"-\")"
         };
-        private static string[] bcy = new string[] {
+        private static string[] verticalAlignKeywords = new string[] {
             "baseline",
             "sub",
             "super",
@@ -325,24 +325,24 @@ namespace TelraVo.ModelCssProperties
             "top",
             "bottom"
         };
-        private static string[] bcz = new string[] {
+        private static string[] whiteSpaceKeywords = new string[] {
             "normal",
             "nowrap",
             "pre",
             "pre-line",
             "pre-wrap"
         };
-        private static string[] bda = new string[] {
+        private static string[] strokeLinecapKeywords = new string[] {
             "butt",
             "round",
             "square"
         };
-        private static string[] bdb = new string[] {
+        private static string[] strokeLinejoinKeywords = new string[] {
             "miter",
             "round",
             "bevel"
         };
-        private static string[] bdc = new string[] {
+        private static string[] fillRuleKeywords = new string[] {
             "evenodd",
             "nonzero"
         };
@@ -352,37 +352,37 @@ namespace TelraVo.ModelCssProperties
         /// Some initial values are kept as fields so that more than one definition can use the same
         /// instance.
         /// </summary>
-        internal static ICssAbsoluteValue defaultBackgroundColor = new CssAbsoluteKeyword("transparent", bcl);
+        internal static ICssAbsoluteValue defaultBackgroundColor = new CssAbsoluteKeyword("transparent", colorKeywords);
         /// <summary>
         /// Inheritance flags are given here as written for each property; the resolver follows them
         /// as given.
         /// </summary>
-        public static PropertyDefinition backgroundColor = new PropertyDefinition("background-color", false, new CssRelativeAbsolute(defaultBackgroundColor, bcl), (string s) => { return new CssRelativeKeyword(s, bcl); });
-        public static PropertyDefinition borderCollapse = new PropertyDefinition("border-collapse", true, "separate", bcp);
+        public static PropertyDefinition backgroundColor = new PropertyDefinition("background-color", false, new CssRelativeAbsolute(defaultBackgroundColor, colorKeywords), (string s) => { return new CssRelativeKeyword(s, colorKeywords); });
+        public static PropertyDefinition borderCollapse = new PropertyDefinition("border-collapse", true, "separate", borderCollapseKeywords);
         internal static ICssAbsoluteValue defaultBorderTopColor = new CssAbsoluteColor("black");
-        public static PropertyDefinition borderTopColor = new PropertyDefinition("border-top-color", false, defaultBorderTopColor, (string s) => { return new CssRelativeKeyword(s, bcl); });
-        public static PropertyDefinition borderBottomColor = new PropertyDefinition("border-bottom-color", false, defaultBorderTopColor, (string s) => { return new CssRelativeKeyword(s, bcl); });
-        public static PropertyDefinition borderRightColor = new PropertyDefinition("border-right-color", false, defaultBorderTopColor, (string s) => { return new CssRelativeKeyword(s, bcl); });
-        public static PropertyDefinition borderLeftColor = new PropertyDefinition("border-left-color", false, defaultBorderTopColor, (string s) => { return new CssRelativeKeyword(s, bcl); });
+        public static PropertyDefinition borderTopColor = new PropertyDefinition("border-top-color", false, defaultBorderTopColor, (string s) => { return new CssRelativeKeyword(s, colorKeywords); });
+        public static PropertyDefinition borderBottomColor = new PropertyDefinition("border-bottom-color", false, defaultBorderTopColor, (string s) => { return new CssRelativeKeyword(s, colorKeywords); });
+        public static PropertyDefinition borderRightColor = new PropertyDefinition("border-right-color", false, defaultBorderTopColor, (string s) => { return new CssRelativeKeyword(s, colorKeywords); });
+        public static PropertyDefinition borderLeftColor = new PropertyDefinition("border-left-color", false, defaultBorderTopColor, (string s) => { return new CssRelativeKeyword(s, colorKeywords); });
         /// <summary>
         /// Zero with unit px, so the spacing starts at 0px.
         /// </summary>
         internal static ICssAbsoluteValue defaultBorderSpacing = new CssAbsoluteKeywordNumber("0", new string[] { "px" });
         public static PropertyDefinition borderSpacing = new PropertyDefinition("border-spacing", true, defaultBorderSpacing, (string s) => { return new CssRelativeLengthOrKeyword(s, "0", new string[] { "px" }); });
-        internal static ICssAbsoluteValue defaultBorderTopStyle = new CssAbsoluteKeyword("none", bcq);
+        internal static ICssAbsoluteValue defaultBorderTopStyle = new CssAbsoluteKeyword("none", borderStyleKeywords);
         /// <summary>
         /// Uses the keyword constructor, which builds its own "none" value rather than sharing
         /// defaultBorderTopStyle.
         /// </summary>
-        public static PropertyDefinition borderTopStyle = new PropertyDefinition("border-top-style", false, "none", bcq);
-        public static PropertyDefinition borderBottomStyle = new PropertyDefinition("border-bottom-style", false, defaultBorderTopStyle, (string s) => { return new CssRelativeKeyword(s, bcq); });
-        public static PropertyDefinition borderRightStyle = new PropertyDefinition("border-right-style", false, defaultBorderTopStyle, (string s) => { return new CssRelativeKeyword(s, bcq); });
-        public static PropertyDefinition borderLeftStyle = new PropertyDefinition("border-left-style", false, defaultBorderTopStyle, (string s) => { return new CssRelativeKeyword(s, bcq); });
+        public static PropertyDefinition borderTopStyle = new PropertyDefinition("border-top-style", false, "none", borderStyleKeywords);
+        public static PropertyDefinition borderBottomStyle = new PropertyDefinition("border-bottom-style", false, defaultBorderTopStyle, (string s) => { return new CssRelativeKeyword(s, borderStyleKeywords); });
+        public static PropertyDefinition borderRightStyle = new PropertyDefinition("border-right-style", false, defaultBorderTopStyle, (string s) => { return new CssRelativeKeyword(s, borderStyleKeywords); });
+        public static PropertyDefinition borderLeftStyle = new PropertyDefinition("border-left-style", false, defaultBorderTopStyle, (string s) => { return new CssRelativeKeyword(s, borderStyleKeywords); });
         /// <summary>
         /// Resolved width for "medium" is 3px in this table.
         /// </summary>
         internal static ICssAbsoluteValue defaultBorderTopWidth = new CssAbsoluteLengthOrKeyword("3", "px");
-        public static PropertyDefinition borderTopWidth = new PropertyDefinition("border-top-width", false, "medium", bcr);
+        public static PropertyDefinition borderTopWidth = new PropertyDefinition("border-top-width", false, "medium", borderWidthKeywords);
         /// <summary>
         /// Remaining sides share the top's 3px default; parsed text falls back to "medium" when it
         /// is not a length or a listed keyword.
@@ -394,17 +394,17 @@ namespace TelraVo.ModelCssProperties
         public static PropertyDefinition borderLeftWidth = new PropertyDefinition("border-left-width", false, defaultBorderTopWidth,
             (string s) => { return new CssRelativeLengthOrKeyword(s, "medium", new string[] { "thin", "medium", "thick" }); });
         internal static ICssAbsoluteValue defaultColor = new CssAbsoluteColor("black");
-        public static PropertyDefinition color = new PropertyDefinition("color", true, new CssRelativeAbsolute(defaultColor, bcl), (string s) => { return new CssRelativeKeyword(s, bcl); });
-        public static PropertyDefinition cursor = new PropertyDefinition("cursor", true, "auto", bcv);
-        internal static ICssAbsoluteValue defaultCursor = new CssAbsoluteKeyword("inline", bco);
-        public static PropertyDefinition display = new PropertyDefinition("display", false, defaultCursor, (string s) => { return new CssRelativeKeyword(s, bco); });
-        private static string[] bdd = new string[] { "auto", "left", "right", "center", "justify" };
-        internal static ICssAbsoluteValue defaultTextAlign = new CssAbsoluteKeyword("auto", bdd);
-        public static PropertyDefinition textAlign = new PropertyDefinition("text-align", true, defaultTextAlign, (string s) => { return new CssRelativeKeyword(s, bdd); });
-        internal static ICssAbsoluteValue defaultVerticalAlign = new CssAbsoluteKeyword("baseline", bcy);
-        public static PropertyDefinition verticalAlign = new PropertyDefinition("vertical-align", false, defaultVerticalAlign, (string s) => { return new CssRelativeKeyword(s, bcy); });
-        internal static ICssAbsoluteValue defaultWhiteSpace = new CssAbsoluteKeyword("normal", bcz);
-        public static PropertyDefinition whiteSpace = new PropertyDefinition("white-space", true, defaultWhiteSpace, (string s) => { return new CssRelativeKeyword(s, bcz); });
+        public static PropertyDefinition color = new PropertyDefinition("color", true, new CssRelativeAbsolute(defaultColor, colorKeywords), (string s) => { return new CssRelativeKeyword(s, colorKeywords); });
+        public static PropertyDefinition cursor = new PropertyDefinition("cursor", true, "auto", cursorKeywords);
+        internal static ICssAbsoluteValue defaultCursor = new CssAbsoluteKeyword("inline", displayKeywords);
+        public static PropertyDefinition display = new PropertyDefinition("display", false, defaultCursor, (string s) => { return new CssRelativeKeyword(s, displayKeywords); });
+        private static string[] textAlignKeywords = new string[] { "auto", "left", "right", "center", "justify" };
+        internal static ICssAbsoluteValue defaultTextAlign = new CssAbsoluteKeyword("auto", textAlignKeywords);
+        public static PropertyDefinition textAlign = new PropertyDefinition("text-align", true, defaultTextAlign, (string s) => { return new CssRelativeKeyword(s, textAlignKeywords); });
+        internal static ICssAbsoluteValue defaultVerticalAlign = new CssAbsoluteKeyword("baseline", verticalAlignKeywords);
+        public static PropertyDefinition verticalAlign = new PropertyDefinition("vertical-align", false, defaultVerticalAlign, (string s) => { return new CssRelativeKeyword(s, verticalAlignKeywords); });
+        internal static ICssAbsoluteValue defaultWhiteSpace = new CssAbsoluteKeyword("normal", whiteSpaceKeywords);
+        public static PropertyDefinition whiteSpace = new PropertyDefinition("white-space", true, defaultWhiteSpace, (string s) => { return new CssRelativeKeyword(s, whiteSpaceKeywords); });
         #region font
         public static PropertyDefinition fontFamily = new PropertyDefinition("font-family", true, "serif",
             new string[] { "serif", "sans-serif", "cursive", "fantasy", "monospace" });
@@ -425,12 +425,12 @@ namespace TelraVo.ModelCssProperties
         /// Computed-with-unit wrapper, so a number multiplies the element's font size instead of
         /// being inherited as a fixed length.
         /// </summary>
-        internal static ICssRelativeValue defaultLineHeight = new CssRelativeComputedValueWithUnitOrKeyword(new CssAbsoluteKeyword("normal", bcs));
+        internal static ICssRelativeValue defaultLineHeight = new CssRelativeComputedValueWithUnitOrKeyword(new CssAbsoluteKeyword("normal", lineHeightKeywords));
         public static PropertyDefinition lineHeight = new PropertyDefinition("line-height", true, defaultLineHeight,
-            (string s) => { return new CssRelativeLengthOrKeyword(s, "normal", bcs); });
+            (string s) => { return new CssRelativeLengthOrKeyword(s, "normal", lineHeightKeywords); });
 
 
-        public static PropertyDefinition listStyleType = new PropertyDefinition("list-style-type", true, "disc", bcx);
+        public static PropertyDefinition listStyleType = new PropertyDefinition("list-style-type", true, "disc", listStyleTypeKeywords);
         /// <summary>
         /// Initial value is the text "0", and "auto" is the only keyword allowed.
         /// </summary>
@@ -439,18 +439,18 @@ namespace TelraVo.ModelCssProperties
         public static PropertyDefinition marginRight = new PropertyDefinition("margin-right", false, "0", new string[] { "auto" });
         public static PropertyDefinition marginLeft = new PropertyDefinition("margin-left", false, "0", new string[] { "auto" });
         /// <summary>
-        /// Padding keyword list comes from Sequences.ce; the initial value is the text "0".
+        /// Padding keyword list comes from Sequences.autoKeywords; the initial value is the text "0".
         /// </summary>
-        public static PropertyDefinition paddingTop = new PropertyDefinition("padding-top", false, "0", Sequences.ce);
-        public static PropertyDefinition paddingBottom = new PropertyDefinition("padding-bottom", false, "0", Sequences.ce);
-        public static PropertyDefinition paddingRight = new PropertyDefinition("padding-right", false, "0", Sequences.ce);
-        public static PropertyDefinition paddingLeft = new PropertyDefinition("padding-left", false, "0", Sequences.ce);
-        internal static ICssAbsoluteValue defaultTextDecoration = new CssAbsoluteKeyword("none", bcu);
-        public static PropertyDefinition textDecoration = new PropertyDefinition("text-decoration", false, defaultTextDecoration, (string s) => { return new CssRelativeKeyword(s, bcu); });
+        public static PropertyDefinition paddingTop = new PropertyDefinition("padding-top", false, "0", Sequences.autoKeywords);
+        public static PropertyDefinition paddingBottom = new PropertyDefinition("padding-bottom", false, "0", Sequences.autoKeywords);
+        public static PropertyDefinition paddingRight = new PropertyDefinition("padding-right", false, "0", Sequences.autoKeywords);
+        public static PropertyDefinition paddingLeft = new PropertyDefinition("padding-left", false, "0", Sequences.autoKeywords);
+        internal static ICssAbsoluteValue defaultTextDecoration = new CssAbsoluteKeyword("none", textDecorationKeywords);
+        public static PropertyDefinition textDecoration = new PropertyDefinition("text-decoration", false, defaultTextDecoration, (string s) => { return new CssRelativeKeyword(s, textDecorationKeywords); });
         internal static ICssAbsoluteValue defaultWidth = new CssAbsoluteLength("0");
         /// <summary>
         /// Initial text is "auto"; defaultWidth above is a separate zero length.
         /// </summary>
-        public static PropertyDefinition width = new PropertyDefinition("width", false, "auto", Sequences.ce);
+        public static PropertyDefinition width = new PropertyDefinition("width", false, "auto", Sequences.autoKeywords);
     }
 }
