@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>B1-B7, B12: the drawings browser of the started program, through its buttons, alerts, lists and grid.</summary>
+    /// <summary>The drawings browser of the started program, through its buttons, alerts, lists and grid.</summary>
     [Collection("App")]
     public class BrowserTests
     {

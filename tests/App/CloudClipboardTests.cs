@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>B11: the cloud clipboard is reconnected when the started program is activated, on the stand-in server.</summary>
+    /// <summary>The cloud clipboard is reconnected when the started program is activated, on the stand-in server.</summary>
     [Collection("App")]
     public class CloudClipboardTests : IDisposable
     {

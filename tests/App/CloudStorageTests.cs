@@ -26,7 +26,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>B11: WebDAV connections, Dropbox and Google Drive from the started program, on the stand-in server.</summary>
+    /// <summary>WebDAV connections, Dropbox and Google Drive from the started program, on the stand-in server.</summary>
     [Collection("App")]
     public class CloudStorageTests : IDisposable
     {

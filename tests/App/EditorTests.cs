@@ -22,7 +22,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>E1, E2, E3, E4, E5, E8, E9 and the pen: the editor opened from the started program's browser, used through its toolbars, menu and view.</summary>
+    /// <summary>The editor and the pen, opened from the started program's browser, used through its toolbars, menu and view.</summary>
     [Collection("App")]
     public class EditorTests : IDisposable
     {

@@ -28,7 +28,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>B8-B10: export with its options, print, feedback mail, from the started program's browser.</summary>
+    /// <summary>Export with its options, print, feedback mail, from the started program's browser.</summary>
     [Collection("App")]
     public class ExportAppTests
     {

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>L1: stencil libraries and stencils, from the library button of the started program's editor.</summary>
+    /// <summary>Stencil libraries and stencils, from the library button of the started program's editor.</summary>
     [Collection("App")]
     public class LibraryTests : IDisposable
     {

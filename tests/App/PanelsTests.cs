@@ -22,7 +22,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>E6, E7, E10, E11: the style panels, colour picker, layers screen, overlays, info menu and toggles, images and text, in the started program's editor.</summary>
+    /// <summary>The style panels, colour picker, layers screen, overlays, info menu and toggles, images and text, in the started program's editor.</summary>
     [Collection("App")]
     public class PanelsTests : IDisposable
     {

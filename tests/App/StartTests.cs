@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Program.Tests.App
 {
-    /// <summary>P1: the program starts, shows the drawings browser, runs its start-up steps and saves at shutdown.</summary>
+    /// <summary>The program starts, shows the drawings browser, runs its start-up steps and saves at shutdown.</summary>
     public class StartTests
     {
         /// <summary>Runs the program through Application's entry in a process of its own whose home is aHome, with the environment

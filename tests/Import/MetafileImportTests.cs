@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Program.Tests.Import
 {
-    /// <summary>F4: metafiles built here byte by byte, imported into figures under a group.</summary>
+    /// <summary>Metafiles built here byte by byte, imported into figures under a group.</summary>
     public class MetafileImportTests
     {
         private const int RED = 0x0000FF, GREEN = 0x00FF00, BLUE = 0xFF0000;
@@ -163,7 +163,7 @@ namespace Program.Tests.Import
         }
     }
 
-    /// <summary>F4 in the started program: a metafile opens as a drawing through the document handlers of the start.</summary>
+    /// <summary>In the started program, a metafile opens as a drawing through the document handlers of the start.</summary>
     [Collection("App")]
     public class MetafileOpenTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Program.Tests.Menus
 {
-    /// <summary>S7: menus on the iOS stand-in, in a window of their own.</summary>
+    /// <summary>Menus on the iOS stand-in, in a window of their own.</summary>
     [Collection("Main thread")]
     public class MenuTests
     {

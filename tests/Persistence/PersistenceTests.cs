@@ -20,7 +20,7 @@ using Xunit;
 
 namespace Program.Tests.Persistence
 {
-    /// <summary>F1: drawings saved as XML and binary, in-memory copies, documents and their loaders.</summary>
+    /// <summary>Drawings saved as XML and binary, in-memory copies, documents and their loaders.</summary>
     public class PersistenceTests
     {
         private static readonly byte[] imageData = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
