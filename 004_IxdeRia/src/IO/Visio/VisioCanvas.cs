@@ -108,8 +108,8 @@ namespace IxdeRia.IO.Visio
         }
 
         /// <summary>
-        /// Writing a shape takes several steps: StartFigure, then HandleFigureStep2 and
-        /// HandleFigureStep3, with EndFigure closing it. The first figure makes the document, a
+        /// Writing a shape takes several steps: StartFigure, then WriteShapeSettings and
+        /// WriteShapeGeometry, with EndFigure closing it. The first figure makes the document, a
         /// layer a layer of the page; the shapes of a group go into the group.
         /// </summary>
         public override void StartFigure(object aFigure)
@@ -142,8 +142,8 @@ namespace IxdeRia.IO.Visio
                 currentElement.SetAttributeValue("NameU", vFigure.Name);
             }
             shapes.Add(currentElement);
-            HandleFigureStep2(vFigure, currentElement);
-            HandleFigureStep3(vFigure, currentElement);
+            WriteShapeSettings(vFigure, currentElement);
+            WriteShapeGeometry(vFigure, currentElement);
             if (vFigure is ParentFigure)
             {
                 groupHeight.Push(vFigure.Height);
@@ -157,7 +157,7 @@ namespace IxdeRia.IO.Visio
         /// <summary>
         /// Position, style and text settings of the shape.
         /// </summary>
-        private void HandleFigureStep2(Figure aFigure, XElement vElement)
+        private void WriteShapeSettings(Figure aFigure, XElement vElement)
         {
             WriteXForm(vElement, aFigure);
             if (aFigure is StandardLineFigure)
@@ -223,7 +223,7 @@ namespace IxdeRia.IO.Visio
         /// <summary>
         /// The geometry of the shape and its text.
         /// </summary>
-        private void HandleFigureStep3(Figure aFigure, XElement vElement)
+        private void WriteShapeGeometry(Figure aFigure, XElement vElement)
         {
             if (aFigure is ImageFigure)
             {
