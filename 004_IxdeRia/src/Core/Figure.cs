@@ -456,14 +456,14 @@ namespace IxdeRia.Core
         /// Depth-first walk that yields this figure, then each dependent followed by its own
         /// dependents, recursively. A cycle of dependents would recurse without end.
         /// </summary>
-        public IEnumerable<Figure> __iter__()
+        public IEnumerable<Figure> SelfAndDependents()
         {
             yield return this;
             if (dependentFigures != null)
             {
                 foreach (Figure figure in dependentFigures)
                 {
-                    foreach (Figure figureOrDependency in figure.__iter__())
+                    foreach (Figure figureOrDependency in figure.SelfAndDependents())
                     {
                         yield return figureOrDependency;
                     }
