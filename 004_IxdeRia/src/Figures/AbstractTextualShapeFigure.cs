@@ -261,9 +261,9 @@ namespace IxdeRia.Figures
                 aCanvas.FontColor = this.fontColor;
                 // Each line is drawn at the same x and bottomY, so multi-line text overlaps.
                 String[] lines = TextUtil.ToStringArray(editedString);
-                foreach (string s0 in lines)
+                foreach (string vLine in lines)
                 {
-                    aCanvas.DrawString(s0, vX, bottomY, vAlignment);
+                    aCanvas.DrawString(vLine, vX, bottomY, vAlignment);
                 }
 
                 aCanvas.RestoreState();

@@ -44,7 +44,7 @@ namespace IxdeRia.Figures
             set {
                 // Fire undoable event: this change will not be undone, so send the update to the subfigures now
                 // BEFORE setting the drawing on the composite.
-                DrawingView vOriginalDrawing1 = this.DrawingView;
+                DrawingView vOriginalView = this.DrawingView;
                 for (int i = 0; i < this.figures.Count; i++)
                 {
                     Figure f = this.figures[i];
@@ -56,7 +56,7 @@ namespace IxdeRia.Figures
                     delegate {
                             // Undo sets the view back through this setter, so the children are
                             // updated again.
-                            this.DrawingView = vOriginalDrawing1;
+                            this.DrawingView = vOriginalView;
                     },
                     delegate {
                             this.DrawingView = value;

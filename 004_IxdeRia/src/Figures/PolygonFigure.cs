@@ -186,8 +186,8 @@ namespace IxdeRia.Figures
         /// </summary>
         public void Scale(float aFactor, bool aRoot)
         {
-            float vOrigRoundness = scaleX;
-            float vOrigRoundness2 = scaleY;
+            float vOrigScaleX = scaleX;
+            float vOrigScaleY = scaleY;
 
             scaleX *= aFactor;
             scaleY *= aFactor;
@@ -196,7 +196,7 @@ namespace IxdeRia.Figures
             this.FireGeometryChangedEvent();
             this.FireEvent(FigureEvent.POINTS_CHANGED, new EWPoint(), 1);
 
-            this.FireEvent(new FigureUndoableEvent(new PolygonScaleChanged(vOrigRoundness, vOrigRoundness2)));
+            this.FireEvent(new FigureUndoableEvent(new PolygonScaleChanged(vOrigScaleX, vOrigScaleY)));
         }
 
         public void ScaleAttributes(float aFactor, bool aRoot)
@@ -224,8 +224,8 @@ namespace IxdeRia.Figures
 
         public void SetCenterRelativeControlPoint(EWImmutablePoint aPoint)
         {
-            float vOrigRoundness = scaleX;
-            float vOrigRoundness2 = scaleY;
+            float vOrigScaleX = scaleX;
+            float vOrigScaleY = scaleY;
 
             // Each scale is the distance from the control point to the far edge, with a minimum of
             // 3.
@@ -236,7 +236,7 @@ namespace IxdeRia.Figures
             this.FireGeometryChangedEvent();
             this.FireEvent(FigureEvent.POINTS_CHANGED, controlPoint, 0);
 
-            this.FireEvent(new FigureUndoableEvent(new PolygonScaleChanged(vOrigRoundness, vOrigRoundness2)));
+            this.FireEvent(new FigureUndoableEvent(new PolygonScaleChanged(vOrigScaleX, vOrigScaleY)));
         }
 
         /// <summary>

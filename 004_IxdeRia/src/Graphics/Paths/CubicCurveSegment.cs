@@ -320,8 +320,8 @@ namespace IxdeRia.Graphics.Paths
                                        double cy1, double x1, double y1, int direction)
         {
             double[] rootHolder = new double[4];
-            int rootoutmethod = EquationSolver.solveCubic(y0, cy0, cy1, y1, rootHolder, 1);
-            if (rootoutmethod == 0)
+            int numRoots = EquationSolver.solveCubic(y0, cy0, cy1, y1, rootHolder, 1);
+            if (numRoots == 0)
             {
                 if (y0 == y1)
                 {
