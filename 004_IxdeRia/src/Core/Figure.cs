@@ -294,8 +294,7 @@ namespace IxdeRia.Core
             {
                 EWPath path = new EWPath();
                 path.Reset();
-                EWRectangle rect = Bounds;
-                path.AddRectangle(rect);
+                path.AddRectangle(Bounds);
                 return path;
             }
         }

@@ -12,8 +12,7 @@ namespace IxdeRia.Core
         /// </summary>
         public static void Scale(this Scalable aTarget, float aFactor)
         {
-            DrawingView context = aTarget.DrawingView;
-            ScaleByAction.INSTANCE.Do(aTarget, context, aFactor);
+            ScaleByAction.INSTANCE.Do(aTarget, aTarget.DrawingView, aFactor);
         }
 
         public static void ScaleAttributes(this Scalable aTarget, float aFactor)

@@ -163,8 +163,7 @@ namespace IxdeRia.Figures
             set
             {
                 value = Location.constrain(value, start.Figure, true, false);
-                var point = new EWPoint(value);
-                this.SetPoint(1, point);
+                this.SetPoint(1, new EWPoint(value));
                 this.InvalidateStart();
             }
         }
@@ -174,8 +173,7 @@ namespace IxdeRia.Figures
             set
             {
                 value = Location.constrain(value, end.Figure, true, false);
-                var point = new EWPoint(value);
-                this.SetPoint(2, point);
+                this.SetPoint(2, new EWPoint(value));
                 this.InvalidateEnd();
             }
         }
@@ -199,8 +197,7 @@ namespace IxdeRia.Figures
                 }
                 start = value;
                 this.InvalidateStart();
-                FigureEvent figureEvent = new FigureEvent(FigureEvent.CONNECTION_STARTER_CHANGED, vOrig);
-                this.FireEvent(figureEvent);
+                this.FireEvent(new FigureEvent(FigureEvent.CONNECTION_STARTER_CHANGED, vOrig));
             }
         }
 

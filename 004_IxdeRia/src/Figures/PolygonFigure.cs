@@ -218,8 +218,7 @@ namespace IxdeRia.Figures
 
             this.PathInvalidated();
             this.FireGeometryChangedEvent();
-            FigureEvent figureEvent = new FigureEvent(FigureEvent.POINTS_CHANGED);
-            this.FireEvent(figureEvent);
+            this.FireEvent(new FigureEvent(FigureEvent.POINTS_CHANGED));
         }
 
         public void SetCenterRelativeControlPoint(EWImmutablePoint aPoint)

@@ -168,8 +168,7 @@ namespace IxdeRia.Figures
 
                 while (number <= bounds.x + bounds.width)
                 {
-                    char[] number_string = number.ToString().ToCharArray();
-                    aCanvas.DrawString(new string(number_string), number + textPixelAdjustmentX, numberPos + textPixelAdjustmentY, EWHorizontalAlignment.LEFT);
+                    aCanvas.DrawString(number.ToString(), number + textPixelAdjustmentX, numberPos + textPixelAdjustmentY, EWHorizontalAlignment.LEFT);
                     number += 100F;
                 }
 

@@ -55,7 +55,7 @@ namespace IxdeRia.Tools {
 				);
 				// The zoom factor is the current finger distance divided by the previous one, and
 				// it multiplies the existing zoom.
-				float vZoom = (float) (
+				float vZoom = (
 					(this.point2.GetDistanceTo(vPoint3)) /
 					(this.point1.GetDistanceTo(vPoint4))
 				);

@@ -263,10 +263,9 @@ namespace IxdeRia.Graphics.Paths
             {
                 // t1 is copied out before tmp is overwritten with coordinates below.
                 double t1 = tmp[i];
-                double tmp1 = t1 - t0;
                 double[] tmp2;
                 // Spans of TMIN or less are skipped, but t0 still advances to t1.
-                if (Math.Abs(tmp1) > TMIN)
+                if (Math.Abs(t1 - t0) > TMIN)
                 {
                     tmp[0] = x0;
                     tmp[1] = y0;
