@@ -10,7 +10,7 @@ namespace IxdeRia.Persistence
 	public class ConnectionCallback
 	{
 		public ConnectionCallbackType callbackType;
-		public Connection aConnection;
+		public Connection connection;
 		public string connectionPointId;
 		public string figureId;
 		/// <summary>
@@ -27,7 +27,7 @@ namespace IxdeRia.Persistence
 			figureId = aFigureId;
 			callbackType = aCallbackType;
 			connectionPointId = aConnectionPointId;
-			this.aConnection = aConnection;
+			connection = aConnection;
 		}
 
 		public string FigureId { get; }
@@ -41,11 +41,11 @@ namespace IxdeRia.Persistence
 			ConnectionPoint vPoint = ((Connectable)aFigure).ConnectionPoints.ElementAt(int.Parse(connectionPointId));
 			if (callbackType == ConnectionCallbackType.START)
 			{
-				aConnection.Start = vPoint;
+				connection.Start = vPoint;
 			}
 			else
 			{
-				aConnection.End = vPoint;
+				connection.End = vPoint;
 			}
 		}
 	}
