@@ -18,7 +18,7 @@ namespace IxdeRia.Figures
         private LineDecoration endDecoration;
         private float startDecorationScale = 1;
         private float endDecorationScale = 1;
-        private float arrowSize = 10;
+        private float arrowSize = DecorationToRender.DEFAULT_SIZE;
         private float requestedStrokeSize = 1;
         private LineConnectionHandler connectionHandler;
 

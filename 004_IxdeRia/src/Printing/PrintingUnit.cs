@@ -1,3 +1,5 @@
+using IxdeRia.Units;
+
 namespace IxdeRia.Printing
 {
 	/// <summary>
@@ -37,7 +39,7 @@ namespace IxdeRia.Printing
 		static PrintingUnit()
 		{
 			IN = new PrintingUnit(PIXELS_PER_INCH, "Inches", "in");
-			MM = new PrintingUnit(PIXELS_PER_INCH / 25.4f, "Millimeters", "mm");
+			MM = new PrintingUnit(PIXELS_PER_INCH / Millimeters.MM_PER_INCH, "Millimeters", "mm");
 		}
 	}
 }
