@@ -104,7 +104,7 @@ namespace IxdeRia.Core.ExtensionMethods
         /// <summary>
         /// Strokes the path dashed: aDashes gives the lengths of the dashes and gaps in turn.
         /// </summary>
-        public static void DrashedStroke(this EWPath aPath, EWCanvas aCanvas, int[] aDashes)
+        public static void DashedStroke(this EWPath aPath, EWCanvas aCanvas, int[] aDashes)
         {
             aCanvas.SaveState();
             aCanvas.SetStrokeDashPattern(Array.ConvertAll(aDashes, _ => (float)_), aCanvas.StrokeSize);
