@@ -131,11 +131,11 @@ namespace Meltetix.TouchDraw
 			// background view.
 			UIView vView = Window.Subviews[0];
 			Window.BackgroundColor = null;
-			Window.AddSubview(PreferredForm.Instance.ParadigmA(vView.Frame));
+			Window.AddSubview(PreferredForm.Instance.CreateCover(vView.Frame));
 
 			bool vFileMigrated = await MigrateIfNeededAsync();
 			if (vFileMigrated)
-				PreferredForm.Instance.ParadigmB(vView);
+				PreferredForm.Instance.AddMigrationNote(vView);
 
 			drawingsViewController = new DrawingsViewController();
 			Meltetix.MonoTouch.AppContext.Instance.RootController = drawingsViewController;
@@ -145,7 +145,7 @@ namespace Meltetix.TouchDraw
 			// you think. So we add the background view instead and then the
 			// drawingsViewController's view.
 			Window.AddSubview(vView);
-			PreferredForm.Instance.ParadigmC(vView);
+			PreferredForm.Instance.RemoveCover(vView);
 			Window.AddSubview(drawingsViewController.View);
 			Window.MakeKeyAndVisible();
 		}

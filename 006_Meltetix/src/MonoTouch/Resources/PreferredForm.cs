@@ -3,9 +3,10 @@ namespace Meltetix.MonoTouch.Resources {
 	using global::MonoTouch.UIKit;
 
 	/// <summary>
-	/// The forms the window takes while the application starts: a cover over the screen (A), a
-	/// note on the background view when the user's files were brought over from an earlier
-	/// version (B), and the end of the start, which takes the cover away (C).
+	/// The forms the window takes while the application starts: a cover over the screen
+	/// (<see cref="CreateCover"/>), a note on the background view when the user's files were
+	/// brought over from an earlier version (<see cref="AddMigrationNote"/>), and the end of the
+	/// start, which takes the cover away (<see cref="RemoveCover"/>).
 	/// </summary>
 	public class PreferredForm {
 		private static readonly PreferredForm instance = new PreferredForm();
@@ -16,16 +17,16 @@ namespace Meltetix.MonoTouch.Resources {
 			get { return instance; }
 		}
 
-		public UIView ParadigmA(RectangleF aFrame) {
+		public UIView CreateCover(RectangleF aFrame) {
 			cover = new UIView(aFrame) { BackgroundColor = UIColor.Black };
 			return cover;
 		}
 
-		public void ParadigmB(UIView aView) {
+		public void AddMigrationNote(UIView aView) {
 			aView.AddSubview(new UILabel(new RectangleF(0, 0, aView.Bounds.Width, 44)) { Text = "Your drawings were brought over from the earlier version." });
 		}
 
-		public void ParadigmC(UIView aView) {
+		public void RemoveCover(UIView aView) {
 			if (cover != null)
 				cover.RemoveFromSuperview();
 			cover = null;
