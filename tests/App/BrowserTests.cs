@@ -259,7 +259,7 @@ namespace Program.Tests.App
             // The program starts and shuts down in a process of its own, with this home's starred
             // list and drawing in a home of its own, and keeps the list; a new start here lists it.
             string vHome = Environment.GetEnvironmentVariable("HOME");
-            string vList = Path.Combine(VFSManager.S.Service.ApplicationSupportPath, "StarredDrawings.txt");
+            string vList = Path.Combine(VFSManager.Instance.Service.ApplicationSupportPath, "StarredDrawings.txt");
             using (var vRestartHome = new TempFolder())
             {
                 foreach (string vPath in new[] { vList, Drawings("B7", vDrawing) })

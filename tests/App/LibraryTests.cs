@@ -23,7 +23,7 @@ namespace Program.Tests.App
     public class LibraryTests : IDisposable
     {
         private static readonly string drawings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents", "Drawings");
-        private static readonly string libraries = VFSManager.S.Service.LibrariesPath;
+        private static readonly string libraries = VFSManager.Instance.Service.LibrariesPath;
         private readonly AppFixture app;
         private readonly LibraryViewController list;
 

@@ -26,7 +26,7 @@ namespace Meltetix.TouchDraw.Chooser
 		/// </summary>
 		public static IEnumerable<RecentFile> RecentlyEditedFiles {
 			get {
-				return VFSManager.S.Service.RecentDrawings.Files.Select ((vFile, vIndex) => new RecentFile { Id = vIndex, Title = vFile.Name, SubPath = vFile.Path });
+				return VFSManager.Instance.Service.RecentDrawings.Files.Select ((vFile, vIndex) => new RecentFile { Id = vIndex, Title = vFile.Name, SubPath = vFile.Path });
 			}
 		}
 	}

@@ -20,7 +20,7 @@ namespace Meltetix.TouchDraw.Chooser.Actions
 		/// </summary>
 		public AddToFavoritesAction()
 		{
-			manager = VFSManager.S.Service.StarredDrawings;
+			manager = VFSManager.Instance.Service.StarredDrawings;
 			supportedExtensions = new List<string> { ".tdd", ".tdb", ".svg" };
 		}
 

@@ -14,7 +14,7 @@ namespace Meltetix.TouchDraw.Chooser.Actions
         public RemoveFromFavoritesAction() 
             : base()
         {
-            manager = VFSManager.S.Service.StarredDrawings;
+            manager = VFSManager.Instance.Service.StarredDrawings;
         }
 
         #region ContextualAction

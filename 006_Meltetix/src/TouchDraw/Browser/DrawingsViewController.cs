@@ -173,7 +173,7 @@ namespace Meltetix.TouchDraw.Browser
 			}
 			if (vDocument == null)
 				return;
-			VFSManager.S.Service.RecentDrawings.FileOpened (aFile);
+			VFSManager.Instance.Service.RecentDrawings.FileOpened (aFile);
 			InvokeOnMainThread (() => {
 				documentHandle = DocumentCache.Open (aFile, vDocument);
 				mvc.CurrentFile = aFile;
@@ -201,7 +201,7 @@ namespace Meltetix.TouchDraw.Browser
 				if (vParameter.Key == "CloudUri")
 					openOnLaunch = vParameter.Value;
 			if (openOnLaunch != null && Meltetix.Common.Network.ServerManager.WasItemReceivedFromInbox (openOnLaunch)) {
-				VFSFile vReceived = VFSManager.S.LocalFileStore.Find (openOnLaunch) ?? new GalviZo.Local.LocalFile (new FileInfo (openOnLaunch), null);
+				VFSFile vReceived = VFSManager.Instance.LocalFileStore.Find (openOnLaunch) ?? new GalviZo.Local.LocalFile (new FileInfo (openOnLaunch), null);
 				importFolderWatcher.FileSelected (vReceived);
 				return;
 			}
@@ -357,7 +357,7 @@ namespace Meltetix.TouchDraw.Browser
 			}
 			// The dock is shown afterwards only when the current detail is the drawing settings
 			// screen.
-			mvc.SelectDirectory (VFSManager.S.LocalFileStore.Root, aShowDockAfter: detailViewController is DrawingDetailViewController);
+			mvc.SelectDirectory (VFSManager.Instance.LocalFileStore.Root, aShowDockAfter: detailViewController is DrawingDetailViewController);
 			mvc.PopViewController (false);
 			// If something is still stacked over the master, it is dismissed and the short delay
 			// lets that animation start before docking.
@@ -427,7 +427,7 @@ namespace Meltetix.TouchDraw.Browser
 			if (detailViewController != null) {
 				detailViewController.DismissViewController (true, null);
 			}
-			mvc.SelectDirectory (VFSManager.S.RecentFileStore.Root);
+			mvc.SelectDirectory (VFSManager.Instance.RecentFileStore.Root);
 			mvc.PopViewController (false);
 			if (mvc.TopViewController != mvc) {
 				mvc.DismissModalViewControllerAnimated (true);
@@ -573,7 +573,7 @@ namespace Meltetix.TouchDraw.Browser
             // The selected file is copied into the chosen folder; a name clash gets a suffix
             // instead of overwriting.
             if (! (mvc.CurrentDirectory is VirtualDirectory)) {
-                VFSDirectory vDirectory = await VFSManager.S.GetFolderDialogAsync (false);
+                VFSDirectory vDirectory = await VFSManager.Instance.GetFolderDialogAsync (false);
                 if (vDirectory != null) {
                     var vFile = vDirectory.CreateChildFileFromFile (mvc.SelectedFile, ConflictOption.CreateNewWithSuffix);
 
@@ -647,7 +647,7 @@ namespace Meltetix.TouchDraw.Browser
             if (CheckIfRootSelected ()) {
                 return;
             }
-            mvc.SelectDirectory (VFSManager.S.StarredFileStore.Root, aUpdateAll: true);
+            mvc.SelectDirectory (VFSManager.Instance.StarredFileStore.Root, aUpdateAll: true);
             mvc.PopViewController (false);
             mvc.SetDocked (true);
         }
@@ -660,7 +660,7 @@ namespace Meltetix.TouchDraw.Browser
             if (buttonInstalled == false || mvc.SelectedFile == null) {
                 return;
             }
-            string vKey = VFSManager.S.Service.StarredDrawings.Files.Contains (mvc.SelectedFile) ? UNSTAR : STAR;
+            string vKey = VFSManager.Instance.Service.StarredDrawings.Files.Contains (mvc.SelectedFile) ? UNSTAR : STAR;
             actions [vKey].PerformAction (mvc.SelectedFile, new ActionParameterList ());
         }
 
@@ -681,7 +681,7 @@ namespace Meltetix.TouchDraw.Browser
             if (! (mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).Editable)) {
                 var lDocumentService = new DocumentService ();
                 DrawingDocument document = (await lDocumentService.Open (mvc.SelectedFile)) as DrawingDocument;
-                var vFile = await VFSManager.S.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
+                var vFile = await VFSManager.Instance.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
                 // A cancelled name prompt returns null and nothing is saved; the document is still
                 // opened before this check.
                 if (vFile != null) {
@@ -727,8 +727,8 @@ namespace Meltetix.TouchDraw.Browser
                     ReceiveMailViewController.IsImageDetail = false;
                     switch (mvc.CurrentDirectory.Children [lIndex].Type) {
                         case VFSDirectory.TYPE: {
-                                VFSManager.S.LocalFileStore.NotifyDirectoryChange (lFile as VFSDirectory);
-                                detailViewController = new DirectoryDetailViewController (this, lFile, VFSManager.S.LocalFileStore, VFSManager.S.LocalFileStore);
+                                VFSManager.Instance.LocalFileStore.NotifyDirectoryChange (lFile as VFSDirectory);
+                                detailViewController = new DirectoryDetailViewController (this, lFile, VFSManager.Instance.LocalFileStore, VFSManager.Instance.LocalFileStore);
                                 break;
                             }
                         case VFSFile.TYPE: {
@@ -785,7 +785,7 @@ namespace Meltetix.TouchDraw.Browser
         {
             openOnLaunch = null;
 
-            VFSFile vFile = VFSManager.S.LocalFileStore.Find (aPath);
+            VFSFile vFile = VFSManager.Instance.LocalFileStore.Find (aPath);
             if (vFile != null) {
                 mvc.SelectDirectory (vFile.Parent, vFile);
                 return;
@@ -796,7 +796,7 @@ namespace Meltetix.TouchDraw.Browser
 
             VFSDirectory vDirectory = null;
             foreach (string vLibraryPath in Common.FileUtil.LibraryStandardDirectories.Values) {
-                vDirectory = VFSManager.S.LocalFileStore.Find (vLibraryPath) as VFSDirectory;
+                vDirectory = VFSManager.Instance.LocalFileStore.Find (vLibraryPath) as VFSDirectory;
                 if (vDirectory != null) {
                     // The index counts every entry before the match; with no match it ends at
                     // Children.Count, which the clamp below keeps.
@@ -824,7 +824,7 @@ namespace Meltetix.TouchDraw.Browser
         {
             // Directories open a detail view instead of the editor.
             if (aFile is VFSDirectory) {
-                ShowDetailViewController (new DirectoryDetailViewController (this, aFile, VFSManager.S.LocalFileStore, VFSManager.S.LocalFileStore), null);
+                ShowDetailViewController (new DirectoryDetailViewController (this, aFile, VFSManager.Instance.LocalFileStore, VFSManager.Instance.LocalFileStore), null);
                 return;
             }
 

@@ -45,7 +45,7 @@ namespace Meltetix.TouchDraw.Browser
 		{
 			parentController = aParentController;
 			directory = originalDirectory = aDirectory;
-			isLocalRootDirectory = aDirectory == VFSManager.S.LocalFileStore.Root;
+			isLocalRootDirectory = aDirectory == VFSManager.Instance.LocalFileStore.Root;
 			Initialize();
 		}
 
@@ -60,7 +60,7 @@ namespace Meltetix.TouchDraw.Browser
 			set
 			{
 				directory = originalDirectory = value;
-				isLocalRootDirectory = value == VFSManager.S.LocalFileStore.Root;
+				isLocalRootDirectory = value == VFSManager.Instance.LocalFileStore.Root;
 				isSearchResults = false;
 				ReloadDirectories();
 			}

@@ -22,7 +22,7 @@ namespace Meltetix.TouchDraw.Browser
 		private int currentIndex = -1;
 		private UIPopoverController popover;
 
-		public MasterViewController (DrawingsViewController aController) : this (aController, new FoldersViewController (aController.DetailViewController, VFSManager.S.LocalFileStore.Root, new UIBarButtonItem [0]))
+		public MasterViewController (DrawingsViewController aController) : this (aController, new FoldersViewController (aController.DetailViewController, VFSManager.Instance.LocalFileStore.Root, new UIBarButtonItem [0]))
 		{
 		}
 
@@ -30,7 +30,7 @@ namespace Meltetix.TouchDraw.Browser
 		{
 			controller = aController;
 			folders = aFolders;
-			currentDirectory = VFSManager.S.LocalFileStore.Root;
+			currentDirectory = VFSManager.Instance.LocalFileStore.Root;
 			aFolders.Title = currentDirectory.Name;
 			menuButton = new UIBarButtonItem ("Menu", UIBarButtonItemStyle.Plain, (aSender, aArgs) => PopViewController (true));
 		}
@@ -169,7 +169,7 @@ namespace Meltetix.TouchDraw.Browser
 			}
 
 			vFile.DeletePreview ();
-			VFSManager.S.Service.RecentDrawings.FileDeleted (vFile);
+			VFSManager.Instance.Service.RecentDrawings.FileDeleted (vFile);
 			return await currentDirectory.Remove (vFile);
 		}
 	}

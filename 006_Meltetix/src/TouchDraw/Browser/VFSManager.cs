@@ -15,7 +15,7 @@ namespace Meltetix.TouchDraw.Browser
 	/// </summary>
 	public class VFSManager
 	{
-		public static readonly VFSManager S = new VFSManager ();
+		public static readonly VFSManager Instance = new VFSManager ();
 
 		private readonly TD1MTVirtualFileSystemService service = new TD1MTVirtualFileSystemService ();
 		private readonly VFSStore localFileStore;

@@ -46,8 +46,8 @@ namespace Meltetix.TouchDraw.Library
 		static EditorLibraryManager()
 		{
 			appContext.AddFigureTypes();
-			Directory.CreateDirectory(VFSManager.S.Service.LibrariesPath);
-			VFSDirectory vDirectory = VFSManager.S.Service.LibrariesDirectory;
+			Directory.CreateDirectory(VFSManager.Instance.Service.LibrariesPath);
+			VFSDirectory vDirectory = VFSManager.Instance.Service.LibrariesDirectory;
 			DocumentService.RegisterLoader(LibraryType, new LibraryDocumentLoader(new XmlFigureLoader(appContext), new XmlFigureSaver(appContext), new VFSStorageService(vDirectory), LibraryType));
 			libraryModel = new FileBasedLibraryModel(LibraryType, new DocumentService(), new XmlFigureSaver(appContext), vDirectory);
 			libraryModel.InitializeAsync();

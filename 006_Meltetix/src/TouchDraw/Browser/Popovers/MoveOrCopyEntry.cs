@@ -29,7 +29,7 @@ namespace Meltetix.TouchDraw.Browser.Popovers
 
         public override UIViewController GetViewController(MTMenuViewController aParent, object aContext)
         {
-            StandardFolderViewController vController = new StandardFolderViewController(VFSManager.S.LocalFileStore.Root, this);
+            StandardFolderViewController vController = new StandardFolderViewController(VFSManager.Instance.LocalFileStore.Root, this);
             vController.SetButtons(new UIBarButtonItem("Move", UIBarButtonItemStyle.Bordered, (aSender, aArgs) => HandleMoveOrCopy(true)),
                                    new UIBarButtonItem("Copy", UIBarButtonItemStyle.Bordered, (aSender, aArgs) => HandleMoveOrCopy(false)));
             controller.FileViewController = vController;
