@@ -60,11 +60,11 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddGroup("blendModes", "Blend Mode", Selected<Blendable>, AddBlendModes);
 			AddGroup("canvas", "Canvas", null, AddCanvas);
 			AddGroup("units", "Units", null, AddUnits);
-			AddGroup("pen", "Pen", null, AddExtraGroup1);
-			AddGroup("layout", "Layout", null, AddExtraGroup2);
-			AddGroup("display", "Display", null, AddExtraGroup3);
-			AddGroup("snapping", "Snapping", null, AddExtraGroup4);
-			AddGroup("handles", "Handles", null, AddExtraGroup5);
+			AddGroup("pen", "Pen", null, AddPen);
+			AddGroup("layout", "Layout", null, AddLayout);
+			AddGroup("display", "Display", null, AddDisplay);
+			AddGroup("snapping", "Snapping", null, AddSnapping);
+			AddGroup("handles", "Handles", null, AddHandles);
 			MenuGroup = info;
 		}
 
@@ -257,26 +257,26 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 		/// <summary>
 		/// The pen: palm rejection, calibration, and whether the calibration is kept.
 		/// </summary>
-		private void AddExtraGroup1(StandardMenuGroup vGroup)
+		private void AddPen(StandardMenuGroup vGroup)
 		{
 			AddToggle(vGroup, "Palm Rejection", new PalmRejectionAction(editor.PenAdapter, TouchDrawView), drawingView);
 			vGroup.AddContextualEntry(drawingView, "Calibrate Pen", new CalibratePenAction(editor.PenAdapter));
 			AddToggle(vGroup, "Remember Calibration", new RemembersCalibrationAction(editor.PenAdapter), drawingView);
 		}
 
-		private void AddExtraGroup2(StandardMenuGroup vGroup)
+		private void AddLayout(StandardMenuGroup vGroup)
 		{
 			AddToggle(vGroup, "Right Handed", new RightHandedAction(editor), drawingView);
 			AddToggle(vGroup, "Use Layers", On(new UseLayersAction(editor)), drawingView);
 		}
 
-		private void AddExtraGroup3(StandardMenuGroup vGroup)
+		private void AddDisplay(StandardMenuGroup vGroup)
 		{
 			AddToggle(vGroup, "Show Adjustment Overlays", On(new ShowOverlayAction(editor)), drawingView);
 			AddToggle(vGroup, "Text While Panning", On(new ShowTextInPanAndZoomAction(TouchDrawView)), drawingView);
 		}
 
-		private void AddExtraGroup4(StandardMenuGroup vGroup)
+		private void AddSnapping(StandardMenuGroup vGroup)
 		{
 			TDDrawingViewDelegate vView = (TDDrawingViewDelegate) drawingView;
 			AddToggle(vGroup, "Snap to Points", new SnapToPointsAction(), drawingView, () => vView.LineConstrainer.Enabled);
@@ -284,7 +284,7 @@ namespace Meltetix.TouchDraw.Editor.Popovers
 			AddToggle(vGroup, "Snap to Shapes", new SnapToShapesAction(), drawingView, () => vView.ShapeConstrainer.Enabled);
 		}
 
-		private void AddExtraGroup5(StandardMenuGroup vGroup)
+		private void AddHandles(StandardMenuGroup vGroup)
 		{
 			TDDrawingViewDelegate vView = (TDDrawingViewDelegate) drawingView;
 			AddToggle(vGroup, "Rotation Handles", new ShowRotationHandlesAction(), drawingView);
