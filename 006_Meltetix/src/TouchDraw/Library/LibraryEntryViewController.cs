@@ -113,7 +113,7 @@ namespace Meltetix.TouchDraw.Library
 		/// </summary>
 		public override void ViewWillDisappear (bool animated)
 		{
-			parent.CurrentLibrary2 = libraryManager.Library;
+			parent.CurrentLibrary = libraryManager.Library;
 			base.ViewWillDisappear (animated);
 		}
 

@@ -100,7 +100,7 @@ namespace Meltetix.TouchDraw.Library
 		/// <summary>
 		/// The library the stencil screen showed last.
 		/// </summary>
-		public LibraryFigure CurrentLibrary2
+		public LibraryFigure CurrentLibrary
 		{
 			get;
 			set;
