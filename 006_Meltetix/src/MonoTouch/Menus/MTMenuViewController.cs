@@ -26,8 +26,8 @@ namespace Meltetix.MonoTouch.Menus {
 		private ContextProvider contextProvider;
 		private bool dynamic = false;
 		private MenuGroup menuGroup;
-		private NSObject obs1;
-		private NSObject obs2;
+		private NSObject keyboardShowObserver;
+		private NSObject keyboardHideObserver;
 		private float popoverWidth;
 		private MTTimer resizeTimer;
 		private bool sizeable;
@@ -248,8 +248,8 @@ namespace Meltetix.MonoTouch.Menus {
 				// ViewWillDisappear.
 				if (menuGroup.Owner == null) {
 					if (sizeable) {
-						obs1 = UIKeyboard.Notifications.ObserveDidShow(KeyboardDidShow);
-						obs2 = UIKeyboard.Notifications.ObserveDidHide(KeyboardDidHide);
+						keyboardShowObserver = UIKeyboard.Notifications.ObserveDidShow(KeyboardDidShow);
+						keyboardHideObserver = UIKeyboard.Notifications.ObserveDidHide(KeyboardDidHide);
 					}
 				} else {
 					MTCustomViewEntry vCustomViewEntry = menuGroup.Owner as MTCustomViewEntry;
@@ -319,13 +319,13 @@ namespace Meltetix.MonoTouch.Menus {
 
 		public override void ViewWillDisappear(bool animated) {
 			// Observers are removed and cleared so that a second disappearance does nothing.
-			if (obs1 != null) {
-				NSNotificationCenter.DefaultCenter.RemoveObserver(obs1);
-				obs1 = null;
+			if (keyboardShowObserver != null) {
+				NSNotificationCenter.DefaultCenter.RemoveObserver(keyboardShowObserver);
+				keyboardShowObserver = null;
 			}
-			if (obs2 != null) {
-				NSNotificationCenter.DefaultCenter.RemoveObserver(obs2);
-				obs2 = null;
+			if (keyboardHideObserver != null) {
+				NSNotificationCenter.DefaultCenter.RemoveObserver(keyboardHideObserver);
+				keyboardHideObserver = null;
 			}
 		}
 

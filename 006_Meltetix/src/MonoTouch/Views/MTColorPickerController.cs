@@ -15,8 +15,8 @@ namespace Meltetix.MonoTouch.Views
         /// Keyboard notification observers; they are kept so they can be removed when the view
         /// disappears.
         /// </summary>
-        private NSObject obs1;
-        private NSObject obs2;
+        private NSObject keyboardShowObserver;
+        private NSObject keyboardHideObserver;
 
         /// <summary>
         /// Timer that delays the resize until the keyboard animation has run.
@@ -89,11 +89,11 @@ namespace Meltetix.MonoTouch.Views
 
         public override void ViewWillDisappear(bool animated)
         {
-            if (obs1 != null)
+            if (keyboardShowObserver != null)
             {
-                NSNotificationCenter.DefaultCenter.RemoveObserver(obs1);
-                NSNotificationCenter.DefaultCenter.RemoveObserver(obs2);
-                obs1 = obs2 = null;
+                NSNotificationCenter.DefaultCenter.RemoveObserver(keyboardShowObserver);
+                NSNotificationCenter.DefaultCenter.RemoveObserver(keyboardHideObserver);
+                keyboardShowObserver = keyboardHideObserver = null;
             }
             if (pickerWillDisappearListeners != null)
             {
@@ -103,10 +103,10 @@ namespace Meltetix.MonoTouch.Views
 
         public override void ViewDidAppear(bool animated)
         {
-            if (obs1 == null)
+            if (keyboardShowObserver == null)
             {
-                obs1 = UIKeyboard.Notifications.ObserveDidShow(KeyboardDidShow);
-                obs2 = UIKeyboard.Notifications.ObserveDidHide(KeyboardDidHide);
+                keyboardShowObserver = UIKeyboard.Notifications.ObserveDidShow(KeyboardDidShow);
+                keyboardHideObserver = UIKeyboard.Notifications.ObserveDidHide(KeyboardDidHide);
             }
         }
 
