@@ -95,7 +95,7 @@ namespace Meltetix.MonoTouch.Views
         /// <summary>
         /// The ring's centre and outer radius, and the square inside the ring.
         /// </summary>
-        private PointF Center0
+        private PointF RingCenter
         {
             get
             {
@@ -116,7 +116,7 @@ namespace Meltetix.MonoTouch.Views
             get
             {
                 float vHalf = (Radius - circleWidth) * 0.7f;
-                return new RectangleF(Center0.X - vHalf, Center0.Y - vHalf, 2 * vHalf, 2 * vHalf);
+                return new RectangleF(RingCenter.X - vHalf, RingCenter.Y - vHalf, 2 * vHalf, 2 * vHalf);
             }
         }
 
@@ -163,7 +163,7 @@ namespace Meltetix.MonoTouch.Views
             {
                 float[] vRgb = ToRgb(vAngle / 360, 1, 1);
                 vContext.SetStrokeColor(vRgb[0], vRgb[1], vRgb[2], 1);
-                vContext.AddArc(Center0.X, Center0.Y, Radius - circleWidth / 2, vAngle * (float) System.Math.PI / 180, (vAngle + degrees) * (float) System.Math.PI / 180, false);
+                vContext.AddArc(RingCenter.X, RingCenter.Y, Radius - circleWidth / 2, vAngle * (float) System.Math.PI / 180, (vAngle + degrees) * (float) System.Math.PI / 180, false);
                 vContext.StrokePath();
             }
             RectangleF vSquare = Square;
@@ -204,7 +204,7 @@ namespace Meltetix.MonoTouch.Views
 
         private float Distance(PointF aPoint)
         {
-            return (float) System.Math.Sqrt((aPoint.X - Center0.X) * (aPoint.X - Center0.X) + (aPoint.Y - Center0.Y) * (aPoint.Y - Center0.Y));
+            return (float) System.Math.Sqrt((aPoint.X - RingCenter.X) * (aPoint.X - RingCenter.X) + (aPoint.Y - RingCenter.Y) * (aPoint.Y - RingCenter.Y));
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace Meltetix.MonoTouch.Views
             PointF vPoint = ((UITouch) aTouches.AnyObject).LocationInView(this);
             if (inRing)
             {
-                h = (float) ((System.Math.Atan2(vPoint.Y - Center0.Y, vPoint.X - Center0.X) / (2 * System.Math.PI) + 1) % 1);
+                h = (float) ((System.Math.Atan2(vPoint.Y - RingCenter.Y, vPoint.X - RingCenter.X) / (2 * System.Math.PI) + 1) % 1);
             }
             else if (inSquare)
             {

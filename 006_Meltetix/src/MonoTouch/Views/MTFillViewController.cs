@@ -166,7 +166,7 @@ namespace Meltetix.MonoTouch.Views
         private void ToggleWidth(object aSource, EventArgs aEventArgs)
         {
             fullSize = !fullSize;
-            new ResizeHelper { vSize = new SizeF(fullSize ? 640 : 320, 640), controller = this }.Resize();
+            new ResizeHelper { size = new SizeF(fullSize ? 640 : 320, 640), controller = this }.Resize();
         }
 
         /// <summary>
@@ -369,7 +369,7 @@ namespace Meltetix.MonoTouch.Views
         /// </summary>
         private sealed class ResizeHelper
         {
-            internal SizeF vSize;
+            internal SizeF size;
             internal MTFillViewController controller;
 
             public ResizeHelper()
@@ -378,10 +378,10 @@ namespace Meltetix.MonoTouch.Views
 
             internal void Resize()
             {
-                controller.PreferredContentSize = vSize;
+                controller.PreferredContentSize = size;
                 if (controller.popover != null)
                 {
-                    controller.popover.PopoverContentSize = vSize;
+                    controller.popover.PopoverContentSize = size;
                 }
             }
         }

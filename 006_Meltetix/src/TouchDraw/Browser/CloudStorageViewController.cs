@@ -22,7 +22,7 @@ namespace Meltetix.TouchDraw.Browser
         private readonly SetCloudUserAction userAction;
         private readonly SetCloudPasswordAction passwordAction;
         private readonly SetCloudUrlAction urlAction;
-        private readonly CreateCloudConnectionAction createWebdavV2Connection;
+        private readonly CreateCloudConnectionAction createConnectionAction;
 
         /// <summary>
         /// The form for the drawings browser: the title, address, user name and password, then
@@ -39,12 +39,12 @@ namespace Meltetix.TouchDraw.Browser
             urlAction = new SetCloudUrlAction();
             userAction = new SetCloudUserAction();
             passwordAction = new SetCloudPasswordAction();
-            createWebdavV2Connection = new CreateCloudConnectionAction();
+            createConnectionAction = new CreateCloudConnectionAction();
             aForm.AddEntry(new EditStringEntry("title", "Title", titleAction) { Hint = "Title" });
             aForm.AddEntry(new EditStringEntry("url", "URL", urlAction) { Hint = "URL" });
             aForm.AddEntry(new EditStringEntry("user", "User Name", userAction) { Hint = "User Name" });
             aForm.AddEntry(new EditStringEntry("password", "Password", passwordAction) { Hint = "Password", Password = true });
-            aForm.AddContextualEntry(context, "Connect", createWebdavV2Connection);
+            aForm.AddContextualEntry(context, "Connect", createConnectionAction);
 
             cancel = new UIBarButtonItem("Cancel", UIBarButtonItemStyle.Bordered, HandleCancel);
             NavigationItem.LeftBarButtonItem = cancel;

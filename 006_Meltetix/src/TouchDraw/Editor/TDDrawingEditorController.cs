@@ -130,7 +130,7 @@ namespace Meltetix.TouchDraw.Editor
 
 		private TextEditorViewController textEditorController;
 
-		private MTToolbarButton vLibraryButton;
+		private MTToolbarButton libraryButton;
 
 		private bool willBeSticky;
 
@@ -225,9 +225,9 @@ namespace Meltetix.TouchDraw.Editor
 				commonController.RegisterButton(vButton);
 			}
 			selectionButton = (MTToolbarButton)editor.SideToolbar.Buttons.First();
-			vLibraryButton = new MTToolbarButton("library", new PushpinIcon());
-			vLibraryButton.TouchUpInside += (aSender, aArgs) => HandleLibraryButtonPressed(vLibraryButton);
-			editor.SideToolbar.AddButton(vLibraryButton);
+			libraryButton = new MTToolbarButton("library", new PushpinIcon());
+			libraryButton.TouchUpInside += (aSender, aArgs) => HandleLibraryButtonPressed(libraryButton);
+			editor.SideToolbar.AddButton(libraryButton);
 			OpenDrawing(document);
 			commonController.SelectDefaultButton();
 		}
@@ -324,7 +324,7 @@ namespace Meltetix.TouchDraw.Editor
 			if (libraryController == null)
 				libraryController = new LibraryViewController(this);
 			UIPopoverController vPopover = PopoverFor("library", libraryController);
-			vPopover.PresentFromRect(vLibraryButton.Frame, editor.SideToolbar, true);
+			vPopover.PresentFromRect(libraryButton.Frame, editor.SideToolbar, true);
 		}
 
 		internal void InsertImageButtonPressed(ToolbarButton aButton)

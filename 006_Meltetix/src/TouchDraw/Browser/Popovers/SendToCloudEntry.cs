@@ -25,7 +25,7 @@ namespace Meltetix.TouchDraw.Browser.Popovers
         /// <summary>
         /// The cell that names a new folder.
         /// </summary>
-        private readonly UITableViewCell mCell = new UITableViewCell(UITableViewCellStyle.Default, null);
+        private readonly UITableViewCell newFolderCell = new UITableViewCell(UITableViewCellStyle.Default, null);
 
         public SendToCloudEntry(DrawingsViewController aController, ShareMoveMenu aParent) : base("sendToCloud", "Send to Cloud")
         {
@@ -33,7 +33,7 @@ namespace Meltetix.TouchDraw.Browser.Popovers
             parent = aParent;
             // The target is first the cloud store the folders are chosen from.
             targetDirectory = VFSAgent.Instance.CloudStorage.ReadRootDirectory();
-            mCell.TextLabel.Text = "New Folder";
+            newFolderCell.TextLabel.Text = "New Folder";
             toolbarItems = new[] {
                 new UIBarButtonItem("New Folder", UIBarButtonItemStyle.Bordered, HandleNewFolder),
                 new UIBarButtonItem("Send", UIBarButtonItemStyle.Bordered, HandleSend)
@@ -99,7 +99,7 @@ namespace Meltetix.TouchDraw.Browser.Popovers
         public void HandleNewFolder(object aSender, System.EventArgs aEventArgs)
         {
             var vController = controller.FileViewController;
-            vController.CreateNewDirectoryAndRefresh(mCell, mCell.TextLabel.Text);
+            vController.CreateNewDirectoryAndRefresh(newFolderCell, newFolderCell.TextLabel.Text);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 	public class AdjustValueOverlay: AbstractOverlayView
 	{
 		private UILabel label;
-		private AbstractIncrementAndEditOverlay xAdjuster;
+		private AbstractIncrementAndEditOverlay adjuster;
 
 		/// <summary>
 		/// Built for one adjustable value: its action, increment source and increment type.
@@ -48,19 +48,19 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 
 		public override void LayoutSubviews()
 		{
-			xAdjuster.Frame = new RectangleF(0, label.Frame.Bottom, xAdjuster.Frame.Width, xAdjuster.Frame.Height);
+			adjuster.Frame = new RectangleF(0, label.Frame.Bottom, adjuster.Frame.Width, adjuster.Frame.Height);
 		}
 
 		protected void Initialize(Meltetix.Actions.ValueAction<float> aAction1, Func<float> aIncrement1,
 		                          IncrementType aType1)
 		{
-			xAdjuster = new IncrementAndEditFloatOverlay(aAction1, aIncrement1, aType1);
-			AddIfNotPresent(xAdjuster);
+			adjuster = new IncrementAndEditFloatOverlay(aAction1, aIncrement1, aType1);
+			AddIfNotPresent(adjuster);
 		}
 
 		public void Update(object context)
 		{
-			xAdjuster.Update(((DrawingsViewController) MonoTouch.AppContext.Instance.RootController).TouchDrawView);
+			adjuster.Update(((DrawingsViewController) MonoTouch.AppContext.Instance.RootController).TouchDrawView);
 		}
 
 		/// <summary>
@@ -68,8 +68,8 @@ namespace Meltetix.TouchDraw.Editor.Overlays
 		/// </summary>
 		public void EnsureResigned()
 		{
-			if (xAdjuster != null)
-				xAdjuster.EnsureResigned();
+			if (adjuster != null)
+				adjuster.EnsureResigned();
 		}
 	}
 }
