@@ -33,7 +33,7 @@ namespace Meltetix.MonoTouch.App {
 								// Skips the marker and one more character: "CLOUDURI" is 8
 								// characters, so +9 also drops the separator after it.
 								string vCloudUri = value.Substring(value.IndexOf("CLOUDURI") + 9);
-								object vCloudServiceType = CloudServiceConstants(vCloudUri);
+								object vCloudServiceType = CloudServiceTypeOf(vCloudUri);
 
 								
 								// When no cloud service matches, the URI is taken to be a local
@@ -133,7 +133,7 @@ namespace Meltetix.MonoTouch.App {
 		/// The type of the cloud service a cloud URI names after ";#" (";#webdav"), or null for a URI
 		/// that names none.
 		/// </summary>
-		private static object CloudServiceConstants(string aCloudUri) {
+		private static object CloudServiceTypeOf(string aCloudUri) {
 			int vMarker = aCloudUri.LastIndexOf(";#");
 			return (vMarker < 0) ? null : aCloudUri.Substring(vMarker + 2);
 		}

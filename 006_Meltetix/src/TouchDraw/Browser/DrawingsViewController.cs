@@ -153,7 +153,7 @@ namespace Meltetix.TouchDraw.Browser
 		/// True (and nothing changes) while the browser cannot switch what it shows: while the
 		/// editor is open.
 		/// </summary>
-		private bool CheckIfRootSelected ()
+		private bool IsEditorOpen ()
 		{
 			return editorOpen;
 		}
@@ -348,7 +348,7 @@ namespace Meltetix.TouchDraw.Browser
 		/// </summary>
 		public async void HandleLocal (object sender, EventArgs e)
 		{
-			if (CheckIfRootSelected ()) {
+			if (IsEditorOpen ()) {
 				return;
 			}
 			Meltetix.Common.DebugLog.DebugWriteLine ("handle local");
@@ -375,7 +375,7 @@ namespace Meltetix.TouchDraw.Browser
 		/// </summary>
 		public async void HandleCloud (object sender, EventArgs e)
 		{
-			if (CheckIfRootSelected ()) {
+			if (IsEditorOpen ()) {
 				return;
 			}
 
@@ -419,7 +419,7 @@ namespace Meltetix.TouchDraw.Browser
 		/// </summary>
 		public async void HandleRecent (object sender, EventArgs e)
 		{
-			if (CheckIfRootSelected ()) {
+			if (IsEditorOpen ()) {
 				return;
 			}
 
@@ -442,7 +442,7 @@ namespace Meltetix.TouchDraw.Browser
 		/// </summary>
 		public void HandleNewFolder (object sender, EventArgs e)
 		{
-			if (CheckIfRootSelected ()) {
+			if (IsEditorOpen ()) {
 				return;
 			}
 
@@ -644,7 +644,7 @@ namespace Meltetix.TouchDraw.Browser
         /// </summary>
         public void HandleStarred (object sender, EventArgs e)
         {
-            if (CheckIfRootSelected ()) {
+            if (IsEditorOpen ()) {
                 return;
             }
             mvc.SelectDirectory (VFSManager.Instance.StarredFileStore.Root, aUpdateAll: true);

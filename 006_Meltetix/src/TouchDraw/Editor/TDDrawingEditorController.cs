@@ -421,11 +421,11 @@ namespace Meltetix.TouchDraw.Editor
 		{
 			switch (buttonIndex) {
 			case 1:
-				SaveInNewThread();
+				SaveAndGoBack();
 				break;
 			case 2:
 				saveAsNew = true;
-				SaveInNewThread();
+				SaveAndGoBack();
 				break;
 			case 3:
 				HandleDiscardChanges(this, EventArgs.Empty);
@@ -446,13 +446,13 @@ namespace Meltetix.TouchDraw.Editor
 		/// <summary>
 		/// Async void: exceptions thrown after an await are not seen by the caller.
 		/// </summary>
-		private async void SaveInNewThread()
+		private async void SaveAndGoBack()
 		{
 			await SaveAsync();
 			DoBack();
 		}
 
-		private async void SaveOnlyInNewThread()
+		private async void SaveInBackground()
 		{
 			await SaveAsync();
 		}
@@ -701,7 +701,7 @@ namespace Meltetix.TouchDraw.Editor
 
 		public void HandleSave(object aSender, EventArgs aEventArgs)
 		{
-			SaveOnlyInNewThread();
+			SaveInBackground();
 		}
 
 		/// <summary>
