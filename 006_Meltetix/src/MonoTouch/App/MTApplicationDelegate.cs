@@ -153,13 +153,13 @@ namespace Meltetix.MonoTouch.App {
 				#region Sleep for 24 hours or until we finish needing to detect crashes any more
 				// 24.5 is cast to int, so the loop lasts at most 24 hours (86,400 one-second
 				// sleeps), ending early once the crash handler is disabled.
-				double vHoursReallyWhy = 24.5;
+				double vHours = 24.5;
 
-				int vNumberOfSecondsToBeTurnedIntoMilliseconds = (int) new TimeSpan((int) vHoursReallyWhy, 0, 0).TotalSeconds;
+				int vSeconds = (int) new TimeSpan((int) vHours, 0, 0).TotalSeconds;
 
 				Thread.Start(delegate
 				{
-					for (int vLoop = 0; ((vLoop < vNumberOfSecondsToBeTurnedIntoMilliseconds) && WatchdogApplication.Application.IsCrashHandlerEnabled); vLoop++) {
+					for (int vLoop = 0; ((vLoop < vSeconds) && WatchdogApplication.Application.IsCrashHandlerEnabled); vLoop++) {
 						Thread.Sleep(1000);
 					}
 				});
@@ -192,10 +192,10 @@ namespace Meltetix.MonoTouch.App {
 					MainThread.Execute(() => {
 						#region Try to display a designated view controller
 						try {
-							string vC = MTSplashViewController.BackgroundThreadFailureViewController;
+							string vTypeName = MTSplashViewController.BackgroundThreadFailureViewController;
 							// The failure controller is created by reflection from a type name; if
 							// that fails, a plain splash controller is used.
-							controller = (MTSplashViewController)Type.GetType(vC).InvokeMember(null, BindingFlags.CreateInstance, null, null, new object[] { });
+							controller = (MTSplashViewController)Type.GetType(vTypeName).InvokeMember(null, BindingFlags.CreateInstance, null, null, new object[] { });
 						} catch (Exception vEx2) {
 							Debug.WriteLine("Unable to load designated background thread failure view controller");
 							controller = new MTSplashViewController();
@@ -231,10 +231,10 @@ namespace Meltetix.MonoTouch.App {
 
 			#region Try to load the designated splash view controller
 			try {
-				string vC = MTSplashViewController.SplashViewController;
+				string vTypeName = MTSplashViewController.SplashViewController;
 				// If the type cannot be found, GetType returns null and the call throws; the catch
 				// leaves controller null, and it is filled in below.
-				controller = (MTSplashViewController)Type.GetType(vC).InvokeMember(null, BindingFlags.CreateInstance, null, null, new object[] { });
+				controller = (MTSplashViewController)Type.GetType(vTypeName).InvokeMember(null, BindingFlags.CreateInstance, null, null, new object[] { });
 			} catch (Exception) {
 				Debug.WriteLine("Unable to create the designated splahs view controller");
 			}

@@ -24,8 +24,8 @@ namespace Meltetix.TouchDraw.Browser
 			{
 				// The text field is the one HandleNewFolder adds to the alert. A folder with an empty
 				// name would be the folder itself, so none is made.
-				UITextField lTextField= alertView.Subviews[0] as UITextField;
-				await controller.MasterViewController.CurrentDirectory.CreateDirectoryAsync(lTextField.Text);
+				UITextField vTextField= alertView.Subviews[0] as UITextField;
+				await controller.MasterViewController.CurrentDirectory.CreateDirectoryAsync(vTextField.Text);
 				controller.CancelCreateDirectory ();
 			}
 		}

@@ -400,8 +400,8 @@ namespace Meltetix.TouchDraw.Browser
 			}
 			if (csvc.State == CloudStorageState.Dropbox) {
 				var lDropboxVC = new Meltetix.TouchDraw.CloudStorage.DropboxWebViewController ();
-				var lTDVC = UIApplication.SharedApplication.KeyWindow.RootViewController;
-				lTDVC.PresentViewController (lDropboxVC, true, null);
+				var vRootController = UIApplication.SharedApplication.KeyWindow.RootViewController;
+				vRootController.PresentViewController (lDropboxVC, true, null);
 
 			} else {
 				// The connections are shown under the form; its Menu button goes back to them.
@@ -837,8 +837,8 @@ namespace Meltetix.TouchDraw.Browser
         /// </summary>
         public void DismissAllPopovers (bool aAnimated)
         {
-            foreach (string aKey in popoverControllers.Keys) {
-                var vPopover = popoverControllers [aKey];
+            foreach (string vKey in popoverControllers.Keys) {
+                var vPopover = popoverControllers [vKey];
                 if (vPopover != null) {
                     vPopover.Dismiss (aAnimated);
                 }
@@ -847,9 +847,9 @@ namespace Meltetix.TouchDraw.Browser
 
         private void DismissAllPopoversExcluding (string aName, bool aAnimated)
         {
-            foreach (string aKey in popoverControllers.Keys) {
-                if (aKey != aName) {
-                    var vPopover = popoverControllers [aKey];
+            foreach (string vKey in popoverControllers.Keys) {
+                if (vKey != aName) {
+                    var vPopover = popoverControllers [vKey];
                     if (vPopover != null) {
                         vPopover.Dismiss (aAnimated);
                     }

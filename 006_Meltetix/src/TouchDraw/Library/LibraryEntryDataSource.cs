@@ -75,12 +75,12 @@ namespace Meltetix.TouchDraw.Library
 			if (destinationIndexPath.Compare(sourceIndexPath) == 0)
 				return;
 
-			using (UndoContext unt = new UndoContext(MenuTags.EDITOR_UNDO))
+			using (UndoContext vUndoContext = new UndoContext(MenuTags.EDITOR_UNDO))
 			{
                 await libraryManager.MoveFigure(sourceIndexPath.Row, destinationIndexPath.Row);
                 await libraryManager.SelectFigure(destinationIndexPath.Row);
 
-				unt.SetEditedFlags(DirtyEntry.EDITED_OBJECT);
+				vUndoContext.SetEditedFlags(DirtyEntry.EDITED_OBJECT);
 			}
 		}
 
@@ -89,14 +89,14 @@ namespace Meltetix.TouchDraw.Library
 			switch (editingStyle)
 			{
 				case UITableViewCellEditingStyle.Delete :
-					using (UndoContext unt = new UndoContext(MenuTags.EDITOR_UNDO))
+					using (UndoContext vUndoContext = new UndoContext(MenuTags.EDITOR_UNDO))
 					{
 						// The table row is removed and the edit flagged only when the manager
 						// confirms the removal.
 						if (await libraryManager.RemoveFigure (indexPath.Row))
 						{
 							tableView.DeleteRows (new NSIndexPath[] { indexPath }, UITableViewRowAnimation.Bottom);
-							unt.SetEditedFlags (DirtyEntry.EDITED_OBJECT);
+							vUndoContext.SetEditedFlags (DirtyEntry.EDITED_OBJECT);
 						}
 
 						// When the current index now equals the count, it is stepped back by one

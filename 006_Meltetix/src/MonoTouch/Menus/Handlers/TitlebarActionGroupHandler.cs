@@ -25,7 +25,7 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 		public override void FormatCell(ContextProvider aContextProvider, UITableView aTableView, UITableViewCell aCell, MenuEntry aEntry) {
 			var vGroup = (ContextualMenuGroup)aEntry;
 			MTMenuViewController childController = null;
-			MTMenuViewController aController = null;
+			MTMenuViewController vController = null;
 
 			EventHandler vOnTouchUpEvent = null;
 			// Declared before it is assigned so the handler can unhook itself from the button.
@@ -40,8 +40,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 						}
 
 						// The controller registered for this entry, if any, is popped.
-						if (entryToController.TryGetValue(vGroup, out aController)) {
-							aController.NavigationController.PopViewControllerAnimated(true);
+						if (entryToController.TryGetValue(vGroup, out vController)) {
+							vController.NavigationController.PopViewControllerAnimated(true);
 						}
 					}
 				} catch (Exception e) {
@@ -80,17 +80,17 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 			}
 		}
 
-		public static void RegisterButton(UIBarButtonItem vButton, MenuEntry vEntry) {
+		public static void RegisterButton(UIBarButtonItem aButton, MenuEntry aEntry) {
 			// Registering the same entry or button again replaces its mapping in both directions.
-			entryToView[vEntry] = vButton;
-			viewToEntry[vButton] = vEntry;
+			entryToView[aEntry] = aButton;
+			viewToEntry[aButton] = aEntry;
 		}
 
-		public static void DeregisterButton(UIBarButtonItem vButton) {
+		public static void DeregisterButton(UIBarButtonItem aButton) {
 			MenuEntry vEntry;
 			// Unknown buttons are ignored.
-			if (viewToEntry.TryGetValue(vButton, out vEntry)) {
-				viewToEntry.Remove(vButton);
+			if (viewToEntry.TryGetValue(aButton, out vEntry)) {
+				viewToEntry.Remove(aButton);
 				entryToView.Remove(vEntry);
 			}
 		}
