@@ -7,7 +7,6 @@ using Meltetix.TouchDraw.Editor.Views;
 using MonoTouch.UIKit;
 using Meltetix.TouchDraw.Editor.Toolbar;
 using MonoTouch.CoreGraphics;
-using MapRect = System.Drawing.RectangleF;
 
 
 namespace Meltetix.TouchDraw.Editor.Views
@@ -157,18 +156,18 @@ namespace Meltetix.TouchDraw.Editor.Views
                 {
                     // Selected gets a bar reaching 5 points above the inset top and 8 high; with
                     // Top 1 it starts at -4, rounded to screen scale.
-                    Dot.Get(Selected_COLOR1, Selected_COLOR2).Draw (aContext, new MapRect(aRect.Left + vBuffer, UIScreen.MainScreen.RoundToScreenScale(aRect.Top - 5), 
+                    Dot.Get(Selected_COLOR1, Selected_COLOR2).Draw (aContext, new RectangleF(aRect.Left + vBuffer, UIScreen.MainScreen.RoundToScreenScale(aRect.Top - 5), 
                                                                                     aRect.Width - (vBuffer * 2), 5 + vBuffer));
                 }
                 if (state == ToolbarButtonState.StickyPressed)
                 {
                     // Sticky states get a taller bar reaching 9 points above the top, 13 high.
-                    Dot.PRESSED.Draw (aContext, new MapRect(aRect.Left +(vBuffer), UIScreen.MainScreen.RoundToScreenScale(aRect.Top - ((3 * vBuffer))), 
+                    Dot.PRESSED.Draw (aContext, new RectangleF(aRect.Left +(vBuffer), UIScreen.MainScreen.RoundToScreenScale(aRect.Top - ((3 * vBuffer))), 
                                                                                     aRect.Width - (vBuffer * 2), 4 + (vBuffer * 3)));
                 }
                 if (state == ToolbarButtonState.Sticky)
                 {
-                    Dot.STICKY.Draw (aContext, new MapRect(aRect.Left +(vBuffer), UIScreen.MainScreen.RoundToScreenScale(aRect.Top - ((3 * vBuffer))), 
+                    Dot.STICKY.Draw (aContext, new RectangleF(aRect.Left +(vBuffer), UIScreen.MainScreen.RoundToScreenScale(aRect.Top - ((3 * vBuffer))), 
                                                                                         aRect.Width - (vBuffer * 2), 4 + (vBuffer * 3)));
                 }
             }
@@ -193,14 +192,14 @@ namespace Meltetix.TouchDraw.Editor.Views
                 // appears to shift by one point.
                 if (pressed)
                 {
-                    MapRect vRect = new MapRect (aRect.Left + (aRect.Width - vImageWidth) / 2, aRect.Top + (aRect.Height - vImageHeight) / 2, vImageWidth + 2, vImageHeight + 2);
+                    RectangleF vRect = new RectangleF (aRect.Left + (aRect.Width - vImageWidth) / 2, aRect.Top + (aRect.Height - vImageHeight) / 2, vImageWidth + 2, vImageHeight + 2);
                     UIScreen.MainScreen.RoundToScreenScale (ref vRect);
 
                     vImage.Draw (new RectangleF (vRect.X - 0.5f, vRect.Y - 0.5f, vRect.Width, vRect.Height));
                 }
                 else
                 {
-                    MapRect vRect = new MapRect (aRect.Left + (aRect.Width - vImageWidth) / 2, aRect.Top + (aRect.Height - vImageHeight) / 2, vImageWidth, vImageHeight);
+                    RectangleF vRect = new RectangleF (aRect.Left + (aRect.Width - vImageWidth) / 2, aRect.Top + (aRect.Height - vImageHeight) / 2, vImageWidth, vImageHeight);
                     UIScreen.MainScreen.RoundToScreenScale (ref vRect);
 
                     vImage.Draw(new RectangleF (vRect.X + 0.5f, vRect.Y + 0.5f, vRect.Width, vRect.Height));
