@@ -33,8 +33,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 
 			// Keyboard and autocorrection types are both read from the entry's enum type.
 			UITextField vField = new UITextField(new RectangleF(0.0f, 0.0f, 200.0f, 32.0f)) {
-				KeyboardType = (UIKeyboardType) ValueActions.GetEnum<UIKeyboardType>(vEntry.EnumType),
-				AutocorrectionType = (UITextAutocorrectionType) ValueActions.GetEnum<UITextAutocorrectionType>(vEntry.EnumType),
+				KeyboardType = ValueActions.GetEnum<UIKeyboardType>(vEntry.EnumType),
+				AutocorrectionType = ValueActions.GetEnum<UITextAutocorrectionType>(vEntry.EnumType),
 				SecureTextEntry = vEntry.Password,
 				Placeholder = vEntry.Hint,
 				Text = vEntry.GetStringValue(aContextProvider),

@@ -33,8 +33,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 			EditTextEntry vEntry = (EditTextEntry) aEntry;
 
 			UITextView vText = new UITextView(new RectangleF(0.0f, 0.0f, 232.0f, 104.0f)) {
-				KeyboardType = (UIKeyboardType) ValueActions.GetEnum<UIKeyboardType>(vEntry.EnumType),
-				AutocorrectionType = (UITextAutocorrectionType) ValueActions.GetEnum<UITextAutocorrectionType>(vEntry.EnumType),
+				KeyboardType = ValueActions.GetEnum<UIKeyboardType>(vEntry.EnumType),
+				AutocorrectionType = ValueActions.GetEnum<UITextAutocorrectionType>(vEntry.EnumType),
 				SecureTextEntry = vEntry.Password,
 				Text = vEntry.GetStringValue(aContextProvider),
 				Font = ResourceCache.EditFont,

@@ -69,7 +69,7 @@ namespace Meltetix.TouchDraw.Editor.Layers
 		/// </summary>
 		private void Run(ContextualAction aAction)
 		{
-			if (((ContextSensitive) aAction).GetEnabled(drawingView))
+			if (aAction.GetEnabled(drawingView))
 			{
 				aAction.Invoke(drawingView);
 				drawingView.InvalidateForeground();
