@@ -160,20 +160,16 @@ namespace Meltetix.TouchDraw
 		
 		private async Task<VFSFile> CreateFileAsyncInner (String aTemplateSource, String aFirstPageFileTitle)
 		{
-			String vTemplateData = aTemplateSource;
 			// if specified template had no template value, load designated template
-			if (vTemplateData == null)
+			if (aTemplateSource == null)
 				return null;
 			
 			// The page title is set again after reading so the first page always carries the given
 			// name.
-			Drawing vDrawing = await DrawingReader.GetDrawingAsync (vTemplateData, aFirstPageFileTitle, true, DEFAULT_UNITSYSTEM);
+			Drawing vDrawing = await DrawingReader.GetDrawingAsync (aTemplateSource, aFirstPageFileTitle, true, DEFAULT_UNITSYSTEM);
 			vDrawing.PageTitle = aFirstPageFileTitle;
 				
-			VFSFile vFile = CreateFile (vDrawing);
-			
-			return vFile;
-			
+			return CreateFile (vDrawing);
 		}
 		
 		public VFSFile CreateNewFile (UnitSystem aSystem, UnitType aSize, int w, int h)

@@ -48,9 +48,7 @@ namespace Meltetix.TouchDraw
 		public static VFSDirectory VirtualDocumentsDirectory {
 		get {
 				if (documentsDirectory == null) {
-					DirectoryInfo docDir = DocumentsDirectory;
-					
-					VFSDirectory vDir = VFSDirectory.CreateRoot ("User", docDir);
+					VFSDirectory vDir = VFSDirectory.CreateRoot ("User", DocumentsDirectory);
 					vDir.CanUserEditDirectory = true;
 					vDir.CanUserDelete = true;
 
@@ -131,8 +129,7 @@ namespace Meltetix.TouchDraw
 		/// </summary>
 		public static DirectoryInfo DocumentsDirectory {
 			get {
-				DirectoryInfo docDir = new DirectoryInfo (DocumentsDirectoryPath);
-				return docDir;
+				return new DirectoryInfo (DocumentsDirectoryPath);
 			}
 		}
 		
@@ -156,22 +153,19 @@ namespace Meltetix.TouchDraw
 		
 		public static DirectoryInfo LegacyPreviewDirectory {
 			get {
-				DirectoryInfo previewDir = new DirectoryInfo (legacyPreviewDirectoryPath);
-				return previewDir;
+				return new DirectoryInfo (legacyPreviewDirectoryPath);
 			}
 		}
 		
 		public static DirectoryInfo PreviewDirectory {
 			get {
-				DirectoryInfo previewDir = new DirectoryInfo (previewDirectoryPath);
-				return previewDir;
+				return new DirectoryInfo (previewDirectoryPath);
 			}
 		}
 		
 		public static DirectoryInfo TempDirectory {
 			get {
-				DirectoryInfo docDir = new DirectoryInfo (TempDirectoryPath);
-				return docDir;
+				return new DirectoryInfo (TempDirectoryPath);
 			}
 		}
 		

@@ -300,11 +300,10 @@ namespace Meltetix.MonoTouch.App {
 				#region Initialize the main application
 				Debug.WriteLine("Watchdog complete.  Starting on main thread initialization (only if we cleanlyh shutdown)...");
 				try {
-					UIViewController vOldController = CurrentController;
 					// Main-thread initialization runs inside a modal clean-start view shown over
 					// the current controller; if there is no current controller, this throws and
 					// the error is shown on the splash.
-					vOldController.PresentModalViewController(new MTCleanStartTaskView(() => InitializeOnMainThread()), false);
+					CurrentController.PresentModalViewController(new MTCleanStartTaskView(() => InitializeOnMainThread()), false);
 				} catch (Exception vEx) {
 					Debug.WriteLine("Unable to initialize the main thread because of a crash in the foreground thread initialization");
 					Debug.WriteLine("Received the following exception:\r\n" + vEx);

@@ -679,8 +679,7 @@ namespace Meltetix.TouchDraw.Browser
                 return;
             }
             if (! (mvc.CurrentDirectory is VirtualDirectory) || (mvc.CurrentDirectory is VirtualDirectory && (mvc.CurrentDirectory as VirtualDirectory).Editable)) {
-                var lDocumentService = new DocumentService ();
-                DrawingDocument document = (await lDocumentService.Open (mvc.SelectedFile)) as DrawingDocument;
+                DrawingDocument document = (await new DocumentService ().Open (mvc.SelectedFile)) as DrawingDocument;
                 var vFile = await VFSManager.Instance.AskforNewFileName (mvc.SelectedFile, mvc.SelectedFile.Parent);
                 // A cancelled name prompt returns null and nothing is saved; the document is still
                 // opened before this check.

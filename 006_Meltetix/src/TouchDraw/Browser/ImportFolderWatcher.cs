@@ -47,13 +47,11 @@ namespace Meltetix.TouchDraw.Browser
 			if (vDirectory == null) {
 				return;
 			}
-			DocumentService vService = new DocumentService ();
-			EWDocument vDocument = await vService.Open (aFile);
+			EWDocument vDocument = await new DocumentService ().Open (aFile);
 			// Image documents trigger a move into the editor library as well, before the copy is
 			// saved.
 			if (vDocument is Meltetix.TouchDraw.Library.ImageDocument) {
-				Library.EditorLibraryManager vManager = new Meltetix.TouchDraw.Library.EditorLibraryManager ();
-				await vManager.ForceMoveToLibrary (vDocument);
+				await new Meltetix.TouchDraw.Library.EditorLibraryManager ().ForceMoveToLibrary (vDocument);
 			}
 			// Saved as a drawing file (.tdd) unless it is one (.tdb, .tdd) already.
 			string vName = (aFile.Extension == ".tdb" || aFile.Extension == ".tdd") ? aFile.Name : System.IO.Path.ChangeExtension (aFile.Name, ".tdd");

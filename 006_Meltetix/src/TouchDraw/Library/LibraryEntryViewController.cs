@@ -131,8 +131,7 @@ namespace Meltetix.TouchDraw.Library
 		protected void SendViaEmail (string aName, string aMimeType, NSData aData, string aSuffix)
 		{
 			if (!MFMailComposeViewController.CanSendMail) {
-				UIAlertView alert = new UIAlertView (Strings.EmailSettings, Strings.ConnectPhone, null, Strings.OK, null);
-				alert.Show ();
+				new UIAlertView (Strings.EmailSettings, Strings.ConnectPhone, null, Strings.OK, null).Show ();
 			}
 			else {
 				// The composer is kept in a field until it is dismissed, so it stays alive while
@@ -162,8 +161,7 @@ namespace Meltetix.TouchDraw.Library
 				break;
 
 			case MFMailComposeResult.Failed :
-				var alert = new UIAlertView (Strings.FailedResult, Strings.EmailFailed, null, Strings.OK, null);
-				alert.Show ();
+				new UIAlertView (Strings.FailedResult, Strings.EmailFailed, null, Strings.OK, null).Show ();
 				break;
 
 			case MFMailComposeResult.Saved :

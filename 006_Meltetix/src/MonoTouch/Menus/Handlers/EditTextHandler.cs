@@ -112,8 +112,7 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 								// not interrupted.
 								MainThread.Execute(() =>
 								{
-									SlideOutMessageView vCenterOnScreenMessageView = new SlideOutMessageView(CommonUtils.Format("Unable to set value on menu entry " + (vEntry).Name + ".\n" + vE));
-									vCenterOnScreenMessageView.Show(aTextView);
+									new SlideOutMessageView(CommonUtils.Format("Unable to set value on menu entry " + (vEntry).Name + ".\n" + vE)).Show(aTextView);
 								});
 							}
 						}

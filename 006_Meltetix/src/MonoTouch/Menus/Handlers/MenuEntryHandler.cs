@@ -24,9 +24,8 @@ namespace Meltetix.MonoTouch.Menus.Handlers {
 		/// </summary>
 		public async void ExecuteActionInBackground(MenuEntry aEntry) {
 			using (NSObject.CreateAutoreleasePool()) {
-				MenuEntry vEntry = aEntry;
 				try {
-					await Task.Run(vEntry.Action);
+					await Task.Run(aEntry.Action);
 				} catch (Exception e) {
 					LogManager.EWLogging.warning("Unable to perform background action: " + e);
 					MainThread.Execute(() => {

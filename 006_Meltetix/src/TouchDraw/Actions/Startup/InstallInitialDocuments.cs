@@ -36,11 +36,10 @@ namespace Meltetix.TouchDraw.Actions.Startup
 		
 		private static void CopyFiles (string aSourceDirectory, string aTargetDirectory)
 		{
-			string vResourceDocuments = aSourceDirectory;
 			Directory.CreateDirectory (aTargetDirectory);
 
 			// Only top-level .json files are copied; subfolders are ignored.
-			string[] vTemplates = Directory.GetFiles (vResourceDocuments, "*.json");
+			string[] vTemplates = Directory.GetFiles (aSourceDirectory, "*.json");
 			foreach (string vTemplate in vTemplates) {
 				System.IO.FileInfo vSourceFile = new System.IO.FileInfo (vTemplate);
 				string vTargetPath = Path.Combine (aTargetDirectory, vSourceFile.Name);

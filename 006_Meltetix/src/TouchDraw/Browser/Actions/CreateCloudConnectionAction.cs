@@ -45,11 +45,9 @@ namespace Meltetix.TouchDraw.Browser.Actions
 
                 return;
             }
-            var vDrawing = VFSAgent.Instance.CloudStorage;
-
             // Values are read from CloudContext when the root is added; CloudContext is not
             // cleared afterwards.
-            vDrawing.AddRootDirectory(CloudContext.URL, CloudContext.Title, CloudContext.User, CloudContext.Password);
+            VFSAgent.Instance.CloudStorage.AddRootDirectory(CloudContext.URL, CloudContext.Title, CloudContext.User, CloudContext.Password);
             context.HandleCloudSyncRefresh(null);
         }
     }

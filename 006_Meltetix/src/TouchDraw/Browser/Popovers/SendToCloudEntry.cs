@@ -74,8 +74,7 @@ namespace Meltetix.TouchDraw.Browser.Popovers
 
         public override bool Enabled {
             get {
-                var bOk = targetDirectory != null;
-                return bOk;
+                return targetDirectory != null;
             }
         }
 
@@ -98,8 +97,7 @@ namespace Meltetix.TouchDraw.Browser.Popovers
 
         public void HandleNewFolder(object aSender, System.EventArgs aEventArgs)
         {
-            var vController = controller.FileViewController;
-            vController.CreateNewDirectoryAndRefresh(newFolderCell, newFolderCell.TextLabel.Text);
+            controller.FileViewController.CreateNewDirectoryAndRefresh(newFolderCell, newFolderCell.TextLabel.Text);
         }
 
         /// <summary>
