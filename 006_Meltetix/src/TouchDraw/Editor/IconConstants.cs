@@ -15,15 +15,15 @@ namespace Meltetix.TouchDraw.Editor
 		
 		public static readonly EWColor BORDER_COLOR = EWColor.FromArgb(-11658793);
 
-		public static readonly EWColor vColor1 = EWColor.FromArgb(232,232,232);
-		public static readonly EWColor vColor2 = EWColor.FromArgb(144, 145, 153);
+		public static readonly EWColor GRADIENT_START_COLOR = EWColor.FromArgb(232,232,232);
+		public static readonly EWColor FILL_COLOR = EWColor.FromArgb(144, 145, 153);
 		
 		/// <summary>
 		/// The gradient runs vertically from top centre to bottom centre of the icon box, for
 		/// example from (12, 0) to (12, 24).
 		/// </summary>
-		public static readonly PointF location1 = new PointF(WIDTH/2, 0);
-		public static readonly PointF location2 = new PointF(WIDTH/2, HEIGHT);
+		public static readonly PointF GRADIENT_START = new PointF(WIDTH/2, 0);
+		public static readonly PointF GRADIENT_END = new PointF(WIDTH/2, HEIGHT);
 		
 		public static readonly EWColor SELECTED_COLOR = EWColor.FromArgb(80, 82, 97);	
 		public static readonly EWColor PRESSED_COLOR = EWColor.FromArgb(255, 118, 24);	
@@ -32,16 +32,16 @@ namespace Meltetix.TouchDraw.Editor
 		/// CGGradient wants float components in 0 to 1, so each byte channel is divided by 255,
 		/// four floats per colour stop.
 		/// </summary>
-		public static readonly float[] vGradientColors = new float[] {
-				vColor1.R/255f, vColor1.G/255f, vColor1.B/255f, vColor1.A/255f,
-				vColor2.R/255f, vColor2.G/255f, vColor2.B/255f, vColor2.A/255f
+		public static readonly float[] GRADIENT_COLORS = new float[] {
+				GRADIENT_START_COLOR.R/255f, GRADIENT_START_COLOR.G/255f, GRADIENT_START_COLOR.B/255f, GRADIENT_START_COLOR.A/255f,
+				FILL_COLOR.R/255f, FILL_COLOR.G/255f, FILL_COLOR.B/255f, FILL_COLOR.A/255f
 			}; 	
 		/// <summary>
 		/// One location per colour stop, so this array must stay the same length as the number of
-		/// colours in vGradientColors.
+		/// colours in GRADIENT_COLORS.
 		/// </summary>
-		public static readonly float[] vGradientLocations = new float[] {0.0f, 1.0f}; 	
-		public static readonly CGGradient vGradient = new CGGradient(CGColorSpace.CreateDeviceRGB(), vGradientColors, vGradientLocations);
+		public static readonly float[] GRADIENT_LOCATIONS = new float[] {0.0f, 1.0f}; 	
+		public static readonly CGGradient GRADIENT = new CGGradient(CGColorSpace.CreateDeviceRGB(), GRADIENT_COLORS, GRADIENT_LOCATIONS);
 		public static readonly float STROKE_SIZE = 1f;
 	}
 }

@@ -18,7 +18,7 @@ namespace Meltetix.TouchDraw.Editor
 		/// </summary>
 		public void Draw(CGContext aContext, RectangleF aFrame, RenderState aRenderState) {
 			aContext.SetStrokeColor(IconConstants.BORDER_COLOR.R/255f, IconConstants.BORDER_COLOR.G/255f, IconConstants.BORDER_COLOR.B/255f, IconConstants.BORDER_COLOR.A/255f);
-			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.SetFillColor(IconConstants.FILL_COLOR.R/255f, IconConstants.FILL_COLOR.G/255f, IconConstants.FILL_COLOR.B/255f, IconConstants.FILL_COLOR.A/255f);
 			aContext.SetLineWidth(IconConstants.STROKE_SIZE);
 			aContext.MoveTo(26.0f, 8.04f);
 			aContext.AddCurveToPoint(29.0f, -1.0f, 19.0f, -1.0f, 12.04f, 11.0f);

@@ -15,7 +15,7 @@ namespace Meltetix.TouchDraw.Editor
 		/// Draws a 16 point head centred at (12, 14), then a needle line.
 		/// </summary>
 		public void Draw(CGContext aContext, RectangleF aFrame, RenderState aRenderState) {
-			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.SetFillColor(IconConstants.FILL_COLOR.R/255f, IconConstants.FILL_COLOR.G/255f, IconConstants.FILL_COLOR.B/255f, IconConstants.FILL_COLOR.A/255f);
 			aContext.SetStrokeColor(IconConstants.BORDER_COLOR.R/255f, IconConstants.BORDER_COLOR.G/255f, IconConstants.BORDER_COLOR.B/255f, IconConstants.BORDER_COLOR.A/255f);
 			aContext.SetLineWidth(IconConstants.STROKE_SIZE);
 			aContext.AddEllipseInRect(new RectangleF(4, 6, 16, 16));

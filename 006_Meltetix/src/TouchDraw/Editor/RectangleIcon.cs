@@ -19,7 +19,7 @@ namespace Meltetix.TouchDraw.Editor
 		/// The fill comes first so the border stroke is painted on top and stays visible.
 		/// </summary>
 		public void Draw(CGContext aContext, RectangleF aFrame, RenderState aRenderState) {
-			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.SetFillColor(IconConstants.FILL_COLOR.R/255f, IconConstants.FILL_COLOR.G/255f, IconConstants.FILL_COLOR.B/255f, IconConstants.FILL_COLOR.A/255f);
 			aContext.FillRect(aFrame);
 			
 			aContext.SetLineWidth(IconConstants.STROKE_SIZE);

@@ -17,7 +17,7 @@ namespace Meltetix.TouchDraw.Editor
 		/// over it.
 		/// </summary>
 		public void Draw(CGContext aContext, RectangleF aFrame, RenderState aRenderState) {
-			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.SetFillColor(IconConstants.FILL_COLOR.R/255f, IconConstants.FILL_COLOR.G/255f, IconConstants.FILL_COLOR.B/255f, IconConstants.FILL_COLOR.A/255f);
 			// The radius must stay under half the frame's width and height, or the straight edges
 			// run backwards and the corners overlap.
 			var radius = 4f;

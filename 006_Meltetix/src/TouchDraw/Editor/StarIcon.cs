@@ -14,7 +14,7 @@ namespace Meltetix.TouchDraw.Editor
 		
 		public void Draw(CGContext aContext, RectangleF aFrame, RenderState aRenderState) {
 			aContext.SetStrokeColor(IconConstants.BORDER_COLOR.R/255f, IconConstants.BORDER_COLOR.G/255f, IconConstants.BORDER_COLOR.B/255f, IconConstants.BORDER_COLOR.A/255f);
-			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.SetFillColor(IconConstants.FILL_COLOR.R/255f, IconConstants.FILL_COLOR.G/255f, IconConstants.FILL_COLOR.B/255f, IconConstants.FILL_COLOR.A/255f);
 			aContext.SetLineWidth(IconConstants.STROKE_SIZE);
 			// The star is centred in the frame so that it stays inside the icon.
 			CreateStarPath(aContext, 7, 0.38f * 25, aFrame.X + aFrame.Width / 2, aFrame.Y + aFrame.Height / 2);

@@ -20,7 +20,7 @@ namespace Meltetix.TouchDraw.Editor
 			// With a 24 point frame, 0.4 puts the rectangle's corner at (9.6, 9.6) and gives it a
 			// size of 14.4 by 14.4.
 			var position = 0.4f;
-			aContext.SetFillColor(IconConstants.vColor2.R/255f, IconConstants.vColor2.G/255f, IconConstants.vColor2.B/255f, IconConstants.vColor2.A/255f);
+			aContext.SetFillColor(IconConstants.FILL_COLOR.R/255f, IconConstants.FILL_COLOR.G/255f, IconConstants.FILL_COLOR.B/255f, IconConstants.FILL_COLOR.A/255f);
 			aContext.FillRect(new RectangleF(aFrame.Width*position, aFrame.Height*position, aFrame.Width-aFrame.Width*position, aFrame.Height-aFrame.Height*position));
 			
 			aContext.SetStrokeColor(IconConstants.BORDER_COLOR.R/255f, IconConstants.BORDER_COLOR.G/255f, IconConstants.BORDER_COLOR.B/255f, IconConstants.BORDER_COLOR.A/255f);
