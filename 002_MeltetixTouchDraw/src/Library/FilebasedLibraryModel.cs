@@ -30,39 +30,39 @@ namespace Meltetix.TouchDraw.Library
 
 		private List<string>? entries;
 
-		private Action? bj;
+		private Action? invalidated;
 		public event Action Invalidated
 		{
-			add => bj += value;
-			remove => bj -= value;
+			add => invalidated += value;
+			remove => invalidated -= value;
 		}
 
-		private Action<int, LibraryFigure>? bk;
+		private Action<int, LibraryFigure>? libraryAdded;
 		public event Action<int, LibraryFigure>? LibraryAdded
 		{
-			add => bk += value;
-			remove => bk -= value;
+			add => libraryAdded += value;
+			remove => libraryAdded -= value;
 		}
 
-		private Action<int>? bl;
+		private Action<int>? libraryDeleted;
 		public event Action<int> LibraryDeleted
 		{
-			add => bl += value;
-			remove => bl -= value;
+			add => libraryDeleted += value;
+			remove => libraryDeleted -= value;
 		}
 
-		private Action<int, int, string>? bm;
+		private Action<int, int, string>? libraryRenamed;
 		public event Action<int, int, string>? LibraryRenamed
 		{
-			add => bm += value;
-			remove => bm -= value;
+			add => libraryRenamed += value;
+			remove => libraryRenamed -= value;
 		}
 
-		private Action<int, LibraryFigure>? bn;
+		private Action<int, LibraryFigure>? libraryUpdated;
 		public event Action<int, LibraryFigure>? LibraryUpdated
 		{
-			add => bn += value;
-			remove => bn -= value;
+			add => libraryUpdated += value;
+			remove => libraryUpdated -= value;
 		}
 
 		/// <summary>
@@ -140,7 +140,7 @@ namespace Meltetix.TouchDraw.Library
 			VFSFile vFile = directory.CreateChildFileFromFileName(aLibrary.Name + suffix, ConflictOption.CreateNewWithSuffix);
 			await Save(vFile, aLibrary);
 			loaded[vFile.Name] = aLibrary;
-			bk?.Invoke(Insert(vFile.Name), aLibrary);
+			libraryAdded?.Invoke(Insert(vFile.Name), aLibrary);
 			return true;
 		}
 
@@ -155,7 +155,7 @@ namespace Meltetix.TouchDraw.Library
 				await aStream.CopyToAsync(vStream);
 			int vIndex = Insert(vFile.Name);
 			LibraryFigure vLibrary = await GetLibrary(vIndex);
-			bk?.Invoke(vIndex, vLibrary);
+			libraryAdded?.Invoke(vIndex, vLibrary);
 			return vLibrary;
 		}
 
@@ -166,7 +166,7 @@ namespace Meltetix.TouchDraw.Library
 				return false;
 			entries.RemoveAt(index);
 			loaded.Remove(vName);
-			bl?.Invoke(index);
+			libraryDeleted?.Invoke(index);
 			return true;
 		}
 
@@ -183,7 +183,7 @@ namespace Meltetix.TouchDraw.Library
 				loaded[vName] = vLibrary;
 				vLibrary.Name = Path.GetFileNameWithoutExtension(vName);
 			}
-			bm?.Invoke(index, Insert(vName), Path.GetFileNameWithoutExtension(vName));
+			libraryRenamed?.Invoke(index, Insert(vName), Path.GetFileNameWithoutExtension(vName));
 			return true;
 		}
 
@@ -191,7 +191,7 @@ namespace Meltetix.TouchDraw.Library
 		{
 			await Save(FileAt(index), aLibrary);
 			loaded[entries![index]] = aLibrary;
-			bn?.Invoke(index, aLibrary);
+			libraryUpdated?.Invoke(index, aLibrary);
 			return true;
 		}
 
@@ -241,7 +241,7 @@ namespace Meltetix.TouchDraw.Library
 			// Clearing the list first means any handler of Invalidated that reads LibraryCount
 			// sees the unbuilt state.
 			entries = null;
-			bj?.Invoke();
+			invalidated?.Invoke();
 		}
 	}
 }

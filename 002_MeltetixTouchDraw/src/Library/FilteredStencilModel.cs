@@ -16,38 +16,38 @@ namespace Meltetix.TouchDraw.Library
 		private List<int>? matchIndexes;
 		private StencilModel wrapped;
 
-		private Action<int, StencilFigure>? bo;
+		private Action<int, StencilFigure>? stencilAdded;
 		public event Action<int, StencilFigure>? StencilAdded
 		{
-			add => bo += value;
-			remove => bo -= value;
+			add => stencilAdded += value;
+			remove => stencilAdded -= value;
 		}
 
-		private Action<int>? bp;
+		private Action<int>? stencilDeleted;
 		public event Action<int>? StencilDeleted
 		{
-			add => bp += value;
-			remove => bp -= value;
+			add => stencilDeleted += value;
+			remove => stencilDeleted -= value;
 		}
-		private Action<int, int>? bq;
+		private Action<int, int>? stencilMoved;
 		public event Action<int, int>? StencilMoved
 		{
-			add => bq += value;
-			remove => bq -= value;
+			add => stencilMoved += value;
+			remove => stencilMoved -= value;
 		}
 
-		private Action<int, string>? br;
+		private Action<int, string>? stencilRenamed;
 		public event Action<int, string>? StencilRenamed
 		{
-			add => br += value;
-			remove => br -= value;
+			add => stencilRenamed += value;
+			remove => stencilRenamed -= value;
 		}
 
-		private Action? bs;
+		private Action? stencilsFiltered;
 		public event Action? StencilsFiltered
 		{
-			add => bs += value;
-			remove => bs -= value;
+			add => stencilsFiltered += value;
+			remove => stencilsFiltered -= value;
 		}
 
 		public FilteredStencilModel(StencilModel wrappedModel)
@@ -151,25 +151,25 @@ namespace Meltetix.TouchDraw.Library
 			// Wrapped events are forwarded with the wrapped model's indexes, after the match list
 			// is rebuilt.
 			ApplyFilter();
-			br?.Invoke(index, newName);
+			stencilRenamed?.Invoke(index, newName);
 		}
 
 		void HandleStencilMoved(int oldIndex, int newIndex)
 		{
 			ApplyFilter();
-			bq?.Invoke(oldIndex, newIndex);
+			stencilMoved?.Invoke(oldIndex, newIndex);
 		}
 
 		void HandleStencilDeleted(int index)
 		{
 			ApplyFilter();
-			bp?.Invoke(index);
+			stencilDeleted?.Invoke(index);
 		}
 
 		void HandleStencilAdded(int index, StencilFigure figure)
 		{
 			ApplyFilter();
-			bo?.Invoke(index, figure);
+			stencilAdded?.Invoke(index, figure);
 		}
 
 		void ApplyFilter()
@@ -189,7 +189,7 @@ namespace Meltetix.TouchDraw.Library
 			}
 
 			// Raised even when filtering is off, so listeners refresh after the filter is cleared.
-			bs?.Invoke();
+			stencilsFiltered?.Invoke();
 		}
 	}
 }

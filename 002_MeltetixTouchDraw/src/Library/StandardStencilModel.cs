@@ -11,39 +11,39 @@ namespace Meltetix.TouchDraw.Library
 	{
 		private LibraryFigure libraryFigure;
 
-		private Action? bt;
+		private Action? selectedLibraryChanged;
 		public event Action? SelectedLibraryChanged
 		{
-			add => bt += value;
-			remove => bt -= value;
+			add => selectedLibraryChanged += value;
+			remove => selectedLibraryChanged -= value;
 		}
 
-		private Action<int, StencilFigure>? bu;
+		private Action<int, StencilFigure>? stencilAdded;
 		public event Action<int, StencilFigure>? StencilAdded
 		{
-			add => bu += value;
-			remove => bu -= value;
+			add => stencilAdded += value;
+			remove => stencilAdded -= value;
 		}
 
-		private Action<int>? bv;
+		private Action<int>? stencilDeleted;
 		public event Action<int>? StencilDeleted
 		{
-			add => bv += value;
-			remove => bv -= value;
+			add => stencilDeleted += value;
+			remove => stencilDeleted -= value;
 		}
 
-		private Action<int, int>? bw;
+		private Action<int, int>? stencilMoved;
 		public event Action<int, int>? StencilMoved
 		{
-			add => bw += value;
-			remove => bw -= value;
+			add => stencilMoved += value;
+			remove => stencilMoved -= value;
 		}
 
-		private Action<int, string>? bx;
+		private Action<int, string>? stencilRenamed;
 		public event Action<int, string>? StencilRenamed
 		{
-			add => bx += value;
-			remove => bx -= value;
+			add => stencilRenamed += value;
+			remove => stencilRenamed -= value;
 		}
 
 		public LibraryFigure Library
@@ -56,7 +56,7 @@ namespace Meltetix.TouchDraw.Library
 				var diff = !Equals(libraryFigure, value);
 				libraryFigure = value;
 
-				if (diff) bt?.Invoke();
+				if (diff) selectedLibraryChanged?.Invoke();
 			}
 		}
 
@@ -90,25 +90,25 @@ namespace Meltetix.TouchDraw.Library
 		public void AddStencil(StencilFigure stencil)
 		{
 			libraryFigure.AddFigure(stencil);
-			bu?.Invoke(StencilCount - 1, stencil);
+			stencilAdded?.Invoke(StencilCount - 1, stencil);
 		}
 
 		public void DeleteStencil(int index)
 		{
 			libraryFigure.Remove(this[index]);
-			bv?.Invoke(index);
+			stencilDeleted?.Invoke(index);
 		}
 
 		public void MoveStencil(int fromIndex, int toIndex)
 		{
 			libraryFigure.SetIndex(this[fromIndex], toIndex);
-			bw?.Invoke(fromIndex, toIndex);
+			stencilMoved?.Invoke(fromIndex, toIndex);
 		}
 
 		public void RenameStencil(int index, string name)
 		{
 			this[index].Name = name;
-			bx?.Invoke(index, name);
+			stencilRenamed?.Invoke(index, name);
 		}
 	}
 }

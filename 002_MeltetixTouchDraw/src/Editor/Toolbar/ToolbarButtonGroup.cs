@@ -11,12 +11,12 @@ namespace Meltetix.TouchDraw.Editor.Toolbar
 		readonly List<ToolbarButton> buttons;
 		ToolbarButton? activeButton;
 
-		Action<ToolbarButtonGroup, ToolbarButton?>? bz;
+		Action<ToolbarButtonGroup, ToolbarButton?>? activeButtonChanged;
 
 		public event Action<ToolbarButtonGroup, ToolbarButton?>? ActiveButtonChanged
 		{
-			add => bz += value;
-			remove => bz -= value;
+			add => activeButtonChanged += value;
+			remove => activeButtonChanged -= value;
 		}
 
 		public ToolbarButton? ActiveButton
@@ -33,7 +33,7 @@ namespace Meltetix.TouchDraw.Editor.Toolbar
 						vOld.State = ToolbarButtonState.Normal;
 					if (value != null && value.State == ToolbarButtonState.Normal)
 						value.State = ToolbarButtonState.Selected;
-					bz?.Invoke(this, activeButton);
+					activeButtonChanged?.Invoke(this, activeButton);
 				}
 			}
 		}
