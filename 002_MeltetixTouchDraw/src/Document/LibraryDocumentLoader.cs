@@ -40,10 +40,10 @@ namespace Meltetix.TouchDraw.Document
             var storage = args.Storage;
             // The input stream is disposed when the using block ends, including when the figure
             // loader throws.
-            using(var ib = await storage.OpenInStreamAsync())
+            using(var stream = await storage.OpenInStreamAsync())
             {
-				var ic = await figureLoader.LoadFromStreamAsync(ib);
-                return new LibraryDocument { Library = new LibraryFigure(ic) };
+				var figure = await figureLoader.LoadFromStreamAsync(stream);
+                return new LibraryDocument { Library = new LibraryFigure(figure) };
             }
         }
 
