@@ -8,8 +8,8 @@ namespace Meltetix.TouchDraw.Editor.Actions
 	public class PasteMultipleAction : PasteAction
 	{
 		int count = 1;
-		float offsetX = 10;
-		float offsetY = 10;
+		float offsetX = PASTE_OFFSET;
+		float offsetY = PASTE_OFFSET;
 
 		public PasteMultipleAction()
 		{
