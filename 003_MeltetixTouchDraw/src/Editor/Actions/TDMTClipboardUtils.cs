@@ -73,16 +73,16 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 		}
 
 		private static void PasteImageIOImage(object aContext, string aType) {
-			object image = UIImage.LoadFromData(TDClipboard.GetImageIOImageData(aType));
+			UIImage image = UIImage.LoadFromData(TDClipboard.GetImageIOImageData(aType));
 			if (image != null) {
-				PasteImage(aContext, (UIImage) image);
+				PasteImage(aContext, image);
 			}
 		}
 
 		private static void PasteImage(object aContext, string aType) {
-			object image = TDClipboard.GetImageData(aType);
+			UIImage image = TDClipboard.GetImageData(aType);
 			if (image != null) {
-				PasteImage(aContext, (UIImage) image);
+				PasteImage(aContext, image);
 			}
 		}
 
@@ -125,8 +125,7 @@ namespace Meltetix.TouchDraw.Editor.Actions {
 							height = (int) maxHeight;
 						}
 					}
-					SizeF size = new SizeF (width, height);
-					aImageFigure.SetBounds(new EWRectangle(pos.X, pos.Y, size.Width, size.Height));
+					aImageFigure.SetBounds(new EWRectangle(pos.X, pos.Y, width, height));
 					Insert(editorView, aImageFigure);
 				}
 			}
