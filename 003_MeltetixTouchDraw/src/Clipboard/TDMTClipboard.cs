@@ -32,7 +32,7 @@ namespace Meltetix.TouchDraw.Clipboard {
 				// The picture lets apps that do not read the drawing type still paste something.
 				clipboard.Items = new NSDictionary[] { NSDictionary.FromObjectsAndKeys (
 					new NSObject[] { NSData.FromArray (drawingData), image.AsPNG () },
-					new NSObject[] { new NSString (TDClipboard.DRAWING_TYPE), new NSString ("public.png") }) };
+					new NSObject[] { new NSString (TDClipboard.DRAWING_TYPE), new NSString (TDClipboard.IMAGE_TYPE) }) };
 			}
 		}
 
