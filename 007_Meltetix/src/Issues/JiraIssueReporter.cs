@@ -124,7 +124,7 @@ namespace Meltetix.Issues
             // response or any exception thrown inside it.
             return Task.Factory.StartNew(() =>
             {
-                var response = request.Execute<ReportIssueResponse>(token);
+                request.Execute<ReportIssueResponse>(token);
             }, token);
         }
     }
