@@ -11,14 +11,14 @@ namespace Meltetix.Pen {
 	/// </summary>
 	public class PenHoverLayer : CALayer, PenEventHandler {
 		private const float SIZE = 8f;
-		private float[] color1;
-		private float[] color2;
+		private float[] dotColor;
+		private float[] centreColor;
 		private UIView view;
 		private bool inHover;
 		private PenEventHandler wrapped;
 		private bool passHoverEvents;
-		private RectangleF rect1;
-		private RectangleF rect2;
+		private RectangleF dotRect;
+		private RectangleF centreRect;
 
 		/// <summary>
 		/// With aPassHoverEvents true, hover goes downstream and no dot is drawn.
@@ -27,11 +27,11 @@ namespace Meltetix.Pen {
 			view = aView;
 			wrapped = aWrapped;
 			passHoverEvents = aPassHoverEvents;
-			color1 = new float[] { 1f, 1f, 1f, 1f };
-			color2 = new float[] { 0f, 0f, 0f, 1f };
+			dotColor = new float[] { 1f, 1f, 1f, 1f };
+			centreColor = new float[] { 0f, 0f, 0f, 1f };
 			inHover = false;
-			rect1 = RectangleF.Empty;
-			rect2 = RectangleF.Empty;
+			dotRect = RectangleF.Empty;
+			centreRect = RectangleF.Empty;
 		}
 
 		public void PenDownEvent(PointF aPoint, bool aSwitchPressed) {
@@ -60,13 +60,13 @@ namespace Meltetix.Pen {
 				return;
 			}
 			if (inHover) {
-				SetNeedsDisplayInRect(RectangleF.Inflate(rect1, 1f, 1f));
+				SetNeedsDisplayInRect(RectangleF.Inflate(dotRect, 1f, 1f));
 			}
 			inHover = true;
-			rect1 = new RectangleF(aPoint.X - 4f, aPoint.Y - 4f, 8f, 8f);
-			rect2 = new RectangleF(aPoint.X - 3f, aPoint.Y - 3f, 6f, 6f);
+			dotRect = new RectangleF(aPoint.X - 4f, aPoint.Y - 4f, SIZE, SIZE);
+			centreRect = new RectangleF(aPoint.X - 3f, aPoint.Y - 3f, 6f, 6f);
 			// Inflated by one point so the dot's antialiased edge is redrawn too.
-			SetNeedsDisplayInRect(RectangleF.Inflate(rect1, 1f, 1f));
+			SetNeedsDisplayInRect(RectangleF.Inflate(dotRect, 1f, 1f));
 		}
 
 		public void PenSwitchEvent(int aCount) {
@@ -79,7 +79,7 @@ namespace Meltetix.Pen {
 		/// </summary>
 		private void RemoveLayer() {
 			if (inHover) {
-				RectangleF r = RectangleF.Inflate(rect1, 1f, 1f);
+				RectangleF r = RectangleF.Inflate(dotRect, 1f, 1f);
 				inHover = false;
 					MainThread.Execute(delegate{SetNeedsDisplayInRect(r);});
 			}
@@ -87,10 +87,10 @@ namespace Meltetix.Pen {
 
 		public override void DrawInContext(CGContext ctx) {
 			if (inHover) {
-				ctx.SetFillColor(color1);
-				ctx.FillEllipseInRect(rect1);
-				ctx.SetFillColor(color2);
-				ctx.FillEllipseInRect(rect2);
+				ctx.SetFillColor(dotColor);
+				ctx.FillEllipseInRect(dotRect);
+				ctx.SetFillColor(centreColor);
+				ctx.FillEllipseInRect(centreRect);
 			}
 		}
 	}
