@@ -59,14 +59,14 @@ namespace Meltetix.Pen {
 			Reset();
 			// Views at least 705 points wide get larger buttons and margins; x is set again below.
 			int x = view.Frame.Size.Width >= 705 ? 40 : 20;
-			int width = view.Frame.Size.Width >= 705 ? 45 : 35;
-			int width2 = view.Frame.Size.Width >= 705 ? 255 : 235;
-			int frames2 = view.Frame.Size.Width >= 705 ? (int)view.Frame.Width - 300 : (int)view.Frame.Width - 270;
-			int frames3 = view.Frame.Size.Width >= 705 ? (int)view.Frame.Height - 150 : (int)view.Frame.Height - 120;
+			int buttonHeight = view.Frame.Size.Width >= 705 ? 45 : 35;
+			int cancelWidth = view.Frame.Size.Width >= 705 ? 255 : 235;
+			int cancelX = view.Frame.Size.Width >= 705 ? (int)view.Frame.Width - 300 : (int)view.Frame.Width - 270;
+			int buttonY = view.Frame.Size.Width >= 705 ? (int)view.Frame.Height - 150 : (int)view.Frame.Height - 120;
 			x = view.Frame.Size.Width >= 705 ? 35 : 20;
 
-			AddSublayer(new TouchKitWhiteButtonLayer(new RectangleF(frames2, frames3, width2, width), "Cancel", view.Bounds.Height, view));
-			AddSublayer(new TouchKitWhiteButtonLayer(new RectangleF(x, frames3, width, width), "Start", view.Bounds.Height, view, 2));
+			AddSublayer(new TouchKitWhiteButtonLayer(new RectangleF(cancelX, buttonY, cancelWidth, buttonHeight), "Cancel", view.Bounds.Height, view));
+			AddSublayer(new TouchKitWhiteButtonLayer(new RectangleF(x, buttonY, buttonHeight, buttonHeight), "Start", view.Bounds.Height, view, 2));
 			orientationObserver = NSNotificationCenter.DefaultCenter.AddObserver(UIDevice.OrientationDidChangeNotification, delegate { view.SetNeedsDisplay(); });
 
 			VerifyCalibration();
@@ -90,7 +90,7 @@ namespace Meltetix.Pen {
 			if (waitingForPenDown) {
 				waitingForPenDown = false;
 			} else {
-				calibrationPoints.Add(new PointF((float)aPoint.X / (float)view.Bounds.Width, (float)aPoint.Y / (float)view.Bounds.Height));
+				calibrationPoints.Add(new PointF(aPoint.X / view.Bounds.Width, aPoint.Y / view.Bounds.Height));
 				if (calibrationPoints.Count >= NUM_CALIBRATION_POINTS) {
 					// Zero calibration is set first; this also ends calibrating. If t equals p1 on
 					// an axis, the scale on that axis becomes infinite or NaN.
@@ -135,8 +135,7 @@ namespace Meltetix.Pen {
 		public override void DrawInContext(CGContext ctx) {
 			DrawRoundRect(ctx, RectangleF.Empty, 0, UIColor.Clear.CGColor, UIColor.White.CGColor);
 
-			float fontSize = 20f;
-			UIFont font = UIFont.BoldSystemFontOfSize(fontSize);
+			UIFont font = UIFont.BoldSystemFontOfSize(20f);
 			DrawText(ctx, new RectangleF(10, 0, 450, 30), font, UIColor.White, UIColor.Black, "Calibrate your pen to the display by pressing the ink or button at each crosshair. You will need to repeat this process at each program launch.");
 
 			// Two recorded points per crosshair select the next one to draw.
@@ -164,13 +163,13 @@ namespace Meltetix.Pen {
 
 			// A 20-point square centred on the crosshair's fractional position scaled to the
 			// bounds.
-			RectangleF rect1 = new RectangleF(p.X * view.Bounds.Width - CROSSHAIR / 2f, p.Y * view.Bounds.Height - CROSSHAIR / 2f, CROSSHAIR, CROSSHAIR);
+			RectangleF crosshair = new RectangleF(p.X * view.Bounds.Width - CROSSHAIR / 2f, p.Y * view.Bounds.Height - CROSSHAIR / 2f, CROSSHAIR, CROSSHAIR);
 			ctx.SetLineWidth(2f);
 			ctx.SetStrokeColor(UIColor.White.CGColor);
-			ctx.MoveTo((float)rect1.X, (float)rect1.Y + (CROSSHAIR / 2f));
-			ctx.AddLineToPoint((float)(rect1.X + rect1.Width), (float)rect1.Y + (CROSSHAIR / 2f));
-			ctx.MoveTo((float)rect1.X + (CROSSHAIR / 2f), (float)rect1.Y);
-			ctx.AddLineToPoint((float)(rect1.X + rect1.Width) - (CROSSHAIR / 2f), (float)rect1.Y + rect1.Height);
+			ctx.MoveTo(crosshair.X, crosshair.Y + (CROSSHAIR / 2f));
+			ctx.AddLineToPoint(crosshair.X + crosshair.Width, crosshair.Y + (CROSSHAIR / 2f));
+			ctx.MoveTo(crosshair.X + (CROSSHAIR / 2f), crosshair.Y);
+			ctx.AddLineToPoint(crosshair.X + crosshair.Width - (CROSSHAIR / 2f), crosshair.Y + crosshair.Height);
 			ctx.StrokePath();
 		}
 
