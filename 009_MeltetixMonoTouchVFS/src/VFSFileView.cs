@@ -132,7 +132,7 @@ namespace Meltetix.MonoTouch.VFS
 				float yOffset = (aTextY - 2 * 0) + 3;
 				// Centres the name horizontally and rounds down to whole points; a name wider than
 				// the tile gets a negative offset.
-				float xOffset = (float)Math.Floor ((double)((Frame.Size.Width - textSize) / 2));
+				float xOffset = (float)Math.Floor ((Frame.Size.Width - textSize) / 2);
 				gContext.ShowTextAtPoint (	xOffset,
 											yOffset,
 				                            file.LocalFile.Name);
