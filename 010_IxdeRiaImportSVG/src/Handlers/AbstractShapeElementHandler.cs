@@ -100,13 +100,13 @@ namespace IxdeRia.Import.SVG.Handlers
         }
 
         /// <summary>
-        /// aStroked is the textual figure, despite the parameter's name. Its font comes from the
-        /// styles; its size is given in user units and grows with the transforms' scale.
+        /// aTextual is the textual figure. Its font comes from the styles; its size is given in
+        /// user units and grows with the transforms' scale.
         /// </summary>
-        public virtual void HandleTextual(XmlElement aElement, DocumentContext aContext, Core.Textual aStroked)
+        public virtual void HandleTextual(XmlElement aElement, DocumentContext aContext, Core.Textual aTextual)
         {
-            HandleFontStyle(aElement, aContext, (Core.Figure)aStroked);
-            aStroked.FontSize = aStroked.FontSize * Scale(aContext);
+            HandleFontStyle(aElement, aContext, (Core.Figure)aTextual);
+            aTextual.FontSize = aTextual.FontSize * Scale(aContext);
         }
 
         /// <summary>
