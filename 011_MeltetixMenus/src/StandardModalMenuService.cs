@@ -59,7 +59,7 @@ namespace Meltetix.Menus
             
             navigationController = new UINavigationController(menuViewController);
 
-            var cancelButton = new UIBarButtonItem(UIBarButtonSystemItem.Done, delegate
+            var doneButton = new UIBarButtonItem(UIBarButtonSystemItem.Done, delegate
                                                    {
                                                        // Dismisses through the presenter because the
                                                        // navigation controller was presented modally.
@@ -68,14 +68,14 @@ namespace Meltetix.Menus
                                                    });
             menuViewController.NavigationItem.Title = section.Details ?? section.name;
             if (showDone)
-                menuViewController.NavigationItem.RightBarButtonItem = cancelButton;
+                menuViewController.NavigationItem.RightBarButtonItem = doneButton;
 
-            ApplyStyles(navigationController, menuViewController, cancelButton);
+            ApplyStyles(navigationController, menuViewController, doneButton);
             // Raised before the presentation begins.
             section.HandlePresented ();
         }
 
-        protected virtual void ApplyStyles(UINavigationController navigationController, MenuViewController menuViewController, UIBarButtonItem cancelButton)
+        protected virtual void ApplyStyles(UINavigationController navigationController, MenuViewController menuViewController, UIBarButtonItem doneButton)
         {
         }
 
