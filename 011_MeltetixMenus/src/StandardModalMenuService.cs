@@ -79,7 +79,7 @@ namespace Meltetix.Menus
         {
         }
 
-        void HandleDismissed (object e, EventArgs s)
+        void HandleDismissed (object sender, EventArgs e)
         {
             if (menuViewController != null) menuViewController.Section = Section.Empty;
             menuViewController = null;

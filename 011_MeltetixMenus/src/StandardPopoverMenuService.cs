@@ -222,7 +222,7 @@ namespace Meltetix.Menus
         /// Detaches the section from the controller and clears all state so the next Show builds a
         /// new popover.
         /// </summary>
-        void HandleDidDismiss(object e, EventArgs s)
+        void HandleDidDismiss(object sender, EventArgs e)
         {
             if (menuViewController != null) menuViewController.Section = Section.Empty;
             menuViewController = null;
