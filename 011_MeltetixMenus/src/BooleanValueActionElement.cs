@@ -45,8 +45,7 @@ namespace Meltetix.Menus
         void handleValueChanged (object sender, EventArgs e)
         {
             // Read at event time so the action always gets the state the user just set.
-            var value = control.On;
-            Action.Value = value;
+            Action.Value = control.On;
         }
     }
 }
