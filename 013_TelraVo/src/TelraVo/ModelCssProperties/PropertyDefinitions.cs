@@ -396,8 +396,8 @@ namespace TelraVo.ModelCssProperties
         internal static ICssAbsoluteValue defaultColor = new CssAbsoluteColor("black");
         public static PropertyDefinition color = new PropertyDefinition("color", true, new CssRelativeAbsolute(defaultColor, colorKeywords), (string s) => { return new CssRelativeKeyword(s, colorKeywords); });
         public static PropertyDefinition cursor = new PropertyDefinition("cursor", true, "auto", cursorKeywords);
-        internal static ICssAbsoluteValue defaultCursor = new CssAbsoluteKeyword("inline", displayKeywords);
-        public static PropertyDefinition display = new PropertyDefinition("display", false, defaultCursor, (string s) => { return new CssRelativeKeyword(s, displayKeywords); });
+        internal static ICssAbsoluteValue defaultDisplay = new CssAbsoluteKeyword("inline", displayKeywords);
+        public static PropertyDefinition display = new PropertyDefinition("display", false, defaultDisplay, (string s) => { return new CssRelativeKeyword(s, displayKeywords); });
         private static string[] textAlignKeywords = new string[] { "auto", "left", "right", "center", "justify" };
         internal static ICssAbsoluteValue defaultTextAlign = new CssAbsoluteKeyword("auto", textAlignKeywords);
         public static PropertyDefinition textAlign = new PropertyDefinition("text-align", true, defaultTextAlign, (string s) => { return new CssRelativeKeyword(s, textAlignKeywords); });
