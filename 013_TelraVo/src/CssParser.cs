@@ -268,7 +268,7 @@ internal sealed partial class CssParser
             if (vUnclosed)
                 Error(vToken, vToken.kind == CssToken.URI ? "Unclosed url(" : "Unclosed string");
             else if (vToken.kind == CssToken.COMMENT && _commentHandler != null)
-                _commentHandler(this, new RuleEventArgs(_context, _rules));
+                _commentHandler(this, new CommentEventArgs(_context, _rules));
             else if (vToken.kind != CssToken.COMMENT)
                 _rules.AddToken(vToken);
         }
@@ -333,7 +333,7 @@ internal sealed partial class CssParser
         CssParseException vError = new CssParseException(string.Format("Line {0}, column {1}: {2}", vLine, vColumn, message));
         if (_errorHandler == null)
             throw vError;
-        _errorHandler(this, new StyleChangedArgs(vError, _state));
+        _errorHandler(this, new ParseErrorEventArgs(vError, _state));
     }
 
     /// <summary>
@@ -415,7 +415,7 @@ internal sealed partial class CssParser
         _index++;
         EndSpan(vImport);
         if (_importHandler != null)
-            _importHandler(this, new StyleChangeArgs(vImport));
+            _importHandler(this, new ImportEventArgs(vImport));
         return vImport;
     }
 
@@ -488,7 +488,7 @@ internal sealed partial class CssParser
         _index++;
         EndSpan(vMedia);
         if (_mediaHandler != null)
-            _mediaHandler(this, new SelectionChangedArgs(vMedia));
+            _mediaHandler(this, new MediaEventArgs(vMedia));
         return vMedia;
     }
 
@@ -511,7 +511,7 @@ internal sealed partial class CssParser
             vRuleset.selectorList.items.Add(vSelector);
             _selectors.items.Add(vSelector);
             if (_selectorHandler != null)
-                _selectorHandler(this, new ImportEventArgs(_context));
+                _selectorHandler(this, new SelectorEventArgs(_context));
             if (PeekDelim('{'))
                 break;
             _index++;
@@ -521,7 +521,7 @@ internal sealed partial class CssParser
         ParseDeclarationBlock(vRuleset.declarationList, true);
         EndSpan(vRuleset);
         if (_ruleHandler != null)
-            _ruleHandler(this, new ImportArgs(vRuleset));
+            _ruleHandler(this, new RulesetEventArgs(vRuleset));
         return vRuleset;
     }
 
@@ -798,7 +798,7 @@ internal sealed partial class CssParser
         }
         EndSpan(vDeclaration);
         if (_valueHandler != null)
-            _valueHandler(this, new RulesetEventArgs(_context, vDeclaration.values, _counterState));
+            _valueHandler(this, new ValueEventArgs(_context, vDeclaration.values, _counterState));
         return vDeclaration;
     }
 
@@ -869,16 +869,12 @@ internal sealed partial class CssParser
         return vTerm;
     }
 
-    /// <summary>
-    /// Each delegate's argument type is named independently of the delegate, so check the signature
-    /// before wiring a handler.
-    /// </summary>
     public delegate void DeclarationHandler(CssParser parser, DeclarationEventArgs args);
-    public delegate void MediaHandler(CssParser parser, SelectionChangedArgs args);
-    public delegate void RuleHandler(CssParser parser, ImportArgs args);
-    public delegate void ErrorHandler(CssParser parser, StyleChangedArgs args);
-    public delegate void ImportHandler(CssParser parser, StyleChangeArgs args);
-    public delegate void CommentHandler(CssParser parser, RuleEventArgs args);
-    public delegate void ValueHandler(CssParser parser, RulesetEventArgs args);
-    public delegate void SelectorHandler(CssParser parser, ImportEventArgs args);
+    public delegate void MediaHandler(CssParser parser, MediaEventArgs args);
+    public delegate void RuleHandler(CssParser parser, RulesetEventArgs args);
+    public delegate void ErrorHandler(CssParser parser, ParseErrorEventArgs args);
+    public delegate void ImportHandler(CssParser parser, ImportEventArgs args);
+    public delegate void CommentHandler(CssParser parser, CommentEventArgs args);
+    public delegate void ValueHandler(CssParser parser, ValueEventArgs args);
+    public delegate void SelectorHandler(CssParser parser, SelectorEventArgs args);
 }

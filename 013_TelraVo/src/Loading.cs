@@ -140,7 +140,7 @@ internal sealed class CssLoader
     private CssParser parser(string text)
     {
         _parser = CssParser.Create(text);
-        _parser.AddErrorHandler(delegate(CssParser parser, StyleChangedArgs args) { Strict.failure(args.error.Message); });
+        _parser.AddErrorHandler(delegate(CssParser parser, ParseErrorEventArgs args) { Strict.failure(args.error.Message); });
         return _parser;
     }
 

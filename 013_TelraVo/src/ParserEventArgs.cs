@@ -3,14 +3,14 @@ using System;
 /// <summary>
 /// Context and rules are fixed at construction; selector and parent rule are set afterwards.
 /// </summary>
-internal sealed class RuleEventArgs : EventArgs
+internal sealed class CommentEventArgs : EventArgs
 {
     private StyleSourceContext _context;
     private RuleCollection _rules;
     private ParsedSelector _selector;
     private StyleSourceContext _parentRule;
 
-    public RuleEventArgs(StyleSourceContext context, RuleCollection rules)
+    public CommentEventArgs(StyleSourceContext context, RuleCollection rules)
     {
         _context = context;
         _rules = rules;
@@ -27,14 +27,14 @@ internal sealed class RuleEventArgs : EventArgs
     }
 }
 
-internal sealed class RulesetEventArgs : EventArgs
+internal sealed class ValueEventArgs : EventArgs
 {
     private StyleSourceContext _styleContext;
     private ValueSequence _values;
     private CounterState _counterState;
     private bool _handled;
 
-    public RulesetEventArgs(StyleSourceContext styleContext, ValueSequence values, CounterState counterState)
+    public ValueEventArgs(StyleSourceContext styleContext, ValueSequence values, CounterState counterState)
     {
         _styleContext = styleContext;
         _values = values;
@@ -50,12 +50,12 @@ internal sealed class RulesetEventArgs : EventArgs
     }
 }
 
-internal sealed class ImportEventArgs : EventArgs
+internal sealed class SelectorEventArgs : EventArgs
 {
     private StyleSourceContext _context;
     private bool _ignored;
 
-    public ImportEventArgs(StyleSourceContext context)
+    public SelectorEventArgs(StyleSourceContext context)
     {
         _context = context;
     }
@@ -79,21 +79,21 @@ internal sealed class DeclarationEventArgs : EventArgs
     }
 }
 
-internal sealed class SelectionChangedArgs : EventArgs
+internal sealed class MediaEventArgs : EventArgs
 {
     internal readonly MediaRule media;
 
-    public SelectionChangedArgs(MediaRule media)
+    public MediaEventArgs(MediaRule media)
     {
         this.media = media;
     }
 }
 
-internal sealed class ImportArgs : EventArgs
+internal sealed class RulesetEventArgs : EventArgs
 {
     internal readonly Ruleset ruleset;
 
-    public ImportArgs(Ruleset ruleset)
+    public RulesetEventArgs(Ruleset ruleset)
     {
         this.ruleset = ruleset;
     }
@@ -102,23 +102,23 @@ internal sealed class ImportArgs : EventArgs
 /// <summary>
 /// A syntax error with the part of the sheet the parser was reading.
 /// </summary>
-internal sealed class StyleChangedArgs : EventArgs
+internal sealed class ParseErrorEventArgs : EventArgs
 {
     internal readonly CssParseException error;
     internal readonly ParserState state;
 
-    public StyleChangedArgs(CssParseException error, ParserState state)
+    public ParseErrorEventArgs(CssParseException error, ParserState state)
     {
         this.error = error;
         this.state = state;
     }
 }
 
-internal sealed class StyleChangeArgs : EventArgs
+internal sealed class ImportEventArgs : EventArgs
 {
     internal readonly ImportRule import;
 
-    public StyleChangeArgs(ImportRule import)
+    public ImportEventArgs(ImportRule import)
     {
         this.import = import;
     }
