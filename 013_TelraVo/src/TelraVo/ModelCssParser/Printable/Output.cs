@@ -156,8 +156,8 @@ namespace TelraVo.ModelCssParser.Printable
         {
             // Newline must not be written twice in a row; the assert guards against double line
             // breaks.
-            string t3 = this.ToString();
-            System.Diagnostics.Debug.Assert(t3 == "" || !t3.EndsWith(Environment.NewLine));
+            string vText = this.ToString();
+            System.Diagnostics.Debug.Assert(vText == "" || !vText.EndsWith(Environment.NewLine));
             // The new line starts indented by four spaces per level.
             sb.Append(Environment.NewLine).Append(' ', m_level * 4);
         }
@@ -245,7 +245,7 @@ namespace TelraVo.ModelCssParser.Printable
             {
                 get
                 {
-                    string t4 = m_propertyValue.ToString();
+                    string vText = m_propertyValue.ToString();
 
                     // leaving out properties from the debug print output tends to make
                     // it rather confusing as to what struct is which.
@@ -256,7 +256,7 @@ namespace TelraVo.ModelCssParser.Printable
 						"Normal",
 						"Null"})
                     {
-                        if (t4 == s)
+                        if (vText == s)
                             return true;
                     }
 
