@@ -68,9 +68,8 @@ internal sealed partial class RelativeValueExpression : ICssRelativeValue
                 if (_valueList.length == 1)
                 {
                     ICssAbsoluteValue valueHelper = _valueList[0] as ICssAbsoluteValue;
-                    // An item that is not a value helper, or whose absolute value is not
-                    // primitive, gives null rather than throwing.
-                    return valueHelper == null ? null : (valueHelper.absoluteValue as ICssPrimitiveValue);
+                    // An item that is not a value helper gives null rather than throwing.
+                    return valueHelper == null ? null : valueHelper.absoluteValue;
                 }
                 return null;
             }
