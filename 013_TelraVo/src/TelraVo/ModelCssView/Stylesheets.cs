@@ -53,8 +53,7 @@ namespace TelraVo.ModelCssView
             Debug.Assert(mediaType != null);
             Debug.Assert(mediaType.Length != 0);
 
-            StylesheetEntry css = new StylesheetEntry(cssFileContents, mediaType, origin);
-            entries.Add(css);
+            entries.Add(new StylesheetEntry(cssFileContents, mediaType, origin));
         }
 
         public void add(string cssFileContents, Origin origin)
@@ -63,8 +62,7 @@ namespace TelraVo.ModelCssView
             Debug.Assert(cssFileContents.Length != 0);
 
             // Empty media type, for an entry with no media restriction.
-            StylesheetEntry css = new StylesheetEntry(cssFileContents, "", origin);
-            entries.Add(css);
+            entries.Add(new StylesheetEntry(cssFileContents, "", origin));
         }
 
         public void add(string cssFileContents, string mediaType)
@@ -75,8 +73,7 @@ namespace TelraVo.ModelCssView
             Debug.Assert(mediaType.Length != 0);
 
             // Overloads without an origin use User.
-            StylesheetEntry css = new StylesheetEntry(cssFileContents, mediaType, Origin.User);
-            entries.Add(css);
+            entries.Add(new StylesheetEntry(cssFileContents, mediaType, Origin.User));
         }
 
         public void add(string cssFileContents)
@@ -84,8 +81,7 @@ namespace TelraVo.ModelCssView
             Debug.Assert(cssFileContents != null);
             Debug.Assert(cssFileContents.Length != 0);
 
-            StylesheetEntry css = new StylesheetEntry(cssFileContents, "", Origin.User);
-            entries.Add(css);
+            entries.Add(new StylesheetEntry(cssFileContents, "", Origin.User));
         }
 
         public ICssStyleDeclaration getComputedStyle(IDomElement domElement, string pseudoElement)
