@@ -2,12 +2,9 @@ namespace Meltetix.Cloud.SkyDrive
 {
     public class Operation
     {
-        private string _fileEntry;
+        private string _destination;
 
-        /// <summary>
-        /// Destination writes into the _fileEntry field.
-        /// </summary>
-        public string Destination { set { _fileEntry = value; } }
+        public string Destination { set { _destination = value; } }
 
         public Operation() { }
     }
