@@ -31,8 +31,7 @@ namespace Meltetix.Cloud.SkyDrive
                 }
                 else
                 {
-                    FolderEntry fe = new FolderEntry(item);
-                    _data.Add(fe);
+                    _data.Add(new FolderEntry(item));
                 }               
             }
         }
