@@ -42,7 +42,7 @@ internal sealed class ValueEventArgs : EventArgs
     }
 
     /// <summary>
-    /// Lets a handler record that it has dealt with the ruleset values.
+    /// Lets a handler record that it has dealt with the values.
     /// </summary>
     public void SetHandled(bool handled)
     {
@@ -61,7 +61,7 @@ internal sealed class SelectorEventArgs : EventArgs
     }
 
     /// <summary>
-    /// Lets a handler record that the import should be ignored.
+    /// Lets a handler record that the selector should be ignored.
     /// </summary>
     public void SetIgnored(bool ignored)
     {
