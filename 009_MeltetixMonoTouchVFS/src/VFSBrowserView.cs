@@ -402,11 +402,9 @@ namespace Meltetix.MonoTouch.VFS
                 await directory.Remove (aFile);
 			}
 		
-			// Turns a position within the visible page into an index in the full list of views; on
-			// page 1 of a 2x3 grid, item 2 is view 8.
-			int aViewIndex = pageVisible * Rows  * Columns + aIndex;
-            views [aViewIndex].RemoveFromSuperview ();
-			views.RemoveAt (aViewIndex);
+			// aIndex is already the index in the full list of views, across the pages.
+            views [aIndex].RemoveFromSuperview ();
+			views.RemoveAt (aIndex);
 			
 			// Keeps the selection inside range after the removal: -1 when the list is now empty,
 			// otherwise clamped to the last view.
@@ -608,7 +606,7 @@ namespace Meltetix.MonoTouch.VFS
 					// Column hit boxes split the whole width evenly and are shifted by edgeSize,
 					// so they can differ from the tile frames; each tile's own frame is checked
 					// again below.
-					var xrect = new RectangleF (offset + (int)edgeSize + Frame.Size.Width / Columns * aCol - ContentOffset.X, 0.0f, Frame.Size.Width / Columns, Frame.Size.Height);
+					var xrect = new RectangleF (offset + (int)edgeSize + Frame.Size.Width / Columns * aCol, 0.0f, Frame.Size.Width / Columns, Frame.Size.Height);
 					if (xrect.Contains (p.X, p.Y))
 					{
 						inColumn = true;
@@ -630,7 +628,7 @@ namespace Meltetix.MonoTouch.VFS
 							VFSFileView v = views [idx];
 							VFSFile aFile = directory [idx];
 
-							RectangleF aRectangle = new RectangleF (v.Frame.X - ContentOffset.X, v.Frame.Y - ContentOffset.Y, v.Frame.Width, v.Frame.Height);
+							RectangleF aRectangle = v.Frame;
 							
 							if (aRectangle.Contains (p))
 							{

@@ -32,11 +32,13 @@ namespace Meltetix.Menus
             if (visibleSection != null)
             {
                 if (revertToFirstSection)
+                {
                     visibleSection = section;
-
+                    EnsureDismissed();
+                }
                 // The context is compared by reference, so an equal but different boxed value
                 // still reopens the popover.
-                if (section != visibleSection || context != menuViewController.MenuContext)
+                else if (section != visibleSection || context != menuViewController.MenuContext)
                 {
                     EnsureDismissed();
                 }
@@ -89,8 +91,7 @@ namespace Meltetix.Menus
         {
             if (visibleSection != null)
             {
-                // This overload and ShowAt always dismiss when reverting; the bar button overload
-                // only dismisses when the section or context differs.
+                // Reverting always dismisses; otherwise only a different section or context does.
                 if (revertToFirstSection)
                 {
                     visibleSection = section;

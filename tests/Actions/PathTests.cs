@@ -102,6 +102,12 @@ namespace Program.Tests.Actions
             fixture.Undo();
             Assert.Equal("Hi", fixture.First.TextContent);
             Assert.Equal(3, Figures.Length);
+
+            // A second line goes one font size below the first.
+            fixture.First.TextContent = "H\nH";
+            new TextToPathsAction().Invoke(fixture.Select(fixture.First).View);
+            vGlyphs = fixture.View.SelectedFigures.OfType<PathShapeFigure>().ToArray();
+            Assert.Equal(40, vGlyphs[1].Bounds.y - vGlyphs[0].Bounds.y, 1);
         }
     }
 }

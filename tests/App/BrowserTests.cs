@@ -98,7 +98,7 @@ namespace Program.Tests.App
         /// <summary>Taps the tile twice within the grid's double-tap time.</summary>
         private void TapTwice(VFSFileView aTile)
         {
-            var vTouch = new UITouch(Grid, new System.Drawing.PointF(aTile.Frame.X + 10 - Grid.ContentOffset.X, aTile.Frame.Y + 10));
+            var vTouch = new UITouch(Grid, new System.Drawing.PointF(aTile.Frame.X + 10, aTile.Frame.Y + 10));
             app.OnMain(() =>
             {
                 for (int i = 0; i < 2; i++)

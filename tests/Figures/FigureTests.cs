@@ -106,6 +106,13 @@ namespace Program.Tests.Figures
 
             vRectangle.StrokeVisible = false;
             Assert.DoesNotContain("DrawRectangle", Draw(vRectangle));
+
+            // A second line is drawn one font size below the first.
+            vRectangle.SetText("Hello\nWorld");
+            RecordingCanvas vRecorder = new RecordingCanvas();
+            Draw(vRectangle, vRecorder);
+            float[] vLineYs = vRecorder.Calls.Where(_ => _.StartsWith("DrawString")).Select(_ => float.Parse(_.Split(", ")[2], System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(vLineYs[0] + vRectangle.FontSize, vLineYs[1]);
         }
 
         [Fact]

@@ -86,6 +86,21 @@ namespace Program.Tests.View
         }
 
         [Fact]
+        public void TheGridsMinorLinesStartAtTheScrolledOriginOneUnitApart()
+        {
+            view.AddDecoration(new GridDecoration());
+            view.ScrollView(30, 10);
+            native.Recorder.Calls.Clear();
+
+            view.Draw(new EWRectangle(0, 0, 400, 300));
+
+            // The drawing's origin is at (30, 10) in the view; the minor lines down end 10 above the view's foot.
+            List<string> vMinor = native.Recorder.Calls.FindAll(_ => _.StartsWith("DrawLine(") && _.EndsWith(", 290)"));
+            Assert.Equal("DrawLine(30, 0, 30, 290)", vMinor[0]);
+            Assert.Contains("DrawLine(32, 0, 32, 290)", vMinor);
+        }
+
+        [Fact]
         public void TouchHandedToTheActiveToolSelectsTheFigureUnderIt()
         {
             view.Zoom = 2;

@@ -58,9 +58,6 @@ namespace IxdeRia.Core
         private static void SetBoundsConsideringRotationLegacy(this Rotatable aTarget, ParentFigure aParent, EWRectangle aBounds)
         {
             ((SizeableFromBounds)aTarget).SetBounds(aBounds);
-            // Multiplies the rotation by π/180 after setting the bounds. For example, 90 becomes
-            // about 1.5708.
-            aTarget.Rotation *= (float)Math.PI / 180f;
         }
     }
 }

@@ -111,18 +111,18 @@ namespace IxdeRia.Decorations
             yStart = aDrawingRectangle.y;
             DrawLines(aView, aViewCanvas, yStart, xStart, yViewMin, xViewMinMinor, yViewMax, xViewMax, xStep, step, majorColorDark, majorColorLight);
 
-            xViewMin = stepOverScaleFactor + yViewMinMinor;
-            yViewMin = stepOverScaleFactor + xViewMinMinor;
+            xViewMin = stepOverScaleFactor + xViewMinMinor;
+            yViewMin = stepOverScaleFactor + yViewMinMinor;
             xViewMax = aView.TargetPoint.x - stepOverScaleFactor;
             yViewMax = aView.TargetPoint.y - stepOverScaleFactor;
 
             xStart = aDrawingRectangle.x;
             yStart = aDrawingRectangle.y;
             // Minor lines use a tenth of the drawing step, 1 unit, with fainter colours.
-            DrawLines(aView, aViewCanvas, xStart, yStart, xViewMin, yViewMinMinor, xViewMax, yViewMax, yStep, step / 10, minorColorDark, minorColorLight);
+            DrawLines(aView, aViewCanvas, xStart, yStart, xViewMin, yViewMinMinor, xViewMax, yViewMax, yStep / 10, step / 10, minorColorDark, minorColorLight);
             xStart = aDrawingRectangle.x;
             yStart = aDrawingRectangle.y;
-            DrawLines(aView, aViewCanvas, yStart, xStart, yViewMin, xViewMinMinor, yViewMax, xViewMax, xStep, step / 10, minorColorDark, minorColorLight);
+            DrawLines(aView, aViewCanvas, yStart, xStart, yViewMin, xViewMinMinor, yViewMax, xViewMax, xStep / 10, step / 10, minorColorDark, minorColorLight);
         }
     }
 }

@@ -259,11 +259,13 @@ namespace IxdeRia.Figures
                 EWHorizontalAlignment vAlignment = this.TextLocator.HorizontalTextAlignment();
                 float vX = vAlignment == EWHorizontalAlignment.LEFT ? leftX : vAlignment == EWHorizontalAlignment.RIGHT ? rightX : centerX;
                 aCanvas.FontColor = this.fontColor;
-                // Each line is drawn at the same x and bottomY, so multi-line text overlaps.
+                // Lines are one font size apart, the block centred where a single line would be.
                 String[] lines = TextUtil.ToStringArray(editedString);
+                bottomY -= (lines.Length - 1) * this.fontSize / 2f;
                 foreach (string vLine in lines)
                 {
                     aCanvas.DrawString(vLine, vX, bottomY, vAlignment);
+                    bottomY += this.fontSize;
                 }
 
                 aCanvas.RestoreState();

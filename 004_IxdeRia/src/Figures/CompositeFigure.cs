@@ -320,6 +320,7 @@ namespace IxdeRia.Figures
             // Records the figure with its current index so undo can put it back at that position.
             RemovedViaMoveDragger vUndo = new RemovedViaMoveDragger(new DependentFigure[0]);
             vUndo.Add(new DependentFigure(aFigure, this.figures.IndexOf(aFigure)));
+            this.figures.Remove(aFigure);
             aFigure.RemovedDependency(this);
             aFigure.RemoveFigureListener(this);
             this.FireUndoableEditHappened(

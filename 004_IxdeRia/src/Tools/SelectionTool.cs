@@ -189,10 +189,10 @@ namespace IxdeRia.Tools {
 				}
 				this.selectAreaTool.EndInteraction(aViewPoints, aDrawingPoints, aCount, aLastTouch);
 			}
-			// A single touch that ends under 6 view units from the last recorded point counts as a
+			// A single touch that ends under 6 view units from where it began counts as a
 			// canvas tap, provided it began with nothing selected and not on the selection. For
 			// example, (100,100) to (103,104) is 5 away.
-			if (this.appropriateTool == this.selectAreaTool && this.selectAreaToolTriggersClear && !this.possibleTapOnSelection && aCount == 1 && this.lastPointInView.GetDistanceTo(vPoint1) < 6) {
+			if (this.appropriateTool == this.selectAreaTool && this.selectAreaToolTriggersClear && !this.possibleTapOnSelection && aCount == 1 && this.firstPointInView.GetDistanceTo(vPoint1) < 6) {
 				this.HandleTapOnCanvas(vPoint1, aCount);
 			}
 			else if (this.appropriateTool == this.selectAreaTool || aCount > 1) {

@@ -55,14 +55,17 @@ namespace IxdeRia.Actions.Adjustment {
             TextLocator vLocator = new TextLocator(aFigure);
             EWHorizontalAlignment vAlignment = aTextual.HorizontalAlignment;
             float vX = vAlignment == EWHorizontalAlignment.LEFT ? vLocator.CalculateLeftX(aFigure, null) : vAlignment == EWHorizontalAlignment.RIGHT ? vLocator.CalculateRightX(aFigure, null) : vLocator.CalculateCenterX(aFigure, null);
+            string[] vLines = TextUtil.ToStringArray(aText);
+            // Lines are one font size apart, the block centred where a single line would be.
             TextOptions vOptions = new TextOptions(new Font(vFamily, aTextual.FontSize)) {
-                Origin = new Vector2(vX, vLocator.CalculateBottomY(aFigure, null)),
+                Origin = new Vector2(vX, vLocator.CalculateBottomY(aFigure, null) - (vLines.Length - 1) * aTextual.FontSize / 2f),
                 VerticalAlignment = VerticalAlignment.Bottom,
                 HorizontalAlignment = vAlignment == EWHorizontalAlignment.LEFT ? HorizontalAlignment.Left : vAlignment == EWHorizontalAlignment.RIGHT ? HorizontalAlignment.Right : HorizontalAlignment.Center
             };
             GlyphPathRenderer vRenderer = new GlyphPathRenderer();
-            foreach (string vLine in TextUtil.ToStringArray(aText)) {
+            foreach (string vLine in vLines) {
                 TextRenderer.RenderTextTo(vRenderer, vLine, vOptions);
+                vOptions.Origin += new Vector2(0, aTextual.FontSize);
             }
             if (vLocator.NeedsRotate()) {
                 EWImmutablePoint vCenter = aFigure.Center;

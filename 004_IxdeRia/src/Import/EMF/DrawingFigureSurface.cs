@@ -93,11 +93,7 @@ namespace IxdeRia.Import.EMF
 				// Same transform with the translation set to zero, for sizes that must scale but
 				// must not move.
 				if (scaleOnlyMatrix == null) {
-					// Before the full matrix has been built this falls back to a new EWAffineTransform.
-					if (matrix == null) {
-						return scaleOnlyMatrix = new EWAffineTransform();
-					}
-					return scaleOnlyMatrix = matrix.Clone().SetTranslation(0, 0);
+					return scaleOnlyMatrix = Matrix.Clone().SetTranslation(0, 0);
 				}
 				else { return scaleOnlyMatrix;
 				}

@@ -219,9 +219,8 @@ namespace Meltetix.MonoTouch.Menus {
 					NavigationController.PopViewControllerAnimated(true);
 				} else if (popoverController != null) {
 					MainThread.Execute(() => {
-						// The entry is checked again on the dispatch; a null entry, as passed from
-						// KeyboardDidHide, throws here.
-						if (aEntry.Enabled) popoverController.Dismiss(true);
+						// The entry is checked again on the dispatch; KeyboardDidHide passes none.
+						if (aEntry == null || aEntry.Enabled) popoverController.Dismiss(true);
 					});
 				}
 			}
@@ -306,12 +305,11 @@ namespace Meltetix.MonoTouch.Menus {
 					CalculateHeight();
 				}
 
-				if (TableView == null || TableView.ContentSize.Height != vLastHeight) {
+				if (TableView == null || TableView.ContentSize.Height == vLastHeight) {
 					resizeTimer.Stop();
 				}
 
-				// Reached even when TableView is null, which would throw.
-				MainThread.Execute(TableView.ReloadData);
+				if (TableView != null) MainThread.Execute(TableView.ReloadData);
 			} else {
 				TableView.ReloadData();
 			}

@@ -94,19 +94,18 @@ namespace TelraVo.ModelCssProperties
             {
                 firstTerm = declaration.expression.Term;
 
-                // Throws ArgumentOutOfRangeException when the shorthand has only one term.
-                secondTerm = new List<ICssExpressionExtraTerm>(declaration.expression.extraTerms)[0].Term;
                 // <shorthand-property> => <longhand-property> <longhand-property> <longhand-property>
                 // cue: <shorthand-value> => <longhand-value> <longhand-value> <longhand-value>
 
                 List<ICssExpressionExtraTerm> extraTerms = new List<ICssExpressionExtraTerm>(declaration.expression.extraTerms);
+                secondTerm = extraTerms.Count > 0 ? extraTerms[0].Term : null;
                 thirdTerm = extraTerms.Count > 1 ? extraTerms[1].Term : null;
 
                 bool isLength = factory.isLength(firstTerm);
 
-                // With 'inherit' as the second term, no more checks run and the terms stay as
-                // read.
-                if (secondTerm.identifier != "inherit")
+                // With no second term, or 'inherit' as the second term, no more checks run and the
+                // terms stay as read.
+                if (secondTerm != null && secondTerm.identifier != "inherit")
                 {
                     Debug.Assert(secondTerm.dimension == null && secondTerm.stringValue == null && secondTerm.identifier == null &&
                         secondTerm.Uri == null && secondTerm.hexColor == null && (secondTerm.function == null || secondTerm.function.functionName == "url"));
