@@ -132,8 +132,8 @@ namespace Meltetix.Pen {
 		}
 
 		/// <summary>
-		/// No-op while calibrating. Resetting through SetCalibration leaves calibrated true with
-		/// zero scale, so mapped points collapse to (0,0) until the new calibration is set.
+		/// No-op while calibrating. The calibration in force is turned off, and the stored one is
+		/// kept until the new calibration is set.
 		/// </summary>
 		public void StartCalibration() {
 			if (calibrating) {
@@ -141,7 +141,6 @@ namespace Meltetix.Pen {
 			}
 			if (calibrated) {
 				calibrated = false;
-				SetCalibration(0, 0, 0, 0);
 			}
 			calibrating = true;
 			if (calibrationWatcher != null) {
@@ -193,12 +192,6 @@ namespace Meltetix.Pen {
 
 		public void ReleaseLayer(object aLayer) {
 			NSObject vObject = (NSObject)aLayer;
-			while (true) {
-				if (vObject.RetainCount <= 1) {
-					break;
-				}
-				vObject.Release();
-			}
 			if (vObject.RetainCount > 0) {
 				vObject.Release();
 			}

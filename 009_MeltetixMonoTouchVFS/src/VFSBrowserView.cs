@@ -443,10 +443,8 @@ namespace Meltetix.MonoTouch.VFS
 		public void EnsureItemVisible (int aIndex, bool aScroll)
 		{
 			if (aIndex >= 0 && aIndex < views.Count) {
-				int aViewWidth = (int)(views [0].Frame.Size.Width + viewSpacingX);
-				// Scrolls so the item before the target sits at the left edge; index 0 and 1 both
-				// give offset 0.
-				int aAmount = Math.Max (aIndex - 1, 0) * aViewWidth;
+				// Scrolls to the page that holds the item; the items of a page fill it row by row.
+				int aAmount = aIndex / Math.Max (1, rows * columns) * (int)Frame.Width;
 				
 				if (animate) {
 					UIView.BeginAnimations ("scrollToView");
@@ -693,7 +691,9 @@ namespace Meltetix.MonoTouch.VFS
 									int requestedIndex = idx;
 									// A single tap is not acted on until the 0.3 second timer
 									// fires, so that a second tap in that window counts as a
-									// double tap instead.
+									// double tap instead, and the timer of the first tap is stopped.
+									if (tableTimer != null)
+										tableTimer.Stop ();
 									tableTimer = new MTTimer (0.3, false, new Action (() =>
 									{
 										// a second tap within the interval opens the file,

@@ -15,8 +15,8 @@ namespace Meltetix.Menus
         MenuViewController childController;
         readonly List<Element> elements;
         /// <summary>
-        /// Filtered subset. When it is empty the full list is shown instead, so a filter that
-        /// matches nothing still shows every element.
+        /// Filtered subset. While a search is set it is shown even when empty, so a search that
+        /// matches nothing shows no element; otherwise an empty subset shows the full list.
         /// </summary>
         readonly List<Element> filteredElements;
         
@@ -124,17 +124,17 @@ namespace Meltetix.Menus
         /// </summary>
         public int Count {
             get {
-                return (filteredElements.Count > 0 ? filteredElements.Count : elements.Count);
+                return (searchCriteria != null || filteredElements.Count > 0 ? filteredElements.Count : elements.Count);
             }
         }
 
-        public Element this[int idx] { get { return (filteredElements.Count > 0 ? filteredElements[idx] : elements[idx]); } }
+        public Element this[int idx] { get { return (searchCriteria != null || filteredElements.Count > 0 ? filteredElements[idx] : elements[idx]); } }
 
         public override string CellId { get { return "SectionMenuCell"; } }
         
         public System.Collections.Generic.IEnumerable<Element> Elements {
             get {
-                if (filteredElements.Count > 0)
+                if (searchCriteria != null || filteredElements.Count > 0)
                 {
                     foreach (Element e in filteredElements) yield return e;
                     

@@ -126,16 +126,25 @@ namespace Program.Tests.App
         public void ATileTappedTwiceOpensItsDrawingOnceTheGridHasScrolled()
         {
             NewFolder("B1 Scrolled");
-            for (int i = 0; i < 4; i++)
-                NewDrawing();
-            Assert.NotEqual(0, Grid.ContentOffset.X);
+            // A page of other entries before it: the new drawing is scrolled to, on the second page.
+            app.OnMain(() =>
+            {
+                for (int i = Tiles.Length; i < Grid.Rows * Grid.Columns; i++)
+                    Grid.Directory.CreateFileAsync("Empty " + i.ToString("00") + ".tdd");
+            });
+            app.WaitFor(() => Tiles.Length == Grid.Rows * Grid.Columns);
+            NewDrawing();
+            Assert.Equal(Grid.Frame.Width, Grid.ContentOffset.X);
 
             VFSFileView vTile = Grid.Subviews.OfType<VFSFileView>().Last();
+            int vSelections = 0;
+            Grid.FileSelectedListeners += (aFile, aIndex) => vSelections++;
             TapTwice(vTile);
             app.WaitFor(() => app.Editor != null);
             app.OnMain(() => app.Editor.HandleBack(null, EventArgs.Empty));
             app.WaitFor(() => app.Editor == null);
             Assert.Equal(vTile.File, app.Browser.MasterViewController.CurrentFile);
+            Assert.Equal(0, vSelections);    // the double tap opens, and does not also select
         }
 
         [Fact]

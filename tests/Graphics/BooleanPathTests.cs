@@ -113,6 +113,12 @@ namespace Program.Tests.Graphics
             Assert.Equal(200 * Math.PI - vLens, Area(new EWPath(vUnion)), 0);
             Assert.Equal(vLens, Area(new EWPath(vLensArea)), 0);
             Assert.Equal("EWRectangle(-10, -10, 30, 20)", new EWPath(vUnion).Bounds.ToString());
+
+            // A cubic that turns twice in y goes in as three pieces, from turn to turn.
+            var vPieces = new System.Collections.Generic.List<CurveSegment>();
+            CubicCurveSegment.insert(vPieces, new double[8], 0, 0, 10, 30, 20, -20, 30, 10, 1);
+            Assert.Equal(new[] { "0 0 7.5 10", "7.5 10 22.5 0", "22.5 0 30 10" }, vPieces.ConvertAll(vPiece => string.Join(" ",
+                Array.ConvertAll(new[] { vPiece.getX0(), vPiece.getY0(), vPiece.getX1(), vPiece.getY1() }, v => (Math.Round(v, 6) + 0).ToString(System.Globalization.CultureInfo.InvariantCulture)))));
         }
     }
 }

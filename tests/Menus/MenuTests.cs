@@ -125,6 +125,12 @@ namespace Program.Tests.Menus
             for (int i = 0; i < 20 && Rows(vTable).Length != 1; i++)
                 MainThreadQueue.RunUntilIdle();
             Assert.Equal(new[] { "Copy" }, Rows(vTable));
+
+            // A search that matches nothing shows no row.
+            vSearch.InsertText("XY");
+            for (int i = 0; i < 20 && Rows(vTable).Length != 0; i++)
+                MainThreadQueue.RunUntilIdle();
+            Assert.Empty(Rows(vTable));
         }
 
         [Fact]

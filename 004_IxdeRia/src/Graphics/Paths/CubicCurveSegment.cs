@@ -252,17 +252,18 @@ namespace IxdeRia.Graphics.Paths
             int numRoots = TMIN_HOLDER_0;
             if (y0 != y1)
             {
-                CalcRoots(y0, cy0, cy1, y1, tmp, 1);
+                numRoots = CalcRoots(y0, cy0, cy1, y1, tmp, 1);
             }
             // The loop walks consecutive parameter values and always ends at 1, the end of the
             // curve.
             tmp[numRoots++] = TMIN_HOLDER_1;
             tmp[numRoots++] = 1;
             double t0 = TMIN_HOLDER_0;
+            // The parameter values are copied out before tmp is overwritten with coordinates below.
+            double[] vParams = (double[]) tmp.Clone();
             for (int i = 0; i < numRoots; i++)
             {
-                // t1 is copied out before tmp is overwritten with coordinates below.
-                double t1 = tmp[i];
+                double t1 = vParams[i];
                 double[] tmp2;
                 // Spans of TMIN or less are skipped, but t0 still advances to t1.
                 if (Math.Abs(t1 - t0) > TMIN)
@@ -278,7 +279,8 @@ namespace IxdeRia.Graphics.Paths
                     // No split when the span covers the whole curve, 0 to 1.
                     if (t0 > 0 || t1 < 1)
                     {
-                        split(tmp, 0, t0);
+                        // The part from t0 on is kept.
+                        SplitAt(tmp, t0, null, tmp);
                         if (t1 < 1)
                         {
                             // Re-expresses t1 relative to [t0, 1]: t0 = 0.25, t1 = 0.75 gives 0.5
@@ -346,8 +348,8 @@ namespace IxdeRia.Graphics.Paths
         }
 
         /// <summary>
-        /// Splits in place at t. All eight inputs are copied to locals first because the results
-        /// overwrite the same slots, and slots 4 and 5 are read back for 6 and 7.
+        /// Splits in place at t, keeping the part from 0 to t. All eight inputs are copied to locals
+        /// first because the results overwrite the same slots.
         /// </summary>
         public static void split(double[] coords, int pos, double t)
         {
@@ -359,18 +361,18 @@ namespace IxdeRia.Graphics.Paths
             double cy1 = coords[pos + 5];
             double x1 = coords[pos + 6];
             double y1 = coords[pos + 7];
-            double mx01 = coords[pos + 0] = x0 + t*(cx0 - x0);
-            double my01 = coords[pos + 1] = y0 + t*(cy0 - y0);
+            double mx01 = coords[pos + 2] = x0 + t*(cx0 - x0);
+            double my01 = coords[pos + 3] = y0 + t*(cy0 - y0);
             double tcx1 = cx1 + t*(x1 - cx1);
             double tcy1 = cy1 + t*(y1 - cy1);
             double mx12 = cx0 + t*(cx1 - cx0);
             double my12 = cy0 + t*(cy1 - cy0);
-            double mx012 = coords[pos + 2] = mx01 + t*(mx12 - mx01);
-            double my012 = coords[pos + 3] = my01 + t*(my12 - my01);
-            coords[pos + 4] = mx012 + t*(tcx1 - mx012);
-            coords[pos + 5] = my012 + t*(tcy1 - my012);
-            coords[pos + 6] = coords[pos + 4] + t*(x1 - coords[pos + 4]);
-            coords[pos + 7] = coords[pos + 5] + t*(y1 - coords[pos + 5]);
+            double mx012 = coords[pos + 4] = mx01 + t*(mx12 - mx01);
+            double my012 = coords[pos + 5] = my01 + t*(my12 - my01);
+            double mx123 = mx12 + t*(tcx1 - mx12);
+            double my123 = my12 + t*(tcy1 - my12);
+            coords[pos + 6] = mx012 + t*(mx123 - mx012);
+            coords[pos + 7] = my012 + t*(my123 - my012);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace TelraVo.ModelCssValues
         /// size.
         /// </summary>
         public static ICssRelativeValue defaultLineHeight = new CssRelativeComputedValueWithUnitOrKeyword(
-            new CssAbsoluteUnit(1, CssPrimitiveValueType.Percentage));
+            new CssAbsoluteUnit(100, CssPrimitiveValueType.Percentage));
         /// <summary>
         /// Zero length in px, for properties whose value resolves to zero.
         /// </summary>
